@@ -1,0 +1,1566 @@
+namespace Safe.FMEObjects
+{
+  /// <summary>
+  /// Provides instance wrappers for the various static methods needed to work with geometry
+  /// </summary>
+  internal sealed partial class FMEOGeometryTools : IFMEOGeometryTools
+  {
+
+    private FMEOSession dotNetSession_;
+    private unsafe fme.v1_1.IGeometryTools* fmeGeometryTools_; 
+
+    // Object references are kept in order to allow destruction
+    private System.Collections.Hashtable arcReferences_;
+    private System.Collections.Hashtable aggregateReferences_;
+    private System.Collections.Hashtable donutReferences_;
+    private System.Collections.Hashtable ellipseReferences_;
+    private System.Collections.Hashtable lineReferences_;
+    private System.Collections.Hashtable multiAreaReferences_;
+    private System.Collections.Hashtable multiCurveReferences_;
+    private System.Collections.Hashtable multiPointReferences_;
+    private System.Collections.Hashtable multiTextReferences_;
+    private System.Collections.Hashtable nullReferences_;
+    private System.Collections.Hashtable pathReferences_;
+    private System.Collections.Hashtable pointReferences_;
+    private System.Collections.Hashtable polygonReferences_;
+    private System.Collections.Hashtable textReferences_;
+    private System.Collections.Hashtable appearanceReferences_;
+    private System.Collections.Hashtable textureReferences_;
+    private System.Collections.Hashtable orientedArcReferences_;
+    private System.Collections.Hashtable clothoidReferences_;
+    private System.Collections.Hashtable boxReferences_;
+    private System.Collections.Hashtable bRepSolidReferences_;
+    private System.Collections.Hashtable compositeSolidReferences_;
+    private System.Collections.Hashtable compositeSurfaceReferences_;
+    private System.Collections.Hashtable csgSolidReferences_;
+    private System.Collections.Hashtable extrusionReferences_;
+    private System.Collections.Hashtable faceReferences_;
+    private System.Collections.Hashtable multiSurfaceReferences_;
+    private System.Collections.Hashtable multiSolidReferences_;
+    private System.Collections.Hashtable pipeReferences_;
+    private System.Collections.Hashtable rectangleFaceReferences_;
+    private System.Collections.Hashtable triangleFanReferences_;
+    private System.Collections.Hashtable triangleStripReferences_;
+    private System.Collections.Hashtable meshReferences_;
+
+    /// <summary>
+    /// Stores the session and native tools pointer as given; neither is checked for null here.
+    /// </summary>
+    internal unsafe FMEOGeometryTools(FMEOSession session,
+                                      fme.v1_1.IGeometryTools* fmeGeometryTools)
+    {
+      dotNetSession_ = session;
+      fmeGeometryTools_ = fmeGeometryTools;
+
+      // Every geometry kind gets its own table, created with room for 20 entries and a load factor
+      // of 1.0, so a table grows only once it is full. Each entry holds the geometry as both key
+      // and value; the strong reference keeps the managed wrapper alive while native code may
+      // still use it.
+      arcReferences_ = new System.Collections.Hashtable(20, 1.0f);
+      aggregateReferences_ = new System.Collections.Hashtable(20, 1.0f);
+      appearanceReferences_ = new System.Collections.Hashtable(20, 1.0f);
+      donutReferences_ = new System.Collections.Hashtable(20, 1.0f);
+      ellipseReferences_ = new System.Collections.Hashtable(20, 1.0f);
+      lineReferences_ = new System.Collections.Hashtable(20, 1.0f);
+      multiAreaReferences_ = new System.Collections.Hashtable(20, 1.0f);
+      multiCurveReferences_ = new System.Collections.Hashtable(20, 1.0f);
+      multiPointReferences_ = new System.Collections.Hashtable(20, 1.0f);
+      multiTextReferences_ = new System.Collections.Hashtable(20, 1.0f);
+      nullReferences_ = new System.Collections.Hashtable(20, 1.0f);
+      pathReferences_ = new System.Collections.Hashtable(20, 1.0f);
+      pointReferences_ = new System.Collections.Hashtable(20, 1.0f);
+      polygonReferences_ = new System.Collections.Hashtable(20, 1.0f);
+      textReferences_ = new System.Collections.Hashtable(20, 1.0f);
+      textureReferences_ = new System.Collections.Hashtable(20, 1.0f);
+      orientedArcReferences_ = new System.Collections.Hashtable(20, 1.0f);
+      clothoidReferences_ = new System.Collections.Hashtable(20, 1.0f);
+      boxReferences_ = new System.Collections.Hashtable(20, 1.0f);
+      bRepSolidReferences_ = new System.Collections.Hashtable(20, 1.0f);
+      compositeSolidReferences_ = new System.Collections.Hashtable(20, 1.0f);
+      compositeSurfaceReferences_ = new System.Collections.Hashtable(20, 1.0f);
+      csgSolidReferences_ = new System.Collections.Hashtable(20, 1.0f);
+      extrusionReferences_ = new System.Collections.Hashtable(20, 1.0f);
+      faceReferences_ = new System.Collections.Hashtable(20, 1.0f);
+      multiSolidReferences_ = new System.Collections.Hashtable(20, 1.0f);
+      multiSurfaceReferences_ = new System.Collections.Hashtable(20, 1.0f);
+      pipeReferences_ = new System.Collections.Hashtable(20, 1.0f);
+      rectangleFaceReferences_ = new System.Collections.Hashtable(20, 1.0f);
+      triangleFanReferences_ = new System.Collections.Hashtable(20, 1.0f);
+      triangleStripReferences_ = new System.Collections.Hashtable(20, 1.0f);
+      meshReferences_ = new System.Collections.Hashtable(20, 1.0f);
+    }
+
+    internal unsafe fme.v1_1.IGeometryTools* NativeFMEGeometryTools
+    {
+      get { return fmeGeometryTools_; }
+    }
+
+    #region reference handling - internal methods
+
+    /// <summary>
+    /// Adds an arc reference.
+    /// </summary>
+    /// <param name="arc">Sets reference to prevent Garbage collection.</param>
+    internal void AddArcReference(IFMEOArc arc)
+    {
+      // Keep reference in hash table
+      arcReferences_.Add(arc, arc);
+
+      // Keeps this instance reachable until the table has been updated, so a finalizer cannot run
+      // against it in the middle of the call.
+      System.GC.KeepAlive(this);
+    }
+
+    /// <summary>
+    /// Adds an aggregate reference.
+    /// </summary>
+    /// <param name="aggregate">Sets reference to prevent Garbage collection.</param>
+    internal void AddAggregateReference(IFMEOAggregate aggregate)
+    {
+      // Keep reference in hash table
+      aggregateReferences_.Add(aggregate, aggregate);
+
+      System.GC.KeepAlive(this);
+    }
+
+    /// <summary>
+    /// Add a appearance reference.
+    /// </summary>
+    /// <param name="appearance"> Sets reference to prevent Garbage collection.</param>
+    internal void AddAppearanceReference(IFMEOAppearance appearance)
+    {
+      // Keep reference in hash table
+      appearanceReferences_.Add(appearance, appearance);
+
+      System.GC.KeepAlive(this);
+    }
+
+    /// <summary>
+    /// Add a donut reference.
+    /// </summary>
+    /// <param name="donut">Sets reference to prevent Garbage collection..</param>
+    internal void AddDonutReference(IFMEODonut donut)
+    {
+      // Keep reference in hash table
+      donutReferences_.Add(donut, donut);
+
+      System.GC.KeepAlive(this);
+    }
+
+    /// <summary>
+    /// Add a ellipse reference.
+    /// </summary>
+    /// <param name="ellipse">Sets reference to prevent Garbage collection..</param>
+    internal void AddEllipseReference(IFMEOEllipse ellipse)
+    {
+      // Keep reference in hash table
+      ellipseReferences_.Add(ellipse, ellipse);
+
+      System.GC.KeepAlive(this);
+    }
+
+    /// <summary>
+    /// Adds a line reference.
+    /// </summary>
+    /// <param name="line">Sets reference to prevent Garbage collection.</param>
+    internal void AddLineReference(IFMEOLine line)
+    {
+      // Keep reference in hash table
+      lineReferences_.Add(line, line);
+
+      System.GC.KeepAlive(this);
+    }
+
+    /// <summary>
+    /// Add a multi-area reference.
+    /// </summary>
+    /// <param name="multiArea">Sets reference to prevent Garbage collection.</param>
+    internal void AddMultiAreaReference(IFMEOMultiArea multiArea)
+    {
+      // Keep reference in hash table
+      multiAreaReferences_.Add(multiArea, multiArea);
+
+      System.GC.KeepAlive(this);
+    }
+
+    /// <summary>
+    /// Add a multi-curve reference.
+    /// </summary>
+    /// <param name="multiCurve">Sets reference to prevent Garbage collection.</param>
+    internal void AddMultiCurveReference(IFMEOMultiCurve multiCurve)
+    {
+      // Keep reference in hash table
+      multiCurveReferences_.Add(multiCurve, multiCurve);
+
+      System.GC.KeepAlive(this);
+    }
+
+    /// <summary>
+    /// Add a multi-point reference.
+    /// </summary>
+    /// <param name="multiPoint">Sets reference to prevent Garbage collection.</param>
+    internal void AddMultiPointReference(IFMEOMultiPoint multiPoint)
+    {
+      // Keep reference in hash table
+      multiPointReferences_.Add(multiPoint, multiPoint);
+
+      System.GC.KeepAlive(this);
+    }
+
+    /// <summary>
+    /// Add a multi-text reference.
+    /// </summary>
+    /// <param name="multiText">Sets reference to prevent Garbage collection.</param>
+    internal void AddMultiTextReference(IFMEOMultiText multiText)
+    {
+      // Keep reference in hash table
+      multiTextReferences_.Add(multiText, multiText);
+
+      System.GC.KeepAlive(this);
+    }
+
+    /// <summary>
+    /// Add a null reference.
+    /// </summary>
+    /// <param name="nullGeom">Sets reference to prevent Garbage collection.</param>
+    internal void AddNullReference(IFMEONull nullGeom)
+    {
+      // Keep reference in hash table
+      nullReferences_.Add(nullGeom, nullGeom);
+
+      System.GC.KeepAlive(this);
+    }
+
+    /// <summary>
+    /// Add a path reference.
+    /// </summary>
+    /// <param name="path">Sets reference to prevent Garbage collection.</param>
+    internal void AddPathReference(IFMEOPath path)
+    {
+      // Keep reference in hash table
+      pathReferences_.Add(path, path);
+
+      System.GC.KeepAlive(this);
+    }
+
+    /// <summary>
+    /// Add a point reference.
+    /// </summary>
+    ///<param name="point">Sets reference to prevent Garbage collection.</param>
+    internal void AddPointReference(IFMEOPoint point)
+    {
+      // Keep reference in hash table
+      pointReferences_.Add(point, point);
+
+      System.GC.KeepAlive(this);
+    }
+
+    /// <summary>
+    /// Add a polygon reference.
+    /// </summary>
+    /// <param name="polygon">Sets reference to prevent Garbage collection.</param>
+    internal void AddPolygonReference(IFMEOPolygon polygon)
+    {
+      // Keep reference in hash table
+      polygonReferences_.Add(polygon, polygon);
+
+      System.GC.KeepAlive(this);
+    }
+
+    /// <summary>
+    /// Add a text reference.
+    /// </summary>
+    /// <param name="text">Sets reference to prevent Garbage collection.</param>
+    internal void AddTextReference(IFMEOText text)
+    {
+      // Keep reference in hash table
+      textReferences_.Add(text, text);
+
+      System.GC.KeepAlive(this);
+    }
+
+    /// <summary>
+    /// Add a texture reference.
+    /// </summary>
+    /// <param name="texture">Sets reference to prevent Garbage collection.</param>
+    internal void AddTextureReference(IFMEOTexture texture)
+    {
+      // Keep reference in hash table
+      textureReferences_.Add(texture, texture);
+
+      System.GC.KeepAlive(this);
+    }
+
+    /// <summary>
+    /// Add a oriented-arc reference.
+    /// </summary>
+    /// <param name="orientedArc">Sets reference to prevent Garbage collection.</param>
+    internal void AddOrientedArcReference(IFMEOOrientedArc orientedArc)
+    {
+      // Keep reference in hash table
+      orientedArcReferences_.Add(orientedArc, orientedArc);
+
+      System.GC.KeepAlive(this);
+    }
+
+    /// <summary>
+    /// Add clothoid reference.
+    /// </summary>
+    /// <param name="clothoid">Sets reference to prevent Garbage collection.</param>
+    internal void AddClothoidReference(IFMEOClothoid clothoid)
+    {
+      // Keep reference in hash table
+      clothoidReferences_.Add(clothoid, clothoid);
+
+      System.GC.KeepAlive(this);
+    }
+
+    /// <summary>
+    /// Add box reference.
+    /// </summary>
+    /// <param name="box">Sets reference to prevent Garbage collection.</param>
+    internal void AddBoxReference(IFMEOBox box)
+    {
+      // Keep reference in hash table
+      boxReferences_.Add(box, box);
+
+      System.GC.KeepAlive(this);
+    }
+
+    /// <summary>
+    /// Add the B-Rep solid reference.
+    /// </summary>
+    /// <param name="bRepSolid">The B-Rep solid reference.</param>
+    internal void AddBRepSolidReference(IFMEOBRepSolid bRepSolid)
+    {
+      // Keep reference in hash table
+      bRepSolidReferences_.Add(bRepSolid, bRepSolid);
+
+      System.GC.KeepAlive(this);
+    }
+
+    /// <summary>
+    /// Add composite-solid reference.
+    /// </summary>
+    /// <param name="compositeSolid">Sets reference to prevent Garbage collection.</param>
+    internal void AddCompositeSolidReference(IFMEOCompositeSolid compositeSolid)
+    {
+      // Keep reference in hash table
+      compositeSolidReferences_.Add(compositeSolid, compositeSolid);
+
+      System.GC.KeepAlive(this);
+    }
+
+    /// <summary>
+    /// Add a composite-surface reference.
+    /// </summary>
+    /// <param name="compositeSurface">Sets reference to prevent Garbage collection.</param>
+    internal void AddCompositeSurfaceReference(IFMEOCompositeSurface compositeSurface)
+    {
+      // Keep reference in hash table
+      compositeSurfaceReferences_.Add(compositeSurface, compositeSurface);
+
+      System.GC.KeepAlive(this);
+    }
+
+    /// <summary>
+    /// Add a constructive-solid-geometry reference.
+    /// </summary>
+    /// <param name="csgSolid">Sets reference to prevent Garbage collection.</param>
+    internal void AddCSGSolidReference(IFMEOCSGSolid csgSolid)
+    {
+      // Keep reference in hash table
+      csgSolidReferences_.Add(csgSolid, csgSolid);
+
+      System.GC.KeepAlive(this);
+    }
+
+    /// <summary>
+    /// Add extrusion reference.
+    /// </summary>
+    /// <param name="extrusion">Sets reference to prevent Garbage collection.</param>
+    internal void AddExtrusionReference(IFMEOExtrusion extrusion)
+    {
+      // Keep reference in hash table
+      extrusionReferences_.Add(extrusion, extrusion);
+
+      System.GC.KeepAlive(this);
+    }
+
+    /// <summary>
+    /// Add face reference.
+    /// </summary>
+    /// <param name="face">The face to add a reference to.</param>
+    internal void AddFaceReference(IFMEOFace face)
+    {
+      // Keep reference in hash table
+      faceReferences_.Add(face, face);
+
+      System.GC.KeepAlive(this);
+    }
+
+    /// <summary>
+    /// Add multi-solid reference.
+    /// </summary>
+    /// <param name="multiSolid">Sets reference to prevent Garbage collection.</param>
+    internal void AddMultiSolidReference(IFMEOMultiSolid multiSolid)
+    {
+      // Keep reference in hash table
+      multiSolidReferences_.Add(multiSolid, multiSolid);
+
+      System.GC.KeepAlive(this);
+    }
+
+    /// <summary>
+    /// Add multi-surface reference.
+    /// </summary>
+    /// <param name="multiSurface">Sets reference to prevent Garbage collection.</param>
+    internal void AddMultiSurfaceReference(IFMEOMultiSurface multiSurface)
+    {
+      // Keep reference in hash table
+      multiSurfaceReferences_.Add(multiSurface, multiSurface);
+
+      System.GC.KeepAlive(this);
+    }
+
+    /// <summary>
+    /// Add Pipe reference.
+    /// </summary>
+    /// <param name="point">Sets reference to prevent Garbage collection.</param>
+    internal void AddPipeReference(IFMEOPipe point)
+    {
+      // Keep reference in hash table
+      pipeReferences_.Add(point, point);
+
+      System.GC.KeepAlive(this);
+
+    }
+
+    /// <summary>
+    /// Add rectangle face reference.
+    /// </summary>
+    /// <param name="rectangleFace">Sets reference to prevent Garbage collection.</param>
+    internal void AddRectangleFaceReference(IFMEORectangleFace rectangleFace)
+    {
+      // Keep reference in hash table
+      rectangleFaceReferences_.Add(rectangleFace, rectangleFace);
+
+      System.GC.KeepAlive(this);
+    }
+
+    /// <summary>
+    /// Add triangle fan reference.
+    /// </summary>
+    /// <param name="triangleFan">Sets reference to prevent Garbage collection.</param>
+    internal void AddTriangleFanReference(IFMEOTriangleFan triangleFan)
+    {
+      // Keep reference in hash table
+      triangleFanReferences_.Add(triangleFan, triangleFan);
+
+      System.GC.KeepAlive(this);
+    }
+
+    /// <summary>
+    /// Add triangle strip reference.
+    /// </summary>
+    /// <param name="triangleStrip">Sets reference to prevent Garbage collection.</param>
+    internal void AddTriangleStripReference(IFMEOTriangleStrip triangleStrip)
+    {
+      // Keep reference in hash table
+      triangleStripReferences_.Add(triangleStrip, triangleStrip);
+
+      System.GC.KeepAlive(this);
+    }
+
+    /// <summary>
+    /// Add mesh reference.
+    /// </summary>
+    /// <param name="mesh">Sets reference to prevent Garbage collection.</param>
+    internal void AddMeshReference(IFMEOMesh mesh)
+    {
+      // Keep reference in hash table
+      meshReferences_.Add(mesh, mesh);
+
+      System.GC.KeepAlive(this);
+    }
+
+    // ----------------- remove references -------------
+
+    /// <summary>
+    /// Remove the arc reference stored in the object.
+    /// </summary>
+    /// <param name="arc">The arc reference to remove.</param>
+    internal void RemoveArcReference(IFMEOArc arc)
+    {
+      // Hashtable.Remove does nothing if the geometry is not tracked, so removing twice is
+      // harmless; a null argument throws ArgumentNullException.
+      arcReferences_.Remove(arc);
+
+      // Keeps this instance reachable until after the removal, for the same reason as in the add
+      // methods.
+      System.GC.KeepAlive(this);
+    }
+
+    /// <summary>
+    /// Remove the aggregate reference stored in the object.
+    /// </summary>
+    /// <param name="aggregate">The aggregate reference to remove.</param>
+    internal void RemoveAggregateReference(IFMEOAggregate aggregate)
+    {
+      aggregateReferences_.Remove(aggregate);
+
+      System.GC.KeepAlive(this);
+    }
+
+    /// <summary>
+    /// Remove the appearance reference from this object.
+    /// </summary>
+    /// <param name="appearance">The appearance reference to remove.</param>
+    internal void RemoveAppearanceReference(IFMEOAppearance appearance)
+    {
+      appearanceReferences_.Remove(appearance);
+
+      System.GC.KeepAlive(this);
+    }
+
+    /// <summary>
+    /// Remove the donut reference from this object.
+    /// </summary>
+    /// <param name="donut">The donut reference to remove.</param>
+    internal void RemoveDonutReference(IFMEODonut donut)
+    {
+      donutReferences_.Remove(donut);
+
+      System.GC.KeepAlive(this);
+    }
+
+    /// <summary>
+    /// Remove the ellipse reference from this object.
+    /// </summary>
+    /// <param name="ellipse">The ellipse reference to remove.</param>
+    internal void RemoveEllipseReference(IFMEOEllipse ellipse)
+    {
+      ellipseReferences_.Remove(ellipse);
+
+      System.GC.KeepAlive(this);
+    }
+
+    /// <summary>
+    /// Remove the line reference stored in the object.
+    /// </summary>
+    /// <param name="line">The line reference to remove.</param>
+    internal void RemoveLineReference(IFMEOLine line)
+    {
+      lineReferences_.Remove(line);
+
+      System.GC.KeepAlive(this);
+    }
+
+    /// <summary>
+    /// Remove the multi-area reference stored in the object.
+    /// </summary>
+    /// <param name="multiArea">The multi-area reference to remove.</param>
+    internal void RemoveMultiAreaReference(IFMEOMultiArea multiArea)
+    {
+      multiAreaReferences_.Remove(multiArea);
+
+      System.GC.KeepAlive(this);
+    }
+
+    /// <summary>
+    /// Remove the multi-curve reference stored in the object.
+    /// </summary>
+    /// <param name="multiCurve">The multi-curve reference to remove.</param>
+    internal void RemoveMultiCurveReference(IFMEOMultiCurve multiCurve)
+    {
+      multiCurveReferences_.Remove(multiCurve);
+
+      System.GC.KeepAlive(this);
+    }
+
+    /// <summary>
+    /// Remove the multi-point reference stored in the object.
+    /// </summary>
+    /// <param name="multiPoint">The multi-point reference to remove.</param>
+    internal void RemoveMultiPointReference(IFMEOMultiPoint multiPoint)
+    {
+      multiPointReferences_.Remove(multiPoint);
+
+      System.GC.KeepAlive(this);
+    }
+
+    /// <summary>
+    /// Remove the multi-text reference stored in the object.
+    /// </summary>
+    /// <param name="multiText">The multi-text reference to remove.</param>
+    internal void RemoveMultiTextReference(IFMEOMultiText multiText)
+    {
+      multiTextReferences_.Remove(multiText);
+
+      System.GC.KeepAlive(this);
+    }
+
+    /// <summary>
+    /// Remove the null reference stored in the object.
+    /// </summary>
+    /// <param name="nullGeom">The null reference to remove.</param>
+    internal void RemoveNullReference(IFMEONull nullGeom)
+    {
+      nullReferences_.Remove(nullGeom);
+
+      System.GC.KeepAlive(this);
+    }
+
+    /// <summary>
+    /// Remove the path reference stored in the object.
+    /// </summary>
+    /// <param name="path">The path reference to remove.</param>
+    internal void RemovePathReference(IFMEOPath path)
+    {
+      pathReferences_.Remove(path);
+
+      System.GC.KeepAlive(this);
+    }
+
+    /// <summary>
+    /// Remove the point reference stored in the object.
+    /// </summary>
+    /// <param name="point">The point reference to remove.</param>
+    internal void RemovePointReference(IFMEOPoint point)
+    {
+      pointReferences_.Remove(point);
+
+      System.GC.KeepAlive(this);
+    }
+
+    /// <summary>
+    /// Remove the polygon reference stored in the object.
+    /// </summary>
+    /// <param name="polygon">The polygon reference to remove.</param>
+    internal void RemovePolygonReference(IFMEOPolygon polygon)
+    {
+      polygonReferences_.Remove(polygon);
+
+      System.GC.KeepAlive(this);
+    }
+
+    /// <summary>
+    /// Remove the text reference stored in the object.
+    /// </summary>
+    /// <param name="text">The text reference to remove.</param>
+    internal void RemoveTextReference(IFMEOText text)
+    {
+      textReferences_.Remove(text);
+
+      System.GC.KeepAlive(this);
+    }
+
+    /// <summary>
+    /// Remove the texturereference stored in the object.
+    /// </summary>
+    /// <param name="texture">The texture reference to remove.</param>
+    internal void RemoveTextureReference(IFMEOTexture texture)
+    {
+      textureReferences_.Remove(texture);
+
+      System.GC.KeepAlive(this);
+    }
+
+    /// <summary>
+    /// Remove the oriented-arc reference stored in the object.
+    /// </summary>
+    /// <param name="orientedArc">The oriented-arc reference to remove.</param>
+    internal void RemoveOrientedArcReference(IFMEOOrientedArc orientedArc)
+    {
+      orientedArcReferences_.Remove(orientedArc);
+
+      System.GC.KeepAlive(this);
+    }
+
+    /// <summary> Remove the clothoid from the list to keep tracking.
+    /// </summary>
+    /// <param name="clothoid"> The clothoid to remove from the list. </param>
+    internal void RemoveClothoidReference(IFMEOClothoid clothoid)
+    {
+      clothoidReferences_.Remove(clothoid);
+
+      System.GC.KeepAlive(this);
+    }
+
+    /// <summary>
+    /// Remove the box reference stored in the object.
+    /// </summary>
+    /// <param name="box">The box reference to remove.</param>
+    internal void RemoveBoxReference(IFMEOBox box)
+    {
+      boxReferences_.Remove(box);
+
+      System.GC.KeepAlive(this);
+    }
+
+    /// <summary>
+    /// Remove the B-Rep solid reference stored in the object.
+    /// </summary>
+    /// <param name="bRepSolid">The B-Rep solid reference to remove.</param>
+    internal void RemoveBRepSolidReference(IFMEOBRepSolid bRepSolid)
+    {
+      bRepSolidReferences_.Remove(bRepSolid);
+
+      System.GC.KeepAlive(this);
+    }
+
+    /// <summary>
+    /// Remove the composite-solid reference stored in the object.
+    /// </summary>
+    /// <param name="compositeSolid">The composite-solid reference to remove.</param>
+    internal void RemoveCompositeSolidReference(IFMEOCompositeSolid compositeSolid)
+    {
+      compositeSolidReferences_.Remove(compositeSolid);
+
+      System.GC.KeepAlive(this);
+    }
+
+    /// <summary>
+    /// Remove the composite-surface reference stored in the object.
+    /// </summary>
+    /// <param name="compositeSurface">The composite-surface reference to remove.</param>
+    internal void RemoveCompositeSurfaceReference(IFMEOCompositeSurface compositeSurface)
+    {
+      compositeSurfaceReferences_.Remove(compositeSurface);
+
+      System.GC.KeepAlive(this);
+    }
+
+    /// <summary>
+    /// Remove the constructive-solid-geometry reference stored in the object.
+    /// </summary>
+    /// <param name="csgSolid">The constructive-solid-geometry reference to remove.</param>
+    internal void RemoveCSGSolidReference(IFMEOCSGSolid csgSolid)
+    {
+      csgSolidReferences_.Remove(csgSolid);
+
+      System.GC.KeepAlive(this);
+    }
+
+    /// <summary>
+    /// Remove the extrusion reference stored in the object.
+    /// </summary>
+    /// <param name="extrusion">The extrusion reference to remove.</param>
+    internal void RemoveExtrusionReference(IFMEOExtrusion extrusion)
+    {
+      extrusionReferences_.Remove(extrusion);
+
+      System.GC.KeepAlive(this);
+    }
+
+    /// <summary>
+    /// Remove the face reference stored in the object.
+    /// </summary>
+    /// <param name="face">The face reference to remove.</param>
+    internal void RemoveFaceReference(IFMEOFace face)
+    {
+      faceReferences_.Remove(face);
+
+      System.GC.KeepAlive(this);
+    }
+
+    /// <summary>
+    /// Remove the multi-solid reference stored in the object.
+    /// </summary>
+    /// <param name="multiSolid">The multi-solid reference to remove.</param>
+    internal void RemoveMultiSolidReference(IFMEOMultiSolid multiSolid)
+    {
+      multiSolidReferences_.Remove(multiSolid);
+
+      System.GC.KeepAlive(this);
+    }
+
+    /// <summary>
+    /// Remove the multi-surface reference stored in the object.
+    /// </summary>
+    /// <param name="multiSurface">The multi-surface reference to remove.</param>
+    internal void RemoveMultiSurfaceReference(IFMEOMultiSurface multiSurface)
+    {
+      multiSurfaceReferences_.Remove(multiSurface);
+
+      System.GC.KeepAlive(this);
+    }
+
+    /// <summary>
+    /// Remove the pipe reference stored in the object.
+    /// </summary>
+    /// <param name="pipe">The pipe reference to remove.</param>
+    internal void RemovePipeReference(IFMEOPipe pipe)
+    {
+      pipeReferences_.Remove(pipe);
+
+      System.GC.KeepAlive(this);
+    }
+
+    /// <summary>
+    /// Remove the rectangle-face reference stored in the object.
+    /// </summary>
+    /// <param name="rectangleFace">The rectangle-face reference to remove.</param>
+    internal void RemoveRectangleFaceReference(IFMEORectangleFace rectangleFace)
+    {
+      rectangleFaceReferences_.Remove(rectangleFace);
+
+      System.GC.KeepAlive(this);
+    }
+
+    /// <summary>
+    /// Remove the triangle-fan reference stored in the object.
+    /// </summary>
+    /// <param name="triangleFan">The triangle-fan reference to remove.</param>
+    internal void RemoveTriangleFanReference(IFMEOTriangleFan triangleFan)
+    {
+      triangleFanReferences_.Remove(triangleFan);
+
+      System.GC.KeepAlive(this);
+    }
+
+    /// <summary>
+    /// Remove the triangle-strip reference stored in the object.
+    /// </summary>
+    /// <param name="triangleStrip">The triangle-strip reference to remove.</param>    
+    internal void RemoveTriangleStripReference(IFMEOTriangleStrip triangleStrip)
+    {
+      triangleStripReferences_.Remove(triangleStrip);
+
+      System.GC.KeepAlive(this);
+    }
+
+    /// <summary>
+    /// Remove the mesh reference stored in the object.
+    /// </summary>
+    /// <param name="mesh">The mesh reference to remove.</param>
+    internal void RemoveMeshReference(IFMEOMesh mesh)
+    {
+      meshReferences_.Remove(mesh);
+
+      System.GC.KeepAlive(this);
+    }
+
+    #endregion
+
+    #region Native FME geometry getters and setters
+
+    /// <summary>
+    /// Given an IFMEOGeometry object, obtains the IGeometry object associated
+    /// with it.
+    /// </summary>
+    internal static unsafe fme.v1_1.IGeometry* ExtractNativeGeometry(IFMEOGeometry dotNetGeometry)
+    {
+      // A null geometry maps to a null native pointer, and so does any type matched by none of the
+      // branches below.
+      if (dotNetGeometry == null)
+        return null;
+
+      // Geometry
+      IFMEOArea fmeoArea = dotNetGeometry as IFMEOArea;
+      if (fmeoArea != null)
+      {
+        // C# pointer casts never adjust the address, so the returned IGeometry pointer is the same
+        // address as the area pointer.
+        return (fme.v1_1.IGeometry*)ExtractNativeArea(fmeoArea);
+      }
+
+      IFMEOCurve fmeoCurve = dotNetGeometry as IFMEOCurve;
+      if (fmeoCurve != null)
+      {
+        return (fme.v1_1.IGeometry*)ExtractNativeCurve(fmeoCurve);
+      }
+
+      FMEOAggregate fmeoAggregate = dotNetGeometry as FMEOAggregate;
+      if (fmeoAggregate != null)
+      {
+        return (fme.v1_1.IGeometry*)fmeoAggregate.NativeFMEAggregate;
+      }
+
+      FMEOMultiArea fmeoMultiArea = dotNetGeometry as FMEOMultiArea;
+      if (fmeoMultiArea != null)
+      {
+        return (fme.v1_1.IGeometry*)fmeoMultiArea.NativeFMEMultiArea;
+      }
+
+      FMEOMultiCurve fmeoMultiCurve = dotNetGeometry as FMEOMultiCurve;
+      if (fmeoMultiCurve != null)
+      {
+        return (fme.v1_1.IGeometry*)fmeoMultiCurve.NativeFMEMultiCurve;
+      }
+
+      FMEOMultiPoint fmeoMultiPoint = dotNetGeometry as FMEOMultiPoint;
+      if (fmeoMultiPoint != null)
+      {
+        return (fme.v1_1.IGeometry*)fmeoMultiPoint.NativeFMEMultiPoint;
+      }
+
+      FMEOMultiText fmeoMultiText = dotNetGeometry as FMEOMultiText;
+      if (fmeoMultiText != null)
+      {
+        return (fme.v1_1.IGeometry*)fmeoMultiText.NativeFMEMultiText;
+      }
+
+      FMEONull fmeoNull = dotNetGeometry as FMEONull;
+      if (fmeoNull != null)
+      {
+        return (fme.v1_1.IGeometry*)fmeoNull.NativeFMENull;
+      }
+
+      FMEOPoint fmeoPoint = dotNetGeometry as FMEOPoint;
+      if (fmeoPoint != null)
+      {
+        return (fme.v1_1.IGeometry*)fmeoPoint.NativeFMEPoint;
+      }
+
+      FMEOText fmeoText = dotNetGeometry as FMEOText;
+      if (fmeoText != null)
+      {
+        return (fme.v1_1.IGeometry*)fmeoText.NativeFMEText;
+      }
+
+      // Surfaces and solids are tested after the 2D kinds and the concrete multi types, so
+      // anything already matched above never reaches these branches.
+      IFMEOSurface fmeoSurface = dotNetGeometry as IFMEOSurface;
+      if (fmeoSurface != null)
+      {
+        return (fme.v1_1.IGeometry*)ExtractNativeSurface(fmeoSurface);
+      }
+
+      IFMEOSolid fmeoSolid = dotNetGeometry as IFMEOSolid;
+      if (fmeoSolid != null)
+      {
+        return (fme.v1_1.IGeometry*)ExtractNativeSolid(fmeoSolid);
+      }
+
+      FMEOMultiSurface fmeoMultiSurface = dotNetGeometry as FMEOMultiSurface;
+      if (fmeoMultiSurface != null)
+      {
+        return (fme.v1_1.IGeometry*)fmeoMultiSurface.NativeFMEMultiSurface;
+      }
+
+      FMEOMultiSolid fmeoMultiSolid = dotNetGeometry as FMEOMultiSolid;
+      if (fmeoMultiSolid != null)
+      {
+        return (fme.v1_1.IGeometry*)fmeoMultiSolid.NativeFMEMultiSolid;
+      }
+
+      // Reaching here means the geometry kind has no native mapping; callers get null rather than
+      // an exception.
+      return null;
+    }
+
+    /// <summary>
+    /// Sets OwnsNative on the concrete wrapper found by the same type checks and order as
+    /// ExtractNativeGeometry. A null geometry, or a type matched by no branch, leaves everything
+    /// unchanged.
+    /// </summary>
+    internal static void ChangeGeometryOwnership(IFMEOGeometry dotNetGeometry,
+      [System.Runtime.InteropServices.MarshalAs(System.Runtime.InteropServices.UnmanagedType.U1)]
+      bool ownsNative)
+    {
+      if (dotNetGeometry == null)
+        return;
+
+      // Geometry
+      IFMEOArea fmeoArea = dotNetGeometry as IFMEOArea;
+      // Each branch returns once handled, so only one wrapper's ownership flag is ever changed per
+      // call.
+      if (fmeoArea != null)
+      {
+        FMEOGeometryTools.ChangeAreaOwnership(fmeoArea, ownsNative);
+        return;
+      }
+
+      IFMEOCurve fmeoCurve = dotNetGeometry as IFMEOCurve;
+      if (fmeoCurve != null)
+      {
+        FMEOGeometryTools.ChangeCurveOwnership(fmeoCurve, ownsNative);
+        return;
+      }
+
+      FMEOAggregate fmeoAggregate = dotNetGeometry as FMEOAggregate;
+      if (fmeoAggregate != null)
+      {
+        fmeoAggregate.OwnsNative = ownsNative;
+        return;
+      }
+
+      FMEOMultiArea fmeoMultiArea = dotNetGeometry as FMEOMultiArea;
+      if (fmeoMultiArea != null)
+      {
+        fmeoMultiArea.OwnsNative = ownsNative;
+        return;
+      }
+
+      FMEOMultiCurve fmeoMultiCurve = dotNetGeometry as FMEOMultiCurve;
+      if (fmeoMultiCurve != null)
+      {
+        fmeoMultiCurve.OwnsNative = ownsNative;
+        return;
+
+      }
+      FMEOMultiPoint fmeoMultiPoint = dotNetGeometry as FMEOMultiPoint;
+      if (fmeoMultiPoint != null)
+      {
+        fmeoMultiPoint.OwnsNative = ownsNative;
+        return;
+      }
+
+      FMEOMultiText fmeoMultiText = dotNetGeometry as FMEOMultiText;
+      if (fmeoMultiText != null)
+      {
+        fmeoMultiText.OwnsNative = ownsNative;
+        return;
+      }
+
+      FMEONull fmeoNull = dotNetGeometry as FMEONull;
+      if (fmeoNull != null)
+      {
+        fmeoNull.OwnsNative = ownsNative;
+        return;
+      }
+
+      FMEOPoint fmeoPoint = dotNetGeometry as FMEOPoint;
+      if (fmeoPoint != null)
+      {
+        fmeoPoint.OwnsNative = ownsNative;
+        return;
+      }
+
+      FMEOText fmeoText = dotNetGeometry as FMEOText;
+      if (fmeoText != null)
+      {
+        fmeoText.OwnsNative = ownsNative;
+        return;
+      }
+
+      IFMEOSurface fmeoSurface = dotNetGeometry as IFMEOSurface;
+      if (fmeoSurface != null)
+      {
+        FMEOGeometryTools.ChangeSurfaceOwnership(fmeoSurface, ownsNative);
+        return;
+      }
+
+      IFMEOSolid fmeoSolid = dotNetGeometry as IFMEOSolid;
+
+      if (fmeoSolid != null)
+      {
+        FMEOGeometryTools.ChangeSolidOwnership(fmeoSolid, ownsNative);
+        return;
+      }
+
+      FMEOMultiSurface fmeoMultiSurface = dotNetGeometry as FMEOMultiSurface;
+      if (fmeoMultiSurface != null)
+      {
+        fmeoMultiSurface.OwnsNative = ownsNative;
+        return;
+      }
+
+      FMEOMultiSolid fmeoMultiSolid = dotNetGeometry as FMEOMultiSolid;
+      if (fmeoMultiSolid != null)
+      {
+        fmeoMultiSolid.OwnsNative = ownsNative;
+        return;
+      }
+    }
+
+    /// <summary>
+    /// Segments are resolved before paths; a null curve or an unmatched type yields null.
+    /// </summary>
+    internal static unsafe fme.v1_1.ICurve* ExtractNativeCurve(IFMEOCurve dotNetCurve)
+    {
+      if (dotNetCurve == null)
+        return null;
+
+      // Curve
+      IFMEOSegment dotNetSegment = dotNetCurve as IFMEOSegment;
+      if (dotNetSegment != null)
+      {
+         return (fme.v1_1.ICurve*)FMEOGeometryTools.ExtractNativeSegment(dotNetSegment);
+      }
+
+      FMEOPath fmePath = dotNetCurve as FMEOPath;
+      if (fmePath != null)
+      {
+        return (fme.v1_1.ICurve*)fmePath.NativeFMEPath;
+      }
+      return null;
+    }
+
+    /// <summary>
+    /// Mirrors ExtractNativeCurve: segments first, then paths; other curve types are left
+    /// untouched.
+    /// </summary>
+    internal static void ChangeCurveOwnership(IFMEOCurve dotNetCurve,
+      [System.Runtime.InteropServices.MarshalAs(System.Runtime.InteropServices.UnmanagedType.U1)]
+      bool ownsNative)
+    {
+      if (dotNetCurve == null)
+        return;
+
+      // Curve
+      IFMEOSegment dotNetSegment = dotNetCurve as IFMEOSegment;
+      if (dotNetSegment != null)
+      {
+        FMEOGeometryTools.ChangeSegmentOwnership(dotNetSegment, ownsNative);
+        return;
+      }
+
+      FMEOPath fmePath = dotNetCurve as FMEOPath;
+      if (fmePath != null)
+      {
+        fmePath.OwnsNative = ownsNative;
+        return;
+      }
+    }
+
+    /// <summary>
+    /// Tries arc, line, oriented arc and clothoid in that order and returns null if none matches.
+    /// </summary>
+    internal static unsafe fme.v1_1.ISegment* ExtractNativeSegment(IFMEOSegment dotNetSegment)
+    {
+      if (dotNetSegment == null)
+        return null;
+
+      FMEOArc fmeArc = dotNetSegment as FMEOArc;
+      if (fmeArc != null)
+      {
+        return (fme.v1_1.ISegment*)fmeArc.NativeFMEArc;
+      }
+
+      FMEOLine fmeLine = dotNetSegment as FMEOLine;
+      if (fmeLine != null)
+      {
+        return (fme.v1_1.ISegment*)fmeLine.NativeFMELine;
+      }
+
+      FMEOOrientedArc fmeOrientedArc = dotNetSegment as FMEOOrientedArc;
+      if (fmeOrientedArc != null)
+      {
+        return (fme.v1_1.ISegment*)fmeOrientedArc.NativeFMEOrientedArc;
+      }
+
+      FMEOClothoid fmeClothoid = dotNetSegment as FMEOClothoid;
+      if (fmeClothoid != null)
+      {
+        return (fme.v1_1.ISegment*)fmeClothoid.NativeFMEClothoid;
+      }
+      return null;
+    }
+
+    internal static void ChangeSegmentOwnership(IFMEOSegment dotNetSegment,
+      [System.Runtime.InteropServices.MarshalAs(System.Runtime.InteropServices.UnmanagedType.U1)]
+      bool ownsNative)
+    {
+      if (dotNetSegment == null)
+        return;
+
+      FMEOArc fmeArc = dotNetSegment as FMEOArc;
+      if (fmeArc != null)
+      {
+        fmeArc.OwnsNative = ownsNative;
+        return;
+      }
+
+      FMEOLine fmeLine = dotNetSegment as FMEOLine;
+      if (fmeLine != null)
+      {
+        fmeLine.OwnsNative = ownsNative;
+        return;
+      }
+    }
+
+    /// <summary>
+    /// Simple areas (ellipse, polygon) are resolved before donuts; anything else yields null.
+    /// </summary>
+    internal static unsafe fme.v1_1.IArea* ExtractNativeArea(IFMEOArea dotNetArea)
+    {
+      if (dotNetArea == null)
+        return null;
+
+      // Area
+      IFMEOSimpleArea fmeoSimpleArea = dotNetArea as IFMEOSimpleArea;
+      if (fmeoSimpleArea != null)
+      {
+        return (fme.v1_1.IArea*)FMEOGeometryTools.ExtractNativeSimpleArea(fmeoSimpleArea);
+      }
+
+      FMEODonut fmeoDonut = dotNetArea as FMEODonut;
+      if (fmeoDonut != null)
+      {
+        return (fme.v1_1.IArea*)fmeoDonut.NativeFMEDonut;
+      }
+      return null;
+    }
+
+    /// <summary>
+    /// Follows the same order as ExtractNativeArea so an object is routed to the same concrete type
+    /// by both.
+    /// </summary>
+    internal static void ChangeAreaOwnership(IFMEOArea dotNetArea,
+      [System.Runtime.InteropServices.MarshalAs(System.Runtime.InteropServices.UnmanagedType.U1)]
+      bool ownsNative)
+    {
+      if (dotNetArea == null)
+        return;
+
+      // Geometry
+      IFMEOSimpleArea fmeoSimpleArea = dotNetArea as IFMEOSimpleArea;
+      if (fmeoSimpleArea != null)
+      {
+        FMEOGeometryTools.ChangeSimpleAreaOwnership(fmeoSimpleArea, ownsNative);
+        return;
+      }
+
+      FMEODonut fmeoDonut = dotNetArea as FMEODonut;
+      if (fmeoDonut != null)
+      {
+        fmeoDonut.OwnsNative = ownsNative;
+        return;
+      }
+    }
+
+    /// <summary>
+    /// Ellipse is tested before polygon; an object that is neither yields null.
+    /// </summary>
+    internal static unsafe fme.v1_1.ISimpleArea* ExtractNativeSimpleArea(IFMEOSimpleArea dotNetSimpleArea)
+    {
+      if (dotNetSimpleArea == null)
+        return null;
+
+      // Area
+      FMEOEllipse fmeoEllipse = dotNetSimpleArea as FMEOEllipse;
+      if (fmeoEllipse != null)
+      {
+        return (fme.v1_1.ISimpleArea*)fmeoEllipse.NativeFMEEllipse;
+      }
+
+      FMEOPolygon fmeoPolygon = dotNetSimpleArea as FMEOPolygon;
+      if (fmeoPolygon != null)
+      {
+        return (fme.v1_1.ISimpleArea*)fmeoPolygon.NativeFMEPolygon;
+      }
+      return null;
+    }
+
+    internal static void ChangeSimpleAreaOwnership(IFMEOSimpleArea dotNetSimpleArea,
+      [System.Runtime.InteropServices.MarshalAs(System.Runtime.InteropServices.UnmanagedType.U1)]
+      bool ownsNative)
+    {
+      if (dotNetSimpleArea == null)
+        return;
+
+      // Geometry
+      FMEOEllipse fmeoEllipse = dotNetSimpleArea as FMEOEllipse;
+      if (fmeoEllipse != null)
+      {
+        fmeoEllipse.OwnsNative = ownsNative;
+        return;
+      }
+
+      FMEOPolygon fmeoPolygon = dotNetSimpleArea as FMEOPolygon;
+      if (fmeoPolygon != null)
+      {
+        fmeoPolygon.OwnsNative = ownsNative;
+        return;
+      }
+    }
+
+    /// <summary>
+    /// Simple solids are tested first, so a CSG solid that also passes the simple-solid test is
+    /// resolved through ExtractNativeSimpleSolid rather than the composite or CSG branches here.
+    /// </summary>
+    internal static unsafe fme.v1_1.ISolid* ExtractNativeSolid(IFMEOSolid dotNetSolid)
+    {
+      if (dotNetSolid == null)
+        return null;
+
+      // Solid
+      IFMEOSimpleSolid fmeoSimpleSolid = dotNetSolid as IFMEOSimpleSolid;
+      if (fmeoSimpleSolid != null)
+      {
+        return (fme.v1_1.ISolid*)FMEOGeometryTools.ExtractNativeSimpleSolid(fmeoSimpleSolid);
+      }
+
+      FMEOCompositeSolid fmeoCompositeSolid = dotNetSolid as FMEOCompositeSolid;
+      if (fmeoCompositeSolid != null)
+      {
+        return (fme.v1_1.ISolid*)fmeoCompositeSolid.NativeFMECompositeSolid;
+      }
+
+      FMEOCSGSolid fmeoCSGSolid = dotNetSolid as FMEOCSGSolid;
+      if (fmeoCSGSolid != null)
+      {
+        return (fme.v1_1.ISolid*)fmeoCSGSolid.NativeFMECSGSolid;
+      }
+      return null;
+    }
+
+    /// <summary>
+    /// Same routing as ExtractNativeSolid: simple solids first, then composite, then CSG.
+    /// </summary>
+    internal static void ChangeSolidOwnership(IFMEOSolid dotNetSolid,
+      [System.Runtime.InteropServices.MarshalAs(System.Runtime.InteropServices.UnmanagedType.U1)]
+      bool ownsNative)
+    {
+      if (dotNetSolid == null)
+        return;
+
+      // Solid
+      IFMEOSimpleSolid fmeoSimpleSolid = dotNetSolid as IFMEOSimpleSolid;
+      if (fmeoSimpleSolid != null)
+      {
+        FMEOGeometryTools.ChangeSimpleSolidOwnership(fmeoSimpleSolid, ownsNative);
+        return;
+      }
+
+      FMEOCompositeSolid fmeoCompositeSolid = dotNetSolid as FMEOCompositeSolid;
+      if (fmeoCompositeSolid != null)
+      {
+        fmeoCompositeSolid.OwnsNative = ownsNative;
+        return;
+      }
+
+      FMEOCSGSolid fmeoCSGSolid = dotNetSolid as FMEOCSGSolid;
+      if (fmeoCSGSolid != null)
+      {
+        fmeoCSGSolid.OwnsNative = ownsNative;
+        return;
+      }
+    }
+
+    /// <summary>
+    /// Tries box, B-Rep, CSG and extrusion in that order and returns null if none matches.
+    /// </summary>
+    internal static unsafe fme.v1_1.ISimpleSolid* ExtractNativeSimpleSolid(IFMEOSimpleSolid dotNetSimpleSolid)
+    {
+      if (dotNetSimpleSolid == null)
+        return null;
+
+      // Solid
+      FMEOBox fmeoBox = dotNetSimpleSolid as FMEOBox;
+      if (fmeoBox != null)
+      {
+        return (fme.v1_1.ISimpleSolid*)fmeoBox.NativeFMEBox;
+      }
+
+      FMEOBRepSolid fmeoBRepSolid = dotNetSimpleSolid as FMEOBRepSolid;
+      if (fmeoBRepSolid != null)
+      {
+        return (fme.v1_1.ISimpleSolid*)fmeoBRepSolid.NativeFMEBRepSolid;
+      }
+
+      FMEOCSGSolid fmeoCSGSolid = dotNetSimpleSolid as FMEOCSGSolid;
+      if (fmeoCSGSolid != null)
+      {
+        return (fme.v1_1.ISimpleSolid*)fmeoCSGSolid.NativeFMECSGSolid;
+      }
+
+      FMEOExtrusion fmeoExtrusion = dotNetSimpleSolid as FMEOExtrusion;
+      if (fmeoExtrusion != null)
+      {
+        return (fme.v1_1.ISimpleSolid*)fmeoExtrusion.NativeFMEExtrusion;
+      }
+      return null;
+    }
+
+    internal static void ChangeSimpleSolidOwnership(IFMEOSimpleSolid dotNetSimpleSolid,
+      [System.Runtime.InteropServices.MarshalAs(System.Runtime.InteropServices.UnmanagedType.U1)]
+      bool ownsNative)
+    {
+      if (dotNetSimpleSolid == null)
+        return;
+
+      // Solid
+      FMEOBox fmeoBox = dotNetSimpleSolid as FMEOBox;
+      if (fmeoBox != null)
+      {
+        fmeoBox.OwnsNative = ownsNative;
+        return;
+      }
+
+      FMEOBRepSolid fmeoBRepSolid = dotNetSimpleSolid as FMEOBRepSolid;
+      if (fmeoBRepSolid != null)
+      {
+        fmeoBRepSolid.OwnsNative = ownsNative;
+        return;
+      }
+
+      FMEOExtrusion fmeoExtrusion = dotNetSimpleSolid as FMEOExtrusion;
+      if (fmeoExtrusion != null)
+      {
+        fmeoExtrusion.OwnsNative = ownsNative;
+        return;
+      }
+    }
+
+    /// <summary>
+    /// Simple surfaces are tested before composite surfaces; anything else yields null.
+    /// </summary>
+    internal static unsafe fme.v1_1.ISurface* ExtractNativeSurface(IFMEOSurface dotNetSurface)
+    {
+      if (dotNetSurface == null)
+        return null;
+
+      // Surface
+      IFMEOSimpleSurface fmeoSimpleSurface = dotNetSurface as IFMEOSimpleSurface;
+      if (fmeoSimpleSurface != null)
+      {
+        return (fme.v1_1.ISurface*)FMEOGeometryTools.ExtractNativeSimpleSurface(fmeoSimpleSurface);
+      }
+
+      FMEOCompositeSurface fmeoCompositeSurface = dotNetSurface as FMEOCompositeSurface;
+      if (fmeoCompositeSurface != null)
+      {
+        return (fme.v1_1.ISurface*)fmeoCompositeSurface.NativeFMECompositeSurface;
+      }
+      return null;
+    }
+
+    internal static void ChangeSurfaceOwnership(IFMEOSurface dotNetSurface,
+      [System.Runtime.InteropServices.MarshalAs(System.Runtime.InteropServices.UnmanagedType.U1)]
+      bool ownsNative)
+    {
+      if (dotNetSurface == null)
+        return;
+
+      // Surface
+      IFMEOSimpleSurface fmeoSimpleSurface = dotNetSurface as IFMEOSimpleSurface;
+      if (fmeoSimpleSurface != null)
+      {
+        FMEOGeometryTools.ChangeSimpleSurfaceOwnership(fmeoSimpleSurface, ownsNative);
+        return;
+      }
+
+      FMEOCompositeSurface fmeoCompositeSurface = dotNetSurface as FMEOCompositeSurface;
+      if (fmeoCompositeSurface != null)
+      {
+        fmeoCompositeSurface.OwnsNative = ownsNative;
+        return;
+      }
+    }
+
+    /// <summary>
+    /// Tries face, mesh, rectangle face, triangle fan and triangle strip in that order.
+    /// </summary>
+    internal static unsafe fme.v1_1.ISimpleSurface* ExtractNativeSimpleSurface(IFMEOSimpleSurface dotNetSimpleSurface)
+    {
+      if (dotNetSimpleSurface == null)
+        return null;
+
+      // Surface
+      FMEOFace fmeoFace = dotNetSimpleSurface as FMEOFace;
+      if (fmeoFace != null)
+      {
+        return (fme.v1_1.ISimpleSurface*)fmeoFace.NativeFMEFace;
+      }
+
+      FMEOMesh fmeoMesh = dotNetSimpleSurface as FMEOMesh;
+      if (fmeoMesh != null)
+      {
+        return (fme.v1_1.ISimpleSurface*)fmeoMesh.NativeFMEMesh;
+      }
+
+      FMEORectangleFace fmeoRectangleFace = dotNetSimpleSurface as FMEORectangleFace;
+      if (fmeoRectangleFace != null)
+      {
+        return (fme.v1_1.ISimpleSurface*)fmeoRectangleFace.NativeFMERectangleFace;
+      }
+
+      FMEOTriangleFan fmeoTriangleFan = dotNetSimpleSurface as FMEOTriangleFan;
+      if (fmeoTriangleFan != null)
+      {
+        return (fme.v1_1.ISimpleSurface*)fmeoTriangleFan.NativeFMETriangleFan;
+      }
+
+      FMEOTriangleStrip fmeoTriangleStrip = dotNetSimpleSurface as FMEOTriangleStrip;
+      if (fmeoTriangleStrip != null)
+      {
+        return (fme.v1_1.ISimpleSurface*)fmeoTriangleStrip.NativeFMETriangleStrip;
+      }
+      return null;
+    }
+
+    /// <summary>
+    /// The first matching concrete type has its flag set and the method returns; types matched by
+    /// no branch are left as they are.
+    /// </summary>
+    internal static void ChangeSimpleSurfaceOwnership(IFMEOSimpleSurface dotNetSimpleSurface,
+      [System.Runtime.InteropServices.MarshalAs(System.Runtime.InteropServices.UnmanagedType.U1)]
+      bool ownsNative)
+    {
+      if (dotNetSimpleSurface == null)
+        return;
+
+      // Surface
+      FMEOFace fmeoFace = dotNetSimpleSurface as FMEOFace;
+      if (fmeoFace != null)
+      {
+        fmeoFace.OwnsNative = ownsNative;
+        return;
+      }
+
+      FMEORectangleFace fmeoRectangleFace = dotNetSimpleSurface as FMEORectangleFace;
+      if (fmeoRectangleFace != null)
+      {
+        fmeoRectangleFace.OwnsNative = ownsNative;
+        return;
+      }
+
+      FMEOTriangleFan fmeoTriangleFan = dotNetSimpleSurface as FMEOTriangleFan;
+      if (fmeoTriangleFan != null)
+      {
+        fmeoTriangleFan.OwnsNative = ownsNative;
+        return;
+      }
+
+      FMEOTriangleStrip fmeoTriangleStrip = dotNetSimpleSurface as FMEOTriangleStrip;
+      if (fmeoTriangleStrip != null)
+      {
+        fmeoTriangleStrip.OwnsNative = ownsNative;
+        return;
+      }
+    }
+
+    #endregion
+
+    #region IFMEOGeometryTools Members
+
+    #region IDispose Members
+
+    /// <summary>
+    /// Dispose of this object.
+    /// </summary>
+    /// <param name="bDisposing">if set to <c>true</c> [b disposing].</param>
+    protected void Dispose([System.Runtime.InteropServices.MarshalAs(System.Runtime.InteropServices.UnmanagedType.U1)]
+      bool bDisposing)
+    {
+      // Resources are released only on an explicit Dispose; a call with false does nothing here.
+      if (bDisposing)
+      {
+        // Free the resources that belong to me.
+        ReleaseResources();
+      }
+    }
+
+    /// <summary>
+    /// Request immediate garbage collector cleanup for this object.
+    /// </summary>
+    public void Dispose()
+    {
+      Dispose(true);
+      // After an explicit release there is nothing left for a finalizer to do, so finalization is
+      // skipped.
+      System.GC.SuppressFinalize(this);
+
+      // Keeps this instance reachable until Dispose has finished, so it cannot be finalized while
+      // its resources are being released.
+      System.GC.KeepAlive(this);
+    }
+    #endregion
+
+    #endregion
+
+  }
+}

@@ -1,0 +1,114 @@
+using System;
+using System.Collections;
+using fme;
+using fme.v1_1;
+
+namespace Safe.FMEObjects
+{
+  internal sealed partial class FMEOMultiArea : IFMEOMultiArea
+  {
+    #region Members
+
+    /// <summary>
+    /// Session used to reach the geometry tools that track this multi-area.
+    /// </summary>
+    private FMEOSession dotNetSession_;
+    private unsafe fme.v1_1.IMultiArea *fmeMultiArea_;
+
+    /// <summary>
+    /// Iterator table with initial capacity 5 and load factor 1.0.
+    /// </summary>
+    private Hashtable iterators_;
+
+    private bool ownsNative_;
+
+    #endregion
+
+    /// <summary>
+    /// Accept visitor, as part of the visitor pattern for geometry
+    /// </summary>
+    /// <param name="visitor">the visitor</param>
+    public void AcceptGeometryVisitor(IFMEOGeometryVisitor visitor)
+    {
+      if(visitor == null)
+      {
+        throw new FMEOException("AcceptGeometryVisitor(): The supplied IFMEOGeometryVisitor was NULL.");
+      }
+      // Only version-1 geometry visitors are accepted; any other version throws before dispatch.
+      if(visitor.Version != (int) FMEOGeometryVisitorVersion.FME_GEOMETRY_VISITOR_VERSION_1)
+      {
+        System.Text.StringBuilder sb = new System.Text.StringBuilder("Incorrect visitor version for IFMEOGeometryVisitor. Version ");
+        sb.Append((int) FMEOGeometryVisitorVersion.FME_GEOMETRY_VISITOR_VERSION_1);
+        sb.Append(" expected. Version ");
+        sb.Append(visitor.Version);
+        sb.Append(" received");
+        throw new FMEOException(sb.ToString());
+      }
+      
+      visitor.VisitMultiArea(this);
+    }
+
+    #region Internal methods
+
+    /// <summary>
+    /// The multi-area registers with the geometry tools only after every field is assigned.
+    /// </summary>
+    internal unsafe FMEOMultiArea(FMEOSession session,
+                                  fme.v1_1.IMultiArea *fmeMultiArea,
+                                  bool ownsNative)
+    {
+      dotNetSession_ = session;
+      
+      fmeMultiArea_ = fmeMultiArea;
+      
+      iterators_ = new Hashtable(5, 1.0f);
+      
+      ownsNative_ = ownsNative;
+
+      ((FMEOGeometryTools)session.GeometryTools()).AddMultiAreaReference(this);
+    }
+
+    internal unsafe fme.v1_1.IMultiArea *NativeFMEMultiArea
+    {
+      get { return fmeMultiArea_; }
+    }
+
+    /// <summary>
+    /// Settable so ownership of the native multi-area can be transferred after construction.
+    /// </summary>
+    internal bool OwnsNative
+    {
+      get { return ownsNative_; }
+      set { ownsNative_ = value; }
+    }
+    
+    #endregion
+    
+    /// <remarks>
+    /// You should never need to call this. The interface object
+    /// will handle all of this for you.
+    /// </remarks>
+    protected void Dispose(bool bThrowExceptions)
+    {
+      // Cleanup happens only when the flag is true.
+      if(bThrowExceptions == true)
+      {
+        DisposeImpl();
+      }
+    }
+
+    /// <remarks>
+    /// You should never need to call this. The interface object
+    /// will handle all of this for you.
+    /// </remarks>
+    public void Dispose()
+    {
+      // Delegate the cleanup to the proper place
+      Dispose(true);
+      // Prevent any further cleanup
+      GC.SuppressFinalize(this);
+      // Keep us alive until the cleanup is done
+      GC.KeepAlive(this);
+    }
+  }
+}

@@ -1,0 +1,114 @@
+using System;
+using System.Collections;
+using fme;
+using fme.v1_1;
+
+namespace Safe.FMEObjects
+{
+  internal sealed partial class FMEOMultiCurve : IFMEOMultiCurve
+  {
+    #region Members
+
+    /// <summary>
+    /// Session used to reach the geometry tools that track this multi-curve.
+    /// </summary>
+    private FMEOSession dotNetSession_;
+    private unsafe fme.v1_1.IMultiCurve *fmeMultiCurve_;
+
+    /// <summary>
+    /// Iterator table created with capacity 5 and load factor 1.0.
+    /// </summary>
+    private Hashtable iterators_;
+
+    private bool ownsNative_;
+
+    #endregion
+
+    /// <summary>
+    /// Accept visitor, as part of the visitor pattern for geometry
+    /// </summary>
+    /// <param name="visitor">the visitor</param>
+    public void AcceptGeometryVisitor(IFMEOGeometryVisitor visitor)
+    {
+      if(visitor == null)
+      {
+        throw new FMEOException("AcceptGeometryVisitor(): The supplied IFMEOGeometryVisitor was NULL.");
+      }
+      // Version-1 geometry visitors only.
+      if(visitor.Version != (int) FMEOGeometryVisitorVersion.FME_GEOMETRY_VISITOR_VERSION_1)
+      {
+        System.Text.StringBuilder sb = new System.Text.StringBuilder("Incorrect visitor version for IFMEOGeometryVisitor. Version ");
+        sb.Append((int) FMEOGeometryVisitorVersion.FME_GEOMETRY_VISITOR_VERSION_1);
+        sb.Append(" expected. Version ");
+        sb.Append(visitor.Version);
+        sb.Append(" received");
+        throw new FMEOException(sb.ToString());
+      }
+      
+      visitor.VisitMultiCurve(this);
+    }
+
+    #region Internal methods
+
+    /// <summary>
+    /// Registration with the geometry tools follows all field assignments.
+    /// </summary>
+    internal unsafe FMEOMultiCurve(FMEOSession session,
+                                   fme.v1_1.IMultiCurve *fmeMultiCurve,
+                                   bool ownsNative)
+    {
+      dotNetSession_ = session;
+      
+      fmeMultiCurve_ = fmeMultiCurve;
+      
+      iterators_ = new Hashtable(5, 1.0f);
+      
+      ownsNative_ = ownsNative;
+
+      ((FMEOGeometryTools)session.GeometryTools()).AddMultiCurveReference(this);
+    }
+
+    internal unsafe fme.v1_1.IMultiCurve *NativeFMEMultiCurve
+    {
+      get { return fmeMultiCurve_; }
+    }
+
+    /// <summary>
+    /// Ownership of the native multi-curve can be reassigned after construction.
+    /// </summary>
+    internal bool OwnsNative
+    {
+      get { return ownsNative_; }
+      set { ownsNative_ = value; }
+    }
+    
+    #endregion
+    
+    /// <remarks>
+    /// You should never need to call this. The interface object
+    /// will handle all of this for you.
+    /// </remarks>
+    protected void Dispose(bool bThrowExceptions)
+    {
+      // No cleanup is done for a false flag.
+      if(bThrowExceptions == true)
+      {
+        DisposeImpl();
+      }
+    }
+
+    /// <remarks>
+    /// You should never need to call this. The interface object
+    /// will handle all of this for you.
+    /// </remarks>
+    public void Dispose()
+    {
+      // Delegate the cleanup to the proper place
+      Dispose(true);
+      // Prevent any further cleanup
+      GC.SuppressFinalize(this);
+      // Keep us alive until the cleanup is done
+      GC.KeepAlive(this);
+    }
+  }
+}

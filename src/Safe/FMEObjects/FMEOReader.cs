@@ -1,0 +1,82 @@
+using System;
+
+namespace Safe.FMEObjects
+{
+  /// <summary>
+  /// A concrete implementation of IFMEOReader.  All interaction with the
+  /// native I* object is contained within this class.
+  /// </summary>
+  internal sealed partial class FMEOReader : IFMEOReader
+  {
+    #region Accessors and Mutators (Internal)--------------------------------------
+    
+    /// <summary>
+    /// Pointer to the native reader object.
+    /// </summary>
+    unsafe internal fme.v1_1.IUniversalReader*  NativeFMEReader
+    {
+      get
+      {
+        return this.fmeReader_;
+      }
+    }
+    
+    /// .NET sucks at callbacks so the reader never actually calls .NET code
+    /// It calls C++ code that then handles calling .NET code
+    internal static FMEO_ReaderCallbackFunc  ReaderCallbackFunc
+    {
+      get
+      {
+        // The delegate lives in a static field so one instance serves all readers and is not
+        // collected while native code holds it.
+        return FMEOReader.dotNetCallBack_;
+      }
+    }
+    
+    #endregion
+    
+    #region Helper Methods (Protected)---------------------------------------------
+
+    /// <summary>
+    /// Dispose of all resources when it's called ... typically because the
+    /// instance is about to be dropped out of scope.
+    /// </summary>
+    protected void Dispose(bool release)
+    {
+      if(release)
+        dispose();
+    }
+
+    #endregion
+
+    #region IFMEOReader Implementation (Public)-----------------------------------
+
+    /// <summary>
+    /// Dispose of all resources when it's called ... typically because the
+    /// instance is about to be dropped out of scope.
+    /// </summary>
+    public void Dispose()
+    {
+      // Dispose(true) releases native resources before finalization is suppressed.
+      this.Dispose(true);
+      GC.SuppressFinalize(this);
+      // KeepAlive keeps the wrapper reachable until the release above is complete.
+      GC.KeepAlive(this);
+    }
+
+    #endregion
+    
+    #region Class Data Members-----------------------------------------------
+    
+    // This is the .NET delegate representation of the callbackfunc
+    private static FMEO_ReaderCallbackFunc dotNetCallBack_ = null;
+    /// <summary>
+    /// The session the native reader was created against.
+    /// </summary>
+    private FMEOSession      dotNetSession_;
+
+    unsafe private fme.v1_1.IUniversalReader* fmeReader_;
+
+    #endregion
+  }
+}

@@ -1,0 +1,70 @@
+using System;
+using System.Collections;
+
+
+namespace Safe.FMEObjects
+{
+  /// <summary>
+  /// A concrete implementation of IFMEORectangleVector.  All interaction with the
+  /// native I* object is contained within this class.
+  /// </summary>
+  internal sealed partial class FMEORectangleVector: IFMEORectangleVector
+  {
+    #region Accessors and Mutators (Internal)--------------------------------------
+
+    /// <summary>
+    /// Pointer to the native bounds vector object.
+    /// </summary>
+    unsafe internal fme.v1_1.IRectangleVector*  NativeFMERectangleVector
+    {
+      get
+      {
+        return this.fmeRectangleVector_;
+      }
+    }
+
+    #endregion
+
+    #region Helper Methods (Protected)---------------------------------------------
+
+    /// <summary>
+    /// Dispose of all resources when it's called ... typically because the
+    /// instance is about to be dropped out of scope.
+    /// </summary>
+    protected void Dispose(bool release)
+    {
+      // Only a true release argument triggers cleanup.
+      if(release)
+        dispose();
+    }
+
+    #endregion
+
+    #region IFMEORectangleVector Implementation (Public)-----------------------------------
+
+    /// <summary>
+    /// Dispose of all resources when it's called ... typically because the
+    /// instance is about to be dropped out of scope.
+    /// </summary>
+    public void Dispose()
+    {
+      // Dispose(true) releases before finalization is suppressed.
+      this.Dispose(true);
+      GC.SuppressFinalize(this);
+      // KeepAlive stops the collector reclaiming this wrapper during the native release.
+      GC.KeepAlive(this);
+    }
+
+    #endregion
+
+    #region Class Data Members-----------------------------------------------
+
+    private FMEOSession dotNetSession_;
+    /// <summary>
+    /// Managed list of rectangle wrappers, kept separately from the native vector.
+    /// </summary>
+    private ArrayList rectangleList_;
+    unsafe private fme.v1_1.IRectangleVector* fmeRectangleVector_;
+    #endregion
+  }
+}

@@ -1,0 +1,66 @@
+using System;
+
+namespace Safe.FMEObjects
+{
+  /// <summary>
+  /// A concrete implementation of IFMEOSpatialIndex.  All interaction with the
+  /// native I* object is contained within this class.
+  /// </summary>
+  internal sealed partial class FMEOSpatialIndex : IFMEOSpatialIndex
+  {
+    #region Accessors and Mutators (Internal)--------------------------------------
+    
+    /// <summary>
+    /// Pointer to the native spatial index object.
+    /// </summary>
+    unsafe internal fme.v1_1.ISpatialIndex*  NativeFMESpatialIndex
+    {
+      get
+      {
+        return this.fmeSpatialIndex_;
+      }
+    }
+
+    #endregion
+    
+    #region Helper Methods (Protected)---------------------------------------------
+
+    /// <summary>
+    /// Dispose of all resources when it's called ... typically because the
+    /// instance is about to be dropped out of scope.
+    /// </summary>
+    protected void Dispose(bool release)
+    {
+      // Only a true release argument triggers cleanup.
+      if(release) {
+        dispose();
+      }
+    }
+
+    #endregion
+
+    #region IFMEO.SpatialIndex Implementation (Public)-----------------------------------
+
+    /// <summary>
+    /// Dispose of all resources when it's called ... typically because the
+    /// instance is about to be dropped out of scope.
+    /// </summary>
+    public void Dispose()
+    {
+      // Dispose(true) releases before finalization is suppressed.
+      this.Dispose(true);
+      GC.SuppressFinalize(this);
+      // KeepAlive stops the collector reclaiming this wrapper during the native release.
+      GC.KeepAlive(this);
+    }
+
+    #endregion
+    
+    #region Class Data Members-----------------------------------------------
+    
+    private FMEOSession      dotNetSession_;
+
+    unsafe private fme.v1_1.ISpatialIndex* fmeSpatialIndex_;
+    #endregion
+  }
+}

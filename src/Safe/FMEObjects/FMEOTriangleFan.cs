@@ -1,0 +1,147 @@
+using System;
+using System.Collections;
+using System.Diagnostics.CodeAnalysis;
+
+namespace Safe.FMEObjects
+{
+ internal sealed unsafe partial class FMEOTriangleFan : IFMEOTriangleFan
+ {
+    #region IFMEOTriangleFan Members
+
+   public void AcceptGeometryVisitor(IFMEOGeometryVisitor visitor)
+   {
+        if ( visitor == null )
+        {
+         throw new FMEOException("AcceptGeometryVisitor(): The supplied IFMEOGeometryVisitor was NULL."); 
+        }
+         
+        if ( visitor.Version != IFMEOGeometryVisitor.IFMEOGEOMETRYVISITOR_VERSION_1 )
+        {
+            System.Text.StringBuilder msg = new System.Text.StringBuilder("Incorrect visitor version for IFMEOGeometryVisitor.");
+            msg.Append(" Version ");
+            msg.Append(IFMEOGeometryVisitor.IFMEOGEOMETRYVISITOR_VERSION_1);
+            msg.Append(" expected. Version ");
+            msg.Append(visitor.Version);
+            msg.Append(" received");
+            throw new FMEOException(msg.ToString());
+        }
+        
+        visitor.VisitTriangleFan( this ); 
+   }
+
+   public void AcceptSimpleSurfaceVisitor(IFMEOSimpleSurfaceVisitor visitor)
+    {
+        if ( visitor == null )
+        {
+         throw new FMEOException("AcceptSimpleSurfaceVisitor(): The supplied IFMEOSimpleSurfaceVisitor was NULL."); 
+        }
+         
+        if ( visitor.Version != IFMEOSimpleSurfaceVisitor.IFMEOSIMPLESURFACEVISITOR_VERSION_2 )
+        {
+            System.Text.StringBuilder msg = new System.Text.StringBuilder("Incorrect visitor version for IFMEOSimpleSurfaceVisitor.");
+            msg.Append(" Version ");
+            msg.Append(IFMEOSimpleSurfaceVisitor.IFMEOSIMPLESURFACEVISITOR_VERSION_2);
+            msg.Append(" expected. Version ");
+            msg.Append(visitor.Version);
+            msg.Append(" received");
+            throw new FMEOException(msg.ToString());
+        }
+        
+        visitor.VisitTriangleFan( this ); 
+    }
+
+   public void AcceptSurfaceVisitor(IFMEOSurfaceVisitor visitor)
+   {
+        if ( visitor == null )
+        {
+         throw new FMEOException("AcceptSurfaceVisitor(): The supplied IFMEOSurfaceVisitor was NULL."); 
+        }
+         
+        if ( visitor.Version != IFMEOSurfaceVisitor.IFMEOSURFACEVISITOR_VERSION_1 )
+        {
+            System.Text.StringBuilder msg = new System.Text.StringBuilder("Incorrect visitor version for IFMEOSurfaceVisitor.");
+            msg.Append(" Version ");
+            msg.Append(IFMEOSurfaceVisitor.IFMEOSURFACEVISITOR_VERSION_1);
+            msg.Append(" expected. Version ");
+            msg.Append(visitor.Version);
+            msg.Append(" received");
+            throw new FMEOException(msg.ToString());
+        }
+        
+        visitor.VisitTriangleFan( this ); 
+    }
+        #endregion IFMEOTriangleFan Members
+
+        #region internal methods
+
+        internal FMEOTriangleFan(FMEOSession session, fme.v1_1.ITriangleFan* fmeTriangleFan, bool ownsNative)
+        {
+            dotNetSession_ = session;
+            fmeTriangleFan_ = fmeTriangleFan;
+            ownsNative_ = ownsNative;
+            iterators_ = new System.Collections.Hashtable(5,1.0f);
+            ((FMEOGeometryTools)session.GeometryTools()).AddTriangleFanReference(this);
+        }
+
+        internal fme.v1_1.ITriangleFan* NativeFMETriangleFan 
+        {
+            get
+            {
+                return fmeTriangleFan_;
+            }
+        }
+
+        internal bool OwnsNative 
+        {
+            get
+            {
+                return ownsNative_;
+            }
+            set
+            {
+                ownsNative_ = value;
+            }
+        }
+       
+        #endregion internal methods
+
+        #region private fields
+        private FMEOSession dotNetSession_;
+        private System.Collections.Hashtable iterators_;
+
+        private fme.v1_1.ITriangleFan* fmeTriangleFan_;
+        private bool ownsNative_;
+        #endregion private fields
+
+        #region Automatically generated dispose patterns code. Do not edit.
+
+       /// <summary>
+       /// This method implements the dispose of the IDisposable interface.
+       /// The method calls the dispose of the actual implementation class.
+       /// </summary>
+        [SuppressMessage("Microsoft.Usage","CA2213:DisposableFieldsShouldBeDisposed")]
+        [SuppressMessage("Microsoft.Portability","CA1903:UseOnlyApiFromTargetedFramework",MessageId = "System.Object.Finalize()")]
+        [SuppressMessage("Microsoft.Usage","CA1816:CallGCSuppressFinalizeCorrectly",MessageId = "System.GC.SuppressFinalize(System.Object)")]
+        [SuppressMessage("Microsoft.Usage","CA1816:CallGCSuppressFinalizeCorrectly",MessageId = "System.GC.KeepAlive(System.Object)")]
+        public void Dispose()
+        {
+         Dispose( true );
+         System.GC.SuppressFinalize(this);
+         System.GC.KeepAlive(this);
+        }
+
+       /// <summary>
+       /// This method implements the actual dispose method.
+       /// </summary>
+       /// <param name="disposing">A. Boolean Value set to True to dispose</param>
+       [SuppressMessage("Microsoft.Portability","CA1903:UseOnlyApiFromTargetedFramework",MessageId = "System.Object.Finalize()")]
+        protected void Dispose(bool disposing)
+        {
+         if( disposing )
+         {  
+              ThisDispose();
+         }
+        }
+        #endregion
+    }
+}

@@ -1,0 +1,4 @@
+namespace Safe.FMEObjects
+{
+    public delegate void FMEO_LogCallbackFunc(FMEOMessageLevel severity, string message);
+}

@@ -1,0 +1,9 @@
+namespace Safe.FMEObjects
+{
+	public enum FMETransporterTransferMode
+	{
+		TCPIP,
+		TCPIPAttribute,
+		File
+	}
+}

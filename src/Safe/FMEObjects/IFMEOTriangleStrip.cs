@@ -1,0 +1,54 @@
+using System.Runtime.InteropServices;
+
+namespace Safe.FMEObjects
+{
+    /// <summary>
+    /// Triangle strip; point indexes are unsigned and run from 0 to NumPoints minus 1.
+    /// </summary>
+    public interface IFMEOTriangleStrip : IFMEOSimpleSurface
+    {
+        FMEOCoord3D[] PointsXYZ { get; }
+
+        IFMEOLine PointsAsLineCopy { get; }
+
+        FMEOCoord3D GetPointAtXYZ(uint index);
+
+        IFMEOFace GetAsFaceCopyAt(uint index);
+
+        double[] GetDefaultMeasureValues();
+
+        void SetDefaultMeasure(double[] measureValues);
+
+        double GetDefaultMeasureValueAt(uint index);
+
+        void SetDefaultMeasureAt(uint index, double value);
+
+        double[] GetNamedMeasureValues(string measurename);
+
+        void SetNamedMeasure(string measureName, double[] measureValues);
+
+        double GetNamedMeasureValueAt(string measureName, uint index);
+
+        void SetNamedMeasureAt(string measureName, uint index, double value);
+
+        uint NumPoints();
+
+        /// <summary>
+        /// Returns a one-byte bool telling whether the strip's orientation is flipped.
+        /// </summary>
+        [return: MarshalAs(UnmanagedType.U1)]
+        bool IsFlipped();
+        /// <summary>
+        /// resolutionMethod selects how orientation is resolved when the points are copied into a
+        /// line.
+        /// </summary>
+        IFMEOLine GetPointsAsLineCopyWithOrientationResolved(string resolutionMethod);
+
+        void AppendPointXYZ(double x, double y, double z);
+
+        /// <summary>
+        /// numPoints gives how many entries to read from the x, y and z arrays.
+        /// </summary>
+        void AppendPointsXYZ(int numPoints, double[] x, double[] y, double[] z);
+    }
+}
