@@ -74,4 +74,17 @@ namespace Safe.FMEObjects
       GC.KeepAlive(this);
     }
   }
+
+  internal sealed unsafe partial class FMEOAreaIterator
+  {
+    public bool Next() { throw new NotImplementedException(); }
+    public void Reset() { throw new NotImplementedException(); }
+    public IFMEOArea GetPart() { throw new NotImplementedException(); }
+
+    private void DisposeImpl()
+    {
+      Native.Destroy(fmeAreaIterator_);
+      fmeAreaIterator_ = null;
+    }
+  }
 }

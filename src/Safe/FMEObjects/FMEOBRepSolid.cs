@@ -138,4 +138,41 @@ namespace Safe.FMEObjects
       GC.KeepAlive(this);
     }
   }
+
+  internal sealed unsafe partial class FMEOBRepSolid : FMEOSolidBase
+  {
+    internal override fme.v1_1.IGeometry* NativeFMEGeometry
+    {
+      get
+      {
+        return (fme.v1_1.IGeometry*)fmeBRepSolid_;
+      }
+    }
+
+    internal override FMEOSession DotNetSession
+    {
+      get
+      {
+        return dotNetSession_;
+      }
+    }
+
+    public IFMEOSurface OuterSurface { get { throw new NotImplementedException(); } set { throw new NotImplementedException(); } }
+    public IFMEOSurfaceIterator GetIterator() { throw new NotImplementedException(); }
+    public int NumInnerSurfaces() { throw new NotImplementedException(); }
+    public void AddInnerSurface(IFMEOSurface innerSurface) { throw new NotImplementedException(); }
+    public IFMEOSurface GetInnerSurfaceAt(uint index) { throw new NotImplementedException(); }
+    public IFMEOSurface RemoveLastInnerSurface() { throw new NotImplementedException(); }
+    public void ResolvePartDefaults() { throw new NotImplementedException(); }
+
+    private void DisposeImpl()
+    {
+      if (ownsNative_)
+      {
+        Native.Destroy(fmeBRepSolid_);
+      }
+      ((FMEOGeometryTools)dotNetSession_.GeometryTools()).RemoveBRepSolidReference(this);
+      fmeBRepSolid_ = null;
+    }
+  }
 }

@@ -131,4 +131,50 @@ namespace Safe.FMEObjects
       GC.KeepAlive(this);
     }
   }
+
+  internal sealed unsafe partial class FMEOBox : FMEOSolidBase
+  {
+    internal override fme.v1_1.IGeometry* NativeFMEGeometry
+    {
+      get
+      {
+        return (fme.v1_1.IGeometry*)fmeBox_;
+      }
+    }
+
+    internal override FMEOSession DotNetSession
+    {
+      get
+      {
+        return dotNetSession_;
+      }
+    }
+
+    public IFMEOBRepSolid AsBrepSolidCopy { get { throw new NotImplementedException(); } }
+    public IFMEOExtrusion AsExtrusion { get { throw new NotImplementedException(); } }
+    public double LocalLength { get { throw new NotImplementedException(); } }
+    public double LocalWidth { get { throw new NotImplementedException(); } }
+    public double LocalHeight { get { throw new NotImplementedException(); } }
+    public double[] LocalSize { get { throw new NotImplementedException(); } }
+    public FMEOCoord3D CenterPointXYZ { get { throw new NotImplementedException(); } }
+    public FMEOCoord3D LocalMinPointXYZ { get { throw new NotImplementedException(); } set { throw new NotImplementedException(); } }
+    public FMEOCoord3D LocalMaxPointXYZ { get { throw new NotImplementedException(); } set { throw new NotImplementedException(); } }
+    public FMEOCoord3D LocalFirstPointXYZ { get { throw new NotImplementedException(); } set { throw new NotImplementedException(); } }
+    public FMEOCoord3D LocalSecondPointXYZ { get { throw new NotImplementedException(); } set { throw new NotImplementedException(); } }
+    public IFMEOPoint LocalMinPoint { get { throw new NotImplementedException(); } }
+    public IFMEOPoint LocalMaxPoint { get { throw new NotImplementedException(); } }
+    public double[,] TransformationMatrix { get { throw new NotImplementedException(); } set { throw new NotImplementedException(); } }
+    public bool HasTransformationMatrix() { throw new NotImplementedException(); }
+    public void RemoveTransformationMatrix() { throw new NotImplementedException(); }
+
+    private void DisposeImpl()
+    {
+      if (ownsNative_)
+      {
+        Native.Destroy(fmeBox_);
+      }
+      ((FMEOGeometryTools)dotNetSession_.GeometryTools()).RemoveBoxReference(this);
+      fmeBox_ = null;
+    }
+  }
 }

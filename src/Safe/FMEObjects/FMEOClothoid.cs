@@ -155,4 +155,46 @@ namespace Safe.FMEObjects
       GC.KeepAlive(this);
     }
   }
+
+  internal sealed unsafe partial class FMEOClothoid : FMEOCurveBase
+  {
+    internal override fme.v1_1.IGeometry* NativeFMEGeometry
+    {
+      get
+      {
+        return (fme.v1_1.IGeometry*)fmeClothoid_;
+      }
+    }
+
+    internal override FMEOSession DotNetSession
+    {
+      get
+      {
+        return dotNetSession_;
+      }
+    }
+
+    public double EndCurvature { get { throw new NotImplementedException(); } set { throw new NotImplementedException(); } }
+    public double LocalLength { get { throw new NotImplementedException(); } set { throw new NotImplementedException(); } }
+    public double LocalEndZ { get { throw new NotImplementedException(); } set { throw new NotImplementedException(); } }
+    public FMEOCoord2D LocalStartCoordXY { get { throw new NotImplementedException(); } set { throw new NotImplementedException(); } }
+    public FMEOCoord3D LocalStartCoordXYZ { get { throw new NotImplementedException(); } set { throw new NotImplementedException(); } }
+    public double StartDirection { get { throw new NotImplementedException(); } set { throw new NotImplementedException(); } }
+    public double StartCurvature { get { throw new NotImplementedException(); } set { throw new NotImplementedException(); } }
+    public double[,] TransformationMatrix { get { throw new NotImplementedException(); } set { throw new NotImplementedException(); } }
+    public bool HasTransformationMatrix() { throw new NotImplementedException(); }
+    public void RemoveTransformationMatrix() { throw new NotImplementedException(); }
+    public void GetNamedMeasureValues(string measureName, ref double startPointValue, ref double endPointValue) { throw new NotImplementedException(); }
+    public void SetNamedMeasure(string measureName, double startPointValue, double endPointValue) { throw new NotImplementedException(); }
+
+    private void DisposeImpl()
+    {
+      if (ownsNative_)
+      {
+        Native.Destroy(fmeClothoid_);
+      }
+      ((FMEOGeometryTools)dotNetSession_.GeometryTools()).RemoveClothoidReference(this);
+      fmeClothoid_ = null;
+    }
+  }
 }

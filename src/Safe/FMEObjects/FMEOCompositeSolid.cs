@@ -111,4 +111,40 @@ namespace Safe.FMEObjects
       GC.KeepAlive(this);
     }
   }
+
+  internal sealed unsafe partial class FMEOCompositeSolid : FMEOSolidBase
+  {
+    internal override fme.v1_1.IGeometry* NativeFMEGeometry
+    {
+      get
+      {
+        return (fme.v1_1.IGeometry*)fmeCompositeSolid_;
+      }
+    }
+
+    internal override FMEOSession DotNetSession
+    {
+      get
+      {
+        return dotNetSession_;
+      }
+    }
+
+    public void AppendPart(IFMEOSimpleSolid solid) { throw new NotImplementedException(); }
+    public IFMEOSimpleSolid RemoveEndPart() { throw new NotImplementedException(); }
+    public void ResolvePartDefaults() { throw new NotImplementedException(); }
+    public IFMEOSimpleSolid GetPartAt(uint index) { throw new NotImplementedException(); }
+    public uint NumParts() { throw new NotImplementedException(); }
+    public IFMEOSimpleSolidIterator GetIterator() { throw new NotImplementedException(); }
+
+    private void DisposeImpl()
+    {
+      if (ownsNative_)
+      {
+        Native.Destroy(fmeCompositeSolid_);
+      }
+      ((FMEOGeometryTools)dotNetSession_.GeometryTools()).RemoveCompositeSolidReference(this);
+      fmeCompositeSolid_ = null;
+    }
+  }
 }

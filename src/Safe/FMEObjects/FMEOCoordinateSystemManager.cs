@@ -1,4 +1,5 @@
 using System;
+using System.Collections.Specialized;
 
 namespace Safe.FMEObjects
 {
@@ -66,5 +67,30 @@ namespace Safe.FMEObjects
 
     unsafe private fme.v1_1.ICoordSysManager * fmeCoordSysManager_;
     #endregion
+
+    internal unsafe FMEOCoordinateSystemManager(FMEOSession session, fme.v1_1.ICoordSysManager* fmeCoordSysManager)
+    {
+      dotNetSession_ = session;
+      fmeCoordSysManager_ = fmeCoordSysManager;
+    }
+
+    public string ReprojectDirectory { get { throw new NotImplementedException(); } }
+    public string SetCoordinateSystem(String coordinateSystemName, StringCollection coordinateSystemParameters) { throw new NotImplementedException(); }
+    public void GetCoordinateSystem(String coordinateSystemName, StringCollection coordinateSystemParameters) { throw new NotImplementedException(); }
+    public void GetCoordinateSystemList(StringCollection list) { throw new NotImplementedException(); }
+    public void GetUserCoordinateSystemDefFiles(StringCollection files) { throw new NotImplementedException(); }
+    public void WritePrjFile(String prjFile, String coordSysName) { throw new NotImplementedException(); }
+    public string GetCoordinateSystemNameFromPrjFile(String prjFile) { throw new NotImplementedException(); }
+    public string SetCoordinateSystemFromOGCDefinition(string coordinateSystemName, string ogcDefinition) { throw new NotImplementedException(); }
+    public string GetCoordinateSystemAsOGCDefinition(string coordinateSystemName, string ogcDefinition) { throw new NotImplementedException(); }
+    public void SetCoordinateSystemFromFeature(IFMEOFeature feature) { throw new NotImplementedException(); }
+    public void GetCoordinateSystemParmsAsFeature(string coordinateSystemName, IFMEOFeature feature) { throw new NotImplementedException(); }
+    public void SetUnit(string unitName, StringCollection unitParameters) { throw new NotImplementedException(); }
+    public void GetUnit(string unitName, StringCollection unitParameters) { throw new NotImplementedException(); }
+    public void SetDatum(string datumName, StringCollection datumParameters) { throw new NotImplementedException(); }
+    public void GetDatum(string datumName, StringCollection datumParameters) { throw new NotImplementedException(); }
+    public void SetEllipsoid(string ellipsoidName, StringCollection ellipsoidParameters) { throw new NotImplementedException(); }
+    public void GetEllipsoid(string ellipsoidName, StringCollection ellipsoidParameters) { throw new NotImplementedException(); }
+    public void ReadDefinitionsFromFile(string fileName) { throw new NotImplementedException(); }
   }
 }

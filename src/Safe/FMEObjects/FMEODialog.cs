@@ -1,4 +1,5 @@
 using System;
+using System.Collections.Specialized;
 
 namespace Safe.FMEObjects
 {
@@ -63,5 +64,35 @@ namespace Safe.FMEObjects
     private FMEOSession dotNetSession_;
     unsafe private fme.v1_1.IDialog* fmeDialog_;
     #endregion
+  }
+
+  internal sealed unsafe partial class FMEODialog
+  {
+    internal FMEODialog(FMEOSession session, fme.v1_1.IDialog* fmeDialog)
+    {
+      dotNetSession_ = session;
+      fmeDialog_ = fmeDialog;
+    }
+
+    public bool SourcePrompt(string defaultSourceFormat, string defaultSourceDataset, FMEOFormatInfo sourceInfo, StringCollection userDirectives) { throw new NotImplementedException(); }
+    public bool DestinationPrompt(string defaultDestinationFormat, string defaultDestinationDataset, FMEOFormatInfo destinationInfo, StringCollection userDirectives) { throw new NotImplementedException(); }
+    public void About(string applicationName) { throw new NotImplementedException(); }
+    public bool Generate(FMEOGenerateInfo generateInfo) { throw new NotImplementedException(); }
+    public string GuessFormat(string fileName) { throw new NotImplementedException(); }
+    public string CoordinateSystemPrompt(string coordinateSystemName) { throw new NotImplementedException(); }
+    public bool ParameterPrompt(string fileName) { throw new NotImplementedException(); }
+    public bool XlatePrompt(string defaultSourceFormat, string defaultSourceDataset, string defaultDestinationFormat, string defaultDestinationDataset, FMEOFormatInfo sourceInfo, StringCollection sourceUserDirectives, FMEOFormatInfo destinationInfo, StringCollection destinationUserDirectives) { throw new NotImplementedException(); }
+    public bool GetAvailableFormats(StringCollection availableFormats) { throw new NotImplementedException(); }
+    public bool GetFormatInfo(string format, StringCollection formatInfo) { throw new NotImplementedException(); }
+    public bool GetFormatInfoEx(string format, StringCollection formatInfo) { throw new NotImplementedException(); }
+    public bool SetParentWindow(IntPtr parentHandle) { throw new NotImplementedException(); }
+    public bool FeatTypeProperties(string format, bool source, IFMEOFeature schemaFeature) { throw new NotImplementedException(); }
+
+    private void dispose()
+    {
+      Native.Destroy(fmeDialog_);
+      dotNetSession_.RemoveDialogRef(this);
+      fmeDialog_ = null;
+    }
   }
 }

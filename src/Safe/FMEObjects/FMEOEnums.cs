@@ -65,4 +65,24 @@ namespace Safe.FMEObjects {
         Donut = 8,
         Aggregate = 512,
     }
+
+    /// <summary>
+    /// Interface versions of the geometry visitors; the visitor interfaces' version constants
+    /// refer to these values.
+    /// </summary>
+    public enum FMEOGeometryVisitorVersion {
+        FME_GEOMETRY_VISITOR_VERSION_1 = 1,
+    }
+
+    public enum FMEOCurveVisitorVersion {
+        FME_CURVE_VISITOR_VERSION_1 = 1,
+    }
+
+    public enum FMEOSegmentVisitorVersion {
+        FME_SEGMENT_VISITOR_VERSION_1 = 1,
+    }
+
+    public enum FMEOSimpleSolidVisitorVersion {
+        FME_SIMPLESOLID_VISITOR_VERSION_3 = 3,
+    }
 }

@@ -132,4 +132,40 @@ namespace Safe.FMEObjects
       GC.KeepAlive(this);
     }
   }
+
+  internal sealed unsafe partial class FMEOExtrusion : FMEOSolidBase
+  {
+    internal override fme.v1_1.IGeometry* NativeFMEGeometry
+    {
+      get
+      {
+        return (fme.v1_1.IGeometry*)fmeExtrusion_;
+      }
+    }
+
+    internal override FMEOSession DotNetSession
+    {
+      get
+      {
+        return dotNetSession_;
+      }
+    }
+
+    public IFMEOBRepSolid AsBRepSolidCopy { get { throw new NotImplementedException(); } }
+    public IFMEOFace Base { set { throw new NotImplementedException(); } }
+    public IFMEOFace BaseAsFace { get { throw new NotImplementedException(); } }
+    public IFMEOFace BaseAsFaceCopy { get { throw new NotImplementedException(); } }
+    public IFMEOFace EndCapAsFaceCopy { get { throw new NotImplementedException(); } }
+    public FMEOCoord3D ExtrusionVectorXYZ { get { throw new NotImplementedException(); } set { throw new NotImplementedException(); } }
+
+    private void DisposeImpl()
+    {
+      if (ownsNative_)
+      {
+        Native.Destroy(fmeExtrusion_);
+      }
+      ((FMEOGeometryTools)dotNetSession_.GeometryTools()).RemoveExtrusionReference(this);
+      fmeExtrusion_ = null;
+    }
+  }
 }

@@ -55,6 +55,30 @@ internal sealed class FMEOLibrary : IFMEOLibrary
     }
 
   private void DestroyNative() {}
+
+  internal unsafe FMEOLibrary(FMEOSession session, fme.v1_1.ILibrary* fmeLibrary)
+    {
+    dotNetSession_ = session;
+    fmeLibrary_ = fmeLibrary;
+    }
+
+  public IFMEOAppearance GetAppearanceCopy(uint appearanceReference) { throw new NotImplementedException(); }
+  public IFMEOGeometry GetGeometryDefinitionCopy(uint geometryDefinitionReference) { throw new NotImplementedException(); }
+  public IFMEOTexture GetTextureCopy(uint textureReference) { throw new NotImplementedException(); }
+  public IFMEOLibraryIterator GetIterator() { throw new NotImplementedException(); }
+  public uint AddAppearance(IFMEOAppearance appearance) { throw new NotImplementedException(); }
+  public uint AddGeometryDefinition(IFMEOGeometry geometryDefinition) { throw new NotImplementedException(); }
+  public uint AddTexture(IFMEOTexture texture) { throw new NotImplementedException(); }
+  public void DeleteAppearance(uint appearanceReference) { throw new NotImplementedException(); }
+  public void DeleteGeometryDefinition(uint geometryDefinitionReference) { throw new NotImplementedException(); }
+  public void DeleteTexture(uint textureReference) { throw new NotImplementedException(); }
+  public void DestroyIterator(IFMEOLibraryIterator iterator) { throw new NotImplementedException(); }
+  public bool HasEntry(uint referenceToCheck) { throw new NotImplementedException(); }
+  public FMEOLibraryObjectType GetEntryType(uint referenceToCheck) { throw new NotImplementedException(); }
+  public bool HasType(uint referenceToCheck, System.Enum objectType) { throw new NotImplementedException(); }
+  public void ReplaceAppearance(uint appearanceReference, IFMEOAppearance newAppearance) { throw new NotImplementedException(); }
+  public void ReplaceGeometryDefinition(uint geometryDefinitionReference, IFMEOGeometry newGeometryDefinition) { throw new NotImplementedException(); }
+  public void ReplaceTexture(uint textureReference, IFMEOTexture newTexture) { throw new NotImplementedException(); }
   } // End of FMEOLibrary
 
 
@@ -225,6 +249,17 @@ internal sealed class FMEOTransporterManager : IFMEOTransporterManager
     }
 
   private void DestroyNative() {}
+
+  internal unsafe FMEOTransporterManager(FMEOSession session, fme.v1_1.ITransporterManager* fmeTransporterManager)
+    {
+    dotNetSession_ = session;
+    fmeTransporterManager_ = fmeTransporterManager;
+    }
+
+  public IFMEOTransporter CreateTransporterClientByPort(string host, int port, FMETransporterTransferMode transferMode, StringCollection parms) { throw new NotImplementedException(); }
+  public IFMEOTransporter CreateTransporterClientByServiceName(string host, string serviceName, FMETransporterTransferMode transferMode, StringCollection parms) { throw new NotImplementedException(); }
+  public IFMEOTransporter CreateTransporterServerByPort(int port, FMETransporterTransferMode transferMode, StringCollection parms) { throw new NotImplementedException(); }
+  public IFMEOTransporter CreateTransporterServerByServiceName(string serviceName, FMETransporterTransferMode transferMode, StringCollection parms) { throw new NotImplementedException(); }
   } // End of FMEOTransporterManager
 
 
@@ -272,6 +307,15 @@ internal sealed class FMEOTemporaryFileManager : IFMEOTemporaryFileManager
     }
 
   private void DestroyNative() {}
+
+  internal unsafe FMEOTemporaryFileManager(FMEOSession session, fme.v1_1.ITemporaryFileManager* fmeTemporaryFileManager)
+    {
+    dotNetSession_ = session;
+    fmeTemporaryFileManager_ = fmeTemporaryFileManager;
+    }
+
+  public void RegisterTempFile(string filename) { throw new NotImplementedException(); }
+  public void DeregisterTempFile(string filename) { throw new NotImplementedException(); }
   } // End of FMEOTemporaryFileManager
   
 
@@ -727,6 +771,15 @@ internal sealed partial class FMEOGeometryIterator : IFMEOGeometryIterator
 /// </summary>
 public sealed class FMEOUtilities : IDisposable
   {
+  /// <summary>
+  /// The code pages of ConvertToDotNetValueEncoding's list (cp1252, shift_jis, iso-8859-2, ...)
+  /// resolve only once the runtime's code-pages provider is registered.
+  /// </summary>
+  static FMEOUtilities()
+    {
+    Encoding.RegisterProvider(CodePagesEncodingProvider.Instance);
+    }
+
   /// <summary>
   /// <para>Description: Appends multiple values that are separated by commas to
   ///    an existing collection.</para>

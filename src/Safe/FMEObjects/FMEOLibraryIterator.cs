@@ -62,4 +62,17 @@ namespace Safe.FMEObjects {
             System.GC.KeepAlive(this);
         }
     }
+
+    internal sealed unsafe partial class FMEOLibraryIterator {
+        public IFMEOAppearance GetAsAppearanceCopy() { throw new NotImplementedException(); }
+        public IFMEOTexture GetAsTextureCopy() { throw new NotImplementedException(); }
+        public uint GetReference() { throw new NotImplementedException(); }
+        public bool Next() { throw new NotImplementedException(); }
+        public FMEOLibraryObjectType Type() { throw new NotImplementedException(); }
+
+        private void dispose() {
+            Native.Destroy(fmeLibraryIterator_);
+            fmeLibraryIterator_ = null;
+        }
+    }
 }

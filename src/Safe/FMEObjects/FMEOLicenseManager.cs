@@ -1,4 +1,5 @@
 using System;
+using System.Collections.Specialized;
 
 namespace Safe.FMEObjects
 {
@@ -66,5 +67,32 @@ namespace Safe.FMEObjects
 
     unsafe private fme.v1_1.ILicenseManager * fmeLicenseManager_;
     #endregion
+
+    internal unsafe FMEOLicenseManager(FMEOSession session, fme.v1_1.ILicenseManager* fmeLicenseManager)
+    {
+      dotNetSession_ = session;
+      fmeLicenseManager_ = fmeLicenseManager;
+    }
+
+    public bool IsReaderLicensed(string readerName) { throw new NotImplementedException(); }
+    public string GetReaderLicenseProperty(string readerName, string property) { throw new NotImplementedException(); }
+    public bool IsWriterLicensed(string writerName) { throw new NotImplementedException(); }
+    public string GetWriterLicenseProperty(string writerName, string property) { throw new NotImplementedException(); }
+    public bool IsFunctionLicensed(string functionName) { throw new NotImplementedException(); }
+    public string GetFunctionLicenseProperty(string functionName, string property) { throw new NotImplementedException(); }
+    public bool IsFactoryLicensed(string factoryName) { throw new NotImplementedException(); }
+    public string GetFactoryLicenseProperty(string factoryName, string property) { throw new NotImplementedException(); }
+    public string Get3rdLicenseProperty(string licenseFileName, int vendorID, int vendorRegKey, string property) { throw new NotImplementedException(); }
+    public bool GetAllFormats(StringCollection formats) { throw new NotImplementedException(); }
+    public bool GetAllFunctions(StringCollection functions) { throw new NotImplementedException(); }
+    public bool GetAllFactories(StringCollection factories) { throw new NotImplementedException(); }
+    public int GetMaxFMEProcesses() { throw new NotImplementedException(); }
+    public int GetMaxFMEWorkerProcesses() { throw new NotImplementedException(); }
+    public int ValidateLicenseFile(string licenseFilePath) { throw new NotImplementedException(); }
+    public bool HasBaseCapability(string capability) { throw new NotImplementedException(); }
+    public string GetLicenseProperty(string property) { throw new NotImplementedException(); }
+    public bool IsAppLicensed(string appName) { throw new NotImplementedException(); }
+    public string GetAppLicenseProperty(string appName, string property) { throw new NotImplementedException(); }
+    public string GetLicenseType() { throw new NotImplementedException(); }
   }
 }

@@ -162,4 +162,64 @@ namespace Safe.FMEObjects
       GC.KeepAlive(this);
     }
   }
+
+  internal sealed unsafe partial class FMEOLine : FMEOCurveBase
+  {
+    internal override fme.v1_1.IGeometry* NativeFMEGeometry
+    {
+      get
+      {
+        return (fme.v1_1.IGeometry*)fmeLine_;
+      }
+    }
+
+    internal override FMEOSession DotNetSession
+    {
+      get
+      {
+        return dotNetSession_;
+      }
+    }
+
+    public int NoOfPoints { get { throw new NotImplementedException(); } }
+    public void AppendLine(IFMEOLine line) { throw new NotImplementedException(); }
+    public void AppendPoint(IFMEOPoint point) { throw new NotImplementedException(); }
+    public void AppendPoint2D(FMEOCoord2D pointCoords) { throw new NotImplementedException(); }
+    public void AppendPoint3D(FMEOCoord3D pointCoords) { throw new NotImplementedException(); }
+    public void AppendPoints2D(uint numOfPoints, FMEOCoord2D[] points) { throw new NotImplementedException(); }
+    public void AppendPoints3D(uint numOfPoints, FMEOCoord3D[] points) { throw new NotImplementedException(); }
+    public void AppendPointXY(double x, double y) { throw new NotImplementedException(); }
+    public void AppendPointXYZ(double x, double y, double z) { throw new NotImplementedException(); }
+    public void AppendPointsXY(uint numOfPoints, double[] x, double[] y) { throw new NotImplementedException(); }
+    public void AppendPointsXYZ(uint numOfPoints, double[] x, double[] y, double[] z) { throw new NotImplementedException(); }
+    public void GetNamedMeasureValues(string measureName, double[] measureValues) { throw new NotImplementedException(); }
+    public void SetNamedMeasure(string measureName, double[] measureValues) { throw new NotImplementedException(); }
+    public void GetDefaultMeasureValues(double[] measureValues) { throw new NotImplementedException(); }
+    public void SetDefaultMeasure(double[] measureValues) { throw new NotImplementedException(); }
+    public void GetPointAt(uint index, IFMEOPoint point) { throw new NotImplementedException(); }
+    public void SetPointAt(uint index, IFMEOPoint point) { throw new NotImplementedException(); }
+    public void GetPointAt2D(uint index, FMEOCoord2D coords) { throw new NotImplementedException(); }
+    public void GetPointAt3D(uint index, FMEOCoord3D coords) { throw new NotImplementedException(); }
+    public unsafe void GetPointAtXY(uint index, double* x, double* y) { throw new NotImplementedException(); }
+    public unsafe void GetPointAtXYZ(uint index, double* x, double* y, double* z) { throw new NotImplementedException(); }
+    public void SetPointAt2D(uint index, FMEOCoord2D coords) { throw new NotImplementedException(); }
+    public void SetPointAt3D(uint index, FMEOCoord3D coords) { throw new NotImplementedException(); }
+    public void SetPointAtXY(uint index, double x, double y) { throw new NotImplementedException(); }
+    public void SetPointAtXYZ(uint index, double x, double y, double z) { throw new NotImplementedException(); }
+    public IFMEOPoint RemovePointAt(uint index) { throw new NotImplementedException(); }
+    public void GetPointsXY(double[] x, double[] y) { throw new NotImplementedException(); }
+    public void GetPointsXYZ(double[] x, double[] y, double[] z) { throw new NotImplementedException(); }
+    public void Reset() { throw new NotImplementedException(); }
+    public void ResetXYZ(uint numOfPoints, double[] x, double[] y, double[] z, bool is3D) { throw new NotImplementedException(); }
+
+    private void DisposeImpl()
+    {
+      if (ownsNative_)
+      {
+        Native.Destroy(fmeLine_);
+      }
+      ((FMEOGeometryTools)dotNetSession_.GeometryTools()).RemoveLineReference(this);
+      fmeLine_ = null;
+    }
+  }
 }

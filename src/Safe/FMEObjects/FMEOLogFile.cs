@@ -1,4 +1,5 @@
 using System;
+using System.Collections.Specialized;
 
 namespace Safe.FMEObjects
 {
@@ -83,5 +84,25 @@ namespace Safe.FMEObjects
 
     unsafe private fme.v1_1.ILogFile* fmeLogFile_;
     #endregion
+
+    internal unsafe FMEOLogFile(FMEOSession session, fme.v1_1.ILogFile* fmeLogFile)
+    {
+      dotNetSession_ = session;
+      fmeLogFile_ = fmeLogFile;
+    }
+
+    public string FileName { get { throw new NotImplementedException(); } }
+    public void LogMessage(int messageNumber, FMEOMessageLevel severity) { throw new NotImplementedException(); }
+    public void LogMessage(int messageNumber, StringCollection messageParameters, FMEOMessageLevel severity) { throw new NotImplementedException(); }
+    public void LogFeature(IFMEOFeature feature, FMEOMessageLevel severity, int maxCoordinates) { throw new NotImplementedException(); }
+    public void LogMessageString(string message, FMEOMessageLevel severity) { throw new NotImplementedException(); }
+    public void ActivityMessage(string message) { throw new NotImplementedException(); }
+    public void SetFileName(string fileName, bool append) { throw new NotImplementedException(); }
+    public void HoldMessages(bool holdMessages) { throw new NotImplementedException(); }
+    public void GetHeldMessages(StringCollection messages) { throw new NotImplementedException(); }
+    public bool allowDuplicateMessages { get { throw new NotImplementedException(); } set { throw new NotImplementedException(); } }
+    public void Silent(bool silent) { throw new NotImplementedException(); }
+    public string GetMessage(int messageNumber, StringCollection messageParameters) { throw new NotImplementedException(); }
+    public void SetCallBack(FMEO_LogCallbackFunc func) { throw new NotImplementedException(); }
   }
 }

@@ -109,4 +109,63 @@ namespace Safe.FMEObjects {
             System.GC.KeepAlive(this);
         }
     }
+
+    internal sealed unsafe partial class FMEOMesh : FMEOSurfaceBase {
+        internal override fme.v1_1.IGeometry* NativeFMEGeometry {
+            get {
+                return (fme.v1_1.IGeometry*)fmeMesh_;
+            }
+        }
+
+        internal override FMEOSession DotNetSession {
+            get {
+                return dotNetSession_;
+            }
+        }
+
+        public void AddMeshPart(int numVertices, int[] vertexIndices, int[] vertexNormalIndices, int[] textureCoordinateIndices, int appearanceReference) { throw new NotImplementedException(); }
+        public void AddMeshPartExtended(int numVertices, int[] vertexIndices, int[] vertexNormalIndices, int[] frontTextureCoordinateIndices, int[] backTextureCoordinateIndices, int frontAppearanceReference, int backAppearanceReference, bool hasAFront, bool hasABack) { throw new NotImplementedException(); }
+        public void AppendMesh(IFMEOMesh otherMesh) { throw new NotImplementedException(); }
+        public void AppendMeshCopy(IFMEOMesh otherMesh) { throw new NotImplementedException(); }
+        public void AppendTextureCoordinate(double u, double v, double w, double q) { throw new NotImplementedException(); }
+        public void AppendTextureCoordinates(int numPoints, double[] u, double[] v, double[] w, double[] q) { throw new NotImplementedException(); }
+        public void AppendVertex(double x, double y, double z) { throw new NotImplementedException(); }
+        public void AppendVertexNormal(double x, double y, double z) { throw new NotImplementedException(); }
+        public void AppendVertexNormals(int numPoints, double[] x, double[] y, double[] z) { throw new NotImplementedException(); }
+        public void AppendVertices(int numPoints, double[] x, double[] y, double[] z) { throw new NotImplementedException(); }
+        public IFMEOCompositeSurface GetAsCompositeSurface() { throw new NotImplementedException(); }
+        public IFMEOMultiSurface GetAsMultiSurface() { throw new NotImplementedException(); }
+        public IFMEOMeshPartIterator GetPartIterator() { throw new NotImplementedException(); }
+        public double[] GetTextureCoordinateAt(int index) { throw new NotImplementedException(); }
+        public void GetTextureCoordinates(double[] u, double[] v, double[] w, double[] q) { throw new NotImplementedException(); }
+        public double[,] GetTransformationMatrix() { throw new NotImplementedException(); }
+        public FMEOCoord3D GetVertexAt(int index) { throw new NotImplementedException(); }
+        public FMEOCoord3D GetVertexNormalAt(int index) { throw new NotImplementedException(); }
+        public void GetVertexNormals(double[] x, double[] y, double[] z) { throw new NotImplementedException(); }
+        public void GetVertices(double[] x, double[] y, double[] z) { throw new NotImplementedException(); }
+        public bool HasTextureCoordinatesQ() { throw new NotImplementedException(); }
+        public bool HasTextureCoordinatesU() { throw new NotImplementedException(); }
+        public bool HasTextureCoordinatesV() { throw new NotImplementedException(); }
+        public bool HasTextureCoordinatesW() { throw new NotImplementedException(); }
+        public bool HasTransformationMatrix() { throw new NotImplementedException(); }
+        public int MaxEdgeNumber() { throw new NotImplementedException(); }
+        public int NumTextureCoordinates() { throw new NotImplementedException(); }
+        public int NumVertexNormals() { throw new NotImplementedException(); }
+        public int NumVertices() { throw new NotImplementedException(); }
+        public bool RemoveDegenerateTriangleMeshParts() { throw new NotImplementedException(); }
+        public void RemoveTransformationMatrix() { throw new NotImplementedException(); }
+        public void ResolvePartDefaults() { throw new NotImplementedException(); }
+        public void SetTransformationMatrix(double[, ] transformationMatrix) { throw new NotImplementedException(); }
+        public void optimizeVertexPool() { throw new NotImplementedException(); }
+        public void GetVertexNormalsInLocalCoordinates(double[] x, double[] y, double[] z) { throw new NotImplementedException(); }
+        public void GetVerticesInLocalCoordinates(double[] x, double[] y, double[] z) { throw new NotImplementedException(); }
+
+        private void dispose() {
+            if (ownsNative_) {
+                Native.Destroy(fmeMesh_);
+            }
+            ((FMEOGeometryTools)dotNetSession_.GeometryTools()).RemoveMeshReference(this);
+            fmeMesh_ = null;
+        }
+    }
 }

@@ -61,4 +61,25 @@ namespace Safe.FMEObjects {
             System.GC.KeepAlive(this);
         }
     }
+
+    internal sealed unsafe partial class FMEOMeshPartIterator {
+        public bool Next() { throw new NotImplementedException(); }
+        public void Reset() { throw new NotImplementedException(); }
+        public int GetAppearanceReference() { throw new NotImplementedException(); }
+        public void GetTextureCoordinateIndices(int[] texCoordIndices) { throw new NotImplementedException(); }
+        public void GetTextureCoordinateIndicesBack(int[] backTexCoordIndices) { throw new NotImplementedException(); }
+        public void GetVertexIndices(int[] vertexIndices) { throw new NotImplementedException(); }
+        public void GetVertexNormalIndices(int[] vertexNormalIndices) { throw new NotImplementedException(); }
+        public bool HasTextureCoords() { throw new NotImplementedException(); }
+        public bool HasTextureCoordsBack() { throw new NotImplementedException(); }
+        public bool HasVertexNormals() { throw new NotImplementedException(); }
+        public bool Seek(int index) { throw new NotImplementedException(); }
+        public bool SideExists(bool front) { throw new NotImplementedException(); }
+        public int NumVertices() { throw new NotImplementedException(); }
+
+        private void dispose() {
+            Native.Destroy(fmeMeshPartIterator_);
+            fmeMeshPartIterator_ = null;
+        }
+    }
 }

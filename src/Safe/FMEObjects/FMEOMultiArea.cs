@@ -111,4 +111,45 @@ namespace Safe.FMEObjects
       GC.KeepAlive(this);
     }
   }
+
+  internal sealed unsafe partial class FMEOMultiArea : FMEOGeometryBase
+  {
+    internal override fme.v1_1.IGeometry* NativeFMEGeometry
+    {
+      get
+      {
+        return (fme.v1_1.IGeometry*)fmeMultiArea_;
+      }
+    }
+
+    internal override FMEOSession DotNetSession
+    {
+      get
+      {
+        return dotNetSession_;
+      }
+    }
+
+    public int NoOfParts { get { throw new NotImplementedException(); } }
+    public void AppendPart(IFMEOArea area) { throw new NotImplementedException(); }
+    public IFMEOArea GetPartAt(uint index) { throw new NotImplementedException(); }
+    public IFMEOArea RemoveLastPart() { throw new NotImplementedException(); }
+    public void Offset(IFMEOPoint offsetPoint) { throw new NotImplementedException(); }
+    public void Rotate2D(IFMEOPoint center, double angle) { throw new NotImplementedException(); }
+    public void Scale(double xScale, double yScale, double zScale) { throw new NotImplementedException(); }
+    public IFMEOAreaIterator GetIterator() { throw new NotImplementedException(); }
+    public bool IsPlanar(double tolerance) { throw new NotImplementedException(); }
+    public bool IsInPlane(double tolerance, FMEOCoord3D normalVector, double valD) { throw new NotImplementedException(); }
+    public double CalculateD(double tolerance, FMEOCoord3D normalVector) { throw new NotImplementedException(); }
+
+    private void DisposeImpl()
+    {
+      if (ownsNative_)
+      {
+        Native.Destroy(fmeMultiArea_);
+      }
+      ((FMEOGeometryTools)dotNetSession_.GeometryTools()).RemoveMultiAreaReference(this);
+      fmeMultiArea_ = null;
+    }
+  }
 }

@@ -111,4 +111,42 @@ namespace Safe.FMEObjects
       GC.KeepAlive(this);
     }
   }
+
+  internal sealed unsafe partial class FMEOMultiCurve : FMEOGeometryBase
+  {
+    internal override fme.v1_1.IGeometry* NativeFMEGeometry
+    {
+      get
+      {
+        return (fme.v1_1.IGeometry*)fmeMultiCurve_;
+      }
+    }
+
+    internal override FMEOSession DotNetSession
+    {
+      get
+      {
+        return dotNetSession_;
+      }
+    }
+
+    public int NoOfParts { get { throw new NotImplementedException(); } }
+    public void AppendPart(IFMEOCurve curve) { throw new NotImplementedException(); }
+    public IFMEOCurve GetPartAt(uint index) { throw new NotImplementedException(); }
+    public IFMEOCurve RemoveLastPart() { throw new NotImplementedException(); }
+    public void Offset(IFMEOPoint offsetPoint) { throw new NotImplementedException(); }
+    public void Rotate2D(IFMEOPoint center, double angle) { throw new NotImplementedException(); }
+    public void Scale(double xScale, double yScale, double zScale) { throw new NotImplementedException(); }
+    public IFMEOCurveIterator GetIterator() { throw new NotImplementedException(); }
+
+    private void DisposeImpl()
+    {
+      if (ownsNative_)
+      {
+        Native.Destroy(fmeMultiCurve_);
+      }
+      ((FMEOGeometryTools)dotNetSession_.GeometryTools()).RemoveMultiCurveReference(this);
+      fmeMultiCurve_ = null;
+    }
+  }
 }

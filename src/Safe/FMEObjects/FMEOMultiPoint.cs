@@ -102,4 +102,42 @@ namespace Safe.FMEObjects
         }
         #endregion
     }
+
+ internal sealed unsafe partial class FMEOMultiPoint : FMEOGeometryBase
+ {
+    internal override fme.v1_1.IGeometry* NativeFMEGeometry
+    {
+       get
+       {
+          return (fme.v1_1.IGeometry*)fmeMultiPoint_;
+       }
+    }
+
+    internal override FMEOSession DotNetSession
+    {
+       get
+       {
+          return dotNetSession_;
+       }
+    }
+
+    public int NoOfParts { get { throw new NotImplementedException(); } }
+    public void AppendPart(IFMEOPoint point) { throw new NotImplementedException(); }
+    public IFMEOPoint GetPartAt(uint index) { throw new NotImplementedException(); }
+    public IFMEOPoint RemoveLastPart() { throw new NotImplementedException(); }
+    public void Offset(IFMEOPoint offsetPoint) { throw new NotImplementedException(); }
+    public void Rotate2D(IFMEOPoint center, double angle) { throw new NotImplementedException(); }
+    public void Scale(double xScale, double yScale, double zScale) { throw new NotImplementedException(); }
+    public IFMEOPointIterator GetIterator() { throw new NotImplementedException(); }
+
+    private void ThisDispose()
+    {
+       if (ownsNative_)
+       {
+          Native.Destroy(fmeMultiPoint_);
+       }
+       ((FMEOGeometryTools)dotNetSession_.GeometryTools()).RemoveMultiPointReference(this);
+       fmeMultiPoint_ = null;
+    }
+ }
 }

@@ -102,4 +102,51 @@ namespace Safe.FMEObjects
         }
         #endregion
     }
+
+ internal sealed unsafe partial class FMEOMultiSurface : FMEOGeometryBase
+ {
+    internal override fme.v1_1.IGeometry* NativeFMEGeometry
+    {
+       get
+       {
+          return (fme.v1_1.IGeometry*)fmeMultiSurface_;
+       }
+    }
+
+    internal override FMEOSession DotNetSession
+    {
+       get
+       {
+          return dotNetSession_;
+       }
+    }
+
+    public IFMEOMultiCurve AsWireframe { get { throw new NotImplementedException(); } }
+    public void AppendPart(IFMEOSurface surface) { throw new NotImplementedException(); }
+    public void AppendParts(IFMEOMultiSurface multiSurface) { throw new NotImplementedException(); }
+    public IFMEOSurfaceIterator GetIterator() { throw new NotImplementedException(); }
+    public IFMEOSurface GetPartAt(uint index) { throw new NotImplementedException(); }
+    public uint NumParts() { throw new NotImplementedException(); }
+    public IFMEOSurface RemoveLastPart() { throw new NotImplementedException(); }
+    public void Offset(IFMEOPoint offsetPoint) { throw new NotImplementedException(); }
+    public void Rotate2D(IFMEOPoint center, double angle) { throw new NotImplementedException(); }
+    public void Scale(double xScale, double yScale, double zScale) { throw new NotImplementedException(); }
+    public bool IsPlanar(double tolerance) { throw new NotImplementedException(); }
+    public bool IsInPlane(double tolerance, FMEOCoord3D normalVector, double valD) { throw new NotImplementedException(); }
+    public double CalculateD(double tolerance, FMEOCoord3D normalVector) { throw new NotImplementedException(); }
+    public int GetAppearanceReference(bool front) { throw new NotImplementedException(); }
+    public void SetAppearanceReference(int appearanceRef, bool front) { throw new NotImplementedException(); }
+    public void ResolvePartDefaults() { throw new NotImplementedException(); }
+    public void RemoveAppearanceReference(bool front) { throw new NotImplementedException(); }
+
+    private void ThisDispose()
+    {
+       if (ownsNative_)
+       {
+          Native.Destroy(fmeMultiSurface_);
+       }
+       ((FMEOGeometryTools)dotNetSession_.GeometryTools()).RemoveMultiSurfaceReference(this);
+       fmeMultiSurface_ = null;
+    }
+ }
 }

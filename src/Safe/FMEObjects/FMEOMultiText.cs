@@ -102,4 +102,43 @@ namespace Safe.FMEObjects
         }
         #endregion
     }
+
+ internal sealed unsafe partial class FMEOMultiText : FMEOGeometryBase
+ {
+    internal override fme.v1_1.IGeometry* NativeFMEGeometry
+    {
+       get
+       {
+          return (fme.v1_1.IGeometry*)fmeMultiText_;
+       }
+    }
+
+    internal override FMEOSession DotNetSession
+    {
+       get
+       {
+          return dotNetSession_;
+       }
+    }
+
+    public int NoOfParts { get { throw new NotImplementedException(); } }
+    public void AppendPart(IFMEOText text) { throw new NotImplementedException(); }
+    public IFMEOText GetPartAt(uint index) { throw new NotImplementedException(); }
+    public IFMEOText RemoveLastPart() { throw new NotImplementedException(); }
+    public void Offset(IFMEOPoint offsetPoint) { throw new NotImplementedException(); }
+    public void Rotate2D(IFMEOPoint center, double angle) { throw new NotImplementedException(); }
+    public void ScaleXYZ(double xScale, double yScale, double zScale) { throw new NotImplementedException(); }
+    public void ScaleXYZT(double xScale, double yScale, double zScale, bool scaleText) { throw new NotImplementedException(); }
+    public IFMEOTextIterator GetIterator() { throw new NotImplementedException(); }
+
+    private void ThisDispose()
+    {
+       if (ownsNative_)
+       {
+          Native.Destroy(fmeMultiText_);
+       }
+       ((FMEOGeometryTools)dotNetSession_.GeometryTools()).RemoveMultiTextReference(this);
+       fmeMultiText_ = null;
+    }
+ }
 }

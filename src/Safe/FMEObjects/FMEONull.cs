@@ -99,4 +99,33 @@ namespace Safe.FMEObjects
         }
         #endregion
     }
+
+ internal sealed unsafe partial class FMEONull : FMEOGeometryBase
+ {
+    internal override fme.v1_1.IGeometry* NativeFMEGeometry
+    {
+       get
+       {
+          return (fme.v1_1.IGeometry*)fmeNull_;
+       }
+    }
+
+    internal override FMEOSession DotNetSession
+    {
+       get
+       {
+          return dotNetSession_;
+       }
+    }
+
+    private void ThisDispose()
+    {
+       if (ownsNative_)
+       {
+          Native.Destroy(fmeNull_);
+       }
+       ((FMEOGeometryTools)dotNetSession_.GeometryTools()).RemoveNullReference(this);
+       fmeNull_ = null;
+    }
+ }
 }

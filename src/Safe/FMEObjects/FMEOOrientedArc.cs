@@ -141,4 +141,42 @@ namespace Safe.FMEObjects
         }
         #endregion
     }
+
+ internal sealed unsafe partial class FMEOOrientedArc : FMEOCurveBase
+ {
+    internal override fme.v1_1.IGeometry* NativeFMEGeometry
+    {
+       get
+       {
+          return (fme.v1_1.IGeometry*)fmeOrientedArc_;
+       }
+    }
+
+    internal override FMEOSession DotNetSession
+    {
+       get
+       {
+          return dotNetSession_;
+       }
+    }
+
+    public IFMEOArc GetArcInLocalCoordinates() { throw new NotImplementedException(); }
+    public void SetArc(IFMEOArc arc, double[, ] transformationMatrix) { throw new NotImplementedException(); }
+    public void SetArcInLocalCoordinates(IFMEOArc arc) { throw new NotImplementedException(); }
+    public bool HasTransformationMatrix() { throw new NotImplementedException(); }
+    public void RemoveTransformationMatrix() { throw new NotImplementedException(); }
+    public void GetNamedMeasureValues(string measureName, ref double startPointValue, ref double endPointValue) { throw new NotImplementedException(); }
+    public void SetNamedMeasure(string measureName, double startPointValue, double endPointValue) { throw new NotImplementedException(); }
+    public double[,] TransformationMatrix { get { throw new NotImplementedException(); } set { throw new NotImplementedException(); } }
+
+    private void ThisDispose()
+    {
+       if (ownsNative_)
+       {
+          Native.Destroy(fmeOrientedArc_);
+       }
+       ((FMEOGeometryTools)dotNetSession_.GeometryTools()).RemoveOrientedArcReference(this);
+       fmeOrientedArc_ = null;
+    }
+ }
 }

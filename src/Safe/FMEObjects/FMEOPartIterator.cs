@@ -89,4 +89,33 @@ namespace Safe.FMEObjects
         }
         #endregion
     }
+
+ internal sealed unsafe partial class FMEOPartIterator
+ {
+        public int NoOfVertices { get { throw new NotImplementedException(); } }
+        public FMEODimension Dimension { get { throw new NotImplementedException(); } }
+        public FMEOGeometry GeometryType { get { throw new NotImplementedException(); } }
+        public bool Next() { throw new NotImplementedException(); }
+        public void Reset() { throw new NotImplementedException(); }
+        public FMEOCoord2D GetXYCoordinate(int index) { throw new NotImplementedException(); }
+        public FMEOCoord3D GetXYZCoordinate(int index) { throw new NotImplementedException(); }
+        public void SetXYCoordinate(int index, FMEOCoord2D coords) { throw new NotImplementedException(); }
+        public void SetXYZCoordinate(int index, FMEOCoord3D coords) { throw new NotImplementedException(); }
+        public double GetXCoordinate(int index) { throw new NotImplementedException(); }
+        public double[] GetXCoordinates() { throw new NotImplementedException(); }
+        public double GetYCoordinate(int index) { throw new NotImplementedException(); }
+        public double[] GetYCoordinates() { throw new NotImplementedException(); }
+        public double GetZCoordinate(int index) { throw new NotImplementedException(); }
+        public double[] GetZCoordinates() { throw new NotImplementedException(); }
+        public void SetXCoordinate(int index, double value) { throw new NotImplementedException(); }
+        public void SetYCoordinate(int index, double value) { throw new NotImplementedException(); }
+        public void SetZCoordinate(int index, double value) { throw new NotImplementedException(); }
+        public IFMEOPartIterator GetPartIterator(bool flatten, bool splitDonuts) { throw new NotImplementedException(); }
+
+        private void ThisDispose()
+        {
+               Native.Destroy(fmePartIterator_);
+               fmePartIterator_ = null;
+        }
+ }
 }

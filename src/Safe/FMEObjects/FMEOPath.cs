@@ -138,4 +138,45 @@ namespace Safe.FMEObjects
       GC.KeepAlive(this);
     }
   }
+
+  internal sealed unsafe partial class FMEOPath : FMEOCurveBase
+  {
+    internal override fme.v1_1.IGeometry* NativeFMEGeometry
+    {
+      get
+      {
+        return (fme.v1_1.IGeometry*)fmePath_;
+      }
+    }
+
+    internal override FMEOSession DotNetSession
+    {
+      get
+      {
+        return dotNetSession_;
+      }
+    }
+
+    public int NoOfParts { get { throw new NotImplementedException(); } }
+    public void AppendPart(IFMEOCurve curve) { throw new NotImplementedException(); }
+    public void AppendPartWithSnapping(IFMEOCurve curve) { throw new NotImplementedException(); }
+    public IFMEOSegment GetPartAt(uint index) { throw new NotImplementedException(); }
+    public void ExtendToPoint(IFMEOPoint point) { throw new NotImplementedException(); }
+    public void ExtendToPointXY(double x, double y) { throw new NotImplementedException(); }
+    public void ExtendToPointXYZ(double x, double y, double z) { throw new NotImplementedException(); }
+    public void ExtendToPointsXY(FMEOCoord2D[] coords) { throw new NotImplementedException(); }
+    public void ExtendToPointsXYZ(FMEOCoord3D[] coords) { throw new NotImplementedException(); }
+    public IFMEOSegment RemoveEndPart() { throw new NotImplementedException(); }
+    public IFMEOSegmentIterator GetIterator() { throw new NotImplementedException(); }
+
+    private void DisposeImpl()
+    {
+      if (ownsNative_)
+      {
+        Native.Destroy(fmePath_);
+      }
+      ((FMEOGeometryTools)dotNetSession_.GeometryTools()).RemovePathReference(this);
+      fmePath_ = null;
+    }
+  }
 }

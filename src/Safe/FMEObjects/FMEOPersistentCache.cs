@@ -1,4 +1,5 @@
 using System;
+using System.Collections.Specialized;
 
 namespace Safe.FMEObjects
 {
@@ -85,4 +86,16 @@ namespace Safe.FMEObjects
     #endregion
   }
 
+  internal sealed unsafe partial class FMEOPersistentCache
+  {
+    public void SetProperty(string name, string value) { throw new NotImplementedException(); }
+    public string GetProperty(string name) { throw new NotImplementedException(); }
+    public void Clear(StringCollection constraints) { throw new NotImplementedException(); }
+    public int Entries(StringCollection readerNames) { throw new NotImplementedException(); }
+
+    private void dispose()
+    {
+      // The cache belongs to the session, which destroys it with its native session.
+    }
+  }
 }

@@ -120,4 +120,40 @@ namespace Safe.FMEObjects
         }
         #endregion
     }
+
+ internal sealed unsafe partial class FMEOPipe : FMEOSolidBase
+ {
+    internal override fme.v1_1.IGeometry* NativeFMEGeometry
+    {
+       get
+       {
+          return (fme.v1_1.IGeometry*)fmePipe_;
+       }
+    }
+
+    internal override FMEOSession DotNetSession
+    {
+       get
+       {
+          return dotNetSession_;
+       }
+    }
+
+    public double LocalOuterRadius { get { throw new NotImplementedException(); } set { throw new NotImplementedException(); } }
+    public double LocalInnerRadius { get { throw new NotImplementedException(); } set { throw new NotImplementedException(); } }
+    public IFMEOCurve LocalSweepPath { get { throw new NotImplementedException(); } set { throw new NotImplementedException(); } }
+    public double[,] TransformationMatrix { get { throw new NotImplementedException(); } set { throw new NotImplementedException(); } }
+    public bool HasTransformationMatrix() { throw new NotImplementedException(); }
+    public void RemoveTransformationMatrix() { throw new NotImplementedException(); }
+
+    private void ThisDispose()
+    {
+       if (ownsNative_)
+       {
+          Native.Destroy(fmePipe_);
+       }
+       ((FMEOGeometryTools)dotNetSession_.GeometryTools()).RemovePipeReference(this);
+       fmePipe_ = null;
+    }
+ }
 }

@@ -1,4 +1,5 @@
 using System;
+using System.Collections.Specialized;
 
 namespace Safe.FMEObjects
 {
@@ -87,4 +88,21 @@ namespace Safe.FMEObjects
     #endregion
   }
 
+  internal sealed unsafe partial class FMEOPipeline
+  {
+    public void ConfigureFunction(StringCollection functionConfiguration) { throw new NotImplementedException(); }
+    public void AddFactory(string factoryDefinition, string delimeter) { throw new NotImplementedException(); }
+    public void AddFactory(StringCollection factoryDefinition) { throw new NotImplementedException(); }
+    public void AddFactories(string factoryDefinitionFile) { throw new NotImplementedException(); }
+    public void ProcessFeature(IFMEOFeature feature) { throw new NotImplementedException(); }
+    public bool GetOutputFeature(IFMEOFeature feature) { throw new NotImplementedException(); }
+    public void AllDone() { throw new NotImplementedException(); }
+
+    private void dispose()
+    {
+      Native.Destroy(fmePipeline_);
+      dotNetSession_.RemovePipelineRef(this);
+      fmePipeline_ = null;
+    }
+  }
 }

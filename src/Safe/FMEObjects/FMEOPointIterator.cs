@@ -58,4 +58,15 @@ namespace Safe.FMEObjects {
             System.GC.KeepAlive(this);
         }
     }
+
+    internal sealed unsafe partial class FMEOPointIterator {
+        public bool Next() { throw new NotImplementedException(); }
+        public void Reset() { throw new NotImplementedException(); }
+        public IFMEOPoint GetPart() { throw new NotImplementedException(); }
+
+        private void dispose() {
+            Native.Destroy(fmePointIterator_);
+            fmePointIterator_ = null;
+        }
+    }
 }

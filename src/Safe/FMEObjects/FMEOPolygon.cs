@@ -141,4 +141,35 @@ namespace Safe.FMEObjects
         }
         #endregion
     }
+
+ internal sealed unsafe partial class FMEOPolygon : FMEOAreaBase
+ {
+    internal override fme.v1_1.IGeometry* NativeFMEGeometry
+    {
+       get
+       {
+          return (fme.v1_1.IGeometry*)fmePolygon_;
+       }
+    }
+
+    internal override FMEOSession DotNetSession
+    {
+       get
+       {
+          return dotNetSession_;
+       }
+    }
+
+    public void SetBoundary(IFMEOCurve boundary) { throw new NotImplementedException(); }
+
+    private void ThisDispose()
+    {
+       if (ownsNative_)
+       {
+          Native.Destroy(fmePolygon_);
+       }
+       ((FMEOGeometryTools)dotNetSession_.GeometryTools()).RemovePolygonReference(this);
+       fmePolygon_ = null;
+    }
+ }
 }

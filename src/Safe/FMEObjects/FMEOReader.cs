@@ -1,4 +1,5 @@
 using System;
+using System.Collections.Specialized;
 
 namespace Safe.FMEObjects
 {
@@ -78,5 +79,32 @@ namespace Safe.FMEObjects
     unsafe private fme.v1_1.IUniversalReader* fmeReader_;
 
     #endregion
+  }
+
+  internal sealed unsafe partial class FMEOReader
+  {
+    internal FMEOReader(FMEOSession session, fme.v1_1.IUniversalReader* fmeReader)
+    {
+      dotNetSession_ = session;
+      fmeReader_ = fmeReader;
+    }
+
+    public void Open(string datasetName, StringCollection parameters) { throw new NotImplementedException(); }
+    public void Abort() { throw new NotImplementedException(); }
+    public void Close() { throw new NotImplementedException(); }
+    public void FlushCachedGeometries() { throw new NotImplementedException(); }
+    public bool Read(IFMEOFeature feature) { throw new NotImplementedException(); }
+    public bool ReadSchema(IFMEOFeature schemaFeature) { throw new NotImplementedException(); }
+    public void SetConstraints(IFMEOFeature feature) { throw new NotImplementedException(); }
+    public bool GetProperties(string property, StringCollection values) { throw new NotImplementedException(); }
+    public void SetSchema(IFMEOFeature feature) { throw new NotImplementedException(); }
+    public void SetCachingCallback(FMEO_ReaderCallbackFunc func, int frequency) { throw new NotImplementedException(); }
+
+    private void dispose()
+    {
+      Native.Destroy(fmeReader_);
+      dotNetSession_.RemoveReaderRef(this);
+      fmeReader_ = null;
+    }
   }
 }

@@ -68,4 +68,35 @@ namespace Safe.FMEObjects
     
     #endregion
   }
+
+  internal sealed unsafe partial class FMEORectangle
+  {
+    internal FMEORectangle(FMEOSession session, fme.v1_1.IRectangle* fmeRectangle)
+    {
+      dotNetSession_ = session;
+      fmeRectangle_ = fmeRectangle;
+    }
+
+    public double MinX { get { throw new NotImplementedException(); } set { throw new NotImplementedException(); } }
+    public double MinY { get { throw new NotImplementedException(); } set { throw new NotImplementedException(); } }
+    public double MaxX { get { throw new NotImplementedException(); } set { throw new NotImplementedException(); } }
+    public double MaxY { get { throw new NotImplementedException(); } set { throw new NotImplementedException(); } }
+    public double Area { get { throw new NotImplementedException(); } }
+    public bool Intersects(IFMEORectangle rectangle) { throw new NotImplementedException(); }
+    public bool Contains(IFMEORectangle rectangle) { throw new NotImplementedException(); }
+    public bool ContainsStrictly(IFMEORectangle rectangle) { throw new NotImplementedException(); }
+    public void Clone(IFMEORectangle destinationRectangle) { throw new NotImplementedException(); }
+    public bool Equals(IFMEORectangle rectangle) { throw new NotImplementedException(); }
+    public void Union(IFMEORectangle rectangle) { throw new NotImplementedException(); }
+    public void Expand(double percentage) { throw new NotImplementedException(); }
+    public void Buffer(double xAmount, double yAmount) { throw new NotImplementedException(); }
+    public void Buffer(double xyAmount) { throw new NotImplementedException(); }
+
+    private void dispose()
+    {
+      Native.Destroy(fmeRectangle_);
+      dotNetSession_.RemoveRectangleRef(this);
+      fmeRectangle_ = null;
+    }
+  }
 }

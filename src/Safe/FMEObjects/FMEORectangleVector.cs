@@ -67,4 +67,30 @@ namespace Safe.FMEObjects
     unsafe private fme.v1_1.IRectangleVector* fmeRectangleVector_;
     #endregion
   }
+
+  internal sealed unsafe partial class FMEORectangleVector
+  {
+    internal FMEORectangleVector(FMEOSession session, fme.v1_1.IRectangleVector* fmeRectangleVector)
+    {
+      dotNetSession_ = session;
+      fmeRectangleVector_ = fmeRectangleVector;
+      rectangleList_ = new ArrayList();
+    }
+
+    public int Count { get { throw new NotImplementedException(); } }
+    public void Append(IFMEORectangle rectangle) { throw new NotImplementedException(); }
+    public void InsertAt(int index, IFMEORectangle rectangle) { throw new NotImplementedException(); }
+    public IFMEORectangle GetAt(int index) { throw new NotImplementedException(); }
+    public IFMEORectangle RemoveLast() { throw new NotImplementedException(); }
+    public bool Contains(IFMEORectangle rectangle) { throw new NotImplementedException(); }
+    public void Clear() { throw new NotImplementedException(); }
+    public void ClearAndDispose() { throw new NotImplementedException(); }
+
+    private void dispose()
+    {
+      Native.Destroy(fmeRectangleVector_);
+      dotNetSession_.RemoveRectangleVectorRef(this);
+      fmeRectangleVector_ = null;
+    }
+  }
 }

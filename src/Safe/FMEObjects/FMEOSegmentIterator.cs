@@ -58,4 +58,15 @@ namespace Safe.FMEObjects {
             System.GC.KeepAlive(this);
         }
     }
+
+    internal sealed unsafe partial class FMEOSegmentIterator {
+        public bool Next() { throw new NotImplementedException(); }
+        public void Reset() { throw new NotImplementedException(); }
+        public IFMEOSegment GetPart() { throw new NotImplementedException(); }
+
+        private void dispose() {
+            Native.Destroy(fmeSegmentIterator_);
+            fmeSegmentIterator_ = null;
+        }
+    }
 }

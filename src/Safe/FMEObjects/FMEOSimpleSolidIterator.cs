@@ -74,4 +74,17 @@ namespace Safe.FMEObjects
       GC.KeepAlive(this);
     }
   }
+
+  internal sealed unsafe partial class FMEOSimpleSolidIterator
+  {
+    public bool Next() { throw new NotImplementedException(); }
+    public void Reset() { throw new NotImplementedException(); }
+    public IFMEOSimpleSolid GetPart() { throw new NotImplementedException(); }
+
+    private void DisposeImpl()
+    {
+      Native.Destroy(fmeSimpleSolidIterator_);
+      fmeSimpleSolidIterator_ = null;
+    }
+  }
 }

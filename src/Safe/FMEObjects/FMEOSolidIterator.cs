@@ -61,4 +61,15 @@ namespace Safe.FMEObjects {
             System.GC.KeepAlive(this);
         }
     }
+
+    internal sealed unsafe partial class FMEOSolidIterator {
+        public bool Next() { throw new NotImplementedException(); }
+        public void Reset() { throw new NotImplementedException(); }
+        public IFMEOSolid GetPart() { throw new NotImplementedException(); }
+
+        private void dispose() {
+            Native.Destroy(fmeSolidIterator_);
+            fmeSolidIterator_ = null;
+        }
+    }
 }

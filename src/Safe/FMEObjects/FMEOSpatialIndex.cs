@@ -63,4 +63,41 @@ namespace Safe.FMEObjects
     unsafe private fme.v1_1.ISpatialIndex* fmeSpatialIndex_;
     #endregion
   }
+
+  internal sealed unsafe partial class FMEOSpatialIndex
+  {
+    internal FMEOSpatialIndex(FMEOSession session, fme.v1_1.ISpatialIndex* fmeSpatialIndex)
+    {
+      dotNetSession_ = session;
+      fmeSpatialIndex_ = fmeSpatialIndex;
+    }
+
+    public int MaxFileSize { set { throw new NotImplementedException(); } }
+    public int Count { get { throw new NotImplementedException(); } }
+    public void Open() { throw new NotImplementedException(); }
+    public void Store(IFMEOFeature feature) { throw new NotImplementedException(); }
+    public void Close(bool deleteSpatialIndexFiles) { throw new NotImplementedException(); }
+    public bool Fetch(IFMEOFeature feature) { throw new NotImplementedException(); }
+    public void QueryClosest(double xCoordinate, double yCoordinate, double maxDistance) { throw new NotImplementedException(); }
+    public void QueryEnvelope(IFMEOFeature queryFeature) { throw new NotImplementedException(); }
+    public void QueryFarthest(double xCoordinate, double yCoordinate, double maxDistance) { throw new NotImplementedException(); }
+    public void QueryTotal(double xCoordinate, double yCoordinate, double maxDistance) { throw new NotImplementedException(); }
+    public void QueryCommonVertex(IFMEOFeature queryFeature) { throw new NotImplementedException(); }
+    public void QueryLinesCross(IFMEOFeature queryFeature) { throw new NotImplementedException(); }
+    public void QueryCommonSegment(IFMEOFeature queryFeature) { throw new NotImplementedException(); }
+    public void QueryCommonVertexOrSegment(IFMEOFeature queryFeature) { throw new NotImplementedException(); }
+    public void QueryAreaIntersect(IFMEOFeature queryFeature) { throw new NotImplementedException(); }
+    public void QueryContainedBy(IFMEOFeature queryFeature) { throw new NotImplementedException(); }
+    public void QueryContains(IFMEOFeature queryFeature) { throw new NotImplementedException(); }
+    public void QueryIdentical(IFMEOFeature queryFeature) { throw new NotImplementedException(); }
+    public void QueryAll() { throw new NotImplementedException(); }
+    public double[] BoundingBox() { throw new NotImplementedException(); }
+
+    private void dispose()
+    {
+      Native.Destroy(fmeSpatialIndex_);
+      dotNetSession_.RemoveSpatialIndexRef(this);
+      fmeSpatialIndex_ = null;
+    }
+  }
 }

@@ -76,4 +76,17 @@ namespace Safe.FMEObjects
       GC.KeepAlive(this);
     }
   }
+
+  internal sealed unsafe partial class FMEOSurfaceIterator
+  {
+    public bool Next() { throw new NotImplementedException(); }
+    public void Reset() { throw new NotImplementedException(); }
+    public IFMEOSurface GetPart() { throw new NotImplementedException(); }
+
+    private void DisposeImpl()
+    {
+      Native.Destroy(fmeSurfaceIterator_);
+      fmeSurfaceIterator_ = null;
+    }
+  }
 }

@@ -99,4 +99,44 @@ namespace Safe.FMEObjects
         }
         #endregion
     }
+
+ internal sealed unsafe partial class FMEOText : FMEOGeometryBase
+ {
+    internal override fme.v1_1.IGeometry* NativeFMEGeometry
+    {
+       get
+       {
+          return (fme.v1_1.IGeometry*)fmeText_;
+       }
+    }
+
+    internal override FMEOSession DotNetSession
+    {
+       get
+       {
+          return dotNetSession_;
+       }
+    }
+
+    public IFMEOGeometry Location { get { throw new NotImplementedException(); } set { throw new NotImplementedException(); } }
+    public IFMEOPoint LocationAsPoint { get { throw new NotImplementedException(); } }
+    public double TextRotation { get { throw new NotImplementedException(); } set { throw new NotImplementedException(); } }
+    public double TextSize { get { throw new NotImplementedException(); } set { throw new NotImplementedException(); } }
+    public string TextString { get { throw new NotImplementedException(); } set { throw new NotImplementedException(); } }
+    public void Offset(IFMEOPoint offsetPoint) { throw new NotImplementedException(); }
+    public void Reset(IFMEOText text) { throw new NotImplementedException(); }
+    public void Rotate2D(IFMEOPoint center, double angle) { throw new NotImplementedException(); }
+    public void ScaleXYZ(double xScale, double yScale, double zScale) { throw new NotImplementedException(); }
+    public void ScaleXYZT(double xScale, double yScale, double zScale, bool scaleText) { throw new NotImplementedException(); }
+
+    private void ThisDispose()
+    {
+       if (ownsNative_)
+       {
+          Native.Destroy(fmeText_);
+       }
+       ((FMEOGeometryTools)dotNetSession_.GeometryTools()).RemoveTextReference(this);
+       fmeText_ = null;
+    }
+ }
 }

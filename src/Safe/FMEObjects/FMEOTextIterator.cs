@@ -58,4 +58,15 @@ namespace Safe.FMEObjects {
             System.GC.KeepAlive(this);
         }
     }
+
+    internal sealed unsafe partial class FMEOTextIterator {
+        public bool Next() { throw new NotImplementedException(); }
+        public void Reset() { throw new NotImplementedException(); }
+        public IFMEOText GetPart() { throw new NotImplementedException(); }
+
+        private void dispose() {
+            Native.Destroy(fmeTextIterator_);
+            fmeTextIterator_ = null;
+        }
+    }
 }

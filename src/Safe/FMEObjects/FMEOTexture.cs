@@ -76,4 +76,38 @@ namespace Safe.FMEObjects
         }
         #endregion
     }
+
+ internal sealed unsafe partial class FMEOTexture
+ {
+        public bool HasBorderColor() { throw new NotImplementedException(); }
+        public double[] GetBorderColor() { throw new NotImplementedException(); }
+        public double[] GetCenter() { throw new NotImplementedException(); }
+        public bool HasNonIdentityTransform() { throw new NotImplementedException(); }
+        public double[] GetOffset() { throw new NotImplementedException(); }
+        public double GetAngle() { throw new NotImplementedException(); }
+        public double[] GetScaling() { throw new NotImplementedException(); }
+        public double[] GetShear() { throw new NotImplementedException(); }
+        public FMEOTextureWrap GetWrapStyle() { throw new NotImplementedException(); }
+        public double[,] GetTransformationMatrix() { throw new NotImplementedException(); }
+        public double[,] GetTransformationMatrixReverse() { throw new NotImplementedException(); }
+        public IFMEOTexture Clone() { throw new NotImplementedException(); }
+        public void SetBorderColor(double red, double green, double blue) { throw new NotImplementedException(); }
+        public void SetCenter(double u, double v) { throw new NotImplementedException(); }
+        public void SetOffset(double u, double v) { throw new NotImplementedException(); }
+        public void SetRotation(double angle) { throw new NotImplementedException(); }
+        public void SetScaling(double u, double v) { throw new NotImplementedException(); }
+        public void SetShear(double u, double v) { throw new NotImplementedException(); }
+        public void SetTextureWrap(FMEOTextureWrap wrapStyle) { throw new NotImplementedException(); }
+        public void SetTransformationMatrix(double[, ] transformationMatrix) { throw new NotImplementedException(); }
+
+        private void ThisDispose()
+        {
+               if (ownsNative_)
+               {
+                      Native.Destroy(fmeTexture_);
+               }
+               ((FMEOGeometryTools)dotNetSession_.GeometryTools()).RemoveTextureReference(this);
+               fmeTexture_ = null;
+        }
+ }
 }

@@ -63,4 +63,32 @@ namespace Safe.FMEObjects
             return false;
         }
     }
+
+    internal sealed unsafe partial class FMEOTransformer
+    {
+        public string Name { get { throw new NotImplementedException(); } }
+        public int Version { get { throw new NotImplementedException(); } }
+        public string Identifier { get { throw new NotImplementedException(); } set { throw new NotImplementedException(); } }
+        public StringCollection InputGroups { get { throw new NotImplementedException(); } }
+        public StringCollection OutputGroups { get { throw new NotImplementedException(); } }
+        public bool SetInputFeatureTypeNames(string inputGroup, StringCollection featureTypeNames) { throw new NotImplementedException(); }
+        public bool SetInputFeatureTypeName(string inputGroup, string featureTypeName) { throw new NotImplementedException(); }
+        public bool SetInputAttributeNames(string inputGroup, StringCollection attribNames) { throw new NotImplementedException(); }
+        public bool SetInputSchemas(string inputGroup, IFMEOFeatureVector schemas) { throw new NotImplementedException(); }
+        public bool SetInputSchema(string inputGroup, IFMEOFeature schema) { throw new NotImplementedException(); }
+        public bool SetOutputFeatureTypeName(string outputGroup, string featureTypeName) { throw new NotImplementedException(); }
+        public bool GetOutputAttributeNames(string outputGroup, StringCollection attribNames) { throw new NotImplementedException(); }
+        public bool GetOutputSchema(string outputGroup, IFMEOFeature schema) { throw new NotImplementedException(); }
+        public bool IsValid() { throw new NotImplementedException(); }
+        public IFMEOPipeline CreatePipeline(StringCollection directives) { throw new NotImplementedException(); }
+        public string Serialize(StringCollection directives) { throw new NotImplementedException(); }
+        public bool GetProperty(string propertyCategory, string name, StringCollection values) { throw new NotImplementedException(); }
+        public bool GetProperty(string propertyCategory, StringCollection values) { throw new NotImplementedException(); }
+
+        private void dispose()
+        {
+            Native.Destroy(fmeTransformer_);
+            fmeTransformer_ = null;
+        }
+    }
 }

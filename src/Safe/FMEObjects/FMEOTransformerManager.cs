@@ -1,5 +1,6 @@
 using System;
 using System.Collections;
+using System.Collections.Specialized;
 
 namespace Safe.FMEObjects
 {
@@ -71,5 +72,24 @@ namespace Safe.FMEObjects
     /// </summary>
     private System.Collections.Hashtable transformerHash_;
     #endregion
+
+    internal unsafe FMEOTransformerManager(FMEOSession session, fme.v1_1.ITransformerManager* fmeTransformerManager)
+    {
+      dotNetSession_ = session;
+      fmeTransformerManager_ = fmeTransformerManager;
+      transformerHash_ = new System.Collections.Hashtable();
+    }
+
+    public bool GetProperty(string propertyCategory, string name, StringCollection values) { throw new NotImplementedException(); }
+    public bool GetProperty(string propertyCategory, StringCollection values) { throw new NotImplementedException(); }
+    public void GetTransformerNames(StringCollection transformerNames) { throw new NotImplementedException(); }
+    public void SearchTransformers(string searchString, StringCollection matched) { throw new NotImplementedException(); }
+    public void GetTransformerVersions(string transformerName, StringCollection versions) { throw new NotImplementedException(); }
+    public bool IsTransformerAvailable(string transformerName, int version) { throw new NotImplementedException(); }
+    public bool IsTransformerAvailable(string transformerName) { throw new NotImplementedException(); }
+    public IFMEOTransformer CreateTransformer(StringCollection directives) { throw new NotImplementedException(); }
+    public IFMEOTransformer CreateTransformer(string transformerName, int version) { throw new NotImplementedException(); }
+    public IFMEOTransformer CreateTransformer(string transformerName) { throw new NotImplementedException(); }
+    public IFMEOTransformer DeserializeTransformer(string serializedString, StringCollection directives) { throw new NotImplementedException(); }
   }
 }

@@ -63,4 +63,22 @@ namespace Safe.FMEObjects {
             System.GC.KeepAlive(this);
         }
     }
+
+    internal sealed unsafe partial class FMEOTransporter {
+        public void Close() { throw new NotImplementedException(); }
+        public IFMEOFeature GetFeature() { throw new NotImplementedException(); }
+        public int GetPortNumber() { throw new NotImplementedException(); }
+        public bool More(bool waitForData) { throw new NotImplementedException(); }
+        public void SendEndDataSignal() { throw new NotImplementedException(); }
+        public void SendFeature(IFMEOFeature feature) { throw new NotImplementedException(); }
+        public void StartReceivingFeatures() { throw new NotImplementedException(); }
+        public bool Status() { throw new NotImplementedException(); }
+
+        private void dispose() {
+            if (ownsNative_) {
+                Native.Destroy(fmeTransporter_);
+            }
+            fmeTransporter_ = null;
+        }
+    }
 }

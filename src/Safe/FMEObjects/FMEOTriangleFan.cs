@@ -144,4 +144,49 @@ namespace Safe.FMEObjects
         }
         #endregion
     }
+
+ internal sealed unsafe partial class FMEOTriangleFan : FMEOSurfaceBase
+ {
+    internal override fme.v1_1.IGeometry* NativeFMEGeometry
+    {
+       get
+       {
+          return (fme.v1_1.IGeometry*)fmeTriangleFan_;
+       }
+    }
+
+    internal override FMEOSession DotNetSession
+    {
+       get
+       {
+          return dotNetSession_;
+       }
+    }
+
+    public FMEOCoord3D[] PointsXYZ { get { throw new NotImplementedException(); } }
+    public IFMEOLine PointsAsLineCopy { get { throw new NotImplementedException(); } }
+    public FMEOCoord3D GetPointAtXYZ(uint index) { throw new NotImplementedException(); }
+    public IFMEOFace GetAsFaceCopyAt(uint index) { throw new NotImplementedException(); }
+    public double[] GetDefaultMeasureValues() { throw new NotImplementedException(); }
+    public void SetDefaultMeasure(double[] measureValues) { throw new NotImplementedException(); }
+    public double GetDefaultMeasureValueAt(uint index) { throw new NotImplementedException(); }
+    public void SetDefaultMeasureAt(uint index, double value) { throw new NotImplementedException(); }
+    public double[] GetNamedMeasureValues(string measurename) { throw new NotImplementedException(); }
+    public void SetNamedMeasure(string measureName, double[] measureValues) { throw new NotImplementedException(); }
+    public double GetNamedMeasureValueAt(string measureName, uint index) { throw new NotImplementedException(); }
+    public void SetNamedMeasureAt(string measureName, uint index, double value) { throw new NotImplementedException(); }
+    public uint NumPoints() { throw new NotImplementedException(); }
+    public void AppendPointXYZ(double x, double y, double z) { throw new NotImplementedException(); }
+    public void AppendPointsXYZ(int numPoints, double[] x, double[] y, double[] z) { throw new NotImplementedException(); }
+
+    private void ThisDispose()
+    {
+       if (ownsNative_)
+       {
+          Native.Destroy(fmeTriangleFan_);
+       }
+       ((FMEOGeometryTools)dotNetSession_.GeometryTools()).RemoveTriangleFanReference(this);
+       fmeTriangleFan_ = null;
+    }
+ }
 }

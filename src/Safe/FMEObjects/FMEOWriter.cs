@@ -1,4 +1,5 @@
 using System;
+using System.Collections.Specialized;
 
 namespace Safe.FMEObjects
 {
@@ -64,5 +65,31 @@ namespace Safe.FMEObjects
     unsafe private fme.v1_1.IUniversalWriter* fmeWriter_;
 
     #endregion
+  }
+
+  internal sealed unsafe partial class FMEOWriter
+  {
+    internal FMEOWriter(FMEOSession session, fme.v1_1.IUniversalWriter* fmeWriter)
+    {
+      dotNetSession_ = session;
+      fmeWriter_ = fmeWriter;
+    }
+
+    public void Open(string datasetName, StringCollection parameters) { throw new NotImplementedException(); }
+    public void Abort() { throw new NotImplementedException(); }
+    public void Close() { throw new NotImplementedException(); }
+    public void Write(IFMEOFeature feature) { throw new NotImplementedException(); }
+    public void AddSchema(IFMEOFeature schemaFeature) { throw new NotImplementedException(); }
+    public void StartTransaction() { throw new NotImplementedException(); }
+    public void CommitTransaction() { throw new NotImplementedException(); }
+    public void RollbackTransaction() { throw new NotImplementedException(); }
+    public void GetSchemaFeatures(IFMEOFeatureVector schemaFeatures) { throw new NotImplementedException(); }
+
+    private void dispose()
+    {
+      Native.Destroy(fmeWriter_);
+      dotNetSession_.RemoveWriterRef(this);
+      fmeWriter_ = null;
+    }
   }
 }

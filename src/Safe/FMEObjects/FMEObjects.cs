@@ -24,5 +24,37 @@ namespace Safe.FMEObjects {
         private static FMEOSession dotNetSession_ = null;
 
         #endregion
+
+        /// <summary>
+        /// Gives the shared session, made on the first call. Each caller disposes it once; the last
+        /// dispose destroys it.
+        /// </summary>
+        public static IFMEOSession CreateSession() {
+            lock (lock_) {
+                if (dotNetSession_ == null) {
+                    unsafe {
+                        dotNetSession_ = new FMEOSession(fme.v1_1.ISession.createSession());
+                    }
+                }
+                refCount_++;
+                return dotNetSession_;
+            }
+        }
+
+        /// <summary>
+        /// Counts one holder of the shared session out; true when it was the last, and the session
+        /// is to be destroyed.
+        /// </summary>
+        internal static bool ReleaseSession() {
+            lock (lock_) {
+                refCount_--;
+                if (refCount_ > 0) {
+                    return false;
+                }
+                refCount_ = 0;
+                dotNetSession_ = null;
+                return true;
+            }
+        }
     }
 }

@@ -6,6 +6,8 @@ namespace Safe.FMEObjects
 	/// </summary>
 	public interface IFMEOAreaVisitor
 	{
+		const int IFMEOAREAVISITOR_VERSION_1 = 1;
+
 		/// <summary>
 		/// Returns the version of this interface
 		/// </summary>

@@ -2,6 +2,8 @@ namespace Safe.FMEObjects
 {
 	public interface IFMEOCurveVisitor
 	{
+		const int IFMEOCURVEVISITOR_VERSION_1 = (int)FMEOCurveVisitorVersion.FME_CURVE_VISITOR_VERSION_1;
+
 		/*!
 		 * \brief Returns the version of this interface.
 		 */

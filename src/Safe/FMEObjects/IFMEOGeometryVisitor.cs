@@ -10,6 +10,8 @@ namespace Safe.FMEObjects
     /// </summary>
     public interface IFMEOGeometryVisitor
 	{
+		const int IFMEOGEOMETRYVISITOR_VERSION_1 = (int)FMEOGeometryVisitorVersion.FME_GEOMETRY_VISITOR_VERSION_1;
+
 		/// <summary>
 		/// Lets a caller tell which set of Visit methods an implementer was written against.
 		/// </summary>

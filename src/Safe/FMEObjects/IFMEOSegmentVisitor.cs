@@ -8,6 +8,8 @@ namespace Safe.FMEObjects
     /// </summary>
     public interface IFMEOSegmentVisitor
     {
+        const int IFMEOSEGMENTVISITOR_VERSION_1 = (int)FMEOSegmentVisitorVersion.FME_SEGMENT_VISITOR_VERSION_1;
+
         int Version { get; }
 
         /// <summary>

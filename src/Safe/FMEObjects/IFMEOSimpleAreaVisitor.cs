@@ -7,6 +7,8 @@ namespace Safe.FMEObjects
     /// </summary>
     public interface IFMEOSimpleAreaVisitor
     {
+        const int IFMEOSIMPLEAREAVISITOR_VERSION_1 = 1;
+
         int Version { get; }
 
         [return: MarshalAs(UnmanagedType.U1)]

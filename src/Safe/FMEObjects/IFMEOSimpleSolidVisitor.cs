@@ -8,6 +8,8 @@ namespace Safe.FMEObjects
     /// </summary>
     public interface IFMEOSimpleSolidVisitor
     {
+        const int IFMEOSIMPLESOLIDVISITOR_VERSION_3 = (int)FMEOSimpleSolidVisitorVersion.FME_SIMPLESOLID_VISITOR_VERSION_3;
+
         int Version { get; }
 
         /// <summary>

@@ -8,6 +8,8 @@ namespace Safe.FMEObjects
     /// </summary>
     public interface IFMEOSimpleSurfaceVisitor
     {
+        const int IFMEOSIMPLESURFACEVISITOR_VERSION_2 = 2;
+
         int Version { get; }
 
         /// <summary>

@@ -7,6 +7,8 @@ namespace Safe.FMEObjects
     /// </summary>
     public interface IFMEOSurfaceVisitor
     {
+        const int IFMEOSURFACEVISITOR_VERSION_1 = 1;
+
         int Version { get; }
 
         /// <summary>

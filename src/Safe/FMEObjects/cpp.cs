@@ -289,7 +289,9 @@ internal sealed partial class FMEOFeatureVector : IFMEOFeatureVector {
 	/// constructor for in memory feature vector
 	/// </summary>
 	/// <param name="nativeFeatureVector">the native feature vector to wrap</param>
-	unsafe internal FMEOFeatureVector(fme.v1_1.IFeatureVector* nativeFeatureVector) {
+	unsafe internal FMEOFeatureVector(FMEOSession session, fme.v1_1.IFeatureVector* nativeFeatureVector) {
+		dotNetSession_ = session;
+		featureList_ = new System.Collections.ArrayList();
 		// The native pointer is stored as given, with no null check; NativeFMEFeatureVector
 		// returns this same pointer.
 		fmeFeatureVector_ = nativeFeatureVector;
@@ -330,7 +332,8 @@ internal sealed partial class FMEOFeatureVectorOnDisk : IFMEOFeatureVectorOnDisk
 	private unsafe fme.v1_1.IFeatureVectorOnDisk* fmeFeatureVectorOnDisk_;
 	public int pinIt;
 
-	unsafe internal FMEOFeatureVectorOnDisk(fme.v1_1.IFeatureVectorOnDisk* nativeFeatureVector) {
+	unsafe internal FMEOFeatureVectorOnDisk(FMEOSession session, fme.v1_1.IFeatureVectorOnDisk* nativeFeatureVector) {
+		dotNetSession_ = session;
 		// The native pointer is stored as given, with no null check; NativeFMEFeatureVectorOnDisk
 		// returns this same pointer.
 		fmeFeatureVectorOnDisk_ = nativeFeatureVector;

@@ -9,7 +9,7 @@ namespace fme.v1_1
     /// </summary>
     [StructLayout(LayoutKind.Sequential, Size = 16)]
     [NativeCppClass]
-    internal struct Coord2D
+    internal partial struct Coord2D
     {
         private double data;
     }

@@ -8,7 +8,7 @@ namespace fme.v1_1
     /// </summary>
     [StructLayout(LayoutKind.Sequential, Size = 8)]
     [NativeCppClass]
-    internal struct IDialog
+    internal partial struct IDialog
     {
         private long data;
     }

@@ -8,7 +8,7 @@ namespace fme.v1_1
     /// </summary>
     [StructLayout(LayoutKind.Sequential, Size = 8)]
     [NativeCppClass]
-    internal struct IFace
+    internal partial struct IFace
     {
         private long data;
     }

@@ -1,0 +1,16 @@
+// Stand-in for the native engine's null geometry: it keeps only what every geometry keeps.
+using System;
+using System.Collections.Generic;
+
+namespace fme.v1_1
+{
+  internal unsafe partial struct INull
+  {
+    private NullState S { get { return (NullState)Native.Target(data); } }
+  }
+
+  internal sealed class NullState : GeometryState
+  {
+    internal override int GeometryClass { get { return 0; } }
+  }
+}
