@@ -198,7 +198,6 @@ namespace Safe.FMEObjects
     public bool GetListAttribute(string attributeName, StringCollection attributeValues) { throw new NotImplementedException(); }
     public void SetListAttribute(string attributeName, StringCollection attributeValues) { throw new NotImplementedException(); }
     public void GetSequencedAttributeList(StringCollection attributeNames) { throw new NotImplementedException(); }
-    public void Reproject(string coordinateSystem) { throw new NotImplementedException(); }
     public void Buffer(double width, double sampleAngle) { throw new NotImplementedException(); }
     public void OuterShell() { throw new NotImplementedException(); }
     public string ExportGeometryToOGCWKT() { throw new NotImplementedException(); }
@@ -220,14 +219,19 @@ namespace Safe.FMEObjects
     public void RemoveListAttribute(string attrName) { throw new NotImplementedException(); }
     public IFMEOPartIterator GetPartIterator(bool flatten, bool splitDonuts) { throw new NotImplementedException(); }
     public bool HasGeometry() { throw new NotImplementedException(); }
-    public IFMEOGeometry RemoveGeometry() { throw new NotImplementedException(); }
-    public IFMEOGeometry GetGeometry() { throw new NotImplementedException(); }
-    public void SetGeometry(IFMEOGeometry newGeometry) { throw new NotImplementedException(); }
     public string GetEncodedAttribute(string attributeName, string attributeValueEncoding) { throw new NotImplementedException(); }
     public void SetEncodedAttribute(string attributeName, string attributeValue, string attributeValueEncoding) { throw new NotImplementedException(); }
     public void MatrixTransform(double m11, double m12, double m21, double m22) { throw new NotImplementedException(); }
     public void MatrixTransform3D(double m11, double m12, double m13, double m21, double m22, double m23, double m31, double m32, double m33) { throw new NotImplementedException(); }
     public string GetAttributeEncoding(string attrName) { throw new NotImplementedException(); }
+
+    // Placeholders for the geometry wrappers' issue.
+    public IFMEOGeometry RemoveGeometry() { throw new NotImplementedException(); }
+    public IFMEOGeometry GetGeometry() { throw new NotImplementedException(); }
+    public void SetGeometry(IFMEOGeometry newGeometry) { throw new NotImplementedException(); }
+
+    // Placeholder for the coordinate systems' issue.
+    public void Reproject(string coordinateSystem) { throw new NotImplementedException(); }
 
     private void dispose()
     {
