@@ -12,5 +12,10 @@ namespace fme.v1_1
   internal sealed class PersistentCacheState : NativeState
   {
     public List<string> Directives = new List<string>();
+
+    /// <summary>
+    /// The datasets that caching readers have cached, each as {format, dataset}.
+    /// </summary>
+    internal List<string[]> Entries = new List<string[]>();
   }
 }
