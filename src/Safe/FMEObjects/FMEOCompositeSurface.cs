@@ -20,12 +20,49 @@ namespace Safe.FMEObjects
             }
         }
 
-        public IFMEOSimpleSurfaceIterator SimpleSurfaceIterator { get { throw new NotImplementedException(); } }
-        public void AppendPart(IFMEOSurface surface) { throw new NotImplementedException(); }
-        public IFMEOSurfaceIterator GetIterator() { throw new NotImplementedException(); }
-        public IFMEOSurface GetPartAt(uint index) { throw new NotImplementedException(); }
-        public IFMEOSurface RemoveEndPart() { throw new NotImplementedException(); }
-        public void ResolvePartDefaults() { throw new NotImplementedException(); }
+        internal override System.Collections.Hashtable FaceIterators
+        {
+            get
+            {
+                return faceIterators_;
+            }
+        }
+
+        public IFMEOSimpleSurfaceIterator SimpleSurfaceIterator
+        {
+            get
+            {
+                FMEOSimpleSurfaceIterator iterator = new FMEOSimpleSurfaceIterator(dotNetSession_, this, fmeCompositeSurface_->simpleSurfaceIterator());
+                simpleSurfaceIterators_.Add(iterator, iterator);
+                return iterator;
+            }
+        }
+
+        public void AppendPart(IFMEOSurface surface)
+        {
+            if (surface == null)
+                throw new FMEOException(0, "AppendPart()");
+            fmeCompositeSurface_->appendPart(FMEOGeometryTools.ExtractNativeSurface(surface));
+            FMEOGeometryTools.ChangeGeometryOwnership(surface, false);
+        }
+
+        public IFMEOSurfaceIterator GetIterator()
+        {
+            FMEOSurfaceIterator iterator = new FMEOSurfaceIterator(dotNetSession_, this, fmeCompositeSurface_->getIterator());
+            surfaceIterators_.Add(iterator, iterator);
+            return iterator;
+        }
+
+        public IFMEOSurface GetPartAt(uint index) { return Part(fmeCompositeSurface_->getPartAt(index), false); }
+        public IFMEOSurface RemoveEndPart() { return Part(fmeCompositeSurface_->removeEndPart(), true); }
+        public void ResolvePartDefaults() { fmeCompositeSurface_->resolvePartDefaults(); }
+
+        private IFMEOSurface Part(fme.v1_1.ISurface* part, bool ownsNative)
+        {
+            if (part == null)
+                throw dotNetSession_.NativeError();
+            return (IFMEOSurface)FMEOGeometryTools.CreateGeometryWrapper(dotNetSession_, (fme.v1_1.IGeometry*)part, ownsNative);
+        }
 
         private void ReleaseNative()
         {

@@ -20,16 +20,53 @@ namespace Safe.FMEObjects
             }
         }
 
-        public IFMEOArea AsArea { get { throw new NotImplementedException(); } }
-        public IFMEOArea AsAreaInLocalCoordinates { get { throw new NotImplementedException(); } }
-        public FMEOCoord3D Normal { get { throw new NotImplementedException(); } }
-        public double[,] TransformationMatrix { get { throw new NotImplementedException(); } set { throw new NotImplementedException(); } }
-        public void AddInnerBoundaryCurve(IFMEOCurve innerBoundary, FMEOCloseCurve3D closeMode) { throw new NotImplementedException(); }
-        public void AddInnerBoundarySimpleArea(IFMEOSimpleArea innerBoundary, FMEOCloseCurve3D closeMode) { throw new NotImplementedException(); }
-        public bool HasTransformationMatrix() { throw new NotImplementedException(); }
-        public void RemoveTransformationMatrix() { throw new NotImplementedException(); }
-        public void SetArea(IFMEOArea area, FMEOCloseCurve3D closeMode) { throw new NotImplementedException(); }
-        public bool IsConvex() { throw new NotImplementedException(); }
+        internal override System.Collections.Hashtable FaceIterators
+        {
+            get
+            {
+                return iterators_;
+            }
+        }
+
+        public IFMEOArea AsArea { get { return (IFMEOArea)FMEOGeometryTools.CreateGeometryWrapper(dotNetSession_, (fme.v1_1.IGeometry*)fmeFace_->asArea(false), true); } }
+        public IFMEOArea AsAreaInLocalCoordinates { get { return (IFMEOArea)FMEOGeometryTools.CreateGeometryWrapper(dotNetSession_, (fme.v1_1.IGeometry*)fmeFace_->asArea(true), true); } }
+
+        public FMEOCoord3D Normal
+        {
+            get
+            {
+                double[] normal = fmeFace_->normal();
+                return new FMEOCoord3D(normal[0], normal[1], normal[2]);
+            }
+        }
+
+        public double[,] TransformationMatrix { get { return fmeFace_->getTransformationMatrix(); } set { fmeFace_->setTransformationMatrix(value); } }
+
+        public void AddInnerBoundaryCurve(IFMEOCurve innerBoundary, FMEOCloseCurve3D closeMode)
+        {
+            if (innerBoundary == null)
+                throw new FMEOException(0, "AddInnerBoundaryCurve()");
+            fmeFace_->addInnerBoundary((fme.v1_1.IGeometry*)FMEOGeometryTools.ExtractNativeCurve(innerBoundary), (int)closeMode);
+        }
+
+        public void AddInnerBoundarySimpleArea(IFMEOSimpleArea innerBoundary, FMEOCloseCurve3D closeMode)
+        {
+            if (innerBoundary == null)
+                throw new FMEOException(0, "AddInnerBoundarySimpleArea()");
+            fmeFace_->addInnerBoundary((fme.v1_1.IGeometry*)FMEOGeometryTools.ExtractNativeSimpleArea(innerBoundary), (int)closeMode);
+        }
+
+        public bool HasTransformationMatrix() { return fmeFace_->hasTransformationMatrix(); }
+        public void RemoveTransformationMatrix() { fmeFace_->removeTransformationMatrix(); }
+
+        public void SetArea(IFMEOArea area, FMEOCloseCurve3D closeMode)
+        {
+            if (area == null)
+                throw new FMEOException(0, "SetArea()");
+            fmeFace_->setArea((fme.v1_1.IGeometry*)FMEOGeometryTools.ExtractNativeArea(area), (int)closeMode);
+        }
+
+        public bool IsConvex() { return fmeFace_->isConvex(); }
 
         private void ReleaseNative()
         {

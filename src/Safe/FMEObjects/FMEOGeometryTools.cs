@@ -1502,6 +1502,12 @@ namespace Safe.FMEObjects
         return;
       }
 
+      FMEOMesh fmeoMesh = dotNetSimpleSurface as FMEOMesh;
+      if (fmeoMesh != null)
+      {
+        fmeoMesh.OwnsNative = ownsNative;
+        return;
+      }
       FMEORectangleFace fmeoRectangleFace = dotNetSimpleSurface as FMEORectangleFace;
       if (fmeoRectangleFace != null)
       {
@@ -1735,38 +1741,101 @@ namespace Safe.FMEObjects
     public void MakeDonuts(IFMEOMultiArea multiArea) { throw new NotImplementedException(); }
 
     // Placeholders for the surfaces, meshes, appearances and textures.
-    public void CalculateVertexNormals(bool repairOnlyMissing, FMEOCalculateVertexNormalType repairType, IFMEOGeometry geom) { throw new NotImplementedException(); }
-    public IFMEOAppearance CreateAppearance() { throw new NotImplementedException(); }
-    public IFMEOTexture CreateTexture() { throw new NotImplementedException(); }
-    public IFMEOCompositeSurface CreateCompositeSurface() { throw new NotImplementedException(); }
-    public IFMEOCompositeSurface CreateCompositeSurfaceCopy(IFMEOCompositeSurface compositeSurface) { throw new NotImplementedException(); }
-    public IFMEOFace CreateFaceByArea(IFMEOArea boundary, FMEOCloseCurve3D mode) { throw new NotImplementedException(); }
-    public IFMEOFace CreateFaceByAreaWithTransformationMatrix(IFMEOArea boundary, FMEOCloseCurve3D mode, double[, ] m) { throw new NotImplementedException(); }
-    public IFMEOFace CreateFaceByLine(IFMEOLine boundary, FMEOCloseCurve3D mode) { throw new NotImplementedException(); }
-    public IFMEOFace CreateFaceByLineWithTransformationMatrix(IFMEOLine boundary, FMEOCloseCurve3D mode, double[, ] m) { throw new NotImplementedException(); }
-    public IFMEOFace CreateFaceCopy(IFMEOFace face) { throw new NotImplementedException(); }
-    public IFMEOFace CreateFaceXYZ(UInt32 numPoints, double[] xCoords, double[] yCoords, double[] zCoords, FMEOCloseCurve3D mode) { throw new NotImplementedException(); }
-    public IFMEOFace CreateFaceXYZWithTransformationMatrix(UInt32 numPoints, double[] xCoords, double[] yCoords, double[] zCoords, FMEOCloseCurve3D mode, double[, ] m) { throw new NotImplementedException(); }
-    public IFMEOMultiSurface CreateMultiSurface() { throw new NotImplementedException(); }
-    public IFMEOMultiSurface CreateMultiSurfaceCopy(IFMEOMultiSurface multiSurface) { throw new NotImplementedException(); }
-    public IFMEORectangleFace CreateRectangleFace() { throw new NotImplementedException(); }
-    public IFMEORectangleFace CreateRectangleFaceCopy(IFMEORectangleFace rectangle) { throw new NotImplementedException(); }
-    public IFMEORectangleFace CreateRectangleFaceXYZ(double firstX, double firstY, double firstZ, double secondX, double secondY, double secondZ) { throw new NotImplementedException(); }
-    public IFMEORectangleFace CreateRectangleFaceXYZWithTransformationMatrix(double firstX, double firstY, double firstZ, double secondX, double secondY, double secondZ, double[, ] transformationMatrix) { throw new NotImplementedException(); }
-    public IFMEOSimpleSurface CreateSimpleSurfaceCopy(IFMEOSimpleSurface simpleSurface) { throw new NotImplementedException(); }
-    public IFMEOSurface CreateSurfaceCopy(IFMEOSurface surface) { throw new NotImplementedException(); }
-    public IFMEOTriangleStrip CreateTriangleStrip() { throw new NotImplementedException(); }
-    public IFMEOTriangleStrip CreateTriangleStripCopy(IFMEOTriangleStrip triangleStrip) { throw new NotImplementedException(); }
-    public IFMEOTriangleStrip CreateTriangleStripXYZ(int numPoints, double[] xCoords, double[] yCoords, double[] zCoords) { throw new NotImplementedException(); }
-    public IFMEOTriangleFan CreateTriangleFan() { throw new NotImplementedException(); }
-    public IFMEOTriangleFan CreateTriangleFanCopy(IFMEOTriangleFan triangleFan) { throw new NotImplementedException(); }
-    public IFMEOTriangleFan CreateTriangleFanXYZ(int numPoints, double[] xCoords, double[] yCoords, double[] zCoords) { throw new NotImplementedException(); }
-    public IFMEOGeometry TriangulateToSurface(IFMEOGeometry geometry) { throw new NotImplementedException(); }
-    public IFMEOMesh CreateMesh() { throw new NotImplementedException(); }
-    public IFMEOMesh CreateMeshCopy(IFMEOMesh fmeMesh) { throw new NotImplementedException(); }
-    public IFMEOMesh CreateTriangulatedMeshFromGeometry(IFMEOGeometry geometry) { throw new NotImplementedException(); }
-    public IFMEOSurface ApplyTransformationToTextureCoordinates(IFMEOSurface surface, bool applyOnlyIfShearExists) { throw new NotImplementedException(); }
-    public void SplitDoubleSidedSurface(IFMEOSurface doubleSidedSurface, IFMEOSurface frontSide, IFMEOSurface backSide) { throw new NotImplementedException(); }
+    public void CalculateVertexNormals(bool repairOnlyMissing, FMEOCalculateVertexNormalType repairType, IFMEOGeometry geom)
+    {
+      if (geom == null)
+        throw new FMEOException(0, "CalculateVertexNormals()");
+      fmeGeometryTools_->calculateVertexNormals(repairOnlyMissing, (int)repairType, ExtractNativeGeometry(geom));
+    }
+
+    public IFMEOAppearance CreateAppearance() { return new FMEOAppearance(dotNetSession_, fmeGeometryTools_->createAppearance(), true); }
+    public IFMEOTexture CreateTexture() { return new FMEOTexture(dotNetSession_, fmeGeometryTools_->createTexture(), true); }
+    public IFMEOCompositeSurface CreateCompositeSurface() { return new FMEOCompositeSurface(dotNetSession_, fmeGeometryTools_->createCompositeSurface(), true); }
+    public IFMEOCompositeSurface CreateCompositeSurfaceCopy(IFMEOCompositeSurface compositeSurface) { return (IFMEOCompositeSurface)SurfaceCopy(compositeSurface, "CreateCompositeSurfaceCopy()"); }
+    public IFMEOFace CreateFaceByArea(IFMEOArea boundary, FMEOCloseCurve3D mode) { return Face(boundary, mode, null, "CreateFaceByArea()"); }
+    public IFMEOFace CreateFaceByAreaWithTransformationMatrix(IFMEOArea boundary, FMEOCloseCurve3D mode, double[, ] m) { return Face(boundary, mode, m, "CreateFaceByAreaWithTransformationMatrix()"); }
+    public IFMEOFace CreateFaceByLine(IFMEOLine boundary, FMEOCloseCurve3D mode) { return Face(boundary, mode, null, "CreateFaceByLine()"); }
+    public IFMEOFace CreateFaceByLineWithTransformationMatrix(IFMEOLine boundary, FMEOCloseCurve3D mode, double[, ] m) { return Face(boundary, mode, m, "CreateFaceByLineWithTransformationMatrix()"); }
+    public IFMEOFace CreateFaceCopy(IFMEOFace face) { return (IFMEOFace)SurfaceCopy(face, "CreateFaceCopy()"); }
+    public IFMEOFace CreateFaceXYZ(UInt32 numPoints, double[] xCoords, double[] yCoords, double[] zCoords, FMEOCloseCurve3D mode) { return CreateFaceXYZWithTransformationMatrix(numPoints, xCoords, yCoords, zCoords, mode, null); }
+
+    public IFMEOFace CreateFaceXYZWithTransformationMatrix(UInt32 numPoints, double[] xCoords, double[] yCoords, double[] zCoords, FMEOCloseCurve3D mode, double[, ] m)
+    {
+      return new FMEOFace(dotNetSession_, fmeGeometryTools_->createFaceXYZ(numPoints, xCoords, yCoords, zCoords, (int)mode, m), true);
+    }
+
+    public IFMEOMultiSurface CreateMultiSurface() { return new FMEOMultiSurface(dotNetSession_, fmeGeometryTools_->createMultiSurface(), true); }
+    public IFMEOMultiSurface CreateMultiSurfaceCopy(IFMEOMultiSurface multiSurface) { return (IFMEOMultiSurface)SurfaceCopy(multiSurface, "CreateMultiSurfaceCopy()"); }
+    public IFMEORectangleFace CreateRectangleFace() { return CreateRectangleFaceXYZWithTransformationMatrix(0, 0, 0, 0, 0, 0, null); }
+    public IFMEORectangleFace CreateRectangleFaceCopy(IFMEORectangleFace rectangle) { return (IFMEORectangleFace)SurfaceCopy(rectangle, "CreateRectangleFaceCopy()"); }
+    public IFMEORectangleFace CreateRectangleFaceXYZ(double firstX, double firstY, double firstZ, double secondX, double secondY, double secondZ) { return CreateRectangleFaceXYZWithTransformationMatrix(firstX, firstY, firstZ, secondX, secondY, secondZ, null); }
+
+    public IFMEORectangleFace CreateRectangleFaceXYZWithTransformationMatrix(double firstX, double firstY, double firstZ, double secondX, double secondY, double secondZ, double[, ] transformationMatrix)
+    {
+      return new FMEORectangleFace(dotNetSession_, fmeGeometryTools_->createRectangleFace(new double[] { firstX, firstY, firstZ }, new double[] { secondX, secondY, secondZ }, transformationMatrix), true);
+    }
+
+    public IFMEOSimpleSurface CreateSimpleSurfaceCopy(IFMEOSimpleSurface simpleSurface) { return (IFMEOSimpleSurface)SurfaceCopy(simpleSurface, "CreateSimpleSurfaceCopy()"); }
+    public IFMEOSurface CreateSurfaceCopy(IFMEOSurface surface) { return (IFMEOSurface)SurfaceCopy(surface, "CreateSurfaceCopy()"); }
+    public IFMEOTriangleStrip CreateTriangleStrip() { return CreateTriangleStripXYZ(0, null, null, null); }
+    public IFMEOTriangleStrip CreateTriangleStripCopy(IFMEOTriangleStrip triangleStrip) { return (IFMEOTriangleStrip)SurfaceCopy(triangleStrip, "CreateTriangleStripCopy()"); }
+    public IFMEOTriangleStrip CreateTriangleStripXYZ(int numPoints, double[] xCoords, double[] yCoords, double[] zCoords) { return new FMEOTriangleStrip(dotNetSession_, fmeGeometryTools_->createTriangleStrip(numPoints, xCoords, yCoords, zCoords), true); }
+    public IFMEOTriangleFan CreateTriangleFan() { return CreateTriangleFanXYZ(0, null, null, null); }
+    public IFMEOTriangleFan CreateTriangleFanCopy(IFMEOTriangleFan triangleFan) { return (IFMEOTriangleFan)SurfaceCopy(triangleFan, "CreateTriangleFanCopy()"); }
+    public IFMEOTriangleFan CreateTriangleFanXYZ(int numPoints, double[] xCoords, double[] yCoords, double[] zCoords) { return new FMEOTriangleFan(dotNetSession_, fmeGeometryTools_->createTriangleFan(numPoints, xCoords, yCoords, zCoords), true); }
+
+    public IFMEOGeometry TriangulateToSurface(IFMEOGeometry geometry)
+    {
+      if (geometry == null)
+        throw new FMEOException(0, "TriangulateToSurface()");
+      fme.v1_1.IGeometry* surface = fmeGeometryTools_->triangulateToSurface(ExtractNativeGeometry(geometry));
+      if (surface == null)
+        throw dotNetSession_.NativeError();
+      return CreateGeometryWrapper(dotNetSession_, surface, true);
+    }
+
+    public IFMEOMesh CreateMesh() { return new FMEOMesh(dotNetSession_, fmeGeometryTools_->createMesh(), true); }
+    public IFMEOMesh CreateMeshCopy(IFMEOMesh fmeMesh) { return (IFMEOMesh)SurfaceCopy(fmeMesh, "CreateMeshCopy()"); }
+
+    public IFMEOMesh CreateTriangulatedMeshFromGeometry(IFMEOGeometry geometry)
+    {
+      if (geometry == null)
+        throw new FMEOException(0, "CreateTriangulatedMeshFromGeometry()");
+      fme.v1_1.IMesh* mesh = fmeGeometryTools_->createTriangulatedMeshFromGeometry(ExtractNativeGeometry(geometry));
+      if (mesh == null)
+        throw dotNetSession_.NativeError();
+      return new FMEOMesh(dotNetSession_, mesh, true);
+    }
+
+    public IFMEOSurface ApplyTransformationToTextureCoordinates(IFMEOSurface surface, bool applyOnlyIfShearExists)
+    {
+      if (surface == null)
+        throw new FMEOException(0, "ApplyTransformationToTextureCoordinates()");
+      fme.v1_1.ISurface* result = fmeGeometryTools_->applyTransformationToTextureCoordinates(ExtractNativeSurface(surface), applyOnlyIfShearExists);
+      return (IFMEOSurface)CreateGeometryWrapper(dotNetSession_, (fme.v1_1.IGeometry*)result, true);
+    }
+
+    public void SplitDoubleSidedSurface(IFMEOSurface doubleSidedSurface, IFMEOSurface frontSide, IFMEOSurface backSide)
+    {
+      if (doubleSidedSurface == null || frontSide == null || backSide == null)
+        throw new FMEOException(0, "SplitDoubleSidedSurface()");
+      if (!fmeGeometryTools_->splitDoubleSidedSurface(ExtractNativeSurface(doubleSidedSurface), ExtractNativeSurface(frontSide), ExtractNativeSurface(backSide)))
+        throw dotNetSession_.NativeError();
+    }
+
+    private IFMEOFace Face(IFMEOGeometry boundary, FMEOCloseCurve3D mode, double[, ] m, string method)
+    {
+      if (boundary == null)
+        throw new FMEOException(0, method);
+      return new FMEOFace(dotNetSession_, fmeGeometryTools_->createFace(ExtractNativeGeometry(boundary), (int)mode, m), true);
+    }
+
+    private IFMEOGeometry SurfaceCopy(IFMEOGeometry surface, string method)
+    {
+      if (surface == null)
+        throw new FMEOException(0, method);
+      return CreateGeometryWrapper(dotNetSession_, fmeGeometryTools_->createSurfaceCopy(ExtractNativeGeometry(surface)), true);
+    }
 
     // Placeholders for the solids.
     public IFMEOBox CreateBox() { throw new NotImplementedException(); }

@@ -62,23 +62,117 @@ internal sealed class FMEOLibrary : IFMEOLibrary
     fmeLibrary_ = fmeLibrary;
     }
 
-  public IFMEOAppearance GetAppearanceCopy(uint appearanceReference) { throw new NotImplementedException(); }
-  public IFMEOGeometry GetGeometryDefinitionCopy(uint geometryDefinitionReference) { throw new NotImplementedException(); }
-  public IFMEOTexture GetTextureCopy(uint textureReference) { throw new NotImplementedException(); }
-  public IFMEOLibraryIterator GetIterator() { throw new NotImplementedException(); }
-  public uint AddAppearance(IFMEOAppearance appearance) { throw new NotImplementedException(); }
-  public uint AddGeometryDefinition(IFMEOGeometry geometryDefinition) { throw new NotImplementedException(); }
-  public uint AddTexture(IFMEOTexture texture) { throw new NotImplementedException(); }
-  public void DeleteAppearance(uint appearanceReference) { throw new NotImplementedException(); }
-  public void DeleteGeometryDefinition(uint geometryDefinitionReference) { throw new NotImplementedException(); }
-  public void DeleteTexture(uint textureReference) { throw new NotImplementedException(); }
-  public void DestroyIterator(IFMEOLibraryIterator iterator) { throw new NotImplementedException(); }
-  public bool HasEntry(uint referenceToCheck) { throw new NotImplementedException(); }
-  public FMEOLibraryObjectType GetEntryType(uint referenceToCheck) { throw new NotImplementedException(); }
-  public bool HasType(uint referenceToCheck, System.Enum objectType) { throw new NotImplementedException(); }
-  public void ReplaceAppearance(uint appearanceReference, IFMEOAppearance newAppearance) { throw new NotImplementedException(); }
-  public void ReplaceGeometryDefinition(uint geometryDefinitionReference, IFMEOGeometry newGeometryDefinition) { throw new NotImplementedException(); }
-  public void ReplaceTexture(uint textureReference, IFMEOTexture newTexture) { throw new NotImplementedException(); }
+  public unsafe IFMEOAppearance GetAppearanceCopy(uint appearanceReference)
+    {
+    fme.v1_1.IAppearance* appearance = fmeLibrary_->getAppearanceCopy(appearanceReference);
+    Check(appearance != null);
+    return new FMEOAppearance(dotNetSession_, appearance, true);
+    }
+
+  public unsafe IFMEOGeometry GetGeometryDefinitionCopy(uint geometryDefinitionReference)
+    {
+    fme.v1_1.IGeometry* geometry = fmeLibrary_->getGeometryDefinitionCopy(geometryDefinitionReference);
+    Check(geometry != null);
+    return FMEOGeometryTools.CreateGeometryWrapper(dotNetSession_, geometry, true);
+    }
+
+  public unsafe IFMEOTexture GetTextureCopy(uint textureReference)
+    {
+    fme.v1_1.ITexture* texture = fmeLibrary_->getTextureCopy(textureReference);
+    Check(texture != null);
+    return new FMEOTexture(dotNetSession_, texture, true);
+    }
+
+  public unsafe IFMEOLibraryIterator GetIterator()
+    {
+    return new FMEOLibraryIterator(dotNetSession_, this, fmeLibrary_->getIterator());
+    }
+
+  public unsafe uint AddAppearance(IFMEOAppearance appearance)
+    {
+    if (appearance == null)
+      {
+      throw new FMEOException(0, "AddAppearance()");
+      }
+    return fmeLibrary_->addAppearance(((FMEOAppearance)appearance).NativeFMEAppearance);
+    }
+
+  public unsafe uint AddGeometryDefinition(IFMEOGeometry geometryDefinition)
+    {
+    if (geometryDefinition == null)
+      {
+      throw new FMEOException(0, "AddGeometryDefinition()");
+      }
+    return fmeLibrary_->addGeometryDefinition(FMEOGeometryTools.ExtractNativeGeometry(geometryDefinition));
+    }
+
+  public unsafe uint AddTexture(IFMEOTexture texture)
+    {
+    if (texture == null)
+      {
+      throw new FMEOException(0, "AddTexture()");
+      }
+    return fmeLibrary_->addTexture(((FMEOTexture)texture).NativeFMETexture);
+    }
+
+  public unsafe void DeleteAppearance(uint appearanceReference) { Check(fmeLibrary_->deleteAppearance(appearanceReference)); }
+  public unsafe void DeleteGeometryDefinition(uint geometryDefinitionReference) { Check(fmeLibrary_->deleteGeometryDefinition(geometryDefinitionReference)); }
+  public unsafe void DeleteTexture(uint textureReference) { Check(fmeLibrary_->deleteTexture(textureReference)); }
+
+  public void DestroyIterator(IFMEOLibraryIterator iterator)
+    {
+    if (iterator == null)
+      {
+      throw new FMEOException(0, "DestroyIterator()");
+      }
+    iterator.Dispose();
+    }
+
+  public unsafe bool HasEntry(uint referenceToCheck) { return fmeLibrary_->hasEntry(referenceToCheck); }
+
+  public unsafe FMEOLibraryObjectType GetEntryType(uint referenceToCheck)
+    {
+    int type;
+    Check(fmeLibrary_->getEntryType(referenceToCheck, out type));
+    return (FMEOLibraryObjectType)type;
+    }
+
+  public unsafe bool HasType(uint referenceToCheck, System.Enum objectType) { return fmeLibrary_->hasType(referenceToCheck, Convert.ToInt32(objectType)); }
+
+  public unsafe void ReplaceAppearance(uint appearanceReference, IFMEOAppearance newAppearance)
+    {
+    if (newAppearance == null)
+      {
+      throw new FMEOException(0, "ReplaceAppearance()");
+      }
+    Check(fmeLibrary_->replaceAppearance(appearanceReference, ((FMEOAppearance)newAppearance).NativeFMEAppearance));
+    }
+
+  public unsafe void ReplaceGeometryDefinition(uint geometryDefinitionReference, IFMEOGeometry newGeometryDefinition)
+    {
+    if (newGeometryDefinition == null)
+      {
+      throw new FMEOException(0, "ReplaceGeometryDefinition()");
+      }
+    Check(fmeLibrary_->replaceGeometryDefinition(geometryDefinitionReference, FMEOGeometryTools.ExtractNativeGeometry(newGeometryDefinition)));
+    }
+
+  public unsafe void ReplaceTexture(uint textureReference, IFMEOTexture newTexture)
+    {
+    if (newTexture == null)
+      {
+      throw new FMEOException(0, "ReplaceTexture()");
+      }
+    Check(fmeLibrary_->replaceTexture(textureReference, ((FMEOTexture)newTexture).NativeFMETexture));
+    }
+
+  private void Check(bool done)
+    {
+    if (!done)
+      {
+      throw dotNetSession_.NativeError();
+      }
+    }
   } // End of FMEOLibrary
 
 

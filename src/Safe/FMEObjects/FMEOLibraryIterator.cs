@@ -64,11 +64,39 @@ namespace Safe.FMEObjects {
     }
 
     internal sealed unsafe partial class FMEOLibraryIterator {
-        public IFMEOAppearance GetAsAppearanceCopy() { throw new NotImplementedException(); }
-        public IFMEOTexture GetAsTextureCopy() { throw new NotImplementedException(); }
-        public uint GetReference() { throw new NotImplementedException(); }
-        public bool Next() { throw new NotImplementedException(); }
-        public FMEOLibraryObjectType Type() { throw new NotImplementedException(); }
+        public IFMEOAppearance GetAsAppearanceCopy() {
+            fme.v1_1.IAppearance* appearance = fmeLibraryIterator_->getAsAppearanceCopy();
+            if (appearance == null) {
+                throw dotNetSession_.NativeError();
+            }
+            return new FMEOAppearance(dotNetSession_, appearance, true);
+        }
+
+        public IFMEOTexture GetAsTextureCopy() {
+            fme.v1_1.ITexture* texture = fmeLibraryIterator_->getAsTextureCopy();
+            if (texture == null) {
+                throw dotNetSession_.NativeError();
+            }
+            return new FMEOTexture(dotNetSession_, texture, true);
+        }
+
+        public uint GetReference() {
+            uint reference;
+            if (!fmeLibraryIterator_->getReference(out reference)) {
+                throw dotNetSession_.NativeError();
+            }
+            return reference;
+        }
+
+        public bool Next() { return fmeLibraryIterator_->next(); }
+
+        public FMEOLibraryObjectType Type() {
+            int type;
+            if (!fmeLibraryIterator_->type(out type)) {
+                throw dotNetSession_.NativeError();
+            }
+            return (FMEOLibraryObjectType)type;
+        }
 
         private void dispose() {
             Native.Destroy(fmeLibraryIterator_);

@@ -123,42 +123,120 @@ namespace Safe.FMEObjects {
             }
         }
 
-        public void AddMeshPart(int numVertices, int[] vertexIndices, int[] vertexNormalIndices, int[] textureCoordinateIndices, int appearanceReference) { throw new NotImplementedException(); }
-        public void AddMeshPartExtended(int numVertices, int[] vertexIndices, int[] vertexNormalIndices, int[] frontTextureCoordinateIndices, int[] backTextureCoordinateIndices, int frontAppearanceReference, int backAppearanceReference, bool hasAFront, bool hasABack) { throw new NotImplementedException(); }
-        public void AppendMesh(IFMEOMesh otherMesh) { throw new NotImplementedException(); }
-        public void AppendMeshCopy(IFMEOMesh otherMesh) { throw new NotImplementedException(); }
-        public void AppendTextureCoordinate(double u, double v, double w, double q) { throw new NotImplementedException(); }
-        public void AppendTextureCoordinates(int numPoints, double[] u, double[] v, double[] w, double[] q) { throw new NotImplementedException(); }
-        public void AppendVertex(double x, double y, double z) { throw new NotImplementedException(); }
-        public void AppendVertexNormal(double x, double y, double z) { throw new NotImplementedException(); }
-        public void AppendVertexNormals(int numPoints, double[] x, double[] y, double[] z) { throw new NotImplementedException(); }
-        public void AppendVertices(int numPoints, double[] x, double[] y, double[] z) { throw new NotImplementedException(); }
-        public IFMEOCompositeSurface GetAsCompositeSurface() { throw new NotImplementedException(); }
-        public IFMEOMultiSurface GetAsMultiSurface() { throw new NotImplementedException(); }
-        public IFMEOMeshPartIterator GetPartIterator() { throw new NotImplementedException(); }
-        public double[] GetTextureCoordinateAt(int index) { throw new NotImplementedException(); }
-        public void GetTextureCoordinates(double[] u, double[] v, double[] w, double[] q) { throw new NotImplementedException(); }
-        public double[,] GetTransformationMatrix() { throw new NotImplementedException(); }
-        public FMEOCoord3D GetVertexAt(int index) { throw new NotImplementedException(); }
-        public FMEOCoord3D GetVertexNormalAt(int index) { throw new NotImplementedException(); }
-        public void GetVertexNormals(double[] x, double[] y, double[] z) { throw new NotImplementedException(); }
-        public void GetVertices(double[] x, double[] y, double[] z) { throw new NotImplementedException(); }
-        public bool HasTextureCoordinatesQ() { throw new NotImplementedException(); }
-        public bool HasTextureCoordinatesU() { throw new NotImplementedException(); }
-        public bool HasTextureCoordinatesV() { throw new NotImplementedException(); }
-        public bool HasTextureCoordinatesW() { throw new NotImplementedException(); }
-        public bool HasTransformationMatrix() { throw new NotImplementedException(); }
-        public int MaxEdgeNumber() { throw new NotImplementedException(); }
-        public int NumTextureCoordinates() { throw new NotImplementedException(); }
-        public int NumVertexNormals() { throw new NotImplementedException(); }
-        public int NumVertices() { throw new NotImplementedException(); }
-        public bool RemoveDegenerateTriangleMeshParts() { throw new NotImplementedException(); }
-        public void RemoveTransformationMatrix() { throw new NotImplementedException(); }
-        public void ResolvePartDefaults() { throw new NotImplementedException(); }
-        public void SetTransformationMatrix(double[, ] transformationMatrix) { throw new NotImplementedException(); }
-        public void optimizeVertexPool() { throw new NotImplementedException(); }
-        public void GetVertexNormalsInLocalCoordinates(double[] x, double[] y, double[] z) { throw new NotImplementedException(); }
-        public void GetVerticesInLocalCoordinates(double[] x, double[] y, double[] z) { throw new NotImplementedException(); }
+        internal override Hashtable FaceIterators {
+            get {
+                return faceIterators_;
+            }
+        }
+
+        public void AddMeshPart(int numVertices, int[] vertexIndices, int[] vertexNormalIndices, int[] textureCoordinateIndices, int appearanceReference) {
+            AddMeshPartExtended(numVertices, vertexIndices, vertexNormalIndices, textureCoordinateIndices, null, appearanceReference, 0, true, false);
+        }
+
+        public void AddMeshPartExtended(int numVertices, int[] vertexIndices, int[] vertexNormalIndices, int[] frontTextureCoordinateIndices, int[] backTextureCoordinateIndices, int frontAppearanceReference, int backAppearanceReference, bool hasAFront, bool hasABack) {
+            if (!fmeMesh_->addMeshPart(Indices(vertexIndices, numVertices), Indices(vertexNormalIndices, numVertices), Indices(frontTextureCoordinateIndices, numVertices),
+                Indices(backTextureCoordinateIndices, numVertices), frontAppearanceReference, backAppearanceReference, hasAFront, hasABack)) {
+                throw dotNetSession_.NativeError();
+            }
+        }
+
+        public void AppendMesh(IFMEOMesh otherMesh) { Append(otherMesh, "AppendMesh()"); }
+        public void AppendMeshCopy(IFMEOMesh otherMesh) { Append(otherMesh, "AppendMeshCopy()"); }
+
+        public void AppendTextureCoordinate(double u, double v, double w, double q) { fmeMesh_->appendTextureCoordinate(u, v, w, q); }
+
+        public void AppendTextureCoordinates(int numPoints, double[] u, double[] v, double[] w, double[] q) {
+            for (int i = 0; i < numPoints; i++) {
+                fmeMesh_->appendTextureCoordinate(u[i], v[i], w == null ? 0 : w[i], q == null ? 1 : q[i]);
+            }
+        }
+
+        public void AppendVertex(double x, double y, double z) { fmeMesh_->appendVertex(x, y, z); }
+        public void AppendVertexNormal(double x, double y, double z) { fmeMesh_->appendVertexNormal(x, y, z); }
+
+        public void AppendVertexNormals(int numPoints, double[] x, double[] y, double[] z) {
+            for (int i = 0; i < numPoints; i++) {
+                fmeMesh_->appendVertexNormal(x[i], y[i], z[i]);
+            }
+        }
+
+        public void AppendVertices(int numPoints, double[] x, double[] y, double[] z) {
+            for (int i = 0; i < numPoints; i++) {
+                fmeMesh_->appendVertex(x[i], y[i], z[i]);
+            }
+        }
+
+        public IFMEOCompositeSurface GetAsCompositeSurface() { return new FMEOCompositeSurface(dotNetSession_, fmeMesh_->getAsCompositeSurface(), true); }
+        public IFMEOMultiSurface GetAsMultiSurface() { return new FMEOMultiSurface(dotNetSession_, fmeMesh_->getAsMultiSurface(), true); }
+
+        public IFMEOMeshPartIterator GetPartIterator() {
+            FMEOMeshPartIterator iterator = new FMEOMeshPartIterator(dotNetSession_, this, fmeMesh_->getPartIterator());
+            meshPartIterators_.Add(iterator, iterator);
+            return iterator;
+        }
+
+        public double[] GetTextureCoordinateAt(int index) {
+            double[] value;
+            if (!fmeMesh_->getTextureCoordinateAt(index, out value)) {
+                throw dotNetSession_.NativeError();
+            }
+            return value;
+        }
+
+        public void GetTextureCoordinates(double[] u, double[] v, double[] w, double[] q) { fmeMesh_->getTextureCoordinates(u, v, w, q); }
+        public double[,] GetTransformationMatrix() { return fmeMesh_->getTransformationMatrix(); }
+
+        public FMEOCoord3D GetVertexAt(int index) {
+            double[] value;
+            if (!fmeMesh_->getVertexAt(index, out value)) {
+                throw dotNetSession_.NativeError();
+            }
+            return new FMEOCoord3D(value[0], value[1], value[2]);
+        }
+
+        public FMEOCoord3D GetVertexNormalAt(int index) {
+            double[] value;
+            if (!fmeMesh_->getVertexNormalAt(index, out value)) {
+                throw dotNetSession_.NativeError();
+            }
+            return new FMEOCoord3D(value[0], value[1], value[2]);
+        }
+
+        public void GetVertexNormals(double[] x, double[] y, double[] z) { fmeMesh_->getVertexNormals(x, y, z, false); }
+        public void GetVertices(double[] x, double[] y, double[] z) { fmeMesh_->getVertices(x, y, z, false); }
+        public bool HasTextureCoordinatesQ() { return fmeMesh_->hasTextureCoordinates(3); }
+        public bool HasTextureCoordinatesU() { return fmeMesh_->hasTextureCoordinates(0); }
+        public bool HasTextureCoordinatesV() { return fmeMesh_->hasTextureCoordinates(1); }
+        public bool HasTextureCoordinatesW() { return fmeMesh_->hasTextureCoordinates(2); }
+        public bool HasTransformationMatrix() { return fmeMesh_->hasTransformationMatrix(); }
+        public int MaxEdgeNumber() { return fmeMesh_->maxEdgeNumber(); }
+        public int NumTextureCoordinates() { return fmeMesh_->numTextureCoordinates(); }
+        public int NumVertexNormals() { return fmeMesh_->numVertexNormals(); }
+        public int NumVertices() { return fmeMesh_->numVertices(); }
+        public bool RemoveDegenerateTriangleMeshParts() { return fmeMesh_->removeDegenerateTriangleMeshParts(); }
+        public void RemoveTransformationMatrix() { fmeMesh_->removeTransformationMatrix(); }
+        public void ResolvePartDefaults() { fmeMesh_->resolvePartDefaults(); }
+        public void SetTransformationMatrix(double[, ] transformationMatrix) { fmeMesh_->setTransformationMatrix(transformationMatrix); }
+        public void optimizeVertexPool() { fmeMesh_->optimizeVertexPool(); }
+        public void GetVertexNormalsInLocalCoordinates(double[] x, double[] y, double[] z) { fmeMesh_->getVertexNormals(x, y, z, true); }
+        public void GetVerticesInLocalCoordinates(double[] x, double[] y, double[] z) { fmeMesh_->getVertices(x, y, z, true); }
+
+        /// <summary>
+        /// Both appends copy the other mesh's pools and parts; the other mesh stays as it was.
+        /// </summary>
+        private void Append(IFMEOMesh otherMesh, string method) {
+            if (otherMesh == null) {
+                throw new FMEOException(0, method);
+            }
+            fmeMesh_->appendMesh(((FMEOMesh)otherMesh).NativeFMEMesh);
+        }
+
+        /// <summary>
+        /// The first count indices of a part's list; a list not given stays null.
+        /// </summary>
+        private static int[] Indices(int[] indices, int count) {
+            return indices == null ? null : new ArraySegment<int>(indices, 0, count).ToArray();
+        }
 
         private void dispose() {
             if (ownsNative_) {

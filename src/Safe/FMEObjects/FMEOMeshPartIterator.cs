@@ -63,19 +63,38 @@ namespace Safe.FMEObjects {
     }
 
     internal sealed unsafe partial class FMEOMeshPartIterator {
-        public bool Next() { throw new NotImplementedException(); }
-        public void Reset() { throw new NotImplementedException(); }
-        public int GetAppearanceReference() { throw new NotImplementedException(); }
-        public void GetTextureCoordinateIndices(int[] texCoordIndices) { throw new NotImplementedException(); }
-        public void GetTextureCoordinateIndicesBack(int[] backTexCoordIndices) { throw new NotImplementedException(); }
-        public void GetVertexIndices(int[] vertexIndices) { throw new NotImplementedException(); }
-        public void GetVertexNormalIndices(int[] vertexNormalIndices) { throw new NotImplementedException(); }
-        public bool HasTextureCoords() { throw new NotImplementedException(); }
-        public bool HasTextureCoordsBack() { throw new NotImplementedException(); }
-        public bool HasVertexNormals() { throw new NotImplementedException(); }
-        public bool Seek(int index) { throw new NotImplementedException(); }
-        public bool SideExists(bool front) { throw new NotImplementedException(); }
-        public int NumVertices() { throw new NotImplementedException(); }
+        public bool Next() { return fmeMeshPartIterator_->next(); }
+        public void Reset() { fmeMeshPartIterator_->reset(); }
+
+        public int GetAppearanceReference() {
+            int reference;
+            if (!fmeMeshPartIterator_->getAppearanceReference(out reference)) {
+                throw dotNetSession_.NativeError();
+            }
+            return reference;
+        }
+
+        public void GetTextureCoordinateIndices(int[] texCoordIndices) { Check(fmeMeshPartIterator_->getTextureCoordinateIndices(texCoordIndices, false)); }
+        public void GetTextureCoordinateIndicesBack(int[] backTexCoordIndices) { Check(fmeMeshPartIterator_->getTextureCoordinateIndices(backTexCoordIndices, true)); }
+        public void GetVertexIndices(int[] vertexIndices) { Check(fmeMeshPartIterator_->getVertexIndices(vertexIndices)); }
+        public void GetVertexNormalIndices(int[] vertexNormalIndices) { Check(fmeMeshPartIterator_->getVertexNormalIndices(vertexNormalIndices)); }
+        public bool HasTextureCoords() { return fmeMeshPartIterator_->hasTextureCoords(false); }
+        public bool HasTextureCoordsBack() { return fmeMeshPartIterator_->hasTextureCoords(true); }
+        public bool HasVertexNormals() { return fmeMeshPartIterator_->hasVertexNormals(); }
+        public bool Seek(int index) { return fmeMeshPartIterator_->seek(index); }
+        public bool SideExists(bool front) { return fmeMeshPartIterator_->sideExists(front); }
+
+        public int NumVertices() {
+            int count;
+            Check(fmeMeshPartIterator_->numVertices(out count));
+            return count;
+        }
+
+        private void Check(bool done) {
+            if (!done) {
+                throw dotNetSession_.NativeError();
+            }
+        }
 
         private void dispose() {
             Native.Destroy(fmeMeshPartIterator_);

@@ -121,23 +121,79 @@ namespace Safe.FMEObjects
        }
     }
 
-    public IFMEOMultiCurve AsWireframe { get { throw new NotImplementedException(); } }
-    public void AppendPart(IFMEOSurface surface) { throw new NotImplementedException(); }
-    public void AppendParts(IFMEOMultiSurface multiSurface) { throw new NotImplementedException(); }
-    public IFMEOSurfaceIterator GetIterator() { throw new NotImplementedException(); }
-    public IFMEOSurface GetPartAt(uint index) { throw new NotImplementedException(); }
-    public uint NumParts() { throw new NotImplementedException(); }
-    public IFMEOSurface RemoveLastPart() { throw new NotImplementedException(); }
-    public void Offset(IFMEOPoint offsetPoint) { throw new NotImplementedException(); }
-    public void Rotate2D(IFMEOPoint center, double angle) { throw new NotImplementedException(); }
-    public void Scale(double xScale, double yScale, double zScale) { throw new NotImplementedException(); }
-    public bool IsPlanar(double tolerance) { throw new NotImplementedException(); }
-    public bool IsInPlane(double tolerance, FMEOCoord3D normalVector, double valD) { throw new NotImplementedException(); }
-    public double CalculateD(double tolerance, FMEOCoord3D normalVector) { throw new NotImplementedException(); }
-    public int GetAppearanceReference(bool front) { throw new NotImplementedException(); }
-    public void SetAppearanceReference(int appearanceRef, bool front) { throw new NotImplementedException(); }
-    public void ResolvePartDefaults() { throw new NotImplementedException(); }
-    public void RemoveAppearanceReference(bool front) { throw new NotImplementedException(); }
+    public IFMEOMultiCurve AsWireframe { get { return new FMEOMultiCurve(dotNetSession_, fmeMultiSurface_->asWireframe(), true); } }
+
+    public void AppendPart(IFMEOSurface surface)
+    {
+       if (surface == null)
+          throw new FMEOException(0, "AppendPart()");
+       fmeMultiSurface_->appendPart(FMEOGeometryTools.ExtractNativeSurface(surface));
+       FMEOGeometryTools.ChangeGeometryOwnership(surface, false);
+    }
+
+    public void AppendParts(IFMEOMultiSurface multiSurface)
+    {
+       if (multiSurface == null)
+          throw new FMEOException(0, "AppendParts()");
+       fmeMultiSurface_->appendParts(((FMEOMultiSurface)multiSurface).NativeFMEMultiSurface);
+    }
+
+    public IFMEOSurfaceIterator GetIterator()
+    {
+       FMEOSurfaceIterator iterator = new FMEOSurfaceIterator(dotNetSession_, this, fmeMultiSurface_->getIterator());
+       iterators_.Add(iterator, iterator);
+       return iterator;
+    }
+
+    public IFMEOSurface GetPartAt(uint index) { return Part(fmeMultiSurface_->getPartAt(index), false); }
+    public uint NumParts() { return fmeMultiSurface_->numParts(); }
+    public IFMEOSurface RemoveLastPart() { return Part(fmeMultiSurface_->removeLastPart(), true); }
+
+    public void Offset(IFMEOPoint offsetPoint)
+    {
+       if (offsetPoint == null)
+          throw new FMEOException(0, "Offset()");
+       fmeMultiSurface_->offset((fme.v1_1.IPoint*)FMEOGeometryTools.ExtractNativeGeometry(offsetPoint));
+    }
+
+    public void Rotate2D(IFMEOPoint center, double angle)
+    {
+       if (center == null)
+          throw new FMEOException(0, "Rotate2D()");
+       fmeMultiSurface_->rotate2D((fme.v1_1.IPoint*)FMEOGeometryTools.ExtractNativeGeometry(center), angle);
+    }
+
+    public void Scale(double xScale, double yScale, double zScale) { fmeMultiSurface_->scale(xScale, yScale, zScale); }
+    public bool IsPlanar(double tolerance) { return fmeMultiSurface_->isPlanar(tolerance); }
+
+    public bool IsInPlane(double tolerance, FMEOCoord3D normalVector, double valD)
+    {
+       if (normalVector == null)
+          throw new FMEOException(0, "IsInPlane()");
+       return fmeMultiSurface_->isInPlane(tolerance, new double[] { normalVector.X, normalVector.Y, normalVector.Z }, valD);
+    }
+
+    public double CalculateD(double tolerance, FMEOCoord3D normalVector)
+    {
+       double d;
+       if (normalVector == null)
+          throw new FMEOException(0, "CalculateD()");
+       if (!fmeMultiSurface_->calculateD(tolerance, new double[] { normalVector.X, normalVector.Y, normalVector.Z }, out d))
+          throw dotNetSession_.NativeError();
+       return d;
+    }
+
+    public int GetAppearanceReference(bool front) { return fmeMultiSurface_->getAppearanceReference(front); }
+    public void SetAppearanceReference(int appearanceRef, bool front) { fmeMultiSurface_->setAppearanceReference(appearanceRef, front); }
+    public void ResolvePartDefaults() { fmeMultiSurface_->resolvePartDefaults(); }
+    public void RemoveAppearanceReference(bool front) { fmeMultiSurface_->removeAppearanceReference(front); }
+
+    private IFMEOSurface Part(fme.v1_1.ISurface* part, bool ownsNative)
+    {
+       if (part == null)
+          throw dotNetSession_.NativeError();
+       return (IFMEOSurface)FMEOGeometryTools.CreateGeometryWrapper(dotNetSession_, (fme.v1_1.IGeometry*)part, ownsNative);
+    }
 
     private void ThisDispose()
     {

@@ -1,27 +1,88 @@
 using System;
+using System.Collections;
 
 namespace Safe.FMEObjects
 {
-  internal abstract class FMEOSurfaceBase : FMEOGeometryBase
+  internal abstract unsafe class FMEOSurfaceBase : FMEOGeometryBase
   {
-    public IFMEOMultiCurve AsWireframe { get { throw new NotImplementedException(); } }
-    public IFMEOFaceIterator FaceIterator { get { throw new NotImplementedException(); } }
-    public bool IsPlanar(double tolerance) { throw new NotImplementedException(); }
-    public void Offset(IFMEOPoint offsetPoint) { throw new NotImplementedException(); }
-    public void Reverse() { throw new NotImplementedException(); }
-    public void Rotate2D(IFMEOPoint center, double angle) { throw new NotImplementedException(); }
-    public void Scale(double xScale, double yScale, double zScale) { throw new NotImplementedException(); }
-    public bool IsInPlane(double tolerance, FMEOCoord3D normalVector, double valD) { throw new NotImplementedException(); }
-    public double CalculateD(double tolerance, FMEOCoord3D normalVector) { throw new NotImplementedException(); }
-    public void DeleteSide(bool front) { throw new NotImplementedException(); }
-    public bool HasAppearanceReference(bool front) { throw new NotImplementedException(); }
-    public int GetAppearanceReference(bool front) { throw new NotImplementedException(); }
-    public void SetAppearanceReference(int appearanceRef, bool front) { throw new NotImplementedException(); }
-    public bool SideExists(bool front) { throw new NotImplementedException(); }
-    public void Reorient() { throw new NotImplementedException(); }
-    public bool ApplyAndClearQ() { throw new NotImplementedException(); }
-    public void Orient() { throw new NotImplementedException(); }
-    public bool IsOriented() { throw new NotImplementedException(); }
-    public uint NumParts() { throw new NotImplementedException(); }
+    /// <summary>
+    /// The subclass's table of the face iterators it handed out.
+    /// </summary>
+    internal abstract Hashtable FaceIterators { get; }
+
+    private fme.v1_1.ISurface* NativeSurface { get { return (fme.v1_1.ISurface*)NativeFMEGeometry; } }
+
+    public IFMEOMultiCurve AsWireframe { get { return new FMEOMultiCurve(DotNetSession, NativeSurface->asWireframe(), true); } }
+
+    public IFMEOFaceIterator FaceIterator
+    {
+      get
+      {
+        FMEOFaceIterator iterator = new FMEOFaceIterator(DotNetSession, (IFMEOSurface)this, NativeSurface->faceIterator());
+        FaceIterators.Add(iterator, iterator);
+        return iterator;
+      }
+    }
+
+    public bool IsPlanar(double tolerance) { return NativeSurface->isPlanar(tolerance); }
+
+    public void Offset(IFMEOPoint offsetPoint)
+    {
+      if (offsetPoint == null)
+        throw new FMEOException(0, "Offset()");
+      NativeSurface->offset((fme.v1_1.IPoint*)FMEOGeometryTools.ExtractNativeGeometry(offsetPoint));
+    }
+
+    public void Reverse() { NativeSurface->reverse(); }
+
+    public void Rotate2D(IFMEOPoint center, double angle)
+    {
+      if (center == null)
+        throw new FMEOException(0, "Rotate2D()");
+      NativeSurface->rotate2D((fme.v1_1.IPoint*)FMEOGeometryTools.ExtractNativeGeometry(center), angle);
+    }
+
+    public void Scale(double xScale, double yScale, double zScale) { NativeSurface->scale(xScale, yScale, zScale); }
+
+    public bool IsInPlane(double tolerance, FMEOCoord3D normalVector, double valD)
+    {
+      if (normalVector == null)
+        throw new FMEOException(0, "IsInPlane()");
+      return NativeSurface->isInPlane(tolerance, new double[] { normalVector.X, normalVector.Y, normalVector.Z }, valD);
+    }
+
+    public double CalculateD(double tolerance, FMEOCoord3D normalVector)
+    {
+      double d;
+      if (normalVector == null)
+        throw new FMEOException(0, "CalculateD()");
+      if (!NativeSurface->calculateD(tolerance, new double[] { normalVector.X, normalVector.Y, normalVector.Z }, out d))
+        throw DotNetSession.NativeError();
+      return d;
+    }
+
+    public void DeleteSide(bool front)
+    {
+      if (!NativeSurface->deleteSide(front))
+        throw DotNetSession.NativeError();
+    }
+
+    public bool HasAppearanceReference(bool front) { return NativeSurface->hasAppearanceReference(front); }
+
+    public int GetAppearanceReference(bool front)
+    {
+      int reference;
+      if (!NativeSurface->getAppearanceReference(front, out reference))
+        throw DotNetSession.NativeError();
+      return reference;
+    }
+
+    public void SetAppearanceReference(int appearanceRef, bool front) { NativeSurface->setAppearanceReference(appearanceRef, front); }
+    public bool SideExists(bool front) { return NativeSurface->sideExists(front); }
+    public void Reorient() { NativeSurface->reorient(); }
+    public bool ApplyAndClearQ() { return NativeSurface->applyAndClearQ(); }
+    public void Orient() { NativeSurface->orient(); }
+    public bool IsOriented() { return NativeSurface->isOriented(); }
+    public uint NumParts() { return NativeSurface->numParts(); }
   }
 }

@@ -79,9 +79,16 @@ namespace Safe.FMEObjects
 
   internal sealed unsafe partial class FMEOSurfaceIterator
   {
-    public bool Next() { throw new NotImplementedException(); }
-    public void Reset() { throw new NotImplementedException(); }
-    public IFMEOSurface GetPart() { throw new NotImplementedException(); }
+    public bool Next() { return fmeSurfaceIterator_->next(); }
+    public void Reset() { fmeSurfaceIterator_->reset(); }
+
+    public IFMEOSurface GetPart()
+    {
+      fme.v1_1.ISurface* part = fmeSurfaceIterator_->getPart();
+      if (part == null)
+        throw dotNetSession_.NativeError();
+      return (IFMEOSurface)FMEOGeometryTools.CreateGeometryWrapper(dotNetSession_, (fme.v1_1.IGeometry*)part, false);
+    }
 
     private void DisposeImpl()
     {

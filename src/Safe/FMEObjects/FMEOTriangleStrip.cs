@@ -163,23 +163,67 @@ namespace Safe.FMEObjects
        }
     }
 
-    public FMEOCoord3D[] PointsXYZ { get { throw new NotImplementedException(); } }
-    public IFMEOLine PointsAsLineCopy { get { throw new NotImplementedException(); } }
-    public FMEOCoord3D GetPointAtXYZ(uint index) { throw new NotImplementedException(); }
-    public IFMEOFace GetAsFaceCopyAt(uint index) { throw new NotImplementedException(); }
-    public double[] GetDefaultMeasureValues() { throw new NotImplementedException(); }
-    public void SetDefaultMeasure(double[] measureValues) { throw new NotImplementedException(); }
-    public double GetDefaultMeasureValueAt(uint index) { throw new NotImplementedException(); }
-    public void SetDefaultMeasureAt(uint index, double value) { throw new NotImplementedException(); }
-    public double[] GetNamedMeasureValues(string measurename) { throw new NotImplementedException(); }
-    public void SetNamedMeasure(string measureName, double[] measureValues) { throw new NotImplementedException(); }
-    public double GetNamedMeasureValueAt(string measureName, uint index) { throw new NotImplementedException(); }
-    public void SetNamedMeasureAt(string measureName, uint index, double value) { throw new NotImplementedException(); }
-    public uint NumPoints() { throw new NotImplementedException(); }
-    public bool IsFlipped() { throw new NotImplementedException(); }
-    public IFMEOLine GetPointsAsLineCopyWithOrientationResolved(string resolutionMethod) { throw new NotImplementedException(); }
-    public void AppendPointXYZ(double x, double y, double z) { throw new NotImplementedException(); }
-    public void AppendPointsXYZ(int numPoints, double[] x, double[] y, double[] z) { throw new NotImplementedException(); }
+    internal override System.Collections.Hashtable FaceIterators
+    {
+       get
+       {
+          return iterators_;
+       }
+    }
+
+    public FMEOCoord3D[] PointsXYZ { get { return Array.ConvertAll(fmeTriangleStrip_->pointsXYZ(), p => new FMEOCoord3D(p[0], p[1], p[2])); } }
+    public IFMEOLine PointsAsLineCopy { get { return new FMEOLine(dotNetSession_, fmeTriangleStrip_->pointsAsLineCopy(), true); } }
+
+    public FMEOCoord3D GetPointAtXYZ(uint index)
+    {
+       double[] point;
+       if (!fmeTriangleStrip_->getPointAtXYZ(index, out point))
+          throw dotNetSession_.NativeError();
+       return new FMEOCoord3D(point[0], point[1], point[2]);
+    }
+
+    public IFMEOFace GetAsFaceCopyAt(uint index)
+    {
+       fme.v1_1.IFace* face = fmeTriangleStrip_->getAsFaceCopyAt(index);
+       if (face == null)
+          throw dotNetSession_.NativeError();
+       return new FMEOFace(dotNetSession_, face, true);
+    }
+
+    public double[] GetDefaultMeasureValues() { return GetNamedMeasureValues(""); }
+    public void SetDefaultMeasure(double[] measureValues) { SetNamedMeasure("", measureValues); }
+    public double GetDefaultMeasureValueAt(uint index) { return GetNamedMeasureValueAt("", index); }
+    public void SetDefaultMeasureAt(uint index, double value) { SetNamedMeasureAt("", index, value); }
+
+    public double[] GetNamedMeasureValues(string measurename)
+    {
+       double[] values;
+       if (!fmeTriangleStrip_->getMeasures(measurename, out values))
+          throw dotNetSession_.NativeError();
+       return values;
+    }
+
+    public void SetNamedMeasure(string measureName, double[] measureValues) { fmeTriangleStrip_->setMeasures(measureName, measureValues); }
+
+    public double GetNamedMeasureValueAt(string measureName, uint index)
+    {
+       double value;
+       if (!fmeTriangleStrip_->getMeasureAt(measureName, index, out value))
+          throw dotNetSession_.NativeError();
+       return value;
+    }
+
+    public void SetNamedMeasureAt(string measureName, uint index, double value)
+    {
+       if (!fmeTriangleStrip_->setMeasureAt(measureName, index, value))
+          throw dotNetSession_.NativeError();
+    }
+
+    public uint NumPoints() { return fmeTriangleStrip_->numPoints(); }
+    public bool IsFlipped() { return fmeTriangleStrip_->isFlipped(); }
+    public IFMEOLine GetPointsAsLineCopyWithOrientationResolved(string resolutionMethod) { return new FMEOLine(dotNetSession_, fmeTriangleStrip_->getPointsAsLineCopyWithOrientationResolved(resolutionMethod), true); }
+    public void AppendPointXYZ(double x, double y, double z) { fmeTriangleStrip_->appendPointsXYZ(1, new double[] { x }, new double[] { y }, new double[] { z }); }
+    public void AppendPointsXYZ(int numPoints, double[] x, double[] y, double[] z) { fmeTriangleStrip_->appendPointsXYZ(numPoints, x, y, z); }
 
     private void ThisDispose()
     {
