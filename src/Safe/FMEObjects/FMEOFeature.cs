@@ -133,40 +133,40 @@ namespace Safe.FMEObjects
 
   internal sealed unsafe partial class FMEOFeature
   {
-    public string FeatureType { get { throw new NotImplementedException(); } set { throw new NotImplementedException(); } }
+    public string FeatureType { get { return fmeFeature_->getFeatureType(); } set { fmeFeature_->setFeatureType(value); } }
     public FMEOGeometry GeometryType { get { throw new NotImplementedException(); } set { throw new NotImplementedException(); } }
     public FMEODimension Dimension { get { throw new NotImplementedException(); } set { throw new NotImplementedException(); } }
     public int NumberCoordinates { get { throw new NotImplementedException(); } }
     public int NumVertices { get { throw new NotImplementedException(); } }
-    public string CoordinateSystem { get { throw new NotImplementedException(); } set { throw new NotImplementedException(); } }
+    public string CoordinateSystem { get { return fmeFeature_->getCoordSys(); } set { fmeFeature_->setCoordSys(value); } }
     public FMEOOrientationRule Orientation { get { throw new NotImplementedException(); } set { throw new NotImplementedException(); } }
-    public string GetStringAttribute(string attributeName) { throw new NotImplementedException(); }
-    public int GetIntAttribute(string attributeName) { throw new NotImplementedException(); }
-    public UInt32 GetUnsignedIntAttribute(string attributeName) { throw new NotImplementedException(); }
-    public Int16 GetShortAttribute(string attributeName) { throw new NotImplementedException(); }
-    public UInt16 GetUnsignedShortAttribute(string attributeName) { throw new NotImplementedException(); }
-    public double GetDoubleAttribute(string attributeName) { throw new NotImplementedException(); }
-    public sbyte GetByteAttribute(string attributeName) { throw new NotImplementedException(); }
-    public Int64 GetLongAttribute(string attributeName) { throw new NotImplementedException(); }
-    public UInt64 GetUnsignedLongAttribute(string attributeName) { throw new NotImplementedException(); }
-    public Single GetFloatAttribute(string attributeName) { throw new NotImplementedException(); }
-    public bool GetBooleanAttribute(string attributeName) { throw new NotImplementedException(); }
-    public bool AttributeExists(string attributeName) { throw new NotImplementedException(); }
-    public void RemoveAttribute(string attributeName) { throw new NotImplementedException(); }
-    public void GetAllAttributeNames(StringCollection attributeNames) { throw new NotImplementedException(); }
-    public void SetStringAttribute(string attributeName, string attributeValue) { throw new NotImplementedException(); }
-    public void SetDoubleAttribute(string attributeName, double attributeValue) { throw new NotImplementedException(); }
-    public void SetByteAttribute(string attributeName, sbyte attributeValue) { throw new NotImplementedException(); }
-    public void SetLongAttribute(string attributeName, Int64 attributeValue) { throw new NotImplementedException(); }
-    public void SetUnsignedLongAttribute(string attributeName, UInt64 attributeValue) { throw new NotImplementedException(); }
-    public void SetFloatAttribute(string attributeName, float attributeValue) { throw new NotImplementedException(); }
-    public void SetIntAttribute(string attributeName, Int32 attributeValue) { throw new NotImplementedException(); }
-    public void SetUnsignedIntAttribute(string attributeName, UInt32 attributeValue) { throw new NotImplementedException(); }
-    public void SetShortAttribute(string attributeName, Int16 attributeValue) { throw new NotImplementedException(); }
-    public void SetUnsignedShortAttribute(string attributeName, UInt16 attributeValue) { throw new NotImplementedException(); }
-    public void SetBooleanAttribute(string attributeName, bool attributeValue) { throw new NotImplementedException(); }
-    public void SetAttribute(string attributeName) { throw new NotImplementedException(); }
-    public void SetSequencedAttribute(string attributeName, string attributeValue) { throw new NotImplementedException(); }
+    public string GetStringAttribute(string attributeName) { return (string)Get(attributeName, FMEOAttributeType.String); }
+    public int GetIntAttribute(string attributeName) { return (int)Get(attributeName, FMEOAttributeType.Int32); }
+    public UInt32 GetUnsignedIntAttribute(string attributeName) { return (UInt32)Get(attributeName, FMEOAttributeType.UInt32); }
+    public Int16 GetShortAttribute(string attributeName) { return (Int16)Get(attributeName, FMEOAttributeType.Int16); }
+    public UInt16 GetUnsignedShortAttribute(string attributeName) { return (UInt16)Get(attributeName, FMEOAttributeType.UInt16); }
+    public double GetDoubleAttribute(string attributeName) { return (double)Get(attributeName, FMEOAttributeType.Real64); }
+    public sbyte GetByteAttribute(string attributeName) { return (sbyte)Get(attributeName, FMEOAttributeType.Int8); }
+    public Int64 GetLongAttribute(string attributeName) { return (Int64)Get(attributeName, Int64Type); }
+    public UInt64 GetUnsignedLongAttribute(string attributeName) { return (UInt64)Get(attributeName, UInt64Type); }
+    public Single GetFloatAttribute(string attributeName) { return (Single)Get(attributeName, FMEOAttributeType.Real32); }
+    public bool GetBooleanAttribute(string attributeName) { return (bool)Get(attributeName, FMEOAttributeType.Boolean); }
+    public bool AttributeExists(string attributeName) { return fmeFeature_->attributeExists(attributeName); }
+    public void RemoveAttribute(string attributeName) { fmeFeature_->removeAttribute(attributeName); }
+    public void GetAllAttributeNames(StringCollection attributeNames) { fmeFeature_->getAllAttributeNames(attributeNames); }
+    public void SetStringAttribute(string attributeName, string attributeValue) { Set(attributeName, FMEOAttributeType.String, attributeValue); }
+    public void SetDoubleAttribute(string attributeName, double attributeValue) { Set(attributeName, FMEOAttributeType.Real64, attributeValue); }
+    public void SetByteAttribute(string attributeName, sbyte attributeValue) { Set(attributeName, FMEOAttributeType.Int8, attributeValue); }
+    public void SetLongAttribute(string attributeName, Int64 attributeValue) { Set(attributeName, Int64Type, attributeValue); }
+    public void SetUnsignedLongAttribute(string attributeName, UInt64 attributeValue) { Set(attributeName, UInt64Type, attributeValue); }
+    public void SetFloatAttribute(string attributeName, float attributeValue) { Set(attributeName, FMEOAttributeType.Real32, attributeValue); }
+    public void SetIntAttribute(string attributeName, Int32 attributeValue) { Set(attributeName, FMEOAttributeType.Int32, attributeValue); }
+    public void SetUnsignedIntAttribute(string attributeName, UInt32 attributeValue) { Set(attributeName, FMEOAttributeType.UInt32, attributeValue); }
+    public void SetShortAttribute(string attributeName, Int16 attributeValue) { Set(attributeName, FMEOAttributeType.Int16, attributeValue); }
+    public void SetUnsignedShortAttribute(string attributeName, UInt16 attributeValue) { Set(attributeName, FMEOAttributeType.UInt16, attributeValue); }
+    public void SetBooleanAttribute(string attributeName, bool attributeValue) { Set(attributeName, FMEOAttributeType.Boolean, attributeValue); }
+    public void SetAttribute(string attributeName) { Set(attributeName, FMEOAttributeType.String, ""); }
+    public void SetSequencedAttribute(string attributeName, string attributeValue) { fmeFeature_->setSequencedAttribute(attributeName, attributeValue); }
     public void ResetCoordinates() { throw new NotImplementedException(); }
     public double[] Get2DCoordinate(int index) { throw new NotImplementedException(); }
     public double[] Get3DCoordinate(int index) { throw new NotImplementedException(); }
@@ -176,11 +176,11 @@ namespace Safe.FMEObjects
     public void Add2DCoordinate(double xCoordinate, double yCoordinate) { throw new NotImplementedException(); }
     public void Add3DCoordinate(double xCoordinate, double yCoordinate, double zCoordinate) { throw new NotImplementedException(); }
     public string PerformFunction(string functionSpecification) { throw new NotImplementedException(); }
-    public void ResetFeature() { throw new NotImplementedException(); }
-    public void Clone(IFMEOFeature destinationFeature) { throw new NotImplementedException(); }
-    public void CloneAttributes(IFMEOFeature destinationFeature) { throw new NotImplementedException(); }
-    public void MergeAttributes(IFMEOFeature destinationFeature) { throw new NotImplementedException(); }
-    public void MergeAttributesWithPrefix(IFMEOFeature destinationFeature, string prefix) { throw new NotImplementedException(); }
+    public void ResetFeature() { fmeFeature_->resetFeature(); }
+    public void Clone(IFMEOFeature destinationFeature) { fmeFeature_->clone(Other(destinationFeature, "Clone()")); }
+    public void CloneAttributes(IFMEOFeature destinationFeature) { fmeFeature_->copyAttributes(Other(destinationFeature, "CloneAttributes()"), true, null); }
+    public void MergeAttributes(IFMEOFeature destinationFeature) { fmeFeature_->copyAttributes(Other(destinationFeature, "MergeAttributes()"), false, null); }
+    public void MergeAttributesWithPrefix(IFMEOFeature destinationFeature, string prefix) { fmeFeature_->copyAttributes(Other(destinationFeature, "MergeAttributesWithPrefix()"), false, prefix); }
     public void Rotate2D(double originX, double originY, double degreeAngle) { throw new NotImplementedException(); }
     public void Scale(double scaleX, double scaleY, double scaleZ) { throw new NotImplementedException(); }
     public void Offset(double offsetX, double offsetY, double offsetZ) { throw new NotImplementedException(); }
@@ -195,9 +195,9 @@ namespace Safe.FMEObjects
     public void SplitAggregate(IFMEOFeatureVector parts, bool recurse) { throw new NotImplementedException(); }
     public void GetDonutParts(IFMEOFeatureVector parts) { throw new NotImplementedException(); }
     public void MakeDonuts(IFMEOFeatureVector parts, bool keepHoles) { throw new NotImplementedException(); }
-    public bool GetListAttribute(string attributeName, StringCollection attributeValues) { throw new NotImplementedException(); }
-    public void SetListAttribute(string attributeName, StringCollection attributeValues) { throw new NotImplementedException(); }
-    public void GetSequencedAttributeList(StringCollection attributeNames) { throw new NotImplementedException(); }
+    public bool GetListAttribute(string attributeName, StringCollection attributeValues) { return fmeFeature_->getListAttribute(attributeName, attributeValues); }
+    public void SetListAttribute(string attributeName, StringCollection attributeValues) { fmeFeature_->setListAttribute(attributeName, attributeValues); }
+    public void GetSequencedAttributeList(StringCollection attributeNames) { fmeFeature_->getSequencedAttributeList(attributeNames); }
     public void Buffer(double width, double sampleAngle) { throw new NotImplementedException(); }
     public void OuterShell() { throw new NotImplementedException(); }
     public string ExportGeometryToOGCWKT() { throw new NotImplementedException(); }
@@ -213,17 +213,27 @@ namespace Safe.FMEObjects
     public int SerializeSize(StringCollection parameters) { throw new NotImplementedException(); }
     public bool Serialize(byte[] buffer, int size, StringCollection parameters) { throw new NotImplementedException(); }
     public bool Deserialize(byte[] buffer, int size, StringCollection parameters) { throw new NotImplementedException(); }
-    public FMEOAttributeType GetAttributeType(string attributeName) { throw new NotImplementedException(); }
-    public void GetAttributeNullMissingAndType(string attributeName, ref bool isNull, ref bool isMissing, ref FMEOAttributeType attributeType) { throw new NotImplementedException(); }
-    public void SetAttributeNullWithType(string attributeName, FMEOAttributeType attributeType) { throw new NotImplementedException(); }
-    public void RemoveListAttribute(string attrName) { throw new NotImplementedException(); }
+    public FMEOAttributeType GetAttributeType(string attributeName) { return (FMEOAttributeType)fmeFeature_->getAttributeType(attributeName); }
+    public void GetAttributeNullMissingAndType(string attributeName, ref bool isNull, ref bool isMissing, ref FMEOAttributeType attributeType)
+    {
+      int type = (int)attributeType;
+      fmeFeature_->getAttributeNullMissingAndType(attributeName, ref isNull, ref isMissing, ref type);
+      attributeType = (FMEOAttributeType)type;
+    }
+    public void SetAttributeNullWithType(string attributeName, FMEOAttributeType attributeType) { Set(attributeName, attributeType, null); }
+    public void RemoveListAttribute(string attrName) { fmeFeature_->removeListAttribute(attrName); }
     public IFMEOPartIterator GetPartIterator(bool flatten, bool splitDonuts) { throw new NotImplementedException(); }
     public bool HasGeometry() { throw new NotImplementedException(); }
-    public string GetEncodedAttribute(string attributeName, string attributeValueEncoding) { throw new NotImplementedException(); }
-    public void SetEncodedAttribute(string attributeName, string attributeValue, string attributeValueEncoding) { throw new NotImplementedException(); }
+    public string GetEncodedAttribute(string attributeName, string attributeValueEncoding) { return (string)Get(attributeName, FMEOAttributeType.String); }
+    public void SetEncodedAttribute(string attributeName, string attributeValue, string attributeValueEncoding) { fmeFeature_->setAttribute(attributeName, (int)FMEOAttributeType.EncodedString, attributeValue, attributeValueEncoding); }
     public void MatrixTransform(double m11, double m12, double m21, double m22) { throw new NotImplementedException(); }
     public void MatrixTransform3D(double m11, double m12, double m13, double m21, double m22, double m23, double m31, double m32, double m33) { throw new NotImplementedException(); }
-    public string GetAttributeEncoding(string attrName) { throw new NotImplementedException(); }
+    public string GetAttributeEncoding(string attrName)
+    {
+      string encoding;
+      Check(fmeFeature_->getAttributeEncoding(attrName, out encoding));
+      return encoding;
+    }
 
     // Placeholders for the geometry wrappers' issue.
     public IFMEOGeometry RemoveGeometry() { throw new NotImplementedException(); }
@@ -232,6 +242,34 @@ namespace Safe.FMEObjects
 
     // Placeholder for the coordinate systems' issue.
     public void Reproject(string coordinateSystem) { throw new NotImplementedException(); }
+
+    // The stand-in's attribute type numbers for 64-bit signed and unsigned integers.
+    private const FMEOAttributeType Int64Type = (FMEOAttributeType)13, UInt64Type = (FMEOAttributeType)14;
+
+    private object Get(string attributeName, FMEOAttributeType type)
+    {
+      object value;
+      Check(fmeFeature_->getAttribute(attributeName, (int)type, out value));
+      return value;
+    }
+
+    private void Set(string attributeName, FMEOAttributeType type, object value)
+    {
+      fmeFeature_->setAttribute(attributeName, (int)type, value, null);
+    }
+
+    private void Check(bool succeeded)
+    {
+      if (!succeeded)
+        throw dotNetSession_.NativeError();
+    }
+
+    private static fme.v1_1.IFeature* Other(IFMEOFeature feature, string method)
+    {
+      if (feature == null)
+        throw new FMEOException(0, method);
+      return ((FMEOFeature)feature).NativeFMEFeature;
+    }
 
     private void dispose()
     {
