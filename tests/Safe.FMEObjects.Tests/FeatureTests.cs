@@ -140,5 +140,88 @@ namespace Safe.FMEObjects.Tests
         Assert.False(source.AttributeExists("name"));
       }
     }
+
+    [Fact]
+    public void ClassicCoordinatesBuildTheGeometry()
+    {
+      using (IFMEOSession session = FMEObjects.CreateSession())
+      using (IFMEOFeature feature = session.CreateFeature())
+      {
+        Assert.Equal(FMEOGeometry.Undefined, feature.GeometryType);
+        Assert.False(feature.HasGeometry());
+        feature.Add2DCoordinate(1, 2);
+        Assert.Equal(FMEOGeometry.Point, feature.GeometryType);
+        feature.Add2DCoordinates(3, new double[] { 5, 5, 1 }, new double[] { 2, 6, 6 });
+        Assert.Equal(FMEOGeometry.Line, feature.GeometryType);
+        Assert.Equal(FMEODimension.Two, feature.Dimension);
+        Assert.Equal(4, feature.NumberCoordinates);
+        Assert.Equal(4, feature.NumVertices);
+        Assert.Equal(new double[] { 5, 6 }, feature.Get2DCoordinate(2));
+
+        feature.GeometryType = FMEOGeometry.Polygon;
+        Assert.Equal(FMEOGeometry.Polygon, feature.GeometryType);
+        Assert.Equal(FMEOOrientationRule.RightHandRule, feature.Orientation);
+        feature.Orientation = FMEOOrientationRule.LeftHandRule;
+        Assert.Equal(FMEOOrientationRule.LeftHandRule, feature.Orientation);
+        Assert.Equal(new double[] { 1, 6 }, feature.Get2DCoordinate(0));
+
+        feature.Add3DCoordinate(1, 2, 7);
+        Assert.Equal(FMEODimension.Three, feature.Dimension);
+        Assert.Equal(new double[] { 1, 2, 7 }, feature.Get3DCoordinate(4));
+        Assert.Equal(0, feature.GetZCoordinate(0));
+        double[] x = new double[5], y = new double[5], z = new double[5];
+        feature.GetAll3DCoordinates(x, y, z);
+        Assert.Equal(new double[] { 1, 5, 5, 1, 1 }, x);
+        Assert.Equal(new double[] { 6, 6, 2, 2, 2 }, y);
+        Assert.Equal(new double[] { 0, 0, 0, 0, 7 }, z);
+        feature.Dimension = FMEODimension.Two;
+        Assert.Equal(0, feature.GetZCoordinate(4));
+        Assert.Equal(5, feature.GetXCoordinate(1));
+        Assert.Equal(6, feature.GetYCoordinate(1));
+        Assert.Throws<FMEOException>(() => feature.GetXCoordinate(5));
+
+        feature.ResetCoordinates();
+        Assert.Equal(0, feature.NumberCoordinates);
+        Assert.Equal(FMEOGeometry.Polygon, feature.GeometryType);
+        feature.Add3DCoordinates(2, new double[] { 0, 1 }, new double[] { 0, 1 }, new double[] { 2, 3 });
+        Assert.Equal(FMEODimension.Three, feature.Dimension);
+        feature.ResetFeature();
+        Assert.Equal(FMEOGeometry.Undefined, feature.GeometryType);
+        Assert.Equal(0, feature.NumberCoordinates);
+      }
+    }
+
+    [Fact]
+    public void TransformsMoveTheCoordinates()
+    {
+      using (IFMEOSession session = FMEObjects.CreateSession())
+      using (IFMEOFeature feature = session.CreateFeature())
+      {
+        feature.Add2DCoordinates(2, new double[] { 1, 3 }, new double[] { 0, 2 });
+        Assert.Equal(new double[] { 1, 3, 0, 2 }, feature.BoundingBox());
+        feature.Rotate2D(1, 0, 90);
+        Assert.Equal(1, feature.GetXCoordinate(0), 9);
+        Assert.Equal(0, feature.GetYCoordinate(0), 9);
+        Assert.Equal(-1, feature.GetXCoordinate(1), 9);
+        Assert.Equal(2, feature.GetYCoordinate(1), 9);
+        feature.Scale(2, 3, 4);
+        feature.Offset(10, 20, 30);
+        Assert.Equal(FMEODimension.Two, feature.Dimension);
+        Assert.Equal(new double[] { 8, 12, 20, 26 }, Round(feature.BoundingBox()));
+        feature.MatrixTransform(0, 1, 1, 0);
+        Assert.Equal(new double[] { 20, 26, 8, 12 }, Round(feature.BoundingBox()));
+        feature.Dimension = FMEODimension.Three;
+        feature.Offset(0, 0, 5);
+        feature.MatrixTransform3D(1, 0, 0, 0, 1, 0, 0, 0, 2);
+        Assert.Equal(new double[] { 20, 26, 8, 12, 10, 10 }, Round(feature.BoundingCube()));
+        feature.ResetCoordinates();
+        Assert.Throws<FMEOException>(() => feature.BoundingBox());
+      }
+    }
+
+    private static double[] Round(double[] values)
+    {
+      return Array.ConvertAll(values, v => Math.Round(v, 9));
+    }
   }
 }

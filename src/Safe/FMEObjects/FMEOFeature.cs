@@ -134,12 +134,12 @@ namespace Safe.FMEObjects
   internal sealed unsafe partial class FMEOFeature
   {
     public string FeatureType { get { return fmeFeature_->getFeatureType(); } set { fmeFeature_->setFeatureType(value); } }
-    public FMEOGeometry GeometryType { get { throw new NotImplementedException(); } set { throw new NotImplementedException(); } }
-    public FMEODimension Dimension { get { throw new NotImplementedException(); } set { throw new NotImplementedException(); } }
-    public int NumberCoordinates { get { throw new NotImplementedException(); } }
-    public int NumVertices { get { throw new NotImplementedException(); } }
+    public FMEOGeometry GeometryType { get { return (FMEOGeometry)fmeFeature_->getGeometryType(); } set { Check(fmeFeature_->setGeometryType((int)value)); } }
+    public FMEODimension Dimension { get { return fmeFeature_->is3D() ? FMEODimension.Three : FMEODimension.Two; } set { fmeFeature_->setDimension(value == FMEODimension.Three); } }
+    public int NumberCoordinates { get { return fmeFeature_->numCoords(); } }
+    public int NumVertices { get { return fmeFeature_->numCoords(); } }
     public string CoordinateSystem { get { return fmeFeature_->getCoordSys(); } set { fmeFeature_->setCoordSys(value); } }
-    public FMEOOrientationRule Orientation { get { throw new NotImplementedException(); } set { throw new NotImplementedException(); } }
+    public FMEOOrientationRule Orientation { get { return (FMEOOrientationRule)fmeFeature_->getOrientation(); } set { fmeFeature_->setOrientation((int)value); } }
     public string GetStringAttribute(string attributeName) { return (string)Get(attributeName, FMEOAttributeType.String); }
     public int GetIntAttribute(string attributeName) { return (int)Get(attributeName, FMEOAttributeType.Int32); }
     public UInt32 GetUnsignedIntAttribute(string attributeName) { return (UInt32)Get(attributeName, FMEOAttributeType.UInt32); }
@@ -167,52 +167,75 @@ namespace Safe.FMEObjects
     public void SetBooleanAttribute(string attributeName, bool attributeValue) { Set(attributeName, FMEOAttributeType.Boolean, attributeValue); }
     public void SetAttribute(string attributeName) { Set(attributeName, FMEOAttributeType.String, ""); }
     public void SetSequencedAttribute(string attributeName, string attributeValue) { fmeFeature_->setSequencedAttribute(attributeName, attributeValue); }
-    public void ResetCoordinates() { throw new NotImplementedException(); }
-    public double[] Get2DCoordinate(int index) { throw new NotImplementedException(); }
-    public double[] Get3DCoordinate(int index) { throw new NotImplementedException(); }
-    public double GetXCoordinate(int index) { throw new NotImplementedException(); }
-    public double GetYCoordinate(int index) { throw new NotImplementedException(); }
-    public double GetZCoordinate(int index) { throw new NotImplementedException(); }
-    public void Add2DCoordinate(double xCoordinate, double yCoordinate) { throw new NotImplementedException(); }
-    public void Add3DCoordinate(double xCoordinate, double yCoordinate, double zCoordinate) { throw new NotImplementedException(); }
-    public string PerformFunction(string functionSpecification) { throw new NotImplementedException(); }
+    public void ResetCoordinates() { fmeFeature_->resetCoordinates(); }
+    public double[] Get2DCoordinate(int index) { double[] c = Coordinate(index); return new double[] { c[0], c[1] }; }
+    public double[] Get3DCoordinate(int index) { return Coordinate(index); }
+    public double GetXCoordinate(int index) { return Coordinate(index)[0]; }
+    public double GetYCoordinate(int index) { return Coordinate(index)[1]; }
+    public double GetZCoordinate(int index) { return Coordinate(index)[2]; }
+    public void Add2DCoordinate(double xCoordinate, double yCoordinate) { Add2DCoordinates(1, new double[] { xCoordinate }, new double[] { yCoordinate }); }
+    public void Add3DCoordinate(double xCoordinate, double yCoordinate, double zCoordinate) { Add3DCoordinates(1, new double[] { xCoordinate }, new double[] { yCoordinate }, new double[] { zCoordinate }); }
+    public string PerformFunction(string functionSpecification) { string result; Check(fmeFeature_->performFunction(functionSpecification, out result)); return result; }
     public void ResetFeature() { fmeFeature_->resetFeature(); }
     public void Clone(IFMEOFeature destinationFeature) { fmeFeature_->clone(Other(destinationFeature, "Clone()")); }
     public void CloneAttributes(IFMEOFeature destinationFeature) { fmeFeature_->copyAttributes(Other(destinationFeature, "CloneAttributes()"), true, null); }
     public void MergeAttributes(IFMEOFeature destinationFeature) { fmeFeature_->copyAttributes(Other(destinationFeature, "MergeAttributes()"), false, null); }
     public void MergeAttributesWithPrefix(IFMEOFeature destinationFeature, string prefix) { fmeFeature_->copyAttributes(Other(destinationFeature, "MergeAttributesWithPrefix()"), false, prefix); }
-    public void Rotate2D(double originX, double originY, double degreeAngle) { throw new NotImplementedException(); }
-    public void Scale(double scaleX, double scaleY, double scaleZ) { throw new NotImplementedException(); }
-    public void Offset(double offsetX, double offsetY, double offsetZ) { throw new NotImplementedException(); }
-    public void ConvertArcToPoints(double centerX, double centerY, double semiPrimaryAxis, double semiSecondaryAxis, int numberPoints, double startAngle, double endAngle, double rotation) { throw new NotImplementedException(); }
-    public void ConvertPointsToArc(string radiusAttributeName, string startAngleAttributeName, string sweepAngleAttributeName) { throw new NotImplementedException(); }
-    public void InterpolateSpline(int numberPointsPerSegment, bool calculatePhantomPoints) { throw new NotImplementedException(); }
-    public double[] BoundingBox() { throw new NotImplementedException(); }
-    public double[] BoundingCube() { throw new NotImplementedException(); }
-    public double[] GeneratePointInPolygon(bool centralize) { throw new NotImplementedException(); }
-    public bool ChopUp(int vertexThreshold) { throw new NotImplementedException(); }
-    public void BuildAggregateFeature(IFMEOFeatureVector parts) { throw new NotImplementedException(); }
-    public void SplitAggregate(IFMEOFeatureVector parts, bool recurse) { throw new NotImplementedException(); }
-    public void GetDonutParts(IFMEOFeatureVector parts) { throw new NotImplementedException(); }
-    public void MakeDonuts(IFMEOFeatureVector parts, bool keepHoles) { throw new NotImplementedException(); }
+    public void Rotate2D(double originX, double originY, double degreeAngle) { fmeFeature_->rotate2D(originX, originY, degreeAngle); }
+    public void Scale(double scaleX, double scaleY, double scaleZ) { fmeFeature_->scale(scaleX, scaleY, scaleZ); }
+    public void Offset(double offsetX, double offsetY, double offsetZ) { fmeFeature_->offset(offsetX, offsetY, offsetZ); }
+    public void ConvertArcToPoints(double centerX, double centerY, double semiPrimaryAxis, double semiSecondaryAxis, int numberPoints, double startAngle, double endAngle, double rotation) { Check(fmeFeature_->convertArcToPoints(centerX, centerY, semiPrimaryAxis, semiSecondaryAxis, numberPoints, startAngle, endAngle, rotation)); }
+    public void ConvertPointsToArc(string radiusAttributeName, string startAngleAttributeName, string sweepAngleAttributeName) { Check(fmeFeature_->convertPointsToArc(radiusAttributeName, startAngleAttributeName, sweepAngleAttributeName)); }
+    public void InterpolateSpline(int numberPointsPerSegment, bool calculatePhantomPoints) { Check(fmeFeature_->interpolateSpline(numberPointsPerSegment, calculatePhantomPoints)); }
+    public double[] BoundingBox() { double[] b = BoundingCube(); return new double[] { b[0], b[1], b[2], b[3] }; }
+    public double[] BoundingCube()
+    {
+      double[] bounds = fmeFeature_->boundingCube();
+      if (bounds == null)
+        throw dotNetSession_.NativeError();
+      return bounds;
+    }
+    public double[] GeneratePointInPolygon(bool centralize) { double[] point = new double[2]; Check(fmeFeature_->generatePointInPolygon(centralize, point)); return point; }
+    public bool ChopUp(int vertexThreshold) { bool chopped; Check(fmeFeature_->chopUp(vertexThreshold, out chopped)); return chopped; }
+    public void BuildAggregateFeature(IFMEOFeatureVector parts) { fmeFeature_->buildAggregateFeature(Vector(parts, "BuildAggregateFeature()").NativeFMEFeatureVector); }
+    public void SplitAggregate(IFMEOFeatureVector parts, bool recurse)
+    {
+      fmeFeature_->splitAggregate(Vector(parts, "SplitAggregate()").NativeFMEFeatureVector, recurse);
+      ((FMEOFeatureVector)parts).Sync();
+    }
+    public void GetDonutParts(IFMEOFeatureVector parts)
+    {
+      Check(fmeFeature_->getDonutParts(Vector(parts, "GetDonutParts()").NativeFMEFeatureVector));
+      ((FMEOFeatureVector)parts).Sync();
+    }
+    public void MakeDonuts(IFMEOFeatureVector parts, bool keepHoles)
+    {
+      Check(fmeFeature_->makeDonuts(Vector(parts, "MakeDonuts()").NativeFMEFeatureVector, keepHoles));
+      ((FMEOFeatureVector)parts).Sync();
+    }
     public bool GetListAttribute(string attributeName, StringCollection attributeValues) { return fmeFeature_->getListAttribute(attributeName, attributeValues); }
     public void SetListAttribute(string attributeName, StringCollection attributeValues) { fmeFeature_->setListAttribute(attributeName, attributeValues); }
     public void GetSequencedAttributeList(StringCollection attributeNames) { fmeFeature_->getSequencedAttributeList(attributeNames); }
-    public void Buffer(double width, double sampleAngle) { throw new NotImplementedException(); }
-    public void OuterShell() { throw new NotImplementedException(); }
-    public string ExportGeometryToOGCWKT() { throw new NotImplementedException(); }
-    public void ImportGeometryFromOGCWKT(string OGCWKT) { throw new NotImplementedException(); }
-    public string ExportGeometryToOGCWKB() { throw new NotImplementedException(); }
-    public void ImportGeometryFromOGCWKB(string OGCWKB) { throw new NotImplementedException(); }
-    public void ProcessFeatures(IFMEOFeatureVector features, StringCollection parameters) { throw new NotImplementedException(); }
-    public void GetAll2DCoordinates(double[] x, double[] y) { throw new NotImplementedException(); }
-    public void GetAll3DCoordinates(double[] x, double[] y, double[] z) { throw new NotImplementedException(); }
-    public void Add2DCoordinates(int numCoords, double[] x, double[] y) { throw new NotImplementedException(); }
-    public void Add3DCoordinates(int numCoords, double[] x, double[] y, double[] z) { throw new NotImplementedException(); }
-    public void ProcessFeaturesOnDisk(IFMEOFeatureVectorOnDisk featureArray, StringCollection parameters) { throw new NotImplementedException(); }
-    public int SerializeSize(StringCollection parameters) { throw new NotImplementedException(); }
-    public bool Serialize(byte[] buffer, int size, StringCollection parameters) { throw new NotImplementedException(); }
-    public bool Deserialize(byte[] buffer, int size, StringCollection parameters) { throw new NotImplementedException(); }
+    public void Buffer(double width, double sampleAngle) { Check(fmeFeature_->buffer(width, sampleAngle)); }
+    public void OuterShell() { fmeFeature_->outerShell(); }
+    public string ExportGeometryToOGCWKT() { string text; Check(fmeFeature_->exportGeometryToOGCWKT(out text)); return text; }
+    public void ImportGeometryFromOGCWKT(string OGCWKT) { Check(fmeFeature_->importGeometryFromOGCWKT(OGCWKT)); }
+    public string ExportGeometryToOGCWKB() { string hex; Check(fmeFeature_->exportGeometryToOGCWKB(out hex)); return hex; }
+    public void ImportGeometryFromOGCWKB(string OGCWKB) { Check(fmeFeature_->importGeometryFromOGCWKB(OGCWKB)); }
+    public void ProcessFeatures(IFMEOFeatureVector features, StringCollection parameters) { Check(fmeFeature_->processFeatures(Vector(features, "ProcessFeatures()").NativeFMEFeatureVector, parameters)); }
+    public void GetAll2DCoordinates(double[] x, double[] y) { fmeFeature_->getAllCoordinates(x, y, null); }
+    public void GetAll3DCoordinates(double[] x, double[] y, double[] z) { fmeFeature_->getAllCoordinates(x, y, z); }
+    public void Add2DCoordinates(int numCoords, double[] x, double[] y) { Check(fmeFeature_->addCoordinates(numCoords, x, y, null)); }
+    public void Add3DCoordinates(int numCoords, double[] x, double[] y, double[] z) { Check(fmeFeature_->addCoordinates(numCoords, x, y, z)); }
+    public void ProcessFeaturesOnDisk(IFMEOFeatureVectorOnDisk featureArray, StringCollection parameters)
+    {
+      if (featureArray == null)
+        throw new FMEOException(0, "ProcessFeaturesOnDisk()");
+      Check(fmeFeature_->processFeaturesOnDisk(((FMEOFeatureVectorOnDisk)featureArray).NativeFMEFeatureVectorOnDisk, parameters));
+    }
+    public int SerializeSize(StringCollection parameters) { return fmeFeature_->serializeSize(); }
+    public bool Serialize(byte[] buffer, int size, StringCollection parameters) { return fmeFeature_->serialize(buffer, size); }
+    public bool Deserialize(byte[] buffer, int size, StringCollection parameters) { return fmeFeature_->deserialize(buffer, size); }
     public FMEOAttributeType GetAttributeType(string attributeName) { return (FMEOAttributeType)fmeFeature_->getAttributeType(attributeName); }
     public void GetAttributeNullMissingAndType(string attributeName, ref bool isNull, ref bool isMissing, ref FMEOAttributeType attributeType)
     {
@@ -222,12 +245,17 @@ namespace Safe.FMEObjects
     }
     public void SetAttributeNullWithType(string attributeName, FMEOAttributeType attributeType) { Set(attributeName, attributeType, null); }
     public void RemoveListAttribute(string attrName) { fmeFeature_->removeListAttribute(attrName); }
-    public IFMEOPartIterator GetPartIterator(bool flatten, bool splitDonuts) { throw new NotImplementedException(); }
-    public bool HasGeometry() { throw new NotImplementedException(); }
+    public IFMEOPartIterator GetPartIterator(bool flatten, bool splitDonuts)
+    {
+      FMEOPartIterator iterator = new FMEOPartIterator(dotNetSession_, this, null, fmeFeature_->getPartIterator(flatten, splitDonuts));
+      iterators_.Add(iterator, iterator);
+      return iterator;
+    }
+    public bool HasGeometry() { return fmeFeature_->hasGeometry(); }
     public string GetEncodedAttribute(string attributeName, string attributeValueEncoding) { return (string)Get(attributeName, FMEOAttributeType.String); }
     public void SetEncodedAttribute(string attributeName, string attributeValue, string attributeValueEncoding) { fmeFeature_->setAttribute(attributeName, (int)FMEOAttributeType.EncodedString, attributeValue, attributeValueEncoding); }
-    public void MatrixTransform(double m11, double m12, double m21, double m22) { throw new NotImplementedException(); }
-    public void MatrixTransform3D(double m11, double m12, double m13, double m21, double m22, double m23, double m31, double m32, double m33) { throw new NotImplementedException(); }
+    public void MatrixTransform(double m11, double m12, double m21, double m22) { fmeFeature_->transform(new double[] { m11, m12, 0, 0, m21, m22, 0, 0, 0, 0, 1, 0 }); }
+    public void MatrixTransform3D(double m11, double m12, double m13, double m21, double m22, double m23, double m31, double m32, double m33) { fmeFeature_->transform(new double[] { m11, m12, m13, 0, m21, m22, m23, 0, m31, m32, m33, 0 }); }
     public string GetAttributeEncoding(string attrName)
     {
       string encoding;
@@ -271,8 +299,27 @@ namespace Safe.FMEObjects
       return ((FMEOFeature)feature).NativeFMEFeature;
     }
 
+    private double[] Coordinate(int index)
+    {
+      double[] coordinate = new double[3];
+      Check(fmeFeature_->getCoordinate(index, coordinate));
+      return coordinate;
+    }
+
+    private static FMEOFeatureVector Vector(IFMEOFeatureVector vector, string method)
+    {
+      if (vector == null)
+        throw new FMEOException(0, method);
+      return (FMEOFeatureVector)vector;
+    }
+
     private void dispose()
     {
+      foreach (IDisposable iterator in new ArrayList(iterators_.Values))
+      {
+        iterator.Dispose();
+      }
+      iterators_.Clear();
       if (ownsNative_)
       {
         Native.Destroy(fmeFeature_);

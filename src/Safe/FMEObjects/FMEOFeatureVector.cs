@@ -3,14 +3,67 @@ using System;
 namespace Safe.FMEObjects
 {
 internal sealed unsafe partial class FMEOFeatureVector {
-	public int Count { get { throw new NotImplementedException(); } }
-	public void Append(IFMEOFeature feature) { throw new NotImplementedException(); }
-	public void InsertAt(int index, IFMEOFeature feature) { throw new NotImplementedException(); }
-	public IFMEOFeature GetAt(int index) { throw new NotImplementedException(); }
-	public IFMEOFeature RemoveLast() { throw new NotImplementedException(); }
-	public bool Contains(IFMEOFeature feature) { throw new NotImplementedException(); }
-	public void Clear() { throw new NotImplementedException(); }
-	public void ClearAndDispose() { throw new NotImplementedException(); }
+	public int Count { get { return featureList_.Count; } }
+
+	public void Append(IFMEOFeature feature) {
+		fmeFeatureVector_->append(NativeOf(feature, "Append()"));
+		featureList_.Add(feature);
+	}
+
+	public void InsertAt(int index, IFMEOFeature feature) {
+		if (!fmeFeatureVector_->insertAt(index, NativeOf(feature, "InsertAt()"))) {
+			throw dotNetSession_.NativeError();
+		}
+		featureList_.Insert(index, feature);
+	}
+
+	public IFMEOFeature GetAt(int index) {
+		if (!fmeFeatureVector_->getAt(index)) {
+			throw dotNetSession_.NativeError();
+		}
+		return (IFMEOFeature)featureList_[index];
+	}
+
+	public IFMEOFeature RemoveLast() {
+		if (!fmeFeatureVector_->removeLast()) {
+			throw dotNetSession_.NativeError();
+		}
+		IFMEOFeature feature = (IFMEOFeature)featureList_[featureList_.Count - 1];
+		featureList_.RemoveAt(featureList_.Count - 1);
+		return feature;
+	}
+
+	public bool Contains(IFMEOFeature feature) { return fmeFeatureVector_->contains(NativeOf(feature, "Contains()")); }
+
+	public void Clear() {
+		fmeFeatureVector_->clear();
+		featureList_.Clear();
+	}
+
+	public void ClearAndDispose() {
+		foreach (IFMEOFeature feature in featureList_.ToArray()) {
+			feature.Dispose();
+		}
+		Clear();
+	}
+
+	/// <summary>
+	/// Wraps the features the native side appended to the vector, each a feature of the session.
+	/// </summary>
+	internal void Sync() {
+		for (int i = featureList_.Count; i < fmeFeatureVector_->count(); i++) {
+			FMEOFeature feature = (FMEOFeature)dotNetSession_.CreateFeature();
+			fmeFeatureVector_->adopt(i, feature.NativeFMEFeature);
+			featureList_.Add(feature);
+		}
+	}
+
+	private static fme.v1_1.IFeature* NativeOf(IFMEOFeature feature, string method) {
+		if (feature == null) {
+			throw new FMEOException(0, method);
+		}
+		return ((FMEOFeature)feature).NativeFMEFeature;
+	}
 
 	private void DoNotUse() {
 		Native.Destroy(fmeFeatureVector_);

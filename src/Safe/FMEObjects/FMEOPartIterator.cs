@@ -92,28 +92,77 @@ namespace Safe.FMEObjects
 
  internal sealed unsafe partial class FMEOPartIterator
  {
-        public int NoOfVertices { get { throw new NotImplementedException(); } }
-        public FMEODimension Dimension { get { throw new NotImplementedException(); } }
-        public FMEOGeometry GeometryType { get { throw new NotImplementedException(); } }
-        public bool Next() { throw new NotImplementedException(); }
-        public void Reset() { throw new NotImplementedException(); }
-        public FMEOCoord2D GetXYCoordinate(int index) { throw new NotImplementedException(); }
-        public FMEOCoord3D GetXYZCoordinate(int index) { throw new NotImplementedException(); }
-        public void SetXYCoordinate(int index, FMEOCoord2D coords) { throw new NotImplementedException(); }
-        public void SetXYZCoordinate(int index, FMEOCoord3D coords) { throw new NotImplementedException(); }
-        public double GetXCoordinate(int index) { throw new NotImplementedException(); }
-        public double[] GetXCoordinates() { throw new NotImplementedException(); }
-        public double GetYCoordinate(int index) { throw new NotImplementedException(); }
-        public double[] GetYCoordinates() { throw new NotImplementedException(); }
-        public double GetZCoordinate(int index) { throw new NotImplementedException(); }
-        public double[] GetZCoordinates() { throw new NotImplementedException(); }
-        public void SetXCoordinate(int index, double value) { throw new NotImplementedException(); }
-        public void SetYCoordinate(int index, double value) { throw new NotImplementedException(); }
-        public void SetZCoordinate(int index, double value) { throw new NotImplementedException(); }
-        public IFMEOPartIterator GetPartIterator(bool flatten, bool splitDonuts) { throw new NotImplementedException(); }
+        public int NoOfVertices { get { return Info(2); } }
+        public FMEODimension Dimension { get { return (FMEODimension)Info(1); } }
+        public FMEOGeometry GeometryType { get { return (FMEOGeometry)Info(0); } }
+        public bool Next() { return fmePartIterator_->next(); }
+        public void Reset() { fmePartIterator_->reset(); }
+        public FMEOCoord2D GetXYCoordinate(int index) { double[] c = Coordinate(index); return new FMEOCoord2D(c[0], c[1]); }
+        public FMEOCoord3D GetXYZCoordinate(int index) { double[] c = Coordinate(index); return new FMEOCoord3D(c[0], c[1], c[2]); }
+        public void SetXYCoordinate(int index, FMEOCoord2D coords)
+        {
+            if (coords == null)
+                throw new FMEOException(0, "SetXYCoordinate()");
+            Check(fmePartIterator_->setCoordinate(index, coords.X, coords.Y, null));
+        }
+        public void SetXYZCoordinate(int index, FMEOCoord3D coords)
+        {
+            if (coords == null)
+                throw new FMEOException(0, "SetXYZCoordinate()");
+            Check(fmePartIterator_->setCoordinate(index, coords.X, coords.Y, coords.Z));
+        }
+        public double GetXCoordinate(int index) { return Coordinate(index)[0]; }
+        public double[] GetXCoordinates() { return Coordinates(0); }
+        public double GetYCoordinate(int index) { return Coordinate(index)[1]; }
+        public double[] GetYCoordinates() { return Coordinates(1); }
+        public double GetZCoordinate(int index) { return Coordinate(index)[2]; }
+        public double[] GetZCoordinates() { return Coordinates(2); }
+        public void SetXCoordinate(int index, double value) { Check(fmePartIterator_->setCoordinate(index, value, null, null)); }
+        public void SetYCoordinate(int index, double value) { Check(fmePartIterator_->setCoordinate(index, null, value, null)); }
+        public void SetZCoordinate(int index, double value) { Check(fmePartIterator_->setCoordinate(index, null, null, value)); }
+        public IFMEOPartIterator GetPartIterator(bool flatten, bool splitDonuts)
+        {
+            fme.v1_1.IPartIterator* native = fmePartIterator_->getPartIterator(flatten, splitDonuts);
+            Check(native != null);
+            FMEOPartIterator iterator = new FMEOPartIterator(dotNetSession_, null, this, native);
+            iterators_.Add(iterator, iterator);
+            return iterator;
+        }
+
+        private int Info(int item)
+        {
+            int[] info = new int[3];
+            Check(fmePartIterator_->partInfo(info));
+            return info[item];
+        }
+
+        private double[] Coordinate(int index)
+        {
+            double[] coordinate = new double[3];
+            Check(fmePartIterator_->getCoordinate(index, coordinate));
+            return coordinate;
+        }
+
+        private double[] Coordinates(int axis)
+        {
+            double[] values;
+            Check(fmePartIterator_->getCoordinates(axis, out values));
+            return values;
+        }
+
+        private void Check(bool succeeded)
+        {
+            if (!succeeded)
+                throw dotNetSession_.NativeError();
+        }
 
         private void ThisDispose()
         {
+               foreach (IDisposable iterator in new ArrayList(iterators_.Values))
+               {
+                   iterator.Dispose();
+               }
+               iterators_.Clear();
                Native.Destroy(fmePartIterator_);
                fmePartIterator_ = null;
         }
