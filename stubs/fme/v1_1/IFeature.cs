@@ -361,7 +361,7 @@ namespace fme.v1_1
       }
       catch (Exception e) when (e is FormatException || e is ArgumentOutOfRangeException || e is IndexOutOfRangeException)
       {
-        return Native.Fail("Could not read the OGC " + form + ": " + e.Message);
+        return Native.Fail("Could not read the OGC " + form + ": " + (e is FormatException ? e.Message : "it ends early"));
       }
     }
 
