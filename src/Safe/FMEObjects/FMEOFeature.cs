@@ -226,9 +226,13 @@ namespace Safe.FMEObjects
     public string GetAttributeEncoding(string attrName) { throw new NotImplementedException(); }
 
     // Placeholders for the geometry wrappers' issue.
-    public IFMEOGeometry RemoveGeometry() { throw new NotImplementedException(); }
-    public IFMEOGeometry GetGeometry() { throw new NotImplementedException(); }
-    public void SetGeometry(IFMEOGeometry newGeometry) { throw new NotImplementedException(); }
+    public IFMEOGeometry RemoveGeometry() { return FMEOGeometryTools.CreateGeometryWrapper(dotNetSession_, fmeFeature_->removeGeometry(), true); }
+    public IFMEOGeometry GetGeometry() { return FMEOGeometryTools.CreateGeometryWrapper(dotNetSession_, fmeFeature_->getGeometry(), false); }
+    public void SetGeometry(IFMEOGeometry newGeometry)
+    {
+      fmeFeature_->setGeometry(FMEOGeometryBase.NativeGeometry(newGeometry, "SetGeometry"));
+      FMEOGeometryTools.ChangeGeometryOwnership(newGeometry, false);
+    }
 
     // Placeholder for the coordinate systems' issue.
     public void Reproject(string coordinateSystem) { throw new NotImplementedException(); }

@@ -1170,6 +1170,20 @@ namespace Safe.FMEObjects
         fmeLine.OwnsNative = ownsNative;
         return;
       }
+
+      FMEOOrientedArc fmeOrientedArc = dotNetSegment as FMEOOrientedArc;
+      if (fmeOrientedArc != null)
+      {
+        fmeOrientedArc.OwnsNative = ownsNative;
+        return;
+      }
+
+      FMEOClothoid fmeClothoid = dotNetSegment as FMEOClothoid;
+      if (fmeClothoid != null)
+      {
+        fmeClothoid.OwnsNative = ownsNative;
+        return;
+      }
     }
 
     /// <summary>
@@ -1648,50 +1662,122 @@ namespace Safe.FMEObjects
     }
 
     // Placeholders for the points, lines, arcs, clothoids, paths and the shared curve operations.
-    public IFMEOCurve AppendCurve(IFMEOCurve startCurve, IFMEOCurve endCurve) { throw new NotImplementedException(); }
-    public IFMEOCurve CloseCurve(IFMEOCurve curve) { throw new NotImplementedException(); }
-    public IFMEOLine ConvertToLine(IFMEOCurve curve) { throw new NotImplementedException(); }
-    public IFMEOArc CreateArcBy3Points(IFMEOPoint startPoint, IFMEOPoint midPoint, IFMEOPoint endPoint) { throw new NotImplementedException(); }
-    public IFMEOArc CreateArcByBulge(IFMEOPoint startPoint, IFMEOPoint endPoint, double bulgeAngle) { throw new NotImplementedException(); }
-    public IFMEOArc CreateArcByCenterPoint(IFMEOPoint centerPoint, double rotation, double primaryRadius, double secondaryRadius, double startAngle, double sweepAngle) { throw new NotImplementedException(); }
-    public IFMEOArc CreateArcByCenterPointSE(IFMEOPoint centerPoint, double rotation, double primaryRadius, double secondaryRadius, double startAngle, double sweepAngle, IFMEOPoint startPoint, IFMEOPoint endPoint) { throw new NotImplementedException(); }
-    public IFMEOArc CreateArcCopy(IFMEOArc arc) { throw new NotImplementedException(); }
-    public IFMEOCurve CreateCurveCopy(IFMEOCurve curve) { throw new NotImplementedException(); }
-    public IFMEOGeometry CreateGeometryCopy(IFMEOGeometry geometry) { throw new NotImplementedException(); }
-    public IFMEOLine CreateLine() { throw new NotImplementedException(); }
-    public IFMEOLine CreateLineCopy(IFMEOLine line) { throw new NotImplementedException(); }
-    public IFMEOLine CreateLineWithDimension(bool is3D) { throw new NotImplementedException(); }
-    public IFMEOLine CreateLineXY(UInt32 noOfPoints, double[] xCoords, double[] yCoords) { throw new NotImplementedException(); }
-    public IFMEOLine CreateLineXYZ(UInt32 noOfPoints, double[] xCoords, double[] yCoords, double[] zCoords) { throw new NotImplementedException(); }
-    public IFMEOPath CreatePath() { throw new NotImplementedException(); }
-    public IFMEOPath CreatePathCopy(IFMEOPath path) { throw new NotImplementedException(); }
-    public IFMEOPoint CreatePoint() { throw new NotImplementedException(); }
-    public IFMEOPoint CreatePointCopy(IFMEOPoint point) { throw new NotImplementedException(); }
-    public IFMEOPoint CreatePointXY(double x, double y) { throw new NotImplementedException(); }
-    public IFMEOPoint CreatePointXYZ(double x, double y, double z) { throw new NotImplementedException(); }
-    public IFMEOSegment CreateSegmentCopy(IFMEOSegment segment) { throw new NotImplementedException(); }
-    public void DestroyGeometry(IFMEOGeometry geometry) { throw new NotImplementedException(); }
-    public IFMEOCurve ExtendToCurve(IFMEOCurve startCurve, IFMEOCurve endCurve) { throw new NotImplementedException(); }
-    public IFMEOCurve ExtendToPoint(IFMEOCurve curve, IFMEOPoint point) { throw new NotImplementedException(); }
-    public IFMEOCurve ExtendToPointXY(IFMEOCurve curve, double x, double y) { throw new NotImplementedException(); }
-    public IFMEOCurve ExtendToPointXYZ(IFMEOCurve curve, double x, double y, double z) { throw new NotImplementedException(); }
-    public IFMEOGeometry Offset(IFMEOGeometry geometry, IFMEOPoint offsetPoint) { throw new NotImplementedException(); }
-    public IFMEOGeometry Rotate2D(IFMEOGeometry geometry, IFMEOPoint centerPoint, double angle) { throw new NotImplementedException(); }
-    public IFMEOGeometry Scale(IFMEOGeometry geometry, double xScale, double yScale, double zScale) { throw new NotImplementedException(); }
-    public IFMEOCurve RefineCurve(IFMEOCurve sourceCurve, UInt32 refinementOptions) { throw new NotImplementedException(); }
-    public IFMEOArc SetArcRotation(IFMEOArc arc, double rotation) { throw new NotImplementedException(); }
-    public IFMEOArc SetArcPrimaryRadius(IFMEOArc arc, double primaryRadius) { throw new NotImplementedException(); }
-    public IFMEOArc SetArcSecondaryRadius(IFMEOArc arc, double secondaryRadius) { throw new NotImplementedException(); }
-    public IFMEOArc SetArcSweepAngle(IFMEOArc arc, double sweepAngle) { throw new NotImplementedException(); }
-    public IFMEOCurve CloseCurve3D(IFMEOCurve curve, FMEOCloseCurve3D mode) { throw new NotImplementedException(); }
-    public IFMEOGeometry Force2D(IFMEOGeometry geometry) { throw new NotImplementedException(); }
-    public IFMEOGeometry MatrixTransform(IFMEOGeometry geometry, double m11, double m12, double m13, double m14, double m21, double m22, double m23, double m24, double m31, double m32, double m33, double m34) { throw new NotImplementedException(); }
-    public IFMEOArc CreateArcByRadius(IFMEOPoint startPoint, IFMEOPoint endPoint, double radius, bool counterClockwise) { throw new NotImplementedException(); }
-    public IFMEOOrientedArc CreateOrientedArcCopy(IFMEOOrientedArc orientedArc) { throw new NotImplementedException(); }
-    public IFMEOOrientedArc CreateOrientedArcWithMatrix(IFMEOArc arc, FMEOCoord3D startCoord, FMEOCoord3D endCoord, double[, ] matrix) { throw new NotImplementedException(); }
-    public IFMEOOrientedArc Create2DArcWithMatrix(IFMEOArc arc, FMEOCoord2D startCoord, FMEOCoord2D endCoord, double[, ] matrix) { throw new NotImplementedException(); }
-    public IFMEOClothoid CreateClothoidCopy(IFMEOClothoid clothoid) { throw new NotImplementedException(); }
-    public IFMEOClothoid CreateClothoid(IFMEOPoint startPoint, IFMEOPoint endPoint, double[, ] matrix, FMEOCoord3D localStartCoord, double localEndZ, double startDirection, double startCurvature, double endCurvature, double localLength) { throw new NotImplementedException(); }
+    public IFMEOCurve AppendCurve(IFMEOCurve startCurve, IFMEOCurve endCurve) { return Curve(fmeGeometryTools_->appendCurve(NativeCurve(startCurve, "AppendCurve"), NativeCurve(endCurve, "AppendCurve"))); }
+    public IFMEOCurve CloseCurve(IFMEOCurve curve) { return Curve(fmeGeometryTools_->closeCurve(NativeCurve(curve, "CloseCurve"))); }
+    public IFMEOLine ConvertToLine(IFMEOCurve curve) { return new FMEOLine(dotNetSession_, fmeGeometryTools_->convertToLine(NativeCurve(curve, "ConvertToLine")), true); }
+    public IFMEOArc CreateArcBy3Points(IFMEOPoint startPoint, IFMEOPoint midPoint, IFMEOPoint endPoint) { return Arc(fmeGeometryTools_->createArcBy3Points(FMEOGeometryBase.NativePoint(startPoint, "CreateArcBy3Points"), FMEOGeometryBase.NativePoint(midPoint, "CreateArcBy3Points"), FMEOGeometryBase.NativePoint(endPoint, "CreateArcBy3Points"))); }
+    public IFMEOArc CreateArcByBulge(IFMEOPoint startPoint, IFMEOPoint endPoint, double bulgeAngle) { return Arc(fmeGeometryTools_->createArcByBulge(FMEOGeometryBase.NativePoint(startPoint, "CreateArcByBulge"), FMEOGeometryBase.NativePoint(endPoint, "CreateArcByBulge"), bulgeAngle)); }
+    public IFMEOArc CreateArcByCenterPoint(IFMEOPoint centerPoint, double rotation, double primaryRadius, double secondaryRadius, double startAngle, double sweepAngle) { return Arc(fmeGeometryTools_->createArcByCenterPoint(FMEOGeometryBase.NativePoint(centerPoint, "CreateArcByCenterPoint"), rotation, primaryRadius, secondaryRadius, startAngle, sweepAngle, null, null)); }
+    public IFMEOArc CreateArcByCenterPointSE(IFMEOPoint centerPoint, double rotation, double primaryRadius, double secondaryRadius, double startAngle, double sweepAngle, IFMEOPoint startPoint, IFMEOPoint endPoint) { return Arc(fmeGeometryTools_->createArcByCenterPoint(FMEOGeometryBase.NativePoint(centerPoint, "CreateArcByCenterPointSE"), rotation, primaryRadius, secondaryRadius, startAngle, sweepAngle, FMEOGeometryBase.NativePoint(startPoint, "CreateArcByCenterPointSE"), FMEOGeometryBase.NativePoint(endPoint, "CreateArcByCenterPointSE"))); }
+    public IFMEOArc CreateArcCopy(IFMEOArc arc) { return (IFMEOArc)CreateGeometryCopy(arc, "CreateArcCopy"); }
+    public IFMEOCurve CreateCurveCopy(IFMEOCurve curve) { return (IFMEOCurve)CreateGeometryCopy(curve, "CreateCurveCopy"); }
+    public IFMEOGeometry CreateGeometryCopy(IFMEOGeometry geometry) { return CreateGeometryCopy(geometry, "CreateGeometryCopy"); }
+    public IFMEOLine CreateLine() { return CreateLineWithDimension(false); }
+    public IFMEOLine CreateLineCopy(IFMEOLine line) { return (IFMEOLine)CreateGeometryCopy(line, "CreateLineCopy"); }
+    public IFMEOLine CreateLineWithDimension(bool is3D) { return new FMEOLine(dotNetSession_, fmeGeometryTools_->createLine(is3D), true); }
+    public IFMEOLine CreateLineXY(UInt32 noOfPoints, double[] xCoords, double[] yCoords) { return Line(fmeGeometryTools_->createLineXYZ(noOfPoints, xCoords, yCoords, null)); }
+    public IFMEOLine CreateLineXYZ(UInt32 noOfPoints, double[] xCoords, double[] yCoords, double[] zCoords) { return Line(fmeGeometryTools_->createLineXYZ(noOfPoints, xCoords, yCoords, zCoords ?? new double[0])); }
+    public IFMEOPath CreatePath() { return new FMEOPath(dotNetSession_, fmeGeometryTools_->createPath(), true); }
+    public IFMEOPath CreatePathCopy(IFMEOPath path) { return (IFMEOPath)CreateGeometryCopy(path, "CreatePathCopy"); }
+    public IFMEOPoint CreatePoint() { return new FMEOPoint(dotNetSession_, fmeGeometryTools_->createPoint(0, 0, 0, false), true); }
+    public IFMEOPoint CreatePointCopy(IFMEOPoint point) { return (IFMEOPoint)CreateGeometryCopy(point, "CreatePointCopy"); }
+    public IFMEOPoint CreatePointXY(double x, double y) { return new FMEOPoint(dotNetSession_, fmeGeometryTools_->createPoint(x, y, 0, false), true); }
+    public IFMEOPoint CreatePointXYZ(double x, double y, double z) { return new FMEOPoint(dotNetSession_, fmeGeometryTools_->createPoint(x, y, z, true), true); }
+    public IFMEOSegment CreateSegmentCopy(IFMEOSegment segment) { return (IFMEOSegment)CreateGeometryCopy(segment, "CreateSegmentCopy"); }
+    public void DestroyGeometry(IFMEOGeometry geometry)
+    {
+      if (geometry == null)
+      {
+        throw new FMEOException(0, "DestroyGeometry()");
+      }
+      geometry.Dispose();
+    }
+    public IFMEOCurve ExtendToCurve(IFMEOCurve startCurve, IFMEOCurve endCurve) { return Curve(fmeGeometryTools_->extendToCurve(NativeCurve(startCurve, "ExtendToCurve"), NativeCurve(endCurve, "ExtendToCurve"))); }
+    public IFMEOCurve ExtendToPoint(IFMEOCurve curve, IFMEOPoint point)
+    {
+      fme.v1_1.IPoint* p = FMEOGeometryBase.NativePoint(point, "ExtendToPoint");
+      return Curve(fmeGeometryTools_->extendToPoint(NativeCurve(curve, "ExtendToPoint"), p->getX(), p->getY(), p->getZ(), point.Is3D()));
+    }
+    public IFMEOCurve ExtendToPointXY(IFMEOCurve curve, double x, double y) { return Curve(fmeGeometryTools_->extendToPoint(NativeCurve(curve, "ExtendToPointXY"), x, y, 0, false)); }
+    public IFMEOCurve ExtendToPointXYZ(IFMEOCurve curve, double x, double y, double z) { return Curve(fmeGeometryTools_->extendToPoint(NativeCurve(curve, "ExtendToPointXYZ"), x, y, z, true)); }
+    public IFMEOGeometry Offset(IFMEOGeometry geometry, IFMEOPoint offsetPoint)
+    {
+      fme.v1_1.IPoint* by = FMEOGeometryBase.NativePoint(offsetPoint, "Offset");
+      return CreateGeometryWrapper(dotNetSession_, fmeGeometryTools_->offset(FMEOGeometryBase.NativeGeometry(geometry, "Offset"), by), true);
+    }
+    public IFMEOGeometry Rotate2D(IFMEOGeometry geometry, IFMEOPoint centerPoint, double angle)
+    {
+      fme.v1_1.IPoint* center = FMEOGeometryBase.NativePoint(centerPoint, "Rotate2D");
+      return CreateGeometryWrapper(dotNetSession_, fmeGeometryTools_->rotate2D(FMEOGeometryBase.NativeGeometry(geometry, "Rotate2D"), center, angle), true);
+    }
+    public IFMEOGeometry Scale(IFMEOGeometry geometry, double xScale, double yScale, double zScale) { return CreateGeometryWrapper(dotNetSession_, fmeGeometryTools_->scale(FMEOGeometryBase.NativeGeometry(geometry, "Scale"), xScale, yScale, zScale), true); }
+    public IFMEOCurve RefineCurve(IFMEOCurve sourceCurve, UInt32 refinementOptions) { return Curve(fmeGeometryTools_->refineCurve(NativeCurve(sourceCurve, "RefineCurve"), refinementOptions)); }
+    public IFMEOArc SetArcRotation(IFMEOArc arc, double rotation)
+    {
+      IFMEOArc copy = CreateArcCopy(arc);
+      copy.SetRotation(rotation);
+      return copy;
+    }
+    public IFMEOArc SetArcPrimaryRadius(IFMEOArc arc, double primaryRadius)
+    {
+      IFMEOArc copy = CreateArcCopy(arc);
+      copy.SetPrimaryRadius(primaryRadius);
+      return copy;
+    }
+    public IFMEOArc SetArcSecondaryRadius(IFMEOArc arc, double secondaryRadius)
+    {
+      IFMEOArc copy = CreateArcCopy(arc);
+      copy.SetSecondaryRadius(secondaryRadius);
+      return copy;
+    }
+    public IFMEOArc SetArcSweepAngle(IFMEOArc arc, double sweepAngle)
+    {
+      IFMEOArc copy = CreateArcCopy(arc);
+      copy.SetSweepAngle(sweepAngle);
+      return copy;
+    }
+    public IFMEOCurve CloseCurve3D(IFMEOCurve curve, FMEOCloseCurve3D mode) { return Curve(fmeGeometryTools_->closeCurve3D(NativeCurve(curve, "CloseCurve3D"), (int)mode)); }
+    public IFMEOGeometry Force2D(IFMEOGeometry geometry) { return CreateGeometryWrapper(dotNetSession_, fmeGeometryTools_->force2D(FMEOGeometryBase.NativeGeometry(geometry, "Force2D")), true); }
+    public IFMEOGeometry MatrixTransform(IFMEOGeometry geometry, double m11, double m12, double m13, double m14, double m21, double m22, double m23, double m24, double m31, double m32, double m33, double m34)
+    {
+      double[] m = { m11, m12, m13, m14, m21, m22, m23, m24, m31, m32, m33, m34 };
+      return CreateGeometryWrapper(dotNetSession_, fmeGeometryTools_->matrixTransform(FMEOGeometryBase.NativeGeometry(geometry, "MatrixTransform"), m), true);
+    }
+    public IFMEOArc CreateArcByRadius(IFMEOPoint startPoint, IFMEOPoint endPoint, double radius, bool counterClockwise) { return Arc(fmeGeometryTools_->createArcByRadius(FMEOGeometryBase.NativePoint(startPoint, "CreateArcByRadius"), FMEOGeometryBase.NativePoint(endPoint, "CreateArcByRadius"), radius, counterClockwise)); }
+    public IFMEOOrientedArc CreateOrientedArcCopy(IFMEOOrientedArc orientedArc) { return (IFMEOOrientedArc)CreateGeometryCopy(orientedArc, "CreateOrientedArcCopy"); }
+    public IFMEOOrientedArc CreateOrientedArcWithMatrix(IFMEOArc arc, FMEOCoord3D startCoord, FMEOCoord3D endCoord, double[, ] matrix) { return OrientedArc(arc, new[] { startCoord.X, startCoord.Y, startCoord.Z }, new[] { endCoord.X, endCoord.Y, endCoord.Z }, matrix, true, "CreateOrientedArcWithMatrix"); }
+    public IFMEOOrientedArc Create2DArcWithMatrix(IFMEOArc arc, FMEOCoord2D startCoord, FMEOCoord2D endCoord, double[, ] matrix) { return OrientedArc(arc, new[] { startCoord.X, startCoord.Y, 0 }, new[] { endCoord.X, endCoord.Y, 0 }, matrix, false, "Create2DArcWithMatrix"); }
+    public IFMEOClothoid CreateClothoidCopy(IFMEOClothoid clothoid) { return (IFMEOClothoid)CreateGeometryCopy(clothoid, "CreateClothoidCopy"); }
+    public IFMEOClothoid CreateClothoid(IFMEOPoint startPoint, IFMEOPoint endPoint, double[, ] matrix, FMEOCoord3D localStartCoord, double localEndZ, double startDirection, double startCurvature, double endCurvature, double localLength)
+    {
+      return (IFMEOClothoid)Curve((fme.v1_1.ICurve*)fmeGeometryTools_->createClothoid(FMEOGeometryBase.NativePoint(startPoint, "CreateClothoid"), FMEOGeometryBase.NativePoint(endPoint, "CreateClothoid"), matrix,
+        new[] { localStartCoord.X, localStartCoord.Y, localStartCoord.Z }, localEndZ, startDirection, startCurvature, endCurvature, localLength));
+    }
+
+    private static fme.v1_1.ICurve* NativeCurve(IFMEOCurve curve, string method) { return (fme.v1_1.ICurve*)FMEOGeometryBase.NativeGeometry(curve, method); }
+
+    private IFMEOGeometry CreateGeometryCopy(IFMEOGeometry geometry, string method) { return CreateGeometryWrapper(dotNetSession_, fmeGeometryTools_->createGeometryCopy(FMEOGeometryBase.NativeGeometry(geometry, method)), true); }
+
+    /// <summary>
+    /// Wraps a new native curve, or throws the native error when there is none.
+    /// </summary>
+    private IFMEOCurve Curve(fme.v1_1.ICurve* curve)
+    {
+      if (curve == null)
+      {
+        throw dotNetSession_.NativeError();
+      }
+      return (IFMEOCurve)CreateGeometryWrapper(dotNetSession_, (fme.v1_1.IGeometry*)curve, true);
+    }
+
+    private IFMEOLine Line(fme.v1_1.ILine* line) { return (IFMEOLine)Curve((fme.v1_1.ICurve*)line); }
+
+    private IFMEOArc Arc(fme.v1_1.IArc* arc) { return (IFMEOArc)Curve((fme.v1_1.ICurve*)arc); }
+
+    private IFMEOOrientedArc OrientedArc(IFMEOArc arc, double[] start, double[] end, double[, ] matrix, bool is3D, string method)
+    {
+      return (IFMEOOrientedArc)Curve((fme.v1_1.ICurve*)fmeGeometryTools_->createOrientedArcWithMatrix((fme.v1_1.IArc*)NativeCurve(arc, method), start, end, matrix, is3D));
+    }
 
     // Placeholders for the areas, donuts, ellipses, text, null, aggregates, the multi kinds and the XML pair.
     public IFMEOArc CloseArcAsEllipse(IFMEOArc arc) { throw new NotImplementedException(); }

@@ -1,7 +1,9 @@
 // Stand-in for the native engine's geometry: what every kind keeps (name, attributes, measures, dimension) and the plain math they share.
 using System;
 using System.Collections.Generic;
+using System.Collections.Specialized;
 using System.Linq;
+using System.Text.RegularExpressions;
 
 namespace fme.v1_1
 {
@@ -13,6 +15,96 @@ namespace fme.v1_1
     /// The kind's FMEOGeometryClass number (the wrapping factory switches on it).
     /// </summary>
     public int getGeometryClass() { return S.GeometryClass; }
+    public int getClassicType() { return S.ClassicType; }
+    public bool bounds(IPoint* min, IPoint* max)
+    {
+      double[] b = S.Bounds();
+      if (b == null)
+        return Native.Fail("The geometry has no coordinates");
+      Native.State<PointState>(min).Set(new[] { b[0], b[2], b[4] }, S.Is3D());
+      Native.State<PointState>(max).Set(new[] { b[1], b[3], b[5] }, S.Is3D());
+      return true;
+    }
+    public bool boundingBox(out double[] box) { bool ok = boundingCube(out box); box = ok ? box.Take(4).ToArray() : null; return ok; }
+    public bool boundingCube(out double[] cube) { cube = S.Bounds(); return cube != null || Native.Fail("The geometry has no coordinates"); }
+    public bool is3D() { return S.Is3D(); }
+    public void force2D() { S.SetDimension(false, 0); }
+    public void force3D(double z) { S.SetDimension(true, z); }
+    public double getArea() { return S.Area(); }
+    public bool isCollection() { return S.ClassicType == 512; }
+
+    /// <summary>
+    /// Transforms in place; a 2D geometry stays 2D.
+    /// </summary>
+    public void matrixTransform(double[] m)
+    {
+      bool dim3 = S.Is3D();
+      S.Transform(m);
+      if (!dim3)
+        S.SetDimension(false, 0);
+    }
+    public void offset(IPoint* by) { double[] p = Native.State<PointState>(by).P; matrixTransform(GeometryState.OffsetMatrix(p[0], p[1], p[2])); }
+    public void scale(double x, double y, double z) { matrixTransform(GeometryState.ScaleMatrix(x, y, z)); }
+    public void rotate2D(IPoint* center, double degrees) { double[] c = Native.State<PointState>(center).P; matrixTransform(GeometryState.RotateMatrix(c[0], c[1], degrees)); }
+
+    public void getMeasureNames(StringCollection names) { names.AddRange(S.MeasureNames().Where(n => n != "").ToArray()); }
+    public void clearMeasures() { foreach (GeometryState g in S.Tree()) g.Measures.Clear(); }
+    public bool hasMeasures() { return S.MeasureNames().Any(); }
+    public bool measureExists(string name) { return S.MeasureNames().Contains(name); }
+    public void removeMeasure(string name) { foreach (GeometryState g in S.Tree()) g.Measures.Remove(name); }
+
+    public bool hasName() { return S.Name != null; }
+    public string getName(string encoding) { return S.Name ?? ""; }
+    public void setName(string name, string encoding) { S.Name = name; S.NameEncoding = encoding; }
+    public void deleteName() { setName(null, null); }
+    public string getNameEncoding() { return S.NameEncoding ?? ""; }
+    public void copyNameFromGeometry(IGeometry* source) { GeometryState g = Native.State<GeometryState>(source); setName(g.Name, g.NameEncoding); }
+
+    public void getAttributeNames(StringCollection names) { names.AddRange(S.Attributes.Names().ToArray()); }
+    public void removeAttributes(string regExp) { S.Attributes.Values.RemoveAll(v => Regex.IsMatch(v.Name, regExp ?? "")); }
+    public void copyAttributesFromGeometry(IGeometry* source, bool overwrite, string regExp, string prefix) { Native.State<GeometryState>(source).Attributes.CopyTo(S.Attributes, overwrite, regExp, prefix); }
+    public void copyAttributesFromFeature(IFeature* source, bool overwrite, string regExp, string prefix) { Native.State<FeatureState>(source).Attributes.CopyTo(S.Attributes, overwrite, regExp, prefix); }
+    public void copyAttributesToFeature(IFeature* dest, bool overwrite, string regExp, string prefix) { S.Attributes.CopyTo(Native.State<FeatureState>(dest).Attributes, overwrite, regExp, prefix); }
+    public void copyAttributeListFromFeature(IFeature* source, bool overwrite, StringCollection names, string prefix)
+    {
+      copyAttributesFromFeature(source, overwrite, "^(" + string.Join("|", names.Cast<string>().Select(Regex.Escape)) + ")$", prefix);
+    }
+
+    /// <summary>
+    /// Whether the geometry has the attribute.
+    /// </summary>
+    public bool getAttribute(string name) { return S.Attributes.Find(name) != null; }
+    public bool getAttributeAs(string name, int type, out object value) { return S.Attributes.Get(name, type, out value); }
+    public void setAttribute(string name, int type, object value, string encoding) { S.Attributes.Set(name, type, value, encoding); }
+    public int getAttributeType(string name) { AttributeValue a = S.Attributes.Find(name); return a == null ? 0 : a.Type; }
+    public void getAttributeNullMissingAndType(string name, out bool isNull, out bool isMissing, out int type)
+    {
+      AttributeValue a = S.Attributes.Find(name);
+      isMissing = a == null;
+      isNull = a != null && a.IsNull;
+      type = a == null ? 0 : a.Type;
+    }
+    public bool getAttributeEncoding(string name, out string encoding)
+    {
+      AttributeValue a = S.Attributes.Find(name);
+      encoding = a == null ? null : a.Encoding ?? "";
+      return a != null || Native.Fail("Attribute '" + name + "' is missing");
+    }
+  }
+
+  /// <summary>
+  /// A feature's geometry: the feature keeps the state it is given and hands out its one address.
+  /// </summary>
+  internal unsafe partial struct IFeature
+  {
+    public IGeometry* getGeometry() { return Native.Create<IGeometry>(S.Geometry); }
+    public void setGeometry(IGeometry* geometry) { S.Geometry = Native.State<GeometryState>(geometry); }
+    public IGeometry* removeGeometry()
+    {
+      GeometryState geometry = S.Geometry;
+      S.Geometry = new NullState();
+      return Native.Create<IGeometry>(geometry);
+    }
   }
 
   /// <summary>
@@ -68,6 +160,19 @@ namespace fme.v1_1
         child.Transform(m);
     }
 
+    /// <summary>
+    /// This geometry and every one it is made of, at any depth.
+    /// </summary>
+    internal IEnumerable<GeometryState> Tree()
+    {
+      return new[] { this }.Concat(Children().SelectMany(c => c.Tree()));
+    }
+
+    internal IEnumerable<string> MeasureNames()
+    {
+      return Tree().SelectMany(g => g.Measures.Keys).Distinct();
+    }
+
     internal virtual bool Is3D()
     {
       return Dim3 || Children().Any(c => c.Is3D());
@@ -110,6 +215,23 @@ namespace fme.v1_1
       c[0] = m[0] * x + m[1] * y + m[2] * z + m[3];
       c[1] = m[4] * x + m[5] * y + m[6] * z + m[7];
       c[2] = m[8] * x + m[9] * y + m[10] * z + m[11];
+    }
+
+    internal static bool Same(double[] a, double[] b, bool checkZ)
+    {
+      return a[0] == b[0] && a[1] == b[1] && (!checkZ || a[2] == b[2]);
+    }
+
+    /// <summary>
+    /// The matrix that applies b, then a.
+    /// </summary>
+    internal static double[] Compose(double[] a, double[] b)
+    {
+      double[] m = new double[12];
+      for (int i = 0; i < 3; i++)
+        for (int j = 0; j < 4; j++)
+          m[4 * i + j] = a[4 * i] * b[j] + a[4 * i + 1] * b[4 + j] + a[4 * i + 2] * b[8 + j] + (j == 3 ? a[4 * i + 3] : 0);
+      return m;
     }
 
     internal static double[] OffsetMatrix(double dx, double dy, double dz)
