@@ -74,19 +74,90 @@ namespace Safe.FMEObjects
       fmeDialog_ = fmeDialog;
     }
 
-    public bool SourcePrompt(string defaultSourceFormat, string defaultSourceDataset, FMEOFormatInfo sourceInfo, StringCollection userDirectives) { throw new NotImplementedException(); }
-    public bool DestinationPrompt(string defaultDestinationFormat, string defaultDestinationDataset, FMEOFormatInfo destinationInfo, StringCollection userDirectives) { throw new NotImplementedException(); }
-    public void About(string applicationName) { throw new NotImplementedException(); }
-    public bool Generate(FMEOGenerateInfo generateInfo) { throw new NotImplementedException(); }
-    public string GuessFormat(string fileName) { throw new NotImplementedException(); }
-    public string CoordinateSystemPrompt(string coordinateSystemName) { throw new NotImplementedException(); }
-    public bool ParameterPrompt(string fileName) { throw new NotImplementedException(); }
-    public bool XlatePrompt(string defaultSourceFormat, string defaultSourceDataset, string defaultDestinationFormat, string defaultDestinationDataset, FMEOFormatInfo sourceInfo, StringCollection sourceUserDirectives, FMEOFormatInfo destinationInfo, StringCollection destinationUserDirectives) { throw new NotImplementedException(); }
-    public bool GetAvailableFormats(StringCollection availableFormats) { throw new NotImplementedException(); }
-    public bool GetFormatInfo(string format, StringCollection formatInfo) { throw new NotImplementedException(); }
-    public bool GetFormatInfoEx(string format, StringCollection formatInfo) { throw new NotImplementedException(); }
-    public bool SetParentWindow(IntPtr parentHandle) { throw new NotImplementedException(); }
-    public bool FeatTypeProperties(string format, bool source, IFMEOFeature schemaFeature) { throw new NotImplementedException(); }
+    public bool SourcePrompt(string defaultSourceFormat, string defaultSourceDataset, FMEOFormatInfo sourceInfo, StringCollection userDirectives)
+    {
+      return Prompt(defaultSourceFormat, defaultSourceDataset, sourceInfo, userDirectives);
+    }
+
+    public bool DestinationPrompt(string defaultDestinationFormat, string defaultDestinationDataset, FMEOFormatInfo destinationInfo, StringCollection userDirectives)
+    {
+      return Prompt(defaultDestinationFormat, defaultDestinationDataset, destinationInfo, userDirectives);
+    }
+
+    public void About(string applicationName)
+    {
+      fmeDialog_->about(applicationName);
+    }
+
+    public bool Generate(FMEOGenerateInfo generateInfo)
+    {
+      return fmeDialog_->generate(generateInfo.ParameterFileName, generateInfo.WorkspaceFileName);
+    }
+
+    public string GuessFormat(string fileName)
+    {
+      return fmeDialog_->guessFormat(fileName);
+    }
+
+    public string CoordinateSystemPrompt(string coordinateSystemName)
+    {
+      return fmeDialog_->coordinateSystemPrompt(coordinateSystemName);
+    }
+
+    public bool ParameterPrompt(string fileName)
+    {
+      return fmeDialog_->parameterPrompt(fileName);
+    }
+
+    public bool XlatePrompt(string defaultSourceFormat, string defaultSourceDataset, string defaultDestinationFormat, string defaultDestinationDataset, FMEOFormatInfo sourceInfo, StringCollection sourceUserDirectives, FMEOFormatInfo destinationInfo, StringCollection destinationUserDirectives)
+    {
+      return Prompt(defaultSourceFormat, defaultSourceDataset, sourceInfo, sourceUserDirectives)
+        && Prompt(defaultDestinationFormat, defaultDestinationDataset, destinationInfo, destinationUserDirectives);
+    }
+
+    public bool GetAvailableFormats(StringCollection availableFormats)
+    {
+      return fmeDialog_->getAvailableFormats(availableFormats);
+    }
+
+    public bool GetFormatInfo(string format, StringCollection formatInfo)
+    {
+      return fmeDialog_->getFormatInfo(format, false, formatInfo);
+    }
+
+    public bool GetFormatInfoEx(string format, StringCollection formatInfo)
+    {
+      return fmeDialog_->getFormatInfo(format, true, formatInfo);
+    }
+
+    public bool SetParentWindow(IntPtr parentHandle)
+    {
+      return fmeDialog_->setParentWindow(parentHandle);
+    }
+
+    public bool FeatTypeProperties(string format, bool source, IFMEOFeature schemaFeature)
+    {
+      if (schemaFeature == null)
+      {
+        throw new FMEOException(0, "FeatTypeProperties()");
+      }
+      return fmeDialog_->featTypeProperties(format, source, ((FMEOFeature)schemaFeature).NativeFMEFeature);
+    }
+
+    /// <summary>
+    /// A format and dataset prompt: fills the format info with the choice.
+    /// </summary>
+    private bool Prompt(string defaultFormat, string defaultDataset, FMEOFormatInfo info, StringCollection userDirectives)
+    {
+      string format, dataset;
+      if (!fmeDialog_->prompt(defaultFormat, defaultDataset, userDirectives, out format, out dataset))
+      {
+        return false;
+      }
+      info.Format = format;
+      info.Dataset = dataset;
+      return true;
+    }
 
     private void dispose()
     {

@@ -89,16 +89,95 @@ namespace Safe.FMEObjects
       fmeReader_ = fmeReader;
     }
 
-    public void Open(string datasetName, StringCollection parameters) { throw new NotImplementedException(); }
-    public void Abort() { throw new NotImplementedException(); }
-    public void Close() { throw new NotImplementedException(); }
-    public void FlushCachedGeometries() { throw new NotImplementedException(); }
-    public bool Read(IFMEOFeature feature) { throw new NotImplementedException(); }
-    public bool ReadSchema(IFMEOFeature schemaFeature) { throw new NotImplementedException(); }
-    public void SetConstraints(IFMEOFeature feature) { throw new NotImplementedException(); }
-    public bool GetProperties(string property, StringCollection values) { throw new NotImplementedException(); }
-    public void SetSchema(IFMEOFeature feature) { throw new NotImplementedException(); }
-    public void SetCachingCallback(FMEO_ReaderCallbackFunc func, int frequency) { throw new NotImplementedException(); }
+    public void Open(string datasetName, StringCollection parameters)
+    {
+      if (!fmeReader_->open(datasetName, parameters))
+      {
+        throw dotNetSession_.NativeError();
+      }
+    }
+
+    public void Abort()
+    {
+      fmeReader_->abort();
+    }
+
+    public void Close()
+    {
+      fmeReader_->close();
+    }
+
+    public void FlushCachedGeometries()
+    {
+      fmeReader_->flushCachedGeometries();
+    }
+
+    public bool Read(IFMEOFeature feature)
+    {
+      if (feature == null)
+      {
+        throw new FMEOException(0, "Read()");
+      }
+      return fmeReader_->read(((FMEOFeature)feature).NativeFMEFeature);
+    }
+
+    public bool ReadSchema(IFMEOFeature schemaFeature)
+    {
+      if (schemaFeature == null)
+      {
+        throw new FMEOException(0, "ReadSchema()");
+      }
+      return fmeReader_->readSchema(((FMEOFeature)schemaFeature).NativeFMEFeature);
+    }
+
+    public void SetConstraints(IFMEOFeature feature)
+    {
+      if (feature == null)
+      {
+        throw new FMEOException(0, "SetConstraints()");
+      }
+      if (!fmeReader_->setConstraints(((FMEOFeature)feature).NativeFMEFeature))
+      {
+        throw dotNetSession_.NativeError();
+      }
+    }
+
+    public bool GetProperties(string property, StringCollection values)
+    {
+      return fmeReader_->getProperties(property, values);
+    }
+
+    public void SetSchema(IFMEOFeature feature)
+    {
+      if (feature == null)
+      {
+        throw new FMEOException(0, "SetSchema()");
+      }
+      if (!fmeReader_->setSchema(((FMEOFeature)feature).NativeFMEFeature))
+      {
+        throw dotNetSession_.NativeError();
+      }
+    }
+
+    public void SetCachingCallback(FMEO_ReaderCallbackFunc func, int frequency)
+    {
+      dotNetCallBack_ = func;
+      fmeReader_->setCachingCallback(frequency);
+    }
+
+    /// <summary>
+    /// Appends each schema feature still to be read to the vector (the session's and the
+    /// writer's schema features come through a reader).
+    /// </summary>
+    internal void AppendSchemaFeatures(IFMEOFeatureVector schemaFeatures)
+    {
+      IFMEOFeature feature;
+      while (ReadSchema(feature = dotNetSession_.CreateFeature()))
+      {
+        schemaFeatures.Append(feature);
+      }
+      feature.Dispose();
+    }
 
     private void dispose()
     {

@@ -257,17 +257,29 @@ internal sealed unsafe partial class FMEOSession
 
   public void GetSchemaFeatures(StringCollection macros, string prefix, string schemaFile, IFMEOFeatureVector schemaFeatures)
     {
-    throw new NotImplementedException();
+    if (schemaFeatures == null)
+      {
+      throw new FMEOException(0, "GetSchemaFeatures()");
+      }
+    fme.v1_1.IUniversalReader* nativeReader = fmeSession_->schemaReader(macros, prefix, schemaFile);
+    if (nativeReader == null)
+      {
+      throw NativeError();
+      }
+    using (FMEOReader reader = new FMEOReader(this, nativeReader))
+      {
+      reader.AppendSchemaFeatures(schemaFeatures);
+      }
     }
 
   public void GetProperties(string propertyCategory, StringCollection properties)
     {
-    throw new NotImplementedException();
+    fmeSession_->getProperties(propertyCategory, properties);
     }
 
   public string GuessFormat(string filename)
     {
-    throw new NotImplementedException();
+    return fmeSession_->guessFormat(filename);
     }
 
   private void RemoveRef(Hashtable table, object wrapper)

@@ -75,15 +75,71 @@ namespace Safe.FMEObjects
       fmeWriter_ = fmeWriter;
     }
 
-    public void Open(string datasetName, StringCollection parameters) { throw new NotImplementedException(); }
-    public void Abort() { throw new NotImplementedException(); }
-    public void Close() { throw new NotImplementedException(); }
-    public void Write(IFMEOFeature feature) { throw new NotImplementedException(); }
-    public void AddSchema(IFMEOFeature schemaFeature) { throw new NotImplementedException(); }
-    public void StartTransaction() { throw new NotImplementedException(); }
-    public void CommitTransaction() { throw new NotImplementedException(); }
-    public void RollbackTransaction() { throw new NotImplementedException(); }
-    public void GetSchemaFeatures(IFMEOFeatureVector schemaFeatures) { throw new NotImplementedException(); }
+    public void Open(string datasetName, StringCollection parameters)
+    {
+      if (!fmeWriter_->open(datasetName, parameters))
+      {
+        throw dotNetSession_.NativeError();
+      }
+    }
+
+    public void Abort()
+    {
+      fmeWriter_->abort();
+    }
+
+    public void Close()
+    {
+      fmeWriter_->close();
+    }
+
+    public void Write(IFMEOFeature feature)
+    {
+      if (feature == null)
+      {
+        throw new FMEOException(0, "Write()");
+      }
+      if (!fmeWriter_->write(((FMEOFeature)feature).NativeFMEFeature))
+      {
+        throw dotNetSession_.NativeError();
+      }
+    }
+
+    public void AddSchema(IFMEOFeature schemaFeature)
+    {
+      if (schemaFeature == null)
+      {
+        throw new FMEOException(0, "AddSchema()");
+      }
+      fmeWriter_->addSchema(((FMEOFeature)schemaFeature).NativeFMEFeature);
+    }
+
+    public void StartTransaction()
+    {
+      fmeWriter_->startTransaction();
+    }
+
+    public void CommitTransaction()
+    {
+      fmeWriter_->commitTransaction();
+    }
+
+    public void RollbackTransaction()
+    {
+      fmeWriter_->rollbackTransaction();
+    }
+
+    public void GetSchemaFeatures(IFMEOFeatureVector schemaFeatures)
+    {
+      if (schemaFeatures == null)
+      {
+        throw new FMEOException(0, "GetSchemaFeatures()");
+      }
+      using (FMEOReader reader = new FMEOReader(dotNetSession_, fmeWriter_->schemaReader()))
+      {
+        reader.AppendSchemaFeatures(schemaFeatures);
+      }
+    }
 
     private void dispose()
     {

@@ -56,12 +56,12 @@ namespace fme.v1_1
 
     public IUniversalReader* createReader(string format, bool cache, StringCollection directives)
     {
-      return Native.Create<IUniversalReader>(new ReaderState(format, cache, directives));
+      return CsvFormat.Check(format) ? Native.Create<IUniversalReader>(new ReaderState(format, cache, directives)) : null;
     }
 
     public IUniversalWriter* createWriter(string format, StringCollection directives)
     {
-      return Native.Create<IUniversalWriter>(new WriterState(format, directives));
+      return CsvFormat.Check(format) ? Native.Create<IUniversalWriter>(new WriterState(format, directives)) : null;
     }
 
     public IFeatureVector* createFeatureVector() { return Native.Create<IFeatureVector>(new FeatureVectorState()); }
