@@ -7,7 +7,7 @@ namespace Safe.FMEObjects
   /// A concrete implementation of IFMEOLogFile.  All interaction with the
   /// native I* object is contained within this class.
   /// </summary>
-  internal sealed class FMEOLogFile : IFMEOLogFile
+  internal sealed unsafe class FMEOLogFile : IFMEOLogFile
   {
     #region Accessors and Mutators (Internal)--------------------------------------
     
@@ -91,18 +91,34 @@ namespace Safe.FMEObjects
       fmeLogFile_ = fmeLogFile;
     }
 
-    public string FileName { get { throw new NotImplementedException(); } }
-    public void LogMessage(int messageNumber, FMEOMessageLevel severity) { throw new NotImplementedException(); }
-    public void LogMessage(int messageNumber, StringCollection messageParameters, FMEOMessageLevel severity) { throw new NotImplementedException(); }
-    public void LogFeature(IFMEOFeature feature, FMEOMessageLevel severity, int maxCoordinates) { throw new NotImplementedException(); }
-    public void LogMessageString(string message, FMEOMessageLevel severity) { throw new NotImplementedException(); }
-    public void ActivityMessage(string message) { throw new NotImplementedException(); }
-    public void SetFileName(string fileName, bool append) { throw new NotImplementedException(); }
-    public void HoldMessages(bool holdMessages) { throw new NotImplementedException(); }
-    public void GetHeldMessages(StringCollection messages) { throw new NotImplementedException(); }
-    public bool allowDuplicateMessages { get { throw new NotImplementedException(); } set { throw new NotImplementedException(); } }
-    public void Silent(bool silent) { throw new NotImplementedException(); }
-    public string GetMessage(int messageNumber, StringCollection messageParameters) { throw new NotImplementedException(); }
-    public void SetCallBack(FMEO_LogCallbackFunc func) { throw new NotImplementedException(); }
+    public string FileName { get { return fmeLogFile_->fileName(); } }
+    public void LogMessage(int messageNumber, FMEOMessageLevel severity) { LogMessage(messageNumber, null, severity); }
+    public void LogMessage(int messageNumber, StringCollection messageParameters, FMEOMessageLevel severity) { fmeLogFile_->logMessage(messageNumber, messageParameters, (fme.v1_1.MsgLevel)severity); }
+
+    public void LogFeature(IFMEOFeature feature, FMEOMessageLevel severity, int maxCoordinates)
+    {
+      fmeLogFile_->logFeature(FMEOPipeline.NativeOf(feature, "LogFeature()"), (fme.v1_1.MsgLevel)severity, maxCoordinates);
+    }
+
+    public void LogMessageString(string message, FMEOMessageLevel severity) { fmeLogFile_->logMessageString(message, (fme.v1_1.MsgLevel)severity); }
+    public void ActivityMessage(string message) { LogMessageString(message, FMEOMessageLevel.StatusReport); }
+
+    public void SetFileName(string fileName, bool append)
+    {
+      if (!fmeLogFile_->setFileName(fileName, append))
+        throw dotNetSession_.NativeError();
+    }
+
+    public void HoldMessages(bool holdMessages) { fmeLogFile_->holdMessages(holdMessages); }
+    public void GetHeldMessages(StringCollection messages) { fmeLogFile_->getHeldMessages(messages); }
+    public bool allowDuplicateMessages { get { return fmeLogFile_->allowDuplicateMessages(); } set { fmeLogFile_->setAllowDuplicateMessages(value); } }
+    public void Silent(bool silent) { fmeLogFile_->silent(silent); }
+    public string GetMessage(int messageNumber, StringCollection messageParameters) { return fmeLogFile_->getMessage(messageNumber, messageParameters); }
+
+    public void SetCallBack(FMEO_LogCallbackFunc func)
+    {
+      dotNetCallBack_ = func;
+      fmeLogFile_->setCallBack(func != null);
+    }
   }
 }

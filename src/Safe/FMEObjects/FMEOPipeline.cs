@@ -90,13 +90,29 @@ namespace Safe.FMEObjects
 
   internal sealed unsafe partial class FMEOPipeline
   {
-    public void ConfigureFunction(StringCollection functionConfiguration) { throw new NotImplementedException(); }
-    public void AddFactory(string factoryDefinition, string delimeter) { throw new NotImplementedException(); }
-    public void AddFactory(StringCollection factoryDefinition) { throw new NotImplementedException(); }
-    public void AddFactories(string factoryDefinitionFile) { throw new NotImplementedException(); }
-    public void ProcessFeature(IFMEOFeature feature) { throw new NotImplementedException(); }
-    public bool GetOutputFeature(IFMEOFeature feature) { throw new NotImplementedException(); }
-    public void AllDone() { throw new NotImplementedException(); }
+    public void ConfigureFunction(StringCollection functionConfiguration) { fmePipeline_->configureFunction(functionConfiguration); }
+    public void AddFactory(string factoryDefinition, string delimeter) { Check(fmePipeline_->addFactory(factoryDefinition, delimeter)); }
+    public void AddFactory(StringCollection factoryDefinition) { Check(fmePipeline_->addFactory(factoryDefinition)); }
+    public void AddFactories(string factoryDefinitionFile) { Check(fmePipeline_->addFactories(factoryDefinitionFile)); }
+    public void ProcessFeature(IFMEOFeature feature) { Check(fmePipeline_->processFeature(NativeOf(feature, "ProcessFeature()"))); }
+    public bool GetOutputFeature(IFMEOFeature feature) { return fmePipeline_->getOutputFeature(NativeOf(feature, "GetOutputFeature()")); }
+    public void AllDone() { fmePipeline_->allDone(); }
+
+    private void Check(bool succeeded)
+    {
+      if (!succeeded)
+        throw dotNetSession_.NativeError();
+    }
+
+    /// <summary>
+    /// The native feature of a feature handed in; null throws for the method named.
+    /// </summary>
+    internal static fme.v1_1.IFeature* NativeOf(IFMEOFeature feature, string method)
+    {
+      if (feature == null)
+        throw new FMEOException(0, method);
+      return ((FMEOFeature)feature).NativeFMEFeature;
+    }
 
     private void dispose()
     {

@@ -77,20 +77,30 @@ namespace Safe.FMEObjects
       fmeRectangle_ = fmeRectangle;
     }
 
-    public double MinX { get { throw new NotImplementedException(); } set { throw new NotImplementedException(); } }
-    public double MinY { get { throw new NotImplementedException(); } set { throw new NotImplementedException(); } }
-    public double MaxX { get { throw new NotImplementedException(); } set { throw new NotImplementedException(); } }
-    public double MaxY { get { throw new NotImplementedException(); } set { throw new NotImplementedException(); } }
-    public double Area { get { throw new NotImplementedException(); } }
-    public bool Intersects(IFMEORectangle rectangle) { throw new NotImplementedException(); }
-    public bool Contains(IFMEORectangle rectangle) { throw new NotImplementedException(); }
-    public bool ContainsStrictly(IFMEORectangle rectangle) { throw new NotImplementedException(); }
-    public void Clone(IFMEORectangle destinationRectangle) { throw new NotImplementedException(); }
-    public bool Equals(IFMEORectangle rectangle) { throw new NotImplementedException(); }
-    public void Union(IFMEORectangle rectangle) { throw new NotImplementedException(); }
-    public void Expand(double percentage) { throw new NotImplementedException(); }
-    public void Buffer(double xAmount, double yAmount) { throw new NotImplementedException(); }
-    public void Buffer(double xyAmount) { throw new NotImplementedException(); }
+    public double MinX { get { return fmeRectangle_->minX(); } set { fmeRectangle_->setMinX(value); } }
+    public double MinY { get { return fmeRectangle_->minY(); } set { fmeRectangle_->setMinY(value); } }
+    public double MaxX { get { return fmeRectangle_->maxX(); } set { fmeRectangle_->setMaxX(value); } }
+    public double MaxY { get { return fmeRectangle_->maxY(); } set { fmeRectangle_->setMaxY(value); } }
+    public double Area { get { return fmeRectangle_->area(); } }
+    public bool Intersects(IFMEORectangle rectangle) { return fmeRectangle_->intersects(Of(rectangle, "Intersects()")); }
+    public bool Contains(IFMEORectangle rectangle) { return fmeRectangle_->contains(Of(rectangle, "Contains()")); }
+    public bool ContainsStrictly(IFMEORectangle rectangle) { return fmeRectangle_->containsStrictly(Of(rectangle, "ContainsStrictly()")); }
+    public void Clone(IFMEORectangle destinationRectangle) { fmeRectangle_->clone(Of(destinationRectangle, "Clone()")); }
+    public bool Equals(IFMEORectangle rectangle) { return fmeRectangle_->equals(Of(rectangle, "Equals()")); }
+    public void Union(IFMEORectangle rectangle) { fmeRectangle_->union(Of(rectangle, "Union()")); }
+    public void Expand(double percentage) { fmeRectangle_->expand(percentage); }
+    public void Buffer(double xAmount, double yAmount) { fmeRectangle_->buffer(xAmount, yAmount); }
+    public void Buffer(double xyAmount) { fmeRectangle_->buffer(xyAmount, xyAmount); }
+
+    /// <summary>
+    /// The native rectangle of a rectangle handed in; null throws for the method named.
+    /// </summary>
+    internal static fme.v1_1.IRectangle* Of(IFMEORectangle rectangle, string method)
+    {
+      if (rectangle == null)
+        throw new FMEOException(0, method);
+      return ((FMEORectangle)rectangle).fmeRectangle_;
+    }
 
     private void dispose()
     {

@@ -77,14 +77,51 @@ namespace Safe.FMEObjects
       rectangleList_ = new ArrayList();
     }
 
-    public int Count { get { throw new NotImplementedException(); } }
-    public void Append(IFMEORectangle rectangle) { throw new NotImplementedException(); }
-    public void InsertAt(int index, IFMEORectangle rectangle) { throw new NotImplementedException(); }
-    public IFMEORectangle GetAt(int index) { throw new NotImplementedException(); }
-    public IFMEORectangle RemoveLast() { throw new NotImplementedException(); }
-    public bool Contains(IFMEORectangle rectangle) { throw new NotImplementedException(); }
-    public void Clear() { throw new NotImplementedException(); }
-    public void ClearAndDispose() { throw new NotImplementedException(); }
+    public int Count { get { return fmeRectangleVector_->count(); } }
+
+    public void Append(IFMEORectangle rectangle)
+    {
+      fmeRectangleVector_->append(FMEORectangle.Of(rectangle, "Append()"));
+      rectangleList_.Add(rectangle);
+    }
+
+    public void InsertAt(int index, IFMEORectangle rectangle)
+    {
+      if (!fmeRectangleVector_->insertAt(index, FMEORectangle.Of(rectangle, "InsertAt()")))
+        throw dotNetSession_.NativeError();
+      rectangleList_.Insert(index, rectangle);
+    }
+
+    public IFMEORectangle GetAt(int index)
+    {
+      if (fmeRectangleVector_->getAt(index) == null)
+        throw dotNetSession_.NativeError();
+      return (IFMEORectangle)rectangleList_[index];
+    }
+
+    public IFMEORectangle RemoveLast()
+    {
+      if (!fmeRectangleVector_->removeLast())
+        throw dotNetSession_.NativeError();
+      IFMEORectangle last = (IFMEORectangle)rectangleList_[rectangleList_.Count - 1];
+      rectangleList_.RemoveAt(rectangleList_.Count - 1);
+      return last;
+    }
+
+    public bool Contains(IFMEORectangle rectangle) { return fmeRectangleVector_->contains(FMEORectangle.Of(rectangle, "Contains()")); }
+
+    public void Clear()
+    {
+      fmeRectangleVector_->clear();
+      rectangleList_.Clear();
+    }
+
+    public void ClearAndDispose()
+    {
+      foreach (IFMEORectangle rectangle in rectangleList_)
+        rectangle.Dispose();
+      Clear();
+    }
 
     private void dispose()
     {

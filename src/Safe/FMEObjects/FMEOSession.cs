@@ -252,7 +252,7 @@ internal sealed unsafe partial class FMEOSession
 
   public void LogSettings(string keyword)
     {
-    throw new NotImplementedException();
+    fmeSession_->logSettings(keyword);
     }
 
   public void GetSchemaFeatures(StringCollection macros, string prefix, string schemaFile, IFMEOFeatureVector schemaFeatures)

@@ -72,26 +72,46 @@ namespace Safe.FMEObjects
       fmeSpatialIndex_ = fmeSpatialIndex;
     }
 
-    public int MaxFileSize { set { throw new NotImplementedException(); } }
-    public int Count { get { throw new NotImplementedException(); } }
-    public void Open() { throw new NotImplementedException(); }
-    public void Store(IFMEOFeature feature) { throw new NotImplementedException(); }
-    public void Close(bool deleteSpatialIndexFiles) { throw new NotImplementedException(); }
-    public bool Fetch(IFMEOFeature feature) { throw new NotImplementedException(); }
-    public void QueryClosest(double xCoordinate, double yCoordinate, double maxDistance) { throw new NotImplementedException(); }
-    public void QueryEnvelope(IFMEOFeature queryFeature) { throw new NotImplementedException(); }
-    public void QueryFarthest(double xCoordinate, double yCoordinate, double maxDistance) { throw new NotImplementedException(); }
-    public void QueryTotal(double xCoordinate, double yCoordinate, double maxDistance) { throw new NotImplementedException(); }
-    public void QueryCommonVertex(IFMEOFeature queryFeature) { throw new NotImplementedException(); }
-    public void QueryLinesCross(IFMEOFeature queryFeature) { throw new NotImplementedException(); }
-    public void QueryCommonSegment(IFMEOFeature queryFeature) { throw new NotImplementedException(); }
-    public void QueryCommonVertexOrSegment(IFMEOFeature queryFeature) { throw new NotImplementedException(); }
-    public void QueryAreaIntersect(IFMEOFeature queryFeature) { throw new NotImplementedException(); }
-    public void QueryContainedBy(IFMEOFeature queryFeature) { throw new NotImplementedException(); }
-    public void QueryContains(IFMEOFeature queryFeature) { throw new NotImplementedException(); }
-    public void QueryIdentical(IFMEOFeature queryFeature) { throw new NotImplementedException(); }
-    public void QueryAll() { throw new NotImplementedException(); }
-    public double[] BoundingBox() { throw new NotImplementedException(); }
+    public int MaxFileSize { set { fmeSpatialIndex_->setMaxFileSize(value); } }
+    public int Count { get { return fmeSpatialIndex_->count(); } }
+    public void Open() { Check(fmeSpatialIndex_->open()); }
+    public void Store(IFMEOFeature feature) { Check(fmeSpatialIndex_->store(FMEOPipeline.NativeOf(feature, "Store()"))); }
+    public void Close(bool deleteSpatialIndexFiles) { Check(fmeSpatialIndex_->close(deleteSpatialIndexFiles)); }
+
+    public bool Fetch(IFMEOFeature feature)
+    {
+      bool fetched;
+      Check(fmeSpatialIndex_->fetch(FMEOPipeline.NativeOf(feature, "Fetch()"), out fetched));
+      return fetched;
+    }
+
+    public void QueryClosest(double xCoordinate, double yCoordinate, double maxDistance) { fmeSpatialIndex_->queryClosest(xCoordinate, yCoordinate, maxDistance); }
+    public void QueryFarthest(double xCoordinate, double yCoordinate, double maxDistance) { fmeSpatialIndex_->queryFarthest(xCoordinate, yCoordinate, maxDistance); }
+    public void QueryTotal(double xCoordinate, double yCoordinate, double maxDistance) { fmeSpatialIndex_->queryTotal(xCoordinate, yCoordinate, maxDistance); }
+    public void QueryEnvelope(IFMEOFeature queryFeature) { fmeSpatialIndex_->queryEnvelope(FMEOPipeline.NativeOf(queryFeature, "QueryEnvelope()")); }
+    public void QueryCommonVertex(IFMEOFeature queryFeature) { fmeSpatialIndex_->queryCommonVertex(FMEOPipeline.NativeOf(queryFeature, "QueryCommonVertex()")); }
+    public void QueryLinesCross(IFMEOFeature queryFeature) { fmeSpatialIndex_->queryLinesCross(FMEOPipeline.NativeOf(queryFeature, "QueryLinesCross()")); }
+    public void QueryCommonSegment(IFMEOFeature queryFeature) { fmeSpatialIndex_->queryCommonSegment(FMEOPipeline.NativeOf(queryFeature, "QueryCommonSegment()")); }
+    public void QueryCommonVertexOrSegment(IFMEOFeature queryFeature) { fmeSpatialIndex_->queryCommonVertexOrSegment(FMEOPipeline.NativeOf(queryFeature, "QueryCommonVertexOrSegment()")); }
+    public void QueryAreaIntersect(IFMEOFeature queryFeature) { fmeSpatialIndex_->queryAreaIntersect(FMEOPipeline.NativeOf(queryFeature, "QueryAreaIntersect()")); }
+    public void QueryContainedBy(IFMEOFeature queryFeature) { fmeSpatialIndex_->queryContainedBy(FMEOPipeline.NativeOf(queryFeature, "QueryContainedBy()")); }
+    public void QueryContains(IFMEOFeature queryFeature) { fmeSpatialIndex_->queryContains(FMEOPipeline.NativeOf(queryFeature, "QueryContains()")); }
+    public void QueryIdentical(IFMEOFeature queryFeature) { fmeSpatialIndex_->queryIdentical(FMEOPipeline.NativeOf(queryFeature, "QueryIdentical()")); }
+    public void QueryAll() { fmeSpatialIndex_->queryAll(); }
+
+    public double[] BoundingBox()
+    {
+      double[] box = fmeSpatialIndex_->boundingBox();
+      if (box == null)
+        throw dotNetSession_.NativeError();
+      return box;
+    }
+
+    private void Check(bool succeeded)
+    {
+      if (!succeeded)
+        throw dotNetSession_.NativeError();
+    }
 
     private void dispose()
     {
