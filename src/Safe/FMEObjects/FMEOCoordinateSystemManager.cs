@@ -74,23 +74,120 @@ namespace Safe.FMEObjects
       fmeCoordSysManager_ = fmeCoordSysManager;
     }
 
-    public string ReprojectDirectory { get { throw new NotImplementedException(); } }
-    public string SetCoordinateSystem(String coordinateSystemName, StringCollection coordinateSystemParameters) { throw new NotImplementedException(); }
-    public void GetCoordinateSystem(String coordinateSystemName, StringCollection coordinateSystemParameters) { throw new NotImplementedException(); }
-    public void GetCoordinateSystemList(StringCollection list) { throw new NotImplementedException(); }
-    public void GetUserCoordinateSystemDefFiles(StringCollection files) { throw new NotImplementedException(); }
-    public void WritePrjFile(String prjFile, String coordSysName) { throw new NotImplementedException(); }
-    public string GetCoordinateSystemNameFromPrjFile(String prjFile) { throw new NotImplementedException(); }
-    public string SetCoordinateSystemFromOGCDefinition(string coordinateSystemName, string ogcDefinition) { throw new NotImplementedException(); }
-    public string GetCoordinateSystemAsOGCDefinition(string coordinateSystemName, string ogcDefinition) { throw new NotImplementedException(); }
-    public void SetCoordinateSystemFromFeature(IFMEOFeature feature) { throw new NotImplementedException(); }
-    public void GetCoordinateSystemParmsAsFeature(string coordinateSystemName, IFMEOFeature feature) { throw new NotImplementedException(); }
-    public void SetUnit(string unitName, StringCollection unitParameters) { throw new NotImplementedException(); }
-    public void GetUnit(string unitName, StringCollection unitParameters) { throw new NotImplementedException(); }
-    public void SetDatum(string datumName, StringCollection datumParameters) { throw new NotImplementedException(); }
-    public void GetDatum(string datumName, StringCollection datumParameters) { throw new NotImplementedException(); }
-    public void SetEllipsoid(string ellipsoidName, StringCollection ellipsoidParameters) { throw new NotImplementedException(); }
-    public void GetEllipsoid(string ellipsoidName, StringCollection ellipsoidParameters) { throw new NotImplementedException(); }
-    public void ReadDefinitionsFromFile(string fileName) { throw new NotImplementedException(); }
+    private void Check(bool succeeded)
+    {
+      if (!succeeded)
+      {
+        throw dotNetSession_.NativeError();
+      }
+    }
+
+    public unsafe string ReprojectDirectory
+    {
+      get
+      {
+        return fmeCoordSysManager_->reprojectDirectory();
+      }
+    }
+
+    public unsafe string SetCoordinateSystem(String coordinateSystemName, StringCollection coordinateSystemParameters)
+    {
+      Check(fmeCoordSysManager_->setCoordinateSystem(coordinateSystemName, coordinateSystemParameters));
+      return coordinateSystemName;
+    }
+
+    public unsafe void GetCoordinateSystem(String coordinateSystemName, StringCollection coordinateSystemParameters)
+    {
+      Check(fmeCoordSysManager_->getCoordinateSystem(coordinateSystemName, coordinateSystemParameters));
+    }
+
+    public unsafe void GetCoordinateSystemList(StringCollection list)
+    {
+      fmeCoordSysManager_->getCoordinateSystemList(list);
+    }
+
+    public unsafe void GetUserCoordinateSystemDefFiles(StringCollection files)
+    {
+      fmeCoordSysManager_->getUserCoordinateSystemDefFiles(files);
+    }
+
+    public unsafe void WritePrjFile(String prjFile, String coordSysName)
+    {
+      Check(fmeCoordSysManager_->writePrjFile(prjFile, coordSysName));
+    }
+
+    public unsafe string GetCoordinateSystemNameFromPrjFile(String prjFile)
+    {
+      string name;
+      Check(fmeCoordSysManager_->getCoordinateSystemNameFromPrjFile(prjFile, out name));
+      return name;
+    }
+
+    public unsafe string SetCoordinateSystemFromOGCDefinition(string coordinateSystemName, string ogcDefinition)
+    {
+      string name = fmeCoordSysManager_->setCoordinateSystemFromOGCDefinition(coordinateSystemName, ogcDefinition);
+      Check(name != null);
+      return name;
+    }
+
+    public unsafe string GetCoordinateSystemAsOGCDefinition(string coordinateSystemName, string ogcDefinition)
+    {
+      string definition = fmeCoordSysManager_->getCoordinateSystemAsOGCDefinition(coordinateSystemName);
+      Check(definition != null);
+      return definition;
+    }
+
+    public unsafe void SetCoordinateSystemFromFeature(IFMEOFeature feature)
+    {
+      if (feature == null)
+      {
+        throw new FMEOException(0, "SetCoordinateSystemFromFeature()");
+      }
+      Check(fmeCoordSysManager_->setCoordinateSystemFromFeature(((FMEOFeature)feature).NativeFMEFeature));
+    }
+
+    public unsafe void GetCoordinateSystemParmsAsFeature(string coordinateSystemName, IFMEOFeature feature)
+    {
+      if (feature == null)
+      {
+        throw new FMEOException(0, "GetCoordinateSystemParmsAsFeature()");
+      }
+      Check(fmeCoordSysManager_->getCoordinateSystemParmsAsFeature(coordinateSystemName, ((FMEOFeature)feature).NativeFMEFeature));
+    }
+
+    public unsafe void SetUnit(string unitName, StringCollection unitParameters)
+    {
+      Check(fmeCoordSysManager_->setUnit(unitName, unitParameters));
+    }
+
+    public unsafe void GetUnit(string unitName, StringCollection unitParameters)
+    {
+      Check(fmeCoordSysManager_->getUnit(unitName, unitParameters));
+    }
+
+    public unsafe void SetDatum(string datumName, StringCollection datumParameters)
+    {
+      Check(fmeCoordSysManager_->setDatum(datumName, datumParameters));
+    }
+
+    public unsafe void GetDatum(string datumName, StringCollection datumParameters)
+    {
+      Check(fmeCoordSysManager_->getDatum(datumName, datumParameters));
+    }
+
+    public unsafe void SetEllipsoid(string ellipsoidName, StringCollection ellipsoidParameters)
+    {
+      Check(fmeCoordSysManager_->setEllipsoid(ellipsoidName, ellipsoidParameters));
+    }
+
+    public unsafe void GetEllipsoid(string ellipsoidName, StringCollection ellipsoidParameters)
+    {
+      Check(fmeCoordSysManager_->getEllipsoid(ellipsoidName, ellipsoidParameters));
+    }
+
+    public unsafe void ReadDefinitionsFromFile(string fileName)
+    {
+      Check(fmeCoordSysManager_->readDefinitionsFromFile(fileName));
+    }
   }
 }

@@ -230,8 +230,13 @@ namespace Safe.FMEObjects
     public IFMEOGeometry GetGeometry() { throw new NotImplementedException(); }
     public void SetGeometry(IFMEOGeometry newGeometry) { throw new NotImplementedException(); }
 
-    // Placeholder for the coordinate systems' issue.
-    public void Reproject(string coordinateSystem) { throw new NotImplementedException(); }
+    public void Reproject(string coordinateSystem)
+    {
+      if (!fmeFeature_->reproject(coordinateSystem))
+      {
+        throw dotNetSession_.NativeError();
+      }
+    }
 
     private void dispose()
     {

@@ -256,10 +256,34 @@ internal sealed class FMEOTransporterManager : IFMEOTransporterManager
     fmeTransporterManager_ = fmeTransporterManager;
     }
 
-  public IFMEOTransporter CreateTransporterClientByPort(string host, int port, FMETransporterTransferMode transferMode, StringCollection parms) { throw new NotImplementedException(); }
-  public IFMEOTransporter CreateTransporterClientByServiceName(string host, string serviceName, FMETransporterTransferMode transferMode, StringCollection parms) { throw new NotImplementedException(); }
-  public IFMEOTransporter CreateTransporterServerByPort(int port, FMETransporterTransferMode transferMode, StringCollection parms) { throw new NotImplementedException(); }
-  public IFMEOTransporter CreateTransporterServerByServiceName(string serviceName, FMETransporterTransferMode transferMode, StringCollection parms) { throw new NotImplementedException(); }
+  private unsafe IFMEOTransporter Wrap(fme.v1_1.ITransporter* nativeTransporter)
+    {
+    if (nativeTransporter == null)
+      {
+      throw dotNetSession_.NativeError();
+      }
+    return new FMEOTransporter(dotNetSession_, nativeTransporter, true);
+    }
+
+  public unsafe IFMEOTransporter CreateTransporterClientByPort(string host, int port, FMETransporterTransferMode transferMode, StringCollection parms)
+    {
+    return Wrap(fmeTransporterManager_->createTransporterClientByPort(host, port, (int)transferMode, parms));
+    }
+
+  public unsafe IFMEOTransporter CreateTransporterClientByServiceName(string host, string serviceName, FMETransporterTransferMode transferMode, StringCollection parms)
+    {
+    return Wrap(fmeTransporterManager_->createTransporterClientByServiceName(host, serviceName, (int)transferMode, parms));
+    }
+
+  public unsafe IFMEOTransporter CreateTransporterServerByPort(int port, FMETransporterTransferMode transferMode, StringCollection parms)
+    {
+    return Wrap(fmeTransporterManager_->createTransporterServerByPort(port, (int)transferMode, parms));
+    }
+
+  public unsafe IFMEOTransporter CreateTransporterServerByServiceName(string serviceName, FMETransporterTransferMode transferMode, StringCollection parms)
+    {
+    return Wrap(fmeTransporterManager_->createTransporterServerByServiceName(serviceName, (int)transferMode, parms));
+    }
   } // End of FMEOTransporterManager
 
 
@@ -314,8 +338,15 @@ internal sealed class FMEOTemporaryFileManager : IFMEOTemporaryFileManager
     fmeTemporaryFileManager_ = fmeTemporaryFileManager;
     }
 
-  public void RegisterTempFile(string filename) { throw new NotImplementedException(); }
-  public void DeregisterTempFile(string filename) { throw new NotImplementedException(); }
+  public unsafe void RegisterTempFile(string filename)
+    {
+    fmeTemporaryFileManager_->registerTempFile(filename);
+    }
+
+  public unsafe void DeregisterTempFile(string filename)
+    {
+    fmeTemporaryFileManager_->deregisterTempFile(filename);
+    }
   } // End of FMEOTemporaryFileManager
   
 

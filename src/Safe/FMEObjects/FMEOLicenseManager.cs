@@ -74,25 +74,104 @@ namespace Safe.FMEObjects
       fmeLicenseManager_ = fmeLicenseManager;
     }
 
-    public bool IsReaderLicensed(string readerName) { throw new NotImplementedException(); }
-    public string GetReaderLicenseProperty(string readerName, string property) { throw new NotImplementedException(); }
-    public bool IsWriterLicensed(string writerName) { throw new NotImplementedException(); }
-    public string GetWriterLicenseProperty(string writerName, string property) { throw new NotImplementedException(); }
-    public bool IsFunctionLicensed(string functionName) { throw new NotImplementedException(); }
-    public string GetFunctionLicenseProperty(string functionName, string property) { throw new NotImplementedException(); }
-    public bool IsFactoryLicensed(string factoryName) { throw new NotImplementedException(); }
-    public string GetFactoryLicenseProperty(string factoryName, string property) { throw new NotImplementedException(); }
-    public string Get3rdLicenseProperty(string licenseFileName, int vendorID, int vendorRegKey, string property) { throw new NotImplementedException(); }
-    public bool GetAllFormats(StringCollection formats) { throw new NotImplementedException(); }
-    public bool GetAllFunctions(StringCollection functions) { throw new NotImplementedException(); }
-    public bool GetAllFactories(StringCollection factories) { throw new NotImplementedException(); }
-    public int GetMaxFMEProcesses() { throw new NotImplementedException(); }
-    public int GetMaxFMEWorkerProcesses() { throw new NotImplementedException(); }
-    public int ValidateLicenseFile(string licenseFilePath) { throw new NotImplementedException(); }
-    public bool HasBaseCapability(string capability) { throw new NotImplementedException(); }
-    public string GetLicenseProperty(string property) { throw new NotImplementedException(); }
-    public bool IsAppLicensed(string appName) { throw new NotImplementedException(); }
-    public string GetAppLicenseProperty(string appName, string property) { throw new NotImplementedException(); }
-    public string GetLicenseType() { throw new NotImplementedException(); }
+    public unsafe bool IsReaderLicensed(string readerName)
+    {
+      return fmeLicenseManager_->isReaderLicensed(readerName);
+    }
+
+    public unsafe string GetReaderLicenseProperty(string readerName, string property)
+    {
+      return fmeLicenseManager_->getReaderLicenseProperty(readerName, property);
+    }
+
+    public unsafe bool IsWriterLicensed(string writerName)
+    {
+      return fmeLicenseManager_->isWriterLicensed(writerName);
+    }
+
+    public unsafe string GetWriterLicenseProperty(string writerName, string property)
+    {
+      return fmeLicenseManager_->getWriterLicenseProperty(writerName, property);
+    }
+
+    public unsafe bool IsFunctionLicensed(string functionName)
+    {
+      return fmeLicenseManager_->isFunctionLicensed(functionName);
+    }
+
+    public unsafe string GetFunctionLicenseProperty(string functionName, string property)
+    {
+      return fmeLicenseManager_->getFunctionLicenseProperty(functionName, property);
+    }
+
+    public unsafe bool IsFactoryLicensed(string factoryName)
+    {
+      return fmeLicenseManager_->isFactoryLicensed(factoryName);
+    }
+
+    public unsafe string GetFactoryLicenseProperty(string factoryName, string property)
+    {
+      return fmeLicenseManager_->getFactoryLicenseProperty(factoryName, property);
+    }
+
+    public unsafe string Get3rdLicenseProperty(string licenseFileName, int vendorID, int vendorRegKey, string property)
+    {
+      return fmeLicenseManager_->get3rdLicenseProperty(licenseFileName, vendorID, vendorRegKey, property);
+    }
+
+    public unsafe bool GetAllFormats(StringCollection formats)
+    {
+      return fmeLicenseManager_->getAllFormats(formats);
+    }
+
+    public unsafe bool GetAllFunctions(StringCollection functions)
+    {
+      return fmeLicenseManager_->getAllFunctions(functions);
+    }
+
+    public unsafe bool GetAllFactories(StringCollection factories)
+    {
+      return fmeLicenseManager_->getAllFactories(factories);
+    }
+
+    public unsafe int GetMaxFMEProcesses()
+    {
+      return fmeLicenseManager_->getMaxFMEProcesses();
+    }
+
+    public unsafe int GetMaxFMEWorkerProcesses()
+    {
+      return fmeLicenseManager_->getMaxFMEWorkerProcesses();
+    }
+
+    public unsafe int ValidateLicenseFile(string licenseFilePath)
+    {
+      return fmeLicenseManager_->validateLicenseFile(licenseFilePath);
+    }
+
+    public unsafe bool HasBaseCapability(string capability)
+    {
+      return fmeLicenseManager_->hasBaseCapability(capability);
+    }
+
+    public unsafe string GetLicenseProperty(string property)
+    {
+      return fmeLicenseManager_->getLicenseProperty(property);
+    }
+
+    public unsafe bool IsAppLicensed(string appName)
+    {
+      return fmeLicenseManager_->isAppLicensed(appName);
+    }
+
+    public unsafe string GetAppLicenseProperty(string appName, string property)
+    {
+      return fmeLicenseManager_->getAppLicenseProperty(appName, property);
+    }
+
+    public unsafe string GetLicenseType()
+    {
+      return fmeLicenseManager_->getLicenseType();
+    }
   }
 }

@@ -88,10 +88,25 @@ namespace Safe.FMEObjects
 
   internal sealed unsafe partial class FMEOPersistentCache
   {
-    public void SetProperty(string name, string value) { throw new NotImplementedException(); }
-    public string GetProperty(string name) { throw new NotImplementedException(); }
-    public void Clear(StringCollection constraints) { throw new NotImplementedException(); }
-    public int Entries(StringCollection readerNames) { throw new NotImplementedException(); }
+    public void SetProperty(string name, string value)
+    {
+      fmePersistentCache_->setProperty(name, value);
+    }
+
+    public string GetProperty(string name)
+    {
+      return fmePersistentCache_->getProperty(name);
+    }
+
+    public void Clear(StringCollection constraints)
+    {
+      fmePersistentCache_->clear(constraints);
+    }
+
+    public int Entries(StringCollection readerNames)
+    {
+      return fmePersistentCache_->entries(readerNames);
+    }
 
     private void dispose()
     {

@@ -66,24 +66,139 @@ namespace Safe.FMEObjects
 
     internal sealed unsafe partial class FMEOTransformer
     {
-        public string Name { get { throw new NotImplementedException(); } }
-        public int Version { get { throw new NotImplementedException(); } }
-        public string Identifier { get { throw new NotImplementedException(); } set { throw new NotImplementedException(); } }
-        public StringCollection InputGroups { get { throw new NotImplementedException(); } }
-        public StringCollection OutputGroups { get { throw new NotImplementedException(); } }
-        public bool SetInputFeatureTypeNames(string inputGroup, StringCollection featureTypeNames) { throw new NotImplementedException(); }
-        public bool SetInputFeatureTypeName(string inputGroup, string featureTypeName) { throw new NotImplementedException(); }
-        public bool SetInputAttributeNames(string inputGroup, StringCollection attribNames) { throw new NotImplementedException(); }
-        public bool SetInputSchemas(string inputGroup, IFMEOFeatureVector schemas) { throw new NotImplementedException(); }
-        public bool SetInputSchema(string inputGroup, IFMEOFeature schema) { throw new NotImplementedException(); }
-        public bool SetOutputFeatureTypeName(string outputGroup, string featureTypeName) { throw new NotImplementedException(); }
-        public bool GetOutputAttributeNames(string outputGroup, StringCollection attribNames) { throw new NotImplementedException(); }
-        public bool GetOutputSchema(string outputGroup, IFMEOFeature schema) { throw new NotImplementedException(); }
-        public bool IsValid() { throw new NotImplementedException(); }
+        /// <summary>
+        /// A failed call keeps the native message for LastErrorMsg.
+        /// </summary>
+        private bool Check(bool succeeded)
+        {
+            if (!succeeded)
+            {
+                lastErrMsg_ = dotNetSession_.NativeError().FmeErrorMessage;
+            }
+            return succeeded;
+        }
+
+        public string Name
+        {
+            get
+            {
+                return fmeTransformer_->name();
+            }
+        }
+
+        public int Version
+        {
+            get
+            {
+                return fmeTransformer_->version();
+            }
+        }
+
+        public string Identifier
+        {
+            get
+            {
+                return fmeTransformer_->identifier();
+            }
+            set
+            {
+                fmeTransformer_->setIdentifier(value);
+            }
+        }
+
+        public StringCollection InputGroups
+        {
+            get
+            {
+                StringCollection groups = new StringCollection();
+                fmeTransformer_->inputGroups(groups);
+                return groups;
+            }
+        }
+
+        public StringCollection OutputGroups
+        {
+            get
+            {
+                StringCollection groups = new StringCollection();
+                fmeTransformer_->outputGroups(groups);
+                return groups;
+            }
+        }
+
+        public bool SetInputFeatureTypeNames(string inputGroup, StringCollection featureTypeNames)
+        {
+            return Check(fmeTransformer_->setInputFeatureTypeNames(inputGroup, featureTypeNames));
+        }
+
+        public bool SetInputFeatureTypeName(string inputGroup, string featureTypeName)
+        {
+            return SetInputFeatureTypeNames(inputGroup, new StringCollection { featureTypeName });
+        }
+
+        public bool SetInputAttributeNames(string inputGroup, StringCollection attribNames)
+        {
+            return Check(fmeTransformer_->setInputAttributeNames(inputGroup, attribNames));
+        }
+
+        public bool SetInputSchemas(string inputGroup, IFMEOFeatureVector schemas)
+        {
+            if (schemas == null)
+            {
+                throw new FMEOException(0, "SetInputSchemas()");
+            }
+            return Check(fmeTransformer_->setInputSchemas(inputGroup, ((FMEOFeatureVector)schemas).NativeFMEFeatureVector));
+        }
+
+        public bool SetInputSchema(string inputGroup, IFMEOFeature schema)
+        {
+            if (schema == null)
+            {
+                throw new FMEOException(0, "SetInputSchema()");
+            }
+            return Check(fmeTransformer_->setInputSchema(inputGroup, ((FMEOFeature)schema).NativeFMEFeature));
+        }
+
+        public bool SetOutputFeatureTypeName(string outputGroup, string featureTypeName)
+        {
+            return Check(fmeTransformer_->setOutputFeatureTypeName(outputGroup, featureTypeName));
+        }
+
+        public bool GetOutputAttributeNames(string outputGroup, StringCollection attribNames)
+        {
+            return Check(fmeTransformer_->getOutputAttributeNames(outputGroup, attribNames));
+        }
+
+        public bool GetOutputSchema(string outputGroup, IFMEOFeature schema)
+        {
+            if (schema == null)
+            {
+                throw new FMEOException(0, "GetOutputSchema()");
+            }
+            return Check(fmeTransformer_->getOutputSchema(outputGroup, ((FMEOFeature)schema).NativeFMEFeature));
+        }
+
+        public bool IsValid()
+        {
+            return fmeTransformer_->isValid();
+        }
+
         public IFMEOPipeline CreatePipeline(StringCollection directives) { throw new NotImplementedException(); }
-        public string Serialize(StringCollection directives) { throw new NotImplementedException(); }
-        public bool GetProperty(string propertyCategory, string name, StringCollection values) { throw new NotImplementedException(); }
-        public bool GetProperty(string propertyCategory, StringCollection values) { throw new NotImplementedException(); }
+
+        public string Serialize(StringCollection directives)
+        {
+            return fmeTransformer_->serialize(directives);
+        }
+
+        public bool GetProperty(string propertyCategory, string name, StringCollection values)
+        {
+            return Check(fmeTransformer_->getProperty(propertyCategory, name, values));
+        }
+
+        public bool GetProperty(string propertyCategory, StringCollection values)
+        {
+            return Check(fmeTransformer_->getProperty(propertyCategory, null, values));
+        }
 
         private void dispose()
         {

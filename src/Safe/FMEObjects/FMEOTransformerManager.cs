@@ -80,16 +80,70 @@ namespace Safe.FMEObjects
       transformerHash_ = new System.Collections.Hashtable();
     }
 
-    public bool GetProperty(string propertyCategory, string name, StringCollection values) { throw new NotImplementedException(); }
-    public bool GetProperty(string propertyCategory, StringCollection values) { throw new NotImplementedException(); }
-    public void GetTransformerNames(StringCollection transformerNames) { throw new NotImplementedException(); }
-    public void SearchTransformers(string searchString, StringCollection matched) { throw new NotImplementedException(); }
-    public void GetTransformerVersions(string transformerName, StringCollection versions) { throw new NotImplementedException(); }
-    public bool IsTransformerAvailable(string transformerName, int version) { throw new NotImplementedException(); }
-    public bool IsTransformerAvailable(string transformerName) { throw new NotImplementedException(); }
-    public IFMEOTransformer CreateTransformer(StringCollection directives) { throw new NotImplementedException(); }
-    public IFMEOTransformer CreateTransformer(string transformerName, int version) { throw new NotImplementedException(); }
-    public IFMEOTransformer CreateTransformer(string transformerName) { throw new NotImplementedException(); }
-    public IFMEOTransformer DeserializeTransformer(string serializedString, StringCollection directives) { throw new NotImplementedException(); }
+    private unsafe IFMEOTransformer Wrap(fme.v1_1.ITransformer* nativeTransformer)
+    {
+      if (nativeTransformer == null)
+      {
+        throw dotNetSession_.NativeError();
+      }
+      FMEOTransformer transformer = new FMEOTransformer(dotNetSession_, nativeTransformer);
+      transformerHash_.Add(transformer, transformer);
+      return transformer;
+    }
+
+    public unsafe bool GetProperty(string propertyCategory, string name, StringCollection values)
+    {
+      return fmeTransformerManager_->getProperty(propertyCategory, name, values);
+    }
+
+    public unsafe bool GetProperty(string propertyCategory, StringCollection values)
+    {
+      return fmeTransformerManager_->getProperty(propertyCategory, null, values);
+    }
+
+    public unsafe void GetTransformerNames(StringCollection transformerNames)
+    {
+      fmeTransformerManager_->getTransformerNames(transformerNames);
+    }
+
+    public void SearchTransformers(string searchString, StringCollection matched)
+    {
+      matched.Clear();
+    }
+
+    public unsafe void GetTransformerVersions(string transformerName, StringCollection versions)
+    {
+      fmeTransformerManager_->getTransformerVersions(transformerName, versions);
+    }
+
+    public unsafe bool IsTransformerAvailable(string transformerName, int version)
+    {
+      return fmeTransformerManager_->isTransformerAvailable(transformerName, version);
+    }
+
+    public unsafe bool IsTransformerAvailable(string transformerName)
+    {
+      return fmeTransformerManager_->isTransformerAvailable(transformerName);
+    }
+
+    public unsafe IFMEOTransformer CreateTransformer(StringCollection directives)
+    {
+      return Wrap(fmeTransformerManager_->createTransformer(directives));
+    }
+
+    public unsafe IFMEOTransformer CreateTransformer(string transformerName, int version)
+    {
+      return Wrap(fmeTransformerManager_->createTransformer(transformerName, version));
+    }
+
+    public unsafe IFMEOTransformer CreateTransformer(string transformerName)
+    {
+      return Wrap(fmeTransformerManager_->createTransformer(transformerName));
+    }
+
+    public unsafe IFMEOTransformer DeserializeTransformer(string serializedString, StringCollection directives)
+    {
+      return Wrap(fmeTransformerManager_->deserializeTransformer(serializedString, directives));
+    }
   }
 }

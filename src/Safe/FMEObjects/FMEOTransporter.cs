@@ -65,14 +65,51 @@ namespace Safe.FMEObjects {
     }
 
     internal sealed unsafe partial class FMEOTransporter {
-        public void Close() { throw new NotImplementedException(); }
-        public IFMEOFeature GetFeature() { throw new NotImplementedException(); }
-        public int GetPortNumber() { throw new NotImplementedException(); }
-        public bool More(bool waitForData) { throw new NotImplementedException(); }
-        public void SendEndDataSignal() { throw new NotImplementedException(); }
-        public void SendFeature(IFMEOFeature feature) { throw new NotImplementedException(); }
-        public void StartReceivingFeatures() { throw new NotImplementedException(); }
-        public bool Status() { throw new NotImplementedException(); }
+        private void Check(bool succeeded) {
+            if (!succeeded) {
+                throw dotNetSession_.NativeError();
+            }
+        }
+
+        public void Close() {
+            fmeTransporter_->close();
+        }
+
+        public IFMEOFeature GetFeature() {
+            FMEOFeature feature = (FMEOFeature)dotNetSession_.CreateFeature();
+            if (!fmeTransporter_->getFeature(feature.NativeFMEFeature)) {
+                feature.Dispose();
+                throw dotNetSession_.NativeError();
+            }
+            return feature;
+        }
+
+        public int GetPortNumber() {
+            return fmeTransporter_->getPortNumber();
+        }
+
+        public bool More(bool waitForData) {
+            return fmeTransporter_->more(waitForData);
+        }
+
+        public void SendEndDataSignal() {
+            Check(fmeTransporter_->sendEndDataSignal());
+        }
+
+        public void SendFeature(IFMEOFeature feature) {
+            if (feature == null) {
+                throw new FMEOException(0, "SendFeature()");
+            }
+            Check(fmeTransporter_->sendFeature(((FMEOFeature)feature).NativeFMEFeature));
+        }
+
+        public void StartReceivingFeatures() {
+            Check(fmeTransporter_->startReceivingFeatures());
+        }
+
+        public bool Status() {
+            return fmeTransporter_->status();
+        }
 
         private void dispose() {
             if (ownsNative_) {
