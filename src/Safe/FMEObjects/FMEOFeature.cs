@@ -272,8 +272,13 @@ namespace Safe.FMEObjects
       FMEOGeometryTools.ChangeGeometryOwnership(newGeometry, false);
     }
 
-    // Placeholder for the coordinate systems' issue.
-    public void Reproject(string coordinateSystem) { throw new NotImplementedException(); }
+    public void Reproject(string coordinateSystem)
+    {
+      if (!fmeFeature_->reproject(coordinateSystem))
+      {
+        throw dotNetSession_.NativeError();
+      }
+    }
 
     // The stand-in's attribute type numbers for 64-bit signed and unsigned integers.
     private const FMEOAttributeType Int64Type = (FMEOAttributeType)13, UInt64Type = (FMEOAttributeType)14;
