@@ -157,13 +157,48 @@ namespace Safe.FMEObjects
       }
     }
 
-    public IFMEOSurface OuterSurface { get { throw new NotImplementedException(); } set { throw new NotImplementedException(); } }
-    public IFMEOSurfaceIterator GetIterator() { throw new NotImplementedException(); }
-    public int NumInnerSurfaces() { throw new NotImplementedException(); }
-    public void AddInnerSurface(IFMEOSurface innerSurface) { throw new NotImplementedException(); }
-    public IFMEOSurface GetInnerSurfaceAt(uint index) { throw new NotImplementedException(); }
-    public IFMEOSurface RemoveLastInnerSurface() { throw new NotImplementedException(); }
-    public void ResolvePartDefaults() { throw new NotImplementedException(); }
+    public IFMEOSurface OuterSurface
+    {
+      get
+      {
+        return Part(fmeBRepSolid_->getOuterSurface(), false);
+      }
+      set
+      {
+        if (value == null)
+          throw new FMEOException(0, "OuterSurface");
+        fmeBRepSolid_->setOuterSurface(FMEOGeometryTools.ExtractNativeSurface(value));
+        FMEOGeometryTools.ChangeGeometryOwnership(value, false);
+      }
+    }
+
+    public IFMEOSurfaceIterator GetIterator()
+    {
+      FMEOSurfaceIterator iterator = new FMEOSurfaceIterator(dotNetSession_, this, fmeBRepSolid_->getIterator());
+      iterators_.Add(iterator, iterator);
+      return iterator;
+    }
+
+    public int NumInnerSurfaces() { return fmeBRepSolid_->numInnerSurfaces(); }
+
+    public void AddInnerSurface(IFMEOSurface innerSurface)
+    {
+      if (innerSurface == null)
+        throw new FMEOException(0, "AddInnerSurface()");
+      fmeBRepSolid_->addInnerSurface(FMEOGeometryTools.ExtractNativeSurface(innerSurface));
+      FMEOGeometryTools.ChangeGeometryOwnership(innerSurface, false);
+    }
+
+    public IFMEOSurface GetInnerSurfaceAt(uint index) { return Part(fmeBRepSolid_->getInnerSurfaceAt(index), false); }
+    public IFMEOSurface RemoveLastInnerSurface() { return Part(fmeBRepSolid_->removeLastInnerSurface(), true); }
+    public void ResolvePartDefaults() { fmeBRepSolid_->resolvePartDefaults(); }
+
+    private IFMEOSurface Part(fme.v1_1.ISurface* part, bool ownsNative)
+    {
+      if (part == null)
+        throw dotNetSession_.NativeError();
+      return (IFMEOSurface)FMEOGeometryTools.CreateGeometryWrapper(dotNetSession_, (fme.v1_1.IGeometry*)part, ownsNative);
+    }
 
     private void DisposeImpl()
     {

@@ -20,14 +20,35 @@ namespace Safe.FMEObjects
             }
         }
 
-        public void AddOperatorAndSolid(FMEOCSGBooleanOperator op, IFMEOSolid solid) { throw new NotImplementedException(); }
-        public IFMEOGeometry EvaluateCSG() { throw new NotImplementedException(); }
-        public IFMEOMultiSolid GetPrimitives() { throw new NotImplementedException(); }
-        public bool HasTransformationMatrix() { throw new NotImplementedException(); }
-        public void RemoveTransformationMatrix() { throw new NotImplementedException(); }
-        public double[,] TransformationMatrix { get { throw new NotImplementedException(); } set { throw new NotImplementedException(); } }
-        public void ResolvePartDefaults() { throw new NotImplementedException(); }
-        public IFMEOCSGSolidIterator GetPreorderIterator() { throw new NotImplementedException(); }
+        public void AddOperatorAndSolid(FMEOCSGBooleanOperator op, IFMEOSolid solid)
+        {
+            if (solid == null)
+                throw new FMEOException(0, "AddOperatorAndSolid()");
+            if (!fmeCSGSolid_->addOperatorAndSolid((int)op, FMEOGeometryTools.ExtractNativeSolid(solid)))
+                throw dotNetSession_.NativeError();
+            FMEOGeometryTools.ChangeGeometryOwnership(solid, false);
+        }
+
+        public IFMEOGeometry EvaluateCSG()
+        {
+            fme.v1_1.IGeometry* result = fmeCSGSolid_->evaluateCSG();
+            if (result == null)
+                throw dotNetSession_.NativeError();
+            return FMEOGeometryTools.CreateGeometryWrapper(dotNetSession_, result, true);
+        }
+
+        public IFMEOMultiSolid GetPrimitives() { return new FMEOMultiSolid(dotNetSession_, fmeCSGSolid_->getPrimitives(), true); }
+        public bool HasTransformationMatrix() { return fmeCSGSolid_->hasTransformationMatrix(); }
+        public void RemoveTransformationMatrix() { fmeCSGSolid_->removeTransformationMatrix(); }
+        public double[,] TransformationMatrix { get { return fmeCSGSolid_->getTransformationMatrix(); } set { fmeCSGSolid_->setTransformationMatrix(value); } }
+        public void ResolvePartDefaults() { fmeCSGSolid_->resolvePartDefaults(); }
+
+        public IFMEOCSGSolidIterator GetPreorderIterator()
+        {
+            FMEOCSGSolidIterator iterator = new FMEOCSGSolidIterator(dotNetSession_, this, fmeCSGSolid_->getPreorderIterator());
+            csgSolidIterators_.Add(iterator, iterator);
+            return iterator;
+        }
 
         private void ReleaseNative()
         {

@@ -4,14 +4,21 @@ namespace Safe.FMEObjects
 {
     internal sealed unsafe partial class FMEOCSGSolidIterator
     {
-        public FMEOCSGBooleanOperator GetOperator() { throw new NotImplementedException(); }
-        public bool IsBranch() { throw new NotImplementedException(); }
-        public bool IsLeftLeaf() { throw new NotImplementedException(); }
-        public bool IsRightLeaf() { throw new NotImplementedException(); }
-        public bool Next() { throw new NotImplementedException(); }
-        public void Reset() { throw new NotImplementedException(); }
-        public IFMEOSolid GetPart() { throw new NotImplementedException(); }
-        public IFMEOSolid GetPartAtInLocalCoordinates() { throw new NotImplementedException(); }
+        public FMEOCSGBooleanOperator GetOperator() { return (FMEOCSGBooleanOperator)fmeCSGSolidIterator_->getOperator(); }
+        public bool IsBranch() { return fmeCSGSolidIterator_->isBranch(); }
+        public bool IsLeftLeaf() { return fmeCSGSolidIterator_->isLeftLeaf(); }
+        public bool IsRightLeaf() { return fmeCSGSolidIterator_->isRightLeaf(); }
+        public bool Next() { return fmeCSGSolidIterator_->next(); }
+        public void Reset() { fmeCSGSolidIterator_->reset(); }
+        public IFMEOSolid GetPart() { return Part(fmeCSGSolidIterator_->getPart(), true); }
+        public IFMEOSolid GetPartAtInLocalCoordinates() { return Part(fmeCSGSolidIterator_->getPartAtInLocalCoordinates(), false); }
+
+        private IFMEOSolid Part(fme.v1_1.ISolid* part, bool ownsNative)
+        {
+            if (part == null)
+                throw dotNetSession_.NativeError();
+            return (IFMEOSolid)FMEOGeometryTools.CreateGeometryWrapper(dotNetSession_, (fme.v1_1.IGeometry*)part, ownsNative);
+        }
 
         private void ReleaseNative()
         {

@@ -130,12 +130,33 @@ namespace Safe.FMEObjects
       }
     }
 
-    public void AppendPart(IFMEOSimpleSolid solid) { throw new NotImplementedException(); }
-    public IFMEOSimpleSolid RemoveEndPart() { throw new NotImplementedException(); }
-    public void ResolvePartDefaults() { throw new NotImplementedException(); }
-    public IFMEOSimpleSolid GetPartAt(uint index) { throw new NotImplementedException(); }
-    public uint NumParts() { throw new NotImplementedException(); }
-    public IFMEOSimpleSolidIterator GetIterator() { throw new NotImplementedException(); }
+    public void AppendPart(IFMEOSimpleSolid solid)
+    {
+      if (solid == null)
+        throw new FMEOException(0, "AppendPart()");
+      if (!fmeCompositeSolid_->appendPart(FMEOGeometryTools.ExtractNativeSimpleSolid(solid)))
+        throw dotNetSession_.NativeError();
+      FMEOGeometryTools.ChangeGeometryOwnership(solid, false);
+    }
+
+    public IFMEOSimpleSolid RemoveEndPart() { return Part(fmeCompositeSolid_->removeEndPart(), true); }
+    public void ResolvePartDefaults() { fmeCompositeSolid_->resolvePartDefaults(); }
+    public IFMEOSimpleSolid GetPartAt(uint index) { return Part(fmeCompositeSolid_->getPartAt(index), false); }
+    public uint NumParts() { return fmeCompositeSolid_->numParts(); }
+
+    public IFMEOSimpleSolidIterator GetIterator()
+    {
+      FMEOSimpleSolidIterator iterator = new FMEOSimpleSolidIterator(dotNetSession_, this, fmeCompositeSolid_->getIterator());
+      iterators_.Add(iterator, iterator);
+      return iterator;
+    }
+
+    private IFMEOSimpleSolid Part(fme.v1_1.ISimpleSolid* part, bool ownsNative)
+    {
+      if (part == null)
+        throw dotNetSession_.NativeError();
+      return (IFMEOSimpleSolid)FMEOGeometryTools.CreateGeometryWrapper(dotNetSession_, (fme.v1_1.IGeometry*)part, ownsNative);
+    }
 
     private void DisposeImpl()
     {

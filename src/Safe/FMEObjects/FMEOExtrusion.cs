@@ -151,12 +151,37 @@ namespace Safe.FMEObjects
       }
     }
 
-    public IFMEOBRepSolid AsBRepSolidCopy { get { throw new NotImplementedException(); } }
-    public IFMEOFace Base { set { throw new NotImplementedException(); } }
-    public IFMEOFace BaseAsFace { get { throw new NotImplementedException(); } }
-    public IFMEOFace BaseAsFaceCopy { get { throw new NotImplementedException(); } }
-    public IFMEOFace EndCapAsFaceCopy { get { throw new NotImplementedException(); } }
-    public FMEOCoord3D ExtrusionVectorXYZ { get { throw new NotImplementedException(); } set { throw new NotImplementedException(); } }
+    public IFMEOBRepSolid AsBRepSolidCopy { get { return new FMEOBRepSolid(dotNetSession_, fmeExtrusion_->asBRepSolidCopy(), true); } }
+
+    public IFMEOFace Base
+    {
+      set
+      {
+        if (value == null)
+          throw new FMEOException(0, "Base");
+        fmeExtrusion_->setBase(((FMEOFace)value).NativeFMEFace);
+        FMEOGeometryTools.ChangeGeometryOwnership(value, false);
+      }
+    }
+
+    public IFMEOFace BaseAsFace { get { return new FMEOFace(dotNetSession_, fmeExtrusion_->getBase(), false); } }
+    public IFMEOFace BaseAsFaceCopy { get { return new FMEOFace(dotNetSession_, fmeExtrusion_->getBaseCopy(), true); } }
+    public IFMEOFace EndCapAsFaceCopy { get { return new FMEOFace(dotNetSession_, fmeExtrusion_->getEndCapCopy(), true); } }
+
+    public FMEOCoord3D ExtrusionVectorXYZ
+    {
+      get
+      {
+        double[] vector = fmeExtrusion_->getVector();
+        return new FMEOCoord3D(vector[0], vector[1], vector[2]);
+      }
+      set
+      {
+        if (value == null)
+          throw new FMEOException(0, "ExtrusionVectorXYZ");
+        fmeExtrusion_->setVector(value.X, value.Y, value.Z);
+      }
+    }
 
     private void DisposeImpl()
     {

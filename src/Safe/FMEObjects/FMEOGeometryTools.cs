@@ -1346,7 +1346,7 @@ namespace Safe.FMEObjects
     }
 
     /// <summary>
-    /// Tries box, B-Rep, CSG and extrusion in that order and returns null if none matches.
+    /// Tries box, B-Rep, CSG, extrusion and pipe in that order and returns null if none matches.
     /// </summary>
     internal static unsafe fme.v1_1.ISimpleSolid* ExtractNativeSimpleSolid(IFMEOSimpleSolid dotNetSimpleSolid)
     {
@@ -1377,6 +1377,11 @@ namespace Safe.FMEObjects
       {
         return (fme.v1_1.ISimpleSolid*)fmeoExtrusion.NativeFMEExtrusion;
       }
+      FMEOPipe fmeoPipe = dotNetSimpleSolid as FMEOPipe;
+      if (fmeoPipe != null)
+      {
+        return (fme.v1_1.ISimpleSolid*)fmeoPipe.NativeFMEPipe;
+      }
       return null;
     }
 
@@ -1406,6 +1411,18 @@ namespace Safe.FMEObjects
       if (fmeoExtrusion != null)
       {
         fmeoExtrusion.OwnsNative = ownsNative;
+        return;
+      }
+      FMEOPipe fmeoPipe = dotNetSimpleSolid as FMEOPipe;
+      if (fmeoPipe != null)
+      {
+        fmeoPipe.OwnsNative = ownsNative;
+        return;
+      }
+      FMEOCSGSolid fmeoCSGSolid = dotNetSimpleSolid as FMEOCSGSolid;
+      if (fmeoCSGSolid != null)
+      {
+        fmeoCSGSolid.OwnsNative = ownsNative;
         return;
       }
     }
@@ -1924,26 +1941,88 @@ namespace Safe.FMEObjects
     }
 
     // Placeholders for the solids.
-    public IFMEOBox CreateBox() { throw new NotImplementedException(); }
-    public IFMEOBox CreateBoxCopy(IFMEOBox box) { throw new NotImplementedException(); }
-    public IFMEOBox CreateBoxXYZ(double firstX, double firstY, double firstZ, double secondX, double secondY, double secondZ) { throw new NotImplementedException(); }
-    public IFMEOBox CreateBoxXYZWithTransformationMatrix(double firstX, double firstY, double firstZ, double secondX, double secondY, double secondZ, double[, ] transformationMatrix) { throw new NotImplementedException(); }
-    public IFMEOBRepSolid CreateBRepSolidBySurface(IFMEOSurface outerSurface) { throw new NotImplementedException(); }
-    public IFMEOBRepSolid CreateBRepSolidCopy(IFMEOBRepSolid bRepSolid) { throw new NotImplementedException(); }
-    public IFMEOCompositeSolid CreateCompositeSolid() { throw new NotImplementedException(); }
-    public IFMEOCompositeSolid CreateCompositeSolidCopy(IFMEOCompositeSolid compositeSolid) { throw new NotImplementedException(); }
-    public IFMEOCSGSolid CreateCSGSolidBySolidsAndOperator(IFMEOSolid solid1, FMEOCSGBooleanOperator op, IFMEOSolid solid2) { throw new NotImplementedException(); }
-    public IFMEOCSGSolid CreateCSGSolid(IFMEOSolid solid) { throw new NotImplementedException(); }
-    public IFMEOCSGSolid CreateCSGSolidCopy(IFMEOCSGSolid csgSolid) { throw new NotImplementedException(); }
-    public IFMEOExtrusion CreateExtrusionByFace(IFMEOFace face, double[] extrusionVector) { throw new NotImplementedException(); }
-    public IFMEOExtrusion CreateExtrusionCopy(IFMEOExtrusion extrusion) { throw new NotImplementedException(); }
-    public IFMEOMultiSolid CreateMultiSolid() { throw new NotImplementedException(); }
-    public IFMEOMultiSolid CreateMultiSolidCopy(IFMEOMultiSolid multiSolid) { throw new NotImplementedException(); }
-    public IFMEOPipe CreatePipe(IFMEOCurve sweepPath, double outerRadius, double innerRadius) { throw new NotImplementedException(); }
-    public IFMEOPipe CreatePipeWithTransformationMatrix(IFMEOCurve sweepPath, double outerRadius, double innerRadius, double[, ] transformationMatrix) { throw new NotImplementedException(); }
-    public IFMEOPipe CreatePipeCopy(IFMEOPipe pipe) { throw new NotImplementedException(); }
-    public IFMEOSimpleSolid CreateSimpleSolidCopy(IFMEOSimpleSolid simpleSolid) { throw new NotImplementedException(); }
-    public IFMEOSolid CreateSolidCopy(IFMEOSolid solid) { throw new NotImplementedException(); }
+    public IFMEOBox CreateBox() { return CreateBoxXYZWithTransformationMatrix(0, 0, 0, 0, 0, 0, null); }
+    public IFMEOBox CreateBoxCopy(IFMEOBox box) { return (IFMEOBox)SolidCopy(box, "CreateBoxCopy()"); }
+    public IFMEOBox CreateBoxXYZ(double firstX, double firstY, double firstZ, double secondX, double secondY, double secondZ) { return CreateBoxXYZWithTransformationMatrix(firstX, firstY, firstZ, secondX, secondY, secondZ, null); }
+
+    public IFMEOBox CreateBoxXYZWithTransformationMatrix(double firstX, double firstY, double firstZ, double secondX, double secondY, double secondZ, double[, ] transformationMatrix)
+    {
+      return new FMEOBox(dotNetSession_, fmeGeometryTools_->createBox(new double[] { firstX, firstY, firstZ }, new double[] { secondX, secondY, secondZ }, transformationMatrix), true);
+    }
+
+    public IFMEOBRepSolid CreateBRepSolidBySurface(IFMEOSurface outerSurface)
+    {
+      if (outerSurface == null)
+        throw new FMEOException(0, "CreateBRepSolidBySurface()");
+      IFMEOBRepSolid solid = new FMEOBRepSolid(dotNetSession_, fmeGeometryTools_->createBRepSolid(ExtractNativeSurface(outerSurface)), true);
+      ChangeGeometryOwnership(outerSurface, false);
+      return solid;
+    }
+
+    public IFMEOBRepSolid CreateBRepSolidCopy(IFMEOBRepSolid bRepSolid) { return (IFMEOBRepSolid)SolidCopy(bRepSolid, "CreateBRepSolidCopy()"); }
+    public IFMEOCompositeSolid CreateCompositeSolid() { return new FMEOCompositeSolid(dotNetSession_, fmeGeometryTools_->createCompositeSolid(), true); }
+    public IFMEOCompositeSolid CreateCompositeSolidCopy(IFMEOCompositeSolid compositeSolid) { return (IFMEOCompositeSolid)SolidCopy(compositeSolid, "CreateCompositeSolidCopy()"); }
+
+    public IFMEOCSGSolid CreateCSGSolidBySolidsAndOperator(IFMEOSolid solid1, FMEOCSGBooleanOperator op, IFMEOSolid solid2)
+    {
+      if (solid1 == null || solid2 == null)
+        throw new FMEOException(0, "CreateCSGSolidBySolidsAndOperator()");
+      return CSGSolid(solid1, op, solid2);
+    }
+
+    public IFMEOCSGSolid CreateCSGSolid(IFMEOSolid solid)
+    {
+      if (solid == null)
+        throw new FMEOException(0, "CreateCSGSolid()");
+      return CSGSolid(solid, FMEOCSGBooleanOperator.None, null);
+    }
+
+    public IFMEOCSGSolid CreateCSGSolidCopy(IFMEOCSGSolid csgSolid) { return (IFMEOCSGSolid)SolidCopy(csgSolid, "CreateCSGSolidCopy()"); }
+
+    public IFMEOExtrusion CreateExtrusionByFace(IFMEOFace face, double[] extrusionVector)
+    {
+      if (face == null)
+        throw new FMEOException(0, "CreateExtrusionByFace()");
+      IFMEOExtrusion extrusion = new FMEOExtrusion(dotNetSession_, fmeGeometryTools_->createExtrusion(((FMEOFace)face).NativeFMEFace, extrusionVector), true);
+      ChangeGeometryOwnership(face, false);
+      return extrusion;
+    }
+
+    public IFMEOExtrusion CreateExtrusionCopy(IFMEOExtrusion extrusion) { return (IFMEOExtrusion)SolidCopy(extrusion, "CreateExtrusionCopy()"); }
+    public IFMEOMultiSolid CreateMultiSolid() { return new FMEOMultiSolid(dotNetSession_, fmeGeometryTools_->createMultiSolid(), true); }
+    public IFMEOMultiSolid CreateMultiSolidCopy(IFMEOMultiSolid multiSolid) { return (IFMEOMultiSolid)SolidCopy(multiSolid, "CreateMultiSolidCopy()"); }
+    public IFMEOPipe CreatePipe(IFMEOCurve sweepPath, double outerRadius, double innerRadius) { return CreatePipeWithTransformationMatrix(sweepPath, outerRadius, innerRadius, null); }
+
+    public IFMEOPipe CreatePipeWithTransformationMatrix(IFMEOCurve sweepPath, double outerRadius, double innerRadius, double[, ] transformationMatrix)
+    {
+      if (sweepPath == null)
+        throw new FMEOException(0, "CreatePipe()");
+      IFMEOPipe pipe = new FMEOPipe(dotNetSession_, fmeGeometryTools_->createPipe(ExtractNativeCurve(sweepPath), outerRadius, innerRadius, transformationMatrix), true);
+      ChangeGeometryOwnership(sweepPath, false);
+      return pipe;
+    }
+
+    public IFMEOPipe CreatePipeCopy(IFMEOPipe pipe) { return (IFMEOPipe)SolidCopy(pipe, "CreatePipeCopy()"); }
+    public IFMEOSimpleSolid CreateSimpleSolidCopy(IFMEOSimpleSolid simpleSolid) { return (IFMEOSimpleSolid)SolidCopy(simpleSolid, "CreateSimpleSolidCopy()"); }
+    public IFMEOSolid CreateSolidCopy(IFMEOSolid solid) { return (IFMEOSolid)SolidCopy(solid, "CreateSolidCopy()"); }
+
+    /// <summary>
+    /// The operands become the CSG solid's: their wrappers stop owning them.
+    /// </summary>
+    private IFMEOCSGSolid CSGSolid(IFMEOSolid left, FMEOCSGBooleanOperator op, IFMEOSolid right)
+    {
+      IFMEOCSGSolid solid = new FMEOCSGSolid(dotNetSession_, fmeGeometryTools_->createCSGSolid(ExtractNativeSolid(left), (int)op, ExtractNativeSolid(right)), true);
+      ChangeGeometryOwnership(left, false);
+      ChangeGeometryOwnership(right, false);
+      return solid;
+    }
+
+    private IFMEOGeometry SolidCopy(IFMEOGeometry solid, string method)
+    {
+      if (solid == null)
+        throw new FMEOException(0, method);
+      return CreateGeometryWrapper(dotNetSession_, fmeGeometryTools_->createSolidCopy(ExtractNativeGeometry(solid)), true);
+    }
 
     private void ReleaseResources()
     {

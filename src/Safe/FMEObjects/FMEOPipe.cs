@@ -139,12 +139,30 @@ namespace Safe.FMEObjects
        }
     }
 
-    public double LocalOuterRadius { get { throw new NotImplementedException(); } set { throw new NotImplementedException(); } }
-    public double LocalInnerRadius { get { throw new NotImplementedException(); } set { throw new NotImplementedException(); } }
-    public IFMEOCurve LocalSweepPath { get { throw new NotImplementedException(); } set { throw new NotImplementedException(); } }
-    public double[,] TransformationMatrix { get { throw new NotImplementedException(); } set { throw new NotImplementedException(); } }
-    public bool HasTransformationMatrix() { throw new NotImplementedException(); }
-    public void RemoveTransformationMatrix() { throw new NotImplementedException(); }
+    public double LocalOuterRadius { get { return fmePipe_->getOuterRadius(); } set { fmePipe_->setOuterRadius(value); } }
+    public double LocalInnerRadius { get { return fmePipe_->getInnerRadius(); } set { fmePipe_->setInnerRadius(value); } }
+
+    public IFMEOCurve LocalSweepPath
+    {
+       get
+       {
+          fme.v1_1.ICurve* path = fmePipe_->getSweepPath();
+          if (path == null)
+             throw dotNetSession_.NativeError();
+          return (IFMEOCurve)FMEOGeometryTools.CreateGeometryWrapper(dotNetSession_, (fme.v1_1.IGeometry*)path, false);
+       }
+       set
+       {
+          if (value == null)
+             throw new FMEOException(0, "LocalSweepPath");
+          fmePipe_->setSweepPath(FMEOGeometryTools.ExtractNativeCurve(value));
+          FMEOGeometryTools.ChangeGeometryOwnership(value, false);
+       }
+    }
+
+    public double[,] TransformationMatrix { get { return fmePipe_->getTransformationMatrix(); } set { fmePipe_->setTransformationMatrix(value); } }
+    public bool HasTransformationMatrix() { return fmePipe_->hasTransformationMatrix(); }
+    public void RemoveTransformationMatrix() { fmePipe_->removeTransformationMatrix(); }
 
     private void ThisDispose()
     {

@@ -77,9 +77,16 @@ namespace Safe.FMEObjects
 
   internal sealed unsafe partial class FMEOSimpleSolidIterator
   {
-    public bool Next() { throw new NotImplementedException(); }
-    public void Reset() { throw new NotImplementedException(); }
-    public IFMEOSimpleSolid GetPart() { throw new NotImplementedException(); }
+    public bool Next() { return fmeSimpleSolidIterator_->next(); }
+    public void Reset() { fmeSimpleSolidIterator_->reset(); }
+
+    public IFMEOSimpleSolid GetPart()
+    {
+      fme.v1_1.ISimpleSolid* part = fmeSimpleSolidIterator_->getPart();
+      if (part == null)
+        throw dotNetSession_.NativeError();
+      return (IFMEOSimpleSolid)FMEOGeometryTools.CreateGeometryWrapper(dotNetSession_, (fme.v1_1.IGeometry*)part, false);
+    }
 
     private void DisposeImpl()
     {

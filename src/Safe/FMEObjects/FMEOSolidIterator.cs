@@ -63,9 +63,16 @@ namespace Safe.FMEObjects {
     }
 
     internal sealed unsafe partial class FMEOSolidIterator {
-        public bool Next() { throw new NotImplementedException(); }
-        public void Reset() { throw new NotImplementedException(); }
-        public IFMEOSolid GetPart() { throw new NotImplementedException(); }
+        public bool Next() { return fmeSolidIterator_->next(); }
+        public void Reset() { fmeSolidIterator_->reset(); }
+
+        public IFMEOSolid GetPart() {
+            fme.v1_1.ISolid* part = fmeSolidIterator_->getPart();
+            if (part == null) {
+                throw dotNetSession_.NativeError();
+            }
+            return (IFMEOSolid)FMEOGeometryTools.CreateGeometryWrapper(dotNetSession_, (fme.v1_1.IGeometry*)part, false);
+        }
 
         private void dispose() {
             Native.Destroy(fmeSolidIterator_);

@@ -9,7 +9,7 @@ namespace fme.v1_1
   {
     private MultiSurfaceState S { get { return (MultiSurfaceState)Native.Target(data); } }
 
-    public IMultiCurve* asWireframe() { return Surfaces.Wireframe(S.Faces()); }
+    public IMultiCurve* asWireframe() { return Surfaces.Wireframe(S.Faces().SelectMany(f => f.World())); }
     public void appendPart(ISurface* surface) { S.Parts.Add(Native.State<SurfaceState>(surface)); }
     public void appendParts(IMultiSurface* other) { S.Parts.AddRange(Native.Copy(Native.State<MultiSurfaceState>(other)).Parts); }
     public ISurfaceIterator* getIterator() { return Native.Create<ISurfaceIterator>(new PartsWalkState(S.Parts)); }

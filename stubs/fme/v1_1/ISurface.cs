@@ -10,7 +10,7 @@ namespace fme.v1_1
   {
     private SurfaceState S { get { return (SurfaceState)Native.Target(data); } }
 
-    public IMultiCurve* asWireframe() { return Surfaces.Wireframe(S.Faces()); }
+    public IMultiCurve* asWireframe() { return Surfaces.Wireframe(S.Faces().SelectMany(f => f.World())); }
     public IFaceIterator* faceIterator() { return Native.Create<IFaceIterator>(new PartsWalkState(S.Faces())); }
     public bool isPlanar(double tolerance) { return Surfaces.IsPlanar(S.Faces(), tolerance); }
     public void offset(IPoint* offset) { Surfaces.Offset(S, offset); }
@@ -212,10 +212,10 @@ namespace fme.v1_1
       g.Transform(GeometryState.RotateMatrix(p[0], p[1], angle));
     }
 
-    internal static IMultiCurve* Wireframe(IEnumerable<FaceState> faces)
+    internal static IMultiCurve* Wireframe(IEnumerable<List<double[]>> rings)
     {
       MultiCurveState wires = new MultiCurveState { Dim3 = true };
-      foreach (List<double[]> ring in faces.SelectMany(f => f.World()))
+      foreach (List<double[]> ring in rings)
         wires.Parts.Add(new LineState { Points = ring, Dim3 = true });
       return Native.Create<IMultiCurve>(wires);
     }
@@ -350,6 +350,8 @@ namespace fme.v1_1
     {
       if (g is SurfaceState)
         return ((SurfaceState)g).Faces();
+      if (g is SolidState)
+        return ((SolidState)g).Faces();
       if (g is AreaState)
         return new[] { new FaceState { Rings = Rings(g, 2) } };
       return g.Children().SelectMany(FacesOf);
