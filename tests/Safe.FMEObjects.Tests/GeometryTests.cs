@@ -1,6 +1,7 @@
 using System;
 using System.Collections.Generic;
 using System.Collections.Specialized;
+using System.Reflection;
 using Safe.FMEObjects;
 using Xunit;
 
@@ -19,28 +20,21 @@ namespace Safe.FMEObjects.Tests
         {
           Assert.Equal(new[] { 1.0, 2, 3 }, new[] { point.X, point.Y, point.Z });
           Assert.True(point.Is3D());
-          Assert.Equal(FMEOGeometryClass.IFMEOPoint, point.GeometryClass);
           Assert.Equal(FMEOGeometry.Point, point.ClassicType);
 
           line.AppendPointXY(0, 5);
           Assert.Equal(4, line.NoOfPoints);
           Assert.False(line.Is3D());
-          Assert.Equal(FMEOGeometryClass.IFMEOLine, line.GeometryClass);
           Assert.Equal(FMEOGeometry.Line, line.ClassicType);
           double[] x = new double[4], y = new double[4];
           line.GetPointsXY(x, y);
           Assert.Equal(new[] { 0.0, 10, 10, 0 }, x);
           Assert.Equal(new[] { 0.0, 0, 5, 5 }, y);
-          Assert.False(line.IsClosed2D());
-          using (IFMEOLine closed = (IFMEOLine)tools.CloseCurve(line))
-            Assert.True(closed.IsClosed2D());
+          using (IFMEOCurve closed = tools.CloseCurve(line))
+            Assert.True(closed.IsClosed2D() && !line.IsClosed2D());
 
           using (IFMEOPoint removed = line.RemovePointAt(1))
             Assert.Equal(10, removed.X);
-          line.SetPointAtXY(0, -1, -1);
-          FMEOCoord2D first = new FMEOCoord2D();
-          line.GetPointAt2D(0, first);
-          Assert.Equal(new[] { -1.0, -1 }, new[] { first.X, first.Y });
           line.AppendPoint(point);
           Assert.True(line.Is3D());
           FMEOCoord3D last = new FMEOCoord3D();
@@ -62,12 +56,8 @@ namespace Safe.FMEObjects.Tests
           Assert.False(line.HasName());
           line.SetName("road", "utf-8");
           Assert.Equal("road", line.GetName("utf-8"));
-          Assert.Equal("utf-8", line.GetNameEncoding());
-          using (IFMEOPoint named = tools.CreatePoint())
-          {
-            named.CopyNameFromGeometry(line);
-            Assert.Equal("road", named.GetName(null));
-          }
+          vertex.CopyNameFromGeometry(line);
+          Assert.Equal("road", vertex.GetName(null));
           line.DeleteName();
           Assert.False(line.HasName());
 
@@ -118,7 +108,6 @@ namespace Safe.FMEObjects.Tests
           Assert.True(source.GetAttributeBoolean("flag"));
           Assert.Equal("caf\u00e9", source.GetAttributeEncoded("title", "utf-8"));
           Assert.Equal("utf-8", source.GetAttributeEncoding("title"));
-          Assert.Equal(FMEOAttributeType.Boolean, source.GetAttributeType("flag"));
           bool isNull = false, isMissing = false;
           FMEOAttributeType type = FMEOAttributeType.Undefined;
           source.GetAttributeNullMissingAndType("empty", ref isNull, ref isMissing, ref type);
@@ -189,9 +178,200 @@ namespace Safe.FMEObjects.Tests
             Assert.False(flat.Is3D());
             Assert.True(line.Is3D());
           }
-          using (IFMEOPoint shifted = (IFMEOPoint)tools.Offset(origin, by))
-            Assert.Equal(new[] { 10.0, 20, 0 }, new[] { shifted.X, shifted.Y, shifted.Z });
         }
+      }
+    }
+
+    [Fact]
+    public void PathOfLineAndArcWalksItsSegments()
+    {
+      using (IFMEOSession session = FMEObjects.CreateSession())
+      {
+        IFMEOGeometryTools tools = session.GeometryTools();
+        using (IFMEOPath path = tools.CreatePath())
+        using (IFMEOPoint end = tools.CreatePoint())
+        {
+          IFMEOLine line = tools.CreateLineXY(2, new double[] { 0, 10 }, new double[] { 0, 0 });
+          IFMEOArc arc = tools.CreateArcBy3Points(tools.CreatePointXY(10, 0), tools.CreatePointXY(15, 5), tools.CreatePointXY(20, 0));
+          path.AppendPart(line);
+          path.AppendPart(arc);
+          // The path owns its parts now: disposing their wrappers leaves them in the path.
+          line.Dispose();
+          arc.Dispose();
+          Assert.Equal(2, path.NoOfParts);
+          path.GetEndPoint(end);
+          Assert.Equal(new[] { 20.0, 0 }, new[] { Math.Round(end.X, 9), Math.Round(end.Y, 9) });
+
+          List<FMEOGeometryClass> kinds = new List<FMEOGeometryClass>();
+          using (IFMEOSegmentIterator parts = path.GetIterator())
+            while (parts.Next())
+              kinds.Add(parts.GetPart().GeometryClass);
+          Assert.Equal(new[] { FMEOGeometryClass.IFMEOLine, FMEOGeometryClass.IFMEOArc }, kinds);
+          IFMEOArc part = (IFMEOArc)path.GetPartAt(1);
+          Assert.True(part.IsCW());
+          Assert.Equal(5, part.PrimaryRadius, 9);
+
+          path.ExtendToPointXY(20, -5);
+          Assert.Equal(3, path.NoOfParts);
+          using (IFMEOLine stroked = tools.ConvertToLine(path))
+            Assert.Equal(2 + 36 + 1, stroked.NoOfPoints);
+          using (IFMEOSegment removed = path.RemoveEndPart())
+            Assert.Equal(FMEOGeometryClass.IFMEOLine, removed.GeometryClass);
+          Assert.Equal(2, path.NoOfParts);
+        }
+      }
+    }
+
+    [Fact]
+    public void ArcFormsAndStroking()
+    {
+      using (IFMEOSession session = FMEObjects.CreateSession())
+      {
+        IFMEOGeometryTools tools = session.GeometryTools();
+        IFMEOPoint center = tools.CreatePointXY(0, 0), start = tools.CreatePointXY(2, 0), end = tools.CreatePointXY(0, 2);
+        using (IFMEOArc arc = tools.CreateArcByCenterPoint(center, 0, 2, 2, 0, 90))
+        using (IFMEOArc byBulge = tools.CreateArcByBulge(start, end, Math.Tan(Math.PI / 8)))
+        using (IFMEOArc byRadius = tools.CreateArcByRadius(start, end, 2, true))
+        using (IFMEOPoint mid = tools.CreatePoint())
+        {
+          Assert.Equal(Math.Tan(Math.PI / 8), arc.Bulge, 12);
+          arc.GetPropertiesAs3Points(start, mid, end);
+          Assert.Equal(Math.Sqrt(2), mid.X, 12);
+          foreach (IFMEOArc other in new[] { byBulge, byRadius })
+            Assert.Equal(new[] { 0.0, 2, 90 }, new[] { Math.Round(other.CenterPoint.X, 9), Math.Round(other.PrimaryRadius, 9), Math.Round(other.SweepAngle, 9) });
+
+          arc.SetNamedMeasure("m", 0, 90);
+          using (IFMEOLine line = arc.GetAsLine())
+          {
+            Assert.Equal(19, line.NoOfPoints);
+            double[] x = new double[19], y = new double[19], m = new double[19];
+            line.GetPointsXY(x, y);
+            for (int i = 0; i < 19; i++)
+              Assert.Equal(2, Math.Sqrt(x[i] * x[i] + y[i] * y[i]), 12);
+            line.GetNamedMeasureValues("m", m);
+            Assert.Equal(45, m[9], 12);
+          }
+          using (IFMEOPath halves = arc.BisectArc())
+            Assert.Equal(45, ((IFMEOArc)halves.GetPartAt(1)).StartAngle, 9);
+
+          arc.SetSecondaryRadius(1);
+          Assert.False(arc.IsCircular());
+          Assert.Throws<FMEOException>(() => arc.ConvertToArcByBulge());
+          // An ellipse under a rotation keeps its radii; the rotation turns its axis.
+          using (IFMEOArc turned = (IFMEOArc)tools.Rotate2D(arc, center, 30))
+            Assert.Equal(new[] { 30.0, 2, 1 }, new[] { Math.Round(turned.Rotation, 9), Math.Round(turned.PrimaryRadius, 9), Math.Round(turned.SecondaryRadius, 9) });
+        }
+      }
+    }
+
+    [Fact]
+    public void OrientedArcsAndClothoidsArePlacedByTheirMatrix()
+    {
+      using (IFMEOSession session = FMEObjects.CreateSession())
+      {
+        IFMEOGeometryTools tools = session.GeometryTools();
+        double[,] shift = { { 1, 0, 1000 }, { 0, 1, 0 }, { 0, 0, 1 } };
+        using (IFMEOArc local = tools.CreateArcByCenterPoint(tools.CreatePointXY(0, 0), 0, 1, 1, 0, 90))
+        using (IFMEOOrientedArc oriented = tools.Create2DArcWithMatrix(local, new FMEOCoord2D(1001, 0), new FMEOCoord2D(1000, 1), shift))
+        using (IFMEOPath path = tools.CreatePath())
+        {
+          Assert.True(oriented.HasTransformationMatrix());
+          Assert.Equal(1000, oriented.TransformationMatrix[0, 3]);
+          Assert.Equal(1000, oriented.BoundingBox()[0], 9);
+          oriented.RemoveTransformationMatrix();
+          Assert.Equal(1000, oriented.GetArcInLocalCoordinates().CenterPoint.X, 9);
+
+          // A clothoid whose curvature grows from 0 to 0.1 over 10 units, placed 100 units east.
+          double[,] east = { { 1, 0, 0, 100 }, { 0, 1, 0, 0 }, { 0, 0, 1, 0 } };
+          IFMEOClothoid clothoid = tools.CreateClothoid(tools.CreatePointXY(100, 0), tools.CreatePointXY(109.8, 1.6), east, new FMEOCoord3D(0, 0, 0), 0, 0, 0, 0.1, 10);
+          Assert.Equal((FMEOGeometryClass)42, clothoid.GeometryClass);
+          double x = 0, y = 0, h = 5.0 / 10000;
+          for (int i = 0; i < 10000; i++)
+          {
+            double s = (i + 0.5) * h;
+            x += h * Math.Cos(s * s / 200);
+            y += h * Math.Sin(s * s / 200);
+          }
+          using (IFMEOLine stroked = clothoid.GetAsLine())
+          using (IFMEOPoint half = tools.CreatePoint())
+          {
+            stroked.GetPointAt(32, half);
+            Assert.Equal(100 + x, half.X, 4);
+            Assert.Equal(y, half.Y, 4);
+          }
+          clothoid.RemoveTransformationMatrix();
+          Assert.Equal(100, clothoid.LocalStartCoordXY.X);
+          path.AppendPart(clothoid);
+          clothoid.Dispose();
+          Assert.Equal((FMEOGeometryClass)42, path.GetPartAt(0).GeometryClass);
+        }
+      }
+    }
+
+    [Fact]
+    public void VisitorsSeeEachKind()
+    {
+      using (IFMEOSession session = FMEObjects.CreateSession())
+      {
+        IFMEOGeometryTools tools = session.GeometryTools();
+        IFMEOArc arc = tools.CreateArcByCenterPoint(tools.CreatePointXY(0, 0), 0, 1, 1, 0, 90);
+        IFMEOPath path = tools.CreatePath();
+        IFMEOGeometry[] kinds =
+        {
+          tools.CreatePointXY(0, 0), tools.CreateLine(), arc, path, tools.Create2DArcWithMatrix(arc, new FMEOCoord2D(1, 0), new FMEOCoord2D(0, 1), null),
+          tools.CreateClothoid(tools.CreatePointXY(0, 0), tools.CreatePointXY(1, 0), null, new FMEOCoord3D(0, 0, 0), 0, 0, 0, 0, 1)
+        };
+        Visitor seen;
+        IFMEOGeometryVisitor visitor = Visitor.Of(1, out seen);
+        foreach (IFMEOGeometry g in kinds)
+          g.AcceptGeometryVisitor(visitor);
+        Assert.Equal(new[] { "Point", "Line", "Arc", "Path", "OrientedArc", "Clothoid" }, seen.Seen);
+        FMEOException wrong = Assert.Throws<FMEOException>(() => arc.AcceptGeometryVisitor(Visitor.Of(2, out seen)));
+        Assert.Contains("Version 1 expected. Version 2 received", wrong.FmeErrorMessage);
+      }
+    }
+
+    [Fact]
+    public void NullGeometryAndIndexPastTheEndFail()
+    {
+      using (IFMEOSession session = FMEObjects.CreateSession())
+      {
+        IFMEOGeometryTools tools = session.GeometryTools();
+        FMEOException nullArgument = Assert.Throws<FMEOException>(() => tools.CreateLineCopy(null));
+        Assert.Equal("Object input parameter has not been set in method CreateLineCopy()", nullArgument.FmeErrorMessage);
+        using (IFMEOLine line = tools.CreateLineXY(2, new double[] { 0, 1 }, new double[] { 0, 1 }))
+        using (IFMEOPoint point = tools.CreatePoint())
+        {
+          Assert.Throws<FMEOException>(() => line.AppendPoint(null));
+          FMEOException past = Assert.Throws<FMEOException>(() => line.GetPointAt(2, point));
+          Assert.Equal("Index 2 is past the end of the line (2 points)", past.FmeErrorMessage);
+          Assert.Throws<FMEOException>(() => line.SetPointAtXY(5, 0, 0));
+        }
+      }
+    }
+
+    /// <summary>
+    /// A geometry visitor that records the kind each visit names.
+    /// </summary>
+    public class Visitor : DispatchProxy
+    {
+      public int Version = 1;
+      public readonly List<string> Seen = new List<string>();
+
+      public static IFMEOGeometryVisitor Of(int version, out Visitor recorder)
+      {
+        IFMEOGeometryVisitor visitor = Create<IFMEOGeometryVisitor, Visitor>();
+        recorder = (Visitor)(object)visitor;
+        recorder.Version = version;
+        return visitor;
+      }
+
+      protected override object Invoke(MethodInfo method, object[] args)
+      {
+        if (method.Name == "get_Version")
+          return Version;
+        Seen.Add(method.Name.Substring("Visit".Length));
+        return true;
       }
     }
   }

@@ -174,18 +174,38 @@ namespace Safe.FMEObjects
       }
     }
 
-    public double EndCurvature { get { throw new NotImplementedException(); } set { throw new NotImplementedException(); } }
-    public double LocalLength { get { throw new NotImplementedException(); } set { throw new NotImplementedException(); } }
-    public double LocalEndZ { get { throw new NotImplementedException(); } set { throw new NotImplementedException(); } }
-    public FMEOCoord2D LocalStartCoordXY { get { throw new NotImplementedException(); } set { throw new NotImplementedException(); } }
-    public FMEOCoord3D LocalStartCoordXYZ { get { throw new NotImplementedException(); } set { throw new NotImplementedException(); } }
-    public double StartDirection { get { throw new NotImplementedException(); } set { throw new NotImplementedException(); } }
-    public double StartCurvature { get { throw new NotImplementedException(); } set { throw new NotImplementedException(); } }
-    public double[,] TransformationMatrix { get { throw new NotImplementedException(); } set { throw new NotImplementedException(); } }
-    public bool HasTransformationMatrix() { throw new NotImplementedException(); }
-    public void RemoveTransformationMatrix() { throw new NotImplementedException(); }
-    public void GetNamedMeasureValues(string measureName, ref double startPointValue, ref double endPointValue) { throw new NotImplementedException(); }
-    public void SetNamedMeasure(string measureName, double startPointValue, double endPointValue) { throw new NotImplementedException(); }
+    public double EndCurvature { get { return fmeClothoid_->getEndCurvature(); } set { fmeClothoid_->setEndCurvature(value); } }
+    public double LocalLength { get { return fmeClothoid_->getLocalLength(); } set { fmeClothoid_->setLocalLength(value); } }
+    public double LocalEndZ { get { return fmeClothoid_->getLocalEndZ(); } set { fmeClothoid_->setLocalEndZ(value); } }
+    public FMEOCoord2D LocalStartCoordXY
+    {
+      get
+      {
+        double[] c = fmeClothoid_->getLocalStartCoord();
+        return new FMEOCoord2D(c[0], c[1]);
+      }
+      set { fmeClothoid_->setLocalStartCoord(value.X, value.Y, fmeClothoid_->getLocalStartCoord()[2]); }
+    }
+    public FMEOCoord3D LocalStartCoordXYZ
+    {
+      get
+      {
+        double[] c = fmeClothoid_->getLocalStartCoord();
+        return new FMEOCoord3D(c[0], c[1], c[2]);
+      }
+      set { fmeClothoid_->setLocalStartCoord(value.X, value.Y, value.Z); }
+    }
+    public double StartDirection { get { return fmeClothoid_->getStartDirection(); } set { fmeClothoid_->setStartDirection(value); } }
+    public double StartCurvature { get { return fmeClothoid_->getStartCurvature(); } set { fmeClothoid_->setStartCurvature(value); } }
+    public double[,] TransformationMatrix { get { return fmeClothoid_->getTransformationMatrix(); } set { Check(fmeClothoid_->setTransformationMatrix(value)); } }
+    public bool HasTransformationMatrix() { return fmeClothoid_->hasTransformationMatrix(); }
+    public void RemoveTransformationMatrix() { Check(fmeClothoid_->removeTransformationMatrix()); }
+    public void GetNamedMeasureValues(string measureName, ref double startPointValue, ref double endPointValue)
+    {
+      double mid;
+      Check(((fme.v1_1.ISegment*)fmeClothoid_)->getNamedMeasureValues(measureName, out startPointValue, out mid, out endPointValue));
+    }
+    public void SetNamedMeasure(string measureName, double startPointValue, double endPointValue) { ((fme.v1_1.ISegment*)fmeClothoid_)->setNamedMeasure(measureName, startPointValue, endPointValue); }
 
     private void DisposeImpl()
     {

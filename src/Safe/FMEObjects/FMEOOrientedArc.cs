@@ -160,14 +160,27 @@ namespace Safe.FMEObjects
        }
     }
 
-    public IFMEOArc GetArcInLocalCoordinates() { throw new NotImplementedException(); }
-    public void SetArc(IFMEOArc arc, double[, ] transformationMatrix) { throw new NotImplementedException(); }
-    public void SetArcInLocalCoordinates(IFMEOArc arc) { throw new NotImplementedException(); }
-    public bool HasTransformationMatrix() { throw new NotImplementedException(); }
-    public void RemoveTransformationMatrix() { throw new NotImplementedException(); }
-    public void GetNamedMeasureValues(string measureName, ref double startPointValue, ref double endPointValue) { throw new NotImplementedException(); }
-    public void SetNamedMeasure(string measureName, double startPointValue, double endPointValue) { throw new NotImplementedException(); }
-    public double[,] TransformationMatrix { get { throw new NotImplementedException(); } set { throw new NotImplementedException(); } }
+    public IFMEOArc GetArcInLocalCoordinates() { return new FMEOArc(dotNetSession_, fmeOrientedArc_->getArcInLocalCoordinates(), true); }
+    public void SetArc(IFMEOArc arc, double[, ] transformationMatrix) { Check(fmeOrientedArc_->setArc(NativeArc(arc, "SetArc"), transformationMatrix)); }
+    public void SetArcInLocalCoordinates(IFMEOArc arc) { fmeOrientedArc_->setArcInLocalCoordinates(NativeArc(arc, "SetArcInLocalCoordinates")); }
+    public bool HasTransformationMatrix() { return fmeOrientedArc_->hasTransformationMatrix(); }
+    public void RemoveTransformationMatrix() { Check(fmeOrientedArc_->removeTransformationMatrix()); }
+    public void GetNamedMeasureValues(string measureName, ref double startPointValue, ref double endPointValue)
+    {
+       double mid;
+       Check(((fme.v1_1.ISegment*)fmeOrientedArc_)->getNamedMeasureValues(measureName, out startPointValue, out mid, out endPointValue));
+    }
+    public void SetNamedMeasure(string measureName, double startPointValue, double endPointValue) { ((fme.v1_1.ISegment*)fmeOrientedArc_)->setNamedMeasure(measureName, startPointValue, endPointValue); }
+    public double[,] TransformationMatrix { get { return fmeOrientedArc_->getTransformationMatrix(); } set { Check(fmeOrientedArc_->setTransformationMatrix(value)); } }
+
+    private static fme.v1_1.IArc* NativeArc(IFMEOArc arc, string method)
+    {
+       if (arc == null)
+       {
+          throw new FMEOException(0, method + "()");
+       }
+       return ((FMEOArc)arc).NativeFMEArc;
+    }
 
     private void ThisDispose()
     {

@@ -1,5 +1,6 @@
 using System;
 using System.Collections;
+using System.Linq;
 using fme;
 using fme.v1_1;
 
@@ -157,17 +158,42 @@ namespace Safe.FMEObjects
       }
     }
 
-    public int NoOfParts { get { throw new NotImplementedException(); } }
-    public void AppendPart(IFMEOCurve curve) { throw new NotImplementedException(); }
-    public void AppendPartWithSnapping(IFMEOCurve curve) { throw new NotImplementedException(); }
-    public IFMEOSegment GetPartAt(uint index) { throw new NotImplementedException(); }
-    public void ExtendToPoint(IFMEOPoint point) { throw new NotImplementedException(); }
-    public void ExtendToPointXY(double x, double y) { throw new NotImplementedException(); }
-    public void ExtendToPointXYZ(double x, double y, double z) { throw new NotImplementedException(); }
-    public void ExtendToPointsXY(FMEOCoord2D[] coords) { throw new NotImplementedException(); }
-    public void ExtendToPointsXYZ(FMEOCoord3D[] coords) { throw new NotImplementedException(); }
-    public IFMEOSegment RemoveEndPart() { throw new NotImplementedException(); }
-    public IFMEOSegmentIterator GetIterator() { throw new NotImplementedException(); }
+    public int NoOfParts { get { return fmePath_->noOfParts(); } }
+    public void AppendPart(IFMEOCurve curve)
+    {
+      fmePath_->appendPart((fme.v1_1.ICurve*)NativeGeometry(curve, "AppendPart"));
+      FMEOGeometryTools.ChangeCurveOwnership(curve, false);
+    }
+    public void AppendPartWithSnapping(IFMEOCurve curve)
+    {
+      fmePath_->appendPartWithSnapping((fme.v1_1.ICurve*)NativeGeometry(curve, "AppendPartWithSnapping"));
+      FMEOGeometryTools.ChangeCurveOwnership(curve, false);
+    }
+    public IFMEOSegment GetPartAt(uint index) { return Segment(fmePath_->getPartAt(index), false); }
+    public void ExtendToPoint(IFMEOPoint point)
+    {
+      fme.v1_1.IPoint* p = NativePoint(point, "ExtendToPoint");
+      ExtendTo(point.Is3D(), p->getX(), p->getY(), p->getZ());
+    }
+    public void ExtendToPointXY(double x, double y) { ExtendTo(false, x, y, 0); }
+    public void ExtendToPointXYZ(double x, double y, double z) { ExtendTo(true, x, y, z); }
+    public void ExtendToPointsXY(FMEOCoord2D[] coords) { Check(fmePath_->extendToPoints(coords.Select(c => new[] { c.X, c.Y, 0 }).ToArray(), false)); }
+    public void ExtendToPointsXYZ(FMEOCoord3D[] coords) { Check(fmePath_->extendToPoints(coords.Select(c => new[] { c.X, c.Y, c.Z }).ToArray(), true)); }
+    public IFMEOSegment RemoveEndPart() { return Segment(fmePath_->removeEndPart(), true); }
+    public IFMEOSegmentIterator GetIterator()
+    {
+      FMEOSegmentIterator iterator = new FMEOSegmentIterator(dotNetSession_, this, fmePath_->getIterator());
+      iterators_[iterator] = iterator;
+      return iterator;
+    }
+
+    private void ExtendTo(bool is3D, double x, double y, double z) { Check(fmePath_->extendToPoints(new[] { new[] { x, y, z } }, is3D)); }
+
+    private IFMEOSegment Segment(fme.v1_1.ISegment* segment, bool ownsNative)
+    {
+      Check(segment != null);
+      return (IFMEOSegment)FMEOGeometryTools.CreateGeometryWrapper(dotNetSession_, (fme.v1_1.IGeometry*)segment, ownsNative);
+    }
 
     private void DisposeImpl()
     {

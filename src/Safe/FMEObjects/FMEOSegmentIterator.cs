@@ -60,9 +60,15 @@ namespace Safe.FMEObjects {
     }
 
     internal sealed unsafe partial class FMEOSegmentIterator {
-        public bool Next() { throw new NotImplementedException(); }
-        public void Reset() { throw new NotImplementedException(); }
-        public IFMEOSegment GetPart() { throw new NotImplementedException(); }
+        public bool Next() { return fmeSegmentIterator_->next(); }
+        public void Reset() { fmeSegmentIterator_->reset(); }
+        public IFMEOSegment GetPart() {
+            fme.v1_1.ISegment* segment = fmeSegmentIterator_->getPart();
+            if (segment == null) {
+                throw dotNetSession_.NativeError();
+            }
+            return (IFMEOSegment)FMEOGeometryTools.CreateGeometryWrapper(dotNetSession_, (fme.v1_1.IGeometry*)segment, false);
+        }
 
         private void dispose() {
             Native.Destroy(fmeSegmentIterator_);

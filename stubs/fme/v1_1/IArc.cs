@@ -174,7 +174,7 @@ namespace fme.v1_1
       double a2 = a[0] * a[0] + a[1] * a[1], m2 = m[0] * m[0] + m[1] * m[1], b2 = b[0] * b[0] + b[1] * b[1];
       Center = new[] { (a2 * (m[1] - b[1]) + m2 * (b[1] - a[1]) + b2 * (a[1] - m[1])) / d, (a2 * (b[0] - m[0]) + m2 * (a[0] - b[0]) + b2 * (m[0] - a[0])) / d, a[2] };
       double sweep = Normal(Angle(b) - Angle(a)), mid = Normal(Angle(m) - Angle(a));
-      Circle(a, mid < sweep ? sweep : sweep - 360, 3);
+      Circle(a, b, mid < sweep ? sweep : sweep - 360, 3);
       return true;
     }
 
@@ -187,18 +187,22 @@ namespace fme.v1_1
       if ((dx == 0 && dy == 0) || sweep == 0 || Math.Abs(sweep) >= 360)
         return Native.Fail("No arc sweeps " + sweep + " degrees between the two points");
       Center = new[] { (a[0] + b[0]) / 2 - dy * k, (a[1] + b[1]) / 2 + dx * k, a[2] };
-      Circle(a, sweep, type);
+      Circle(a, b, sweep, type);
       return true;
     }
 
-    private void Circle(double[] start, double sweep, int type)
+    /// <summary>
+    /// The given end points stay as the arc's explicit ends.
+    /// </summary>
+    private void Circle(double[] start, double[] end, double sweep, int type)
     {
       PrimaryRadius = SecondaryRadius = Math.Sqrt(Math.Pow(start[0] - Center[0], 2) + Math.Pow(start[1] - Center[1], 2));
       Rotation = 0;
       StartAngle = Angle(start);
       SweepAngle = sweep;
       Type = type;
-      Start = End = null;
+      Start = (double[])start.Clone();
+      End = (double[])end.Clone();
     }
 
     private double Angle(double[] p)
