@@ -132,16 +132,5 @@ namespace fme.v1_1
       double value;
       return double.TryParse(field, NumberStyles.Float, CultureInfo.InvariantCulture, out value) ? value : double.NaN;
     }
-
-    /// <summary>
-    /// Gives a feature what another holds, for a read into a feature the caller made.
-    /// </summary>
-    internal static void Assign(FeatureState to, FeatureState from)
-    {
-      to.FeatureType = from.FeatureType;
-      to.Attributes = from.Attributes;
-      to.Geometry = from.Geometry;
-      to.CoordinateSystem = from.CoordinateSystem;
-    }
   }
 }

@@ -21,7 +21,7 @@ namespace fme.v1_1
     {
       FeatureState next = S.Next();
       if (next != null)
-        CsvFormat.Assign(Native.State<FeatureState>(feature), next);
+        Native.State<FeatureState>(feature).CopyFrom(next);
       return next != null;
     }
 
@@ -32,7 +32,7 @@ namespace fme.v1_1
     {
       if (S.Schemas.Count == 0)
         return false;
-      CsvFormat.Assign(Native.State<FeatureState>(feature), S.Schemas[0]);
+      Native.State<FeatureState>(feature).CopyFrom(S.Schemas[0]);
       S.Schemas.RemoveAt(0);
       return true;
     }
