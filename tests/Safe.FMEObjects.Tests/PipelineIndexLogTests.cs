@@ -14,6 +14,129 @@ namespace Safe.FMEObjects.Tests
       return Path.Combine(Path.GetTempPath(), "pil_" + Guid.NewGuid().ToString("N") + extension);
     }
 
+    private static IFMEOFeature Feature(IFMEOSession session, string type, FMEOGeometry kind, params double[] xy)
+    {
+      IFMEOFeature feature = session.CreateFeature();
+      feature.FeatureType = type;
+      feature.GeometryType = kind;
+      for (int i = 0; i < xy.Length; i += 2)
+        feature.Add2DCoordinate(xy[i], xy[i + 1]);
+      return feature;
+    }
+
+    private static List<string> FetchTypes(IFMEOSession session, IFMEOSpatialIndex index)
+    {
+      List<string> types = new List<string>();
+      IFMEOFeature fetched = session.CreateFeature();
+      while (index.Fetch(fetched))
+        types.Add(fetched.FeatureType);
+      return types;
+    }
+
+    [Fact]
+    public void PipelineMapsFeatureTypesAndAttributes()
+    {
+      string file = TempFile(".fmi");
+      try
+      {
+        using (IFMEOSession session = FMEObjects.CreateSession())
+        {
+          IFMEOPipeline pipeline = session.CreatePipeline("mapper", null);
+          pipeline.AddFactory("FACTORY_DEF;*;Roads;INPUT;FEATURE_TYPE;road;OUTPUT;FEATURE_TYPE;street;lanes;2", ";");
+          pipeline.AddFactory(new StringCollection { "FACTORY_DEF", "*", "Tag", "INPUT", "FEATURE_TYPE", "*", "OUTPUT", "FEATURE_TYPE", "*", "seen", "yes" });
+          File.WriteAllLines(file, new[] { "FACTORY_DEF * Rivers INPUT FEATURE_TYPE river OUTPUT FEATURE_TYPE water", "" });
+          pipeline.AddFactories(file);
+          pipeline.ConfigureFunction(new StringCollection { "functionName: Area" });
+
+          foreach (string type in new[] { "road", "river", "lake" })
+            pipeline.ProcessFeature(Feature(session, type, FMEOGeometry.Point, 1, 2));
+          pipeline.AllDone();
+
+          IFMEOFeature output = session.CreateFeature();
+          List<string> seen = new List<string>();
+          while (pipeline.GetOutputFeature(output))
+            seen.Add(output.FeatureType + " " + output.GetStringAttribute("seen") + " " + (output.AttributeExists("lanes") ? output.GetStringAttribute("lanes") : "-") + " " + output.GetXCoordinate(0));
+          Assert.Equal(new[] { "street yes 2 1", "water yes - 1", "lake yes - 1" }, seen);
+          Assert.Throws<FMEOException>(() => pipeline.ProcessFeature(output));
+
+          FMEOException e = Assert.Throws<FMEOException>(() => pipeline.AddFactory("Tester->CLONE->; Sample; warn", ";"));
+          Assert.Contains("cannot run factory definition", e.FmeErrorMessage);
+        }
+      }
+      finally
+      {
+        File.Delete(file);
+      }
+    }
+
+    [Fact]
+    public void SpatialIndexStoresReadsAndQueries()
+    {
+      string file = TempFile(".idx");
+      try
+      {
+        using (IFMEOSession session = FMEObjects.CreateSession())
+        {
+          IFMEOSpatialIndex writer = session.CreateSpatialIndex(file, "WRITE", null);
+          writer.Open();
+          writer.Store(Feature(session, "near", FMEOGeometry.Point, 1, 1));
+          writer.Store(Feature(session, "far", FMEOGeometry.Point, 8, 8));
+          writer.Store(Feature(session, "diagonal", FMEOGeometry.Line, 0, 0, 4, 4));
+          writer.Store(Feature(session, "square", FMEOGeometry.Polygon, 0, 0, 10, 0, 10, 10, 0, 10, 0, 0));
+          writer.Close(false);
+
+          IFMEOSpatialIndex index = session.CreateSpatialIndex(file, "READ", null);
+          index.Open();
+          Assert.Equal(4, index.Count);
+          Assert.Equal(new[] { 0.0, 10, 0, 10 }, index.BoundingBox());
+          FMEOException e = Assert.Throws<FMEOException>(() => index.Fetch(session.CreateFeature()));
+          Assert.Contains("before any query", e.FmeErrorMessage);
+
+          index.QueryClosest(5, 1, 5);
+          Assert.Equal(new[] { "diagonal" }, FetchTypes(session, index));
+          index.QueryFarthest(5, 1, 5);
+          Assert.Equal(new[] { "near" }, FetchTypes(session, index));
+          index.QueryTotal(5, 1, 5);
+          Assert.Equal(new[] { "near", "diagonal" }, FetchTypes(session, index));
+
+          index.QueryEnvelope(Feature(session, "q", FMEOGeometry.Point, 8, 8));
+          Assert.Equal(new[] { "far", "square" }, FetchTypes(session, index));
+          index.QueryAreaIntersect(Feature(session, "q", FMEOGeometry.Polygon, 3, 3, 5, 3, 5, 5, 3, 3));
+          Assert.Equal(new[] { "diagonal", "square" }, FetchTypes(session, index));
+          index.QueryContains(Feature(session, "q", FMEOGeometry.Line, 1, 1, 2, 2));
+          Assert.Equal(new[] { "diagonal", "square" }, FetchTypes(session, index));
+          index.QueryContainedBy(Feature(session, "q", FMEOGeometry.Line, 0, 0, 5, 5));
+          Assert.Equal(new[] { "near", "diagonal" }, FetchTypes(session, index));
+
+          index.QueryCommonVertex(Feature(session, "q", FMEOGeometry.Line, 4, 4, 10, 10));
+          Assert.Equal(new[] { "diagonal", "square" }, FetchTypes(session, index));
+          index.QueryCommonVertexOrSegment(Feature(session, "q", FMEOGeometry.Point, 1, 1));
+          Assert.Equal(new[] { "near" }, FetchTypes(session, index));
+          index.QueryCommonSegment(Feature(session, "q", FMEOGeometry.Line, 10, 0, 0, 0));
+          Assert.Equal(new[] { "square" }, FetchTypes(session, index));
+          index.QueryLinesCross(Feature(session, "q", FMEOGeometry.Line, 0, 4, 4, 0));
+          Assert.Equal(new[] { "diagonal" }, FetchTypes(session, index));
+          index.QueryIdentical(Feature(session, "q", FMEOGeometry.Line, 0, 0, 4, 4));
+          Assert.Equal(new[] { "diagonal" }, FetchTypes(session, index));
+          index.QueryAll();
+          Assert.Equal(new[] { "near", "far", "diagonal", "square" }, FetchTypes(session, index));
+          index.Close(true);
+          Assert.False(File.Exists(file));
+
+          IFMEOSpatialIndex small = session.CreateSpatialIndex(file, "WRITE", null);
+          small.MaxFileSize = 10;
+          small.Open();
+          e = Assert.Throws<FMEOException>(() => small.Store(Feature(session, "big", FMEOGeometry.Point, 1, 1)));
+          Assert.Contains("maximum file size", e.FmeErrorMessage);
+          small.Close(true);
+        }
+      }
+      finally
+      {
+        File.Delete(file);
+      }
+    }
+
     [Fact]
     public void RectanglesMeasureCombineAndGrow()
     {
@@ -106,10 +229,16 @@ namespace Safe.FMEObjects.Tests
 
           log.HoldMessages(true);
           log.LogMessage(999, FMEOMessageLevel.Inform);
+          IFMEOFeature road = Feature(session, "road", FMEOGeometry.Line, 0, 0, 1, 2.5, 3, 4);
+          road.SetStringAttribute("name", "Main");
+          log.LogFeature(road, FMEOMessageLevel.Inform, 2);
           StringCollection held = new StringCollection();
           log.GetHeldMessages(held);
           log.HoldMessages(false);
-          Assert.Equal(new[] { "Message 999 is not in the message table; parameters: " }, SessionTests.Strings(held));
+          List<string> lines = new List<string>(SessionTests.Strings(held));
+          Assert.Equal(new[] { "Message 999 is not in the message table; parameters: ", "Feature Type: `road'" }, lines.GetRange(0, 2));
+          Assert.Contains("Attribute: `name' has value `Main'", lines);
+          Assert.Equal(new[] { "Coordinates: 3", "(0,0)", "(1,2.5)" }, lines.GetRange(lines.Count - 3, 3));
 
           List<string> called = new List<string>();
           log.SetCallBack((severity, message) => called.Add(severity + " " + message));

@@ -36,7 +36,7 @@ namespace fme.v1_1
     {
       FeatureState next = S.NextOutput();
       if (next != null)
-        PipelineState.Assign(Native.State<FeatureState>(feature), next);
+        Native.State<FeatureState>(feature).CopyFrom(next);
       return next != null;
     }
 
@@ -104,15 +104,6 @@ namespace fme.v1_1
       if (next != null)
         Output.RemoveAt(0);
       return next;
-    }
-
-    /// <summary>
-    /// Makes a feature state hold what another holds (a feature handed back keeps its address).
-    /// </summary>
-    internal static void Assign(FeatureState to, FeatureState from)
-    {
-      foreach (System.Reflection.FieldInfo field in typeof(FeatureState).GetFields())
-        field.SetValue(to, field.GetValue(from));
     }
   }
 }

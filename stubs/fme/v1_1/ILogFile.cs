@@ -44,7 +44,7 @@ namespace fme.v1_1
         S.Log(severity, "Attribute: `" + a.Name + "' has value `" + (a.IsNull ? "<null>" : a.Value) + "'");
       S.Log(severity, "Coordinates: " + coords.Count);
       foreach (double[] c in coords.Take(maxCoordinates))
-        S.Log(severity, "(" + string.Join(",", c.Select(v => v.ToString("R", System.Globalization.CultureInfo.InvariantCulture))) + ")");
+        S.Log(severity, "(" + string.Join(",", c.Take(f.Geometry.Is3D() ? 3 : 2).Select(v => v.ToString("R", System.Globalization.CultureInfo.InvariantCulture))) + ")");
     }
 
     public void holdMessages(bool hold) { S.Hold = hold; }

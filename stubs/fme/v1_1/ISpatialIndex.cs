@@ -125,7 +125,7 @@ namespace fme.v1_1
         return Native.Fail("Fetch on spatial index '" + FileName + "' before any query");
       if (fetched)
       {
-        PipelineState.Assign(feature, Native.Copy(Results[0]));
+        feature.CopyFrom(Native.Copy(Results[0]));
         Results.RemoveAt(0);
       }
       return true;
