@@ -183,7 +183,16 @@ namespace Safe.FMEObjects
             return fmeTransformer_->isValid();
         }
 
-        public IFMEOPipeline CreatePipeline(StringCollection directives) { throw new NotImplementedException(); }
+        public IFMEOPipeline CreatePipeline(StringCollection directives)
+        {
+            FMEOPipeline pipeline = (FMEOPipeline)dotNetSession_.CreatePipeline(Identifier, directives);
+            if (!Check(fmeTransformer_->createPipeline(pipeline.NativeFMEPipeline)))
+            {
+                pipeline.Dispose();
+                throw new FMEOException(lastErrMsg_);
+            }
+            return pipeline;
+        }
 
         public string Serialize(StringCollection directives)
         {

@@ -21,6 +21,20 @@ namespace fme.v1_1
     public string serialize(StringCollection directives) { return Native.ToJson(S); }
     public bool getProperty(string category, string name, StringCollection values) { return TransformerState.Property(category, name, values); }
 
+    /// <summary>
+    /// Gives a pipeline one factory for each input feature type (all types when none is set)
+    /// that gives the output feature type.
+    /// </summary>
+    public bool createPipeline(IFactoryPipeline* pipeline)
+    {
+      if (!isValid())
+        return Native.Fail("Transformer '" + S.Identifier + "' has no output feature type");
+      PipelineState state = Native.State<PipelineState>(pipeline);
+      foreach (string type in S.InputFeatureTypes.DefaultIfEmpty("*"))
+        state.AddDefinition(new List<string> { "FACTORY_DEF", "*", S.Identifier, "INPUT", "FEATURE_TYPE", type, "OUTPUT", "FEATURE_TYPE", S.OutputFeatureType });
+      return true;
+    }
+
     public bool setInputFeatureTypeNames(string inputGroup, StringCollection featureTypeNames)
     {
       if (!TransformerState.Group(inputGroup, TransformerState.Input))

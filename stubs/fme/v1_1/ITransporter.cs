@@ -5,7 +5,6 @@ using System.IO;
 using System.Linq;
 using System.Net;
 using System.Net.Sockets;
-using System.Reflection;
 using System.Text;
 
 namespace fme.v1_1
@@ -42,9 +41,7 @@ namespace fme.v1_1
           Native.Fail("No more features: the end of the data came");
         return false;
       }
-      FeatureState received = S.Received.Dequeue(), target = Native.State<FeatureState>(feature);
-      foreach (FieldInfo field in typeof(FeatureState).GetFields())
-        field.SetValue(target, field.GetValue(received));
+      Native.State<FeatureState>(feature).CopyFrom(S.Received.Dequeue());
       return true;
     }
   }
