@@ -110,7 +110,7 @@ internal static unsafe class Native
       DefaultJsonTypeInfoResolver resolver = new DefaultJsonTypeInfoResolver();
       resolver.Modifiers.Add(info =>
       {
-        if (!typeof(fme.v1_1.NativeState).IsAssignableFrom(info.Type))
+        if (!typeof(fme.v1_1.NativeState).IsAssignableFrom(info.Type) || info.Type.IsSealed)
           return;
         info.PolymorphismOptions = new JsonPolymorphismOptions();
         foreach (Type t in states.Where(t => info.Type.IsAssignableFrom(t)))

@@ -20,33 +20,86 @@ internal sealed unsafe partial class FMEOAggregate : FMEOGeometryBase
       }
     }
 
-  public int NoOfParts { get { throw new NotImplementedException(); } }
-  public bool IsAMulti { get { throw new NotImplementedException(); } }
-  public bool IsSimpleAggregate { get { throw new NotImplementedException(); } }
-  public void AppendPart(IFMEOGeometry geometry) { throw new NotImplementedException(); }
-  public void AppendPartInLocalCoordinates(IFMEOGeometry geometry) { throw new NotImplementedException(); }
-  public IFMEOGeometry GetPartAt(uint index) { throw new NotImplementedException(); }
-  public IFMEOGeometry GetPartAtInLocalCoordinates(uint index) { throw new NotImplementedException(); }
-  public IFMEOGeometry RemoveLastPart() { throw new NotImplementedException(); }
-  public void ResolvePartDefaults() { throw new NotImplementedException(); }
-  public void Offset(IFMEOPoint offsetPoint) { throw new NotImplementedException(); }
-  public void Rotate2D(IFMEOPoint center, double angle) { throw new NotImplementedException(); }
-  public void Scale(double xScale, double yScale, double zScale) { throw new NotImplementedException(); }
-  public IFMEOGeometryIterator GetIterator() { throw new NotImplementedException(); }
-  public bool GetMultipleGeometryFlag() { throw new NotImplementedException(); }
-  public void SetMultipleGeometryFlag(bool isMultipleGeometry) { throw new NotImplementedException(); }
-  public bool HasGeometryInstance(bool recursive) { throw new NotImplementedException(); }
-  public void SetGeometryDefinitionReference(int gdReference) { throw new NotImplementedException(); }
-  public int GetGeometryDefinitionReference() { throw new NotImplementedException(); }
-  public void SetGeometryInstanceLocalOrigin(double x, double y, double z) { throw new NotImplementedException(); }
-  public FMEOCoord3D GetGeometryInstanceLocalOrigin() { throw new NotImplementedException(); }
-  public double[,] GetGeometryInstanceMatrix() { throw new NotImplementedException(); }
-  public void SetGeometryInstanceMatrix(double[, ] matrix) { throw new NotImplementedException(); }
-  public void SetAppearanceReference(uint appearanceRef, bool front) { throw new NotImplementedException(); }
-  public uint GetAppearanceReference(bool front) { throw new NotImplementedException(); }
-  public double[,] TransformationMatrix { get { throw new NotImplementedException(); } set { throw new NotImplementedException(); } }
-  public bool HasTransformationMatrix() { throw new NotImplementedException(); }
-  public void RemoveTransformationMatrix() { throw new NotImplementedException(); }
+  public int NoOfParts { get { return fmeAggregate_->noOfParts(); } }
+  public bool IsAMulti { get { return fmeAggregate_->isAMulti(); } }
+  public bool IsSimpleAggregate { get { return fmeAggregate_->isSimpleAggregate(); } }
+
+  public void AppendPart(IFMEOGeometry geometry)
+    {
+    if (!fmeAggregate_->appendPart(FMEOGeometryTools.ExtractNativeGeometry(FMEOGeometryTools.Given(geometry, "AppendPart()"))))
+      {
+      throw dotNetSession_.NativeError();
+      }
+    FMEOGeometryTools.ChangeGeometryOwnership(geometry, false);
+    }
+
+  public void AppendPartInLocalCoordinates(IFMEOGeometry geometry)
+    {
+    if (!fmeAggregate_->appendPartInLocalCoordinates(FMEOGeometryTools.ExtractNativeGeometry(FMEOGeometryTools.Given(geometry, "AppendPartInLocalCoordinates()"))))
+      {
+      throw dotNetSession_.NativeError();
+      }
+    FMEOGeometryTools.ChangeGeometryOwnership(geometry, false);
+    }
+
+  public IFMEOGeometry GetPartAt(uint index) { return FMEOGeometryTools.Wrap(dotNetSession_, fmeAggregate_->getPartAt(index), false); }
+  public IFMEOGeometry GetPartAtInLocalCoordinates(uint index) { return FMEOGeometryTools.Wrap(dotNetSession_, fmeAggregate_->getPartAtInLocalCoordinates(index), true); }
+  public IFMEOGeometry RemoveLastPart() { return FMEOGeometryTools.Wrap(dotNetSession_, fmeAggregate_->removeLastPart(), true); }
+  public void ResolvePartDefaults() { fmeAggregate_->resolvePartDefaults(); }
+  public void Offset(IFMEOPoint offsetPoint) { fmeAggregate_->offset(FMEOGeometryTools.NativePoint(offsetPoint, "Offset()")); }
+  public void Rotate2D(IFMEOPoint center, double angle) { fmeAggregate_->rotate2D(FMEOGeometryTools.NativePoint(center, "Rotate2D()"), angle); }
+  public void Scale(double xScale, double yScale, double zScale) { fmeAggregate_->scale(xScale, yScale, zScale); }
+
+  public IFMEOGeometryIterator GetIterator()
+    {
+    FMEOGeometryIterator iterator = new FMEOGeometryIterator(dotNetSession_, this, fmeAggregate_->getIterator());
+    iterators_.Add(iterator, iterator);
+    return iterator;
+    }
+
+  public bool GetMultipleGeometryFlag() { return fmeAggregate_->getMultipleGeometryFlag(); }
+  public void SetMultipleGeometryFlag(bool isMultipleGeometry) { fmeAggregate_->setMultipleGeometryFlag(isMultipleGeometry); }
+  public bool HasGeometryInstance(bool recursive) { return fmeAggregate_->hasGeometryInstance(recursive); }
+  public void SetGeometryDefinitionReference(int gdReference) { fmeAggregate_->setGeometryDefinitionReference(gdReference); }
+  public int GetGeometryDefinitionReference() { return fmeAggregate_->getGeometryDefinitionReference(); }
+  public void SetGeometryInstanceLocalOrigin(double x, double y, double z) { fmeAggregate_->setGeometryInstanceLocalOrigin(x, y, z); }
+
+  public FMEOCoord3D GetGeometryInstanceLocalOrigin()
+    {
+    double[] origin = fmeAggregate_->getGeometryInstanceLocalOrigin();
+    return new FMEOCoord3D(origin[0], origin[1], origin[2]);
+    }
+
+  public double[,] GetGeometryInstanceMatrix() { return fmeAggregate_->getGeometryInstanceMatrix(); }
+
+  public void SetGeometryInstanceMatrix(double[, ] matrix)
+    {
+    if (!fmeAggregate_->setGeometryInstanceMatrix(matrix))
+      {
+      throw dotNetSession_.NativeError();
+      }
+    }
+
+  public void SetAppearanceReference(uint appearanceRef, bool front) { fmeAggregate_->setAppearanceReference(appearanceRef, front); }
+  public uint GetAppearanceReference(bool front) { return fmeAggregate_->getAppearanceReference(front); }
+
+  public double[,] TransformationMatrix
+    {
+    get
+      {
+      return fmeAggregate_->getTransformationMatrix();
+      }
+    set
+      {
+      if (!fmeAggregate_->setTransformationMatrix(value))
+        {
+        throw dotNetSession_.NativeError();
+        }
+      }
+    }
+
+  public bool HasTransformationMatrix() { return fmeAggregate_->hasTransformationMatrix(); }
+  public void RemoveTransformationMatrix() { fmeAggregate_->removeTransformationMatrix(); }
 
   private void DestroyNative()
     {

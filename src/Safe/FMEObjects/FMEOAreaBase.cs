@@ -2,19 +2,36 @@ using System;
 
 namespace Safe.FMEObjects
 {
-  internal abstract class FMEOAreaBase : FMEOGeometryBase
+  internal abstract unsafe class FMEOAreaBase : FMEOGeometryBase
   {
-    public bool IsOriented(FMEOOrientationRule rule) { throw new NotImplementedException(); }
-    public void Orient(FMEOOrientationRule newRule) { throw new NotImplementedException(); }
-    public void Offset(IFMEOPoint offsetPoint) { throw new NotImplementedException(); }
-    public void RemoveDuplicates(bool checkZ) { throw new NotImplementedException(); }
-    public void Reverse() { throw new NotImplementedException(); }
-    public void Rotate2D(IFMEOPoint center, double angle) { throw new NotImplementedException(); }
-    public void Scale(double xScale, double yScale, double zScale) { throw new NotImplementedException(); }
-    public bool IsPlanar(double tolerance) { throw new NotImplementedException(); }
-    public bool IsInPlane(double tolerance, FMEOCoord3D normalVector, double valD) { throw new NotImplementedException(); }
-    public double CalculateD(double tolerance, FMEOCoord3D normalVector) { throw new NotImplementedException(); }
-    public bool IsConvex() { throw new NotImplementedException(); }
-    public IFMEOCurve GetBoundaryAsCurve() { throw new NotImplementedException(); }
+    private fme.v1_1.IArea* NativeArea { get { return (fme.v1_1.IArea*)NativeFMEGeometry; } }
+
+    public bool IsOriented(FMEOOrientationRule rule) { return NativeArea->isOriented((int)rule); }
+    public void Orient(FMEOOrientationRule newRule) { NativeArea->orient((int)newRule); }
+    public void Offset(IFMEOPoint offsetPoint) { NativeArea->offset(FMEOGeometryTools.NativePoint(offsetPoint, "Offset()")); }
+    public void RemoveDuplicates(bool checkZ) { NativeArea->removeDuplicates(checkZ); }
+    public void Reverse() { NativeArea->reverse(); }
+    public void Rotate2D(IFMEOPoint center, double angle) { NativeArea->rotate2D(FMEOGeometryTools.NativePoint(center, "Rotate2D()"), angle); }
+    public void Scale(double xScale, double yScale, double zScale) { NativeArea->scale(xScale, yScale, zScale); }
+    public bool IsInPlane(double tolerance, FMEOCoord3D normalVector, double valD) { return NativeArea->isInPlane(tolerance, FMEOGeometryTools.Vector(normalVector), valD); }
+    public double CalculateD(double tolerance, FMEOCoord3D normalVector) { return NativeArea->calculateD(tolerance, FMEOGeometryTools.Vector(normalVector)); }
+    public bool IsConvex() { return NativeArea->isConvex(); }
+
+    public bool IsPlanar(double tolerance)
+    {
+      bool planar;
+      if (!NativeArea->isPlanar(tolerance, out planar))
+      {
+        throw DotNetSession.NativeError();
+      }
+      return planar;
+    }
+
+    public IFMEOCurve GetBoundaryAsCurve()
+    {
+      fme.v1_1.ICurve* boundary = ((fme.v1_1.ISimpleArea*)NativeFMEGeometry)->getBoundaryAsCurve();
+      return (IFMEOCurve)FMEOGeometryTools.Wrap(DotNetSession, (fme.v1_1.IGeometry*)boundary, true);
+    }
+
   }
 }

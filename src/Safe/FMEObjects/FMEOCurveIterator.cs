@@ -4,9 +4,9 @@ namespace Safe.FMEObjects
 {
     internal sealed unsafe partial class FMEOCurveIterator
     {
-        public bool Next() { throw new NotImplementedException(); }
-        public void Reset() { throw new NotImplementedException(); }
-        public IFMEOCurve GetPart() { throw new NotImplementedException(); }
+        public bool Next() { return fmeCurveIterator_->next(); }
+        public void Reset() { fmeCurveIterator_->reset(); }
+        public IFMEOCurve GetPart() { return (IFMEOCurve)FMEOGeometryTools.Wrap(dotNetSession_, (fme.v1_1.IGeometry*)fmeCurveIterator_->getPart(), false); }
 
         private void ReleaseNative()
         {

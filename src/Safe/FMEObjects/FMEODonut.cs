@@ -20,16 +20,79 @@ namespace Safe.FMEObjects
             }
         }
 
-        public IFMEOCurve OuterBoundaryAsCurve { get { throw new NotImplementedException(); } set { throw new NotImplementedException(); } }
-        public IFMEOSimpleArea OuterBoundaryAsSimpleArea { get { throw new NotImplementedException(); } set { throw new NotImplementedException(); } }
-        public int NoOfInnerBoundaries { get { throw new NotImplementedException(); } }
-        public void AddInnerBoundaryAsCurve(IFMEOCurve innerBoundary) { throw new NotImplementedException(); }
-        public void AddInnerBoundaryAsSimpleArea(IFMEOSimpleArea innerBoundary) { throw new NotImplementedException(); }
-        public IFMEOCurve GetInnerBoundaryAsCurveAt(uint index) { throw new NotImplementedException(); }
-        public IFMEOSimpleArea GetInnerBoundaryAsSimpleAreaAt(uint index) { throw new NotImplementedException(); }
-        public IFMEOCurve RemoveLastInnerBoundaryAsCurve() { throw new NotImplementedException(); }
-        public IFMEOSimpleArea RemoveLastInnerBoundaryAsSimpleArea() { throw new NotImplementedException(); }
-        public IFMEOSimpleAreaIterator GetIterator() { throw new NotImplementedException(); }
+        public IFMEOCurve OuterBoundaryAsCurve
+        {
+            get
+            {
+                return (IFMEOCurve)FMEOGeometryTools.Wrap(dotNetSession_, (fme.v1_1.IGeometry*)fmeDonut_->getOuterBoundaryAsCurve(), true);
+            }
+            set
+            {
+                if (!fmeDonut_->setOuterBoundaryAsCurve(FMEOGeometryTools.ExtractNativeCurve(FMEOGeometryTools.Given(value, "OuterBoundaryAsCurve"))))
+                {
+                    throw dotNetSession_.NativeError();
+                }
+                FMEOGeometryTools.ChangeGeometryOwnership(value, false);
+            }
+        }
+
+        public IFMEOSimpleArea OuterBoundaryAsSimpleArea
+        {
+            get
+            {
+                return (IFMEOSimpleArea)FMEOGeometryTools.Wrap(dotNetSession_, (fme.v1_1.IGeometry*)fmeDonut_->getOuterBoundaryAsSimpleArea(), false);
+            }
+            set
+            {
+                fmeDonut_->setOuterBoundaryAsSimpleArea(FMEOGeometryTools.ExtractNativeSimpleArea(FMEOGeometryTools.Given(value, "OuterBoundaryAsSimpleArea")));
+                FMEOGeometryTools.ChangeGeometryOwnership(value, false);
+            }
+        }
+
+        public int NoOfInnerBoundaries { get { return fmeDonut_->noOfInnerBoundaries(); } }
+
+        public void AddInnerBoundaryAsCurve(IFMEOCurve innerBoundary)
+        {
+            if (!fmeDonut_->addInnerBoundaryAsCurve(FMEOGeometryTools.ExtractNativeCurve(FMEOGeometryTools.Given(innerBoundary, "AddInnerBoundaryAsCurve()"))))
+            {
+                throw dotNetSession_.NativeError();
+            }
+            FMEOGeometryTools.ChangeGeometryOwnership(innerBoundary, false);
+        }
+
+        public void AddInnerBoundaryAsSimpleArea(IFMEOSimpleArea innerBoundary)
+        {
+            fmeDonut_->addInnerBoundaryAsSimpleArea(FMEOGeometryTools.ExtractNativeSimpleArea(FMEOGeometryTools.Given(innerBoundary, "AddInnerBoundaryAsSimpleArea()")));
+            FMEOGeometryTools.ChangeGeometryOwnership(innerBoundary, false);
+        }
+
+        public IFMEOCurve GetInnerBoundaryAsCurveAt(uint index)
+        {
+            return (IFMEOCurve)FMEOGeometryTools.Wrap(dotNetSession_, (fme.v1_1.IGeometry*)fmeDonut_->getInnerBoundaryAsCurveAt(index), true);
+        }
+
+        public IFMEOSimpleArea GetInnerBoundaryAsSimpleAreaAt(uint index)
+        {
+            return (IFMEOSimpleArea)FMEOGeometryTools.Wrap(dotNetSession_, (fme.v1_1.IGeometry*)fmeDonut_->getInnerBoundaryAsSimpleAreaAt(index), false);
+        }
+
+        public IFMEOCurve RemoveLastInnerBoundaryAsCurve()
+        {
+            return (IFMEOCurve)FMEOGeometryTools.Wrap(dotNetSession_, (fme.v1_1.IGeometry*)fmeDonut_->removeLastInnerBoundaryAsCurve(), true);
+        }
+
+        public IFMEOSimpleArea RemoveLastInnerBoundaryAsSimpleArea()
+        {
+            return (IFMEOSimpleArea)FMEOGeometryTools.Wrap(dotNetSession_, (fme.v1_1.IGeometry*)fmeDonut_->removeLastInnerBoundaryAsSimpleArea(), true);
+        }
+
+        public IFMEOSimpleAreaIterator GetIterator()
+        {
+            FMEOSimpleAreaIterator iterator = new FMEOSimpleAreaIterator(dotNetSession_, this, fmeDonut_->getIterator());
+            iterators_.Add(iterator, iterator);
+            return iterator;
+        }
+
 
         private void ReleaseNative()
         {

@@ -20,10 +20,10 @@ namespace Safe.FMEObjects
             }
         }
 
-        public double Rotation { get { throw new NotImplementedException(); } set { throw new NotImplementedException(); } }
-        public double PrimaryRadius { get { throw new NotImplementedException(); } set { throw new NotImplementedException(); } }
-        public double SecondaryRadius { get { throw new NotImplementedException(); } set { throw new NotImplementedException(); } }
-        public IFMEOLine GetAsLine() { throw new NotImplementedException(); }
+        public double Rotation { get { return fmeEllipse_->getRotation(); } set { fmeEllipse_->setRotation(value); } }
+        public double PrimaryRadius { get { return fmeEllipse_->getPrimaryRadius(); } set { fmeEllipse_->setPrimaryRadius(value); } }
+        public double SecondaryRadius { get { return fmeEllipse_->getSecondaryRadius(); } set { fmeEllipse_->setSecondaryRadius(value); } }
+        public IFMEOLine GetAsLine() { return new FMEOLine(dotNetSession_, fmeEllipse_->getAsLine(), true); }
         public IFMEOArc GetBoundaryAsArc() { throw new NotImplementedException(); }
         public void SetBoundary(IFMEOArc boundary) { throw new NotImplementedException(); }
 

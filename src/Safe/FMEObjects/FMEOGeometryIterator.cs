@@ -4,9 +4,9 @@ namespace Safe.FMEObjects
 {
 internal sealed unsafe partial class FMEOGeometryIterator
   {
-  public bool Next() { throw new NotImplementedException(); }
-  public void Reset() { throw new NotImplementedException(); }
-  public IFMEOGeometry GetPart() { throw new NotImplementedException(); }
+  public bool Next() { return fmeGeometryIterator_->next(); }
+  public void Reset() { fmeGeometryIterator_->reset(); }
+  public IFMEOGeometry GetPart() { return FMEOGeometryTools.Wrap(dotNetSession_, fmeGeometryIterator_->getPart(), false); }
 
   private void DestroyNative()
     {

@@ -1695,44 +1695,262 @@ namespace Safe.FMEObjects
 
     // Placeholders for the areas, donuts, ellipses, text, null, aggregates, the multi kinds and the XML pair.
     public IFMEOArc CloseArcAsEllipse(IFMEOArc arc) { throw new NotImplementedException(); }
-    public IFMEOAggregate CreateAggregate() { throw new NotImplementedException(); }
-    public IFMEOAggregate CreateAggregateCopy(IFMEOAggregate aggregate) { throw new NotImplementedException(); }
-    public IFMEOArea CreateAreaCopy(IFMEOArea area) { throw new NotImplementedException(); }
-    public IFMEODonut CreateDonutByCurve(IFMEOCurve outerBoundary) { throw new NotImplementedException(); }
-    public IFMEODonut CreateDonutBySimpleArea(IFMEOSimpleArea outerBoundary) { throw new NotImplementedException(); }
-    public IFMEODonut CreateDonutCopy(IFMEODonut donut) { throw new NotImplementedException(); }
+    public IFMEOAggregate CreateAggregate()
+    {
+      return new FMEOAggregate(dotNetSession_, fmeGeometryTools_->createAggregate(), true);
+    }
+
+    public IFMEOAggregate CreateAggregateCopy(IFMEOAggregate aggregate)
+    {
+      return (IFMEOAggregate)Copy(aggregate, "CreateAggregateCopy()");
+    }
+
+    public IFMEOArea CreateAreaCopy(IFMEOArea area)
+    {
+      return (IFMEOArea)Copy(area, "CreateAreaCopy()");
+    }
+
+    public IFMEODonut CreateDonutByCurve(IFMEOCurve outerBoundary)
+    {
+      fme.v1_1.IDonut* made = fmeGeometryTools_->createDonutByCurve(ExtractNativeCurve(Given(outerBoundary, "CreateDonutByCurve()")));
+      if (made == null)
+      {
+        throw dotNetSession_.NativeError();
+      }
+      ChangeGeometryOwnership(outerBoundary, false);
+      return new FMEODonut(dotNetSession_, made, true);
+    }
+
+    public IFMEODonut CreateDonutBySimpleArea(IFMEOSimpleArea outerBoundary)
+    {
+      fme.v1_1.IDonut* made = fmeGeometryTools_->createDonutBySimpleArea(ExtractNativeSimpleArea(Given(outerBoundary, "CreateDonutBySimpleArea()")));
+      ChangeGeometryOwnership(outerBoundary, false);
+      return new FMEODonut(dotNetSession_, made, true);
+    }
+
+    public IFMEODonut CreateDonutCopy(IFMEODonut donut)
+    {
+      return (IFMEODonut)Copy(donut, "CreateDonutCopy()");
+    }
+
     public IFMEOEllipse CreateEllipseByArc(IFMEOArc boundary) { throw new NotImplementedException(); }
-    public IFMEOEllipse CreateEllipseByCenterPoint(IFMEOPoint centerPoint, double primaryRadius, double secondaryRadius, double rotation, FMEOOrientationRule orientation) { throw new NotImplementedException(); }
-    public IFMEOEllipse CreateEllipseCopy(IFMEOEllipse ellipse) { throw new NotImplementedException(); }
-    public IFMEOGeometry CreateGeometryFromXML(string geometryDef) { throw new NotImplementedException(); }
-    public IFMEOMultiArea CreateMultiArea() { throw new NotImplementedException(); }
-    public IFMEOMultiArea CreateMultiAreaCopy(IFMEOMultiArea multiArea) { throw new NotImplementedException(); }
-    public IFMEOMultiArea CreateMultiAreaFromAggregate(IFMEOAggregate aggregate) { throw new NotImplementedException(); }
-    public IFMEOMultiCurve CreateMultiCurve() { throw new NotImplementedException(); }
-    public IFMEOMultiCurve CreateMultiCurveCopy(IFMEOMultiCurve multiCurve) { throw new NotImplementedException(); }
-    public IFMEOMultiCurve CreateMultiCurveFromAggregate(IFMEOAggregate aggregate) { throw new NotImplementedException(); }
-    public IFMEOMultiPoint CreateMultiPoint() { throw new NotImplementedException(); }
-    public IFMEOMultiPoint CreateMultiPointCopy(IFMEOMultiPoint multiPoint) { throw new NotImplementedException(); }
-    public IFMEOMultiPoint CreateMultiPointFromAggregate(IFMEOAggregate aggregate) { throw new NotImplementedException(); }
-    public IFMEOMultiText CreateMultiText() { throw new NotImplementedException(); }
-    public IFMEOMultiText CreateMultiTextCopy(IFMEOMultiText multiText) { throw new NotImplementedException(); }
-    public IFMEOMultiText CreateMultiTextFromAggregate(IFMEOAggregate aggregate) { throw new NotImplementedException(); }
-    public IFMEONull CreateNull() { throw new NotImplementedException(); }
-    public IFMEONull CreateNullCopy(IFMEONull fmeNull) { throw new NotImplementedException(); }
-    public IFMEOPolygon CreatePolygonByCurve(IFMEOCurve boundary) { throw new NotImplementedException(); }
-    public IFMEOPolygon CreatePolygonCopy(IFMEOPolygon polygon) { throw new NotImplementedException(); }
-    public IFMEOSimpleArea CreateSimpleAreaByCurve(IFMEOCurve boundary) { throw new NotImplementedException(); }
-    public IFMEOSimpleArea CreateSimpleAreaCopy(IFMEOSimpleArea simpleArea) { throw new NotImplementedException(); }
-    public IFMEOText CreateTextByLocation(IFMEOGeometry location, string textString, double textSize, double textRotation) { throw new NotImplementedException(); }
-    public IFMEOText CreateTextCopy(IFMEOText text) { throw new NotImplementedException(); }
-    public string CreateXMLFromGeometry(IFMEOGeometry geometry) { throw new NotImplementedException(); }
-    public IFMEOGeometry ExtractTextLocation(IFMEOText text) { throw new NotImplementedException(); }
-    public int GetPartCount(IFMEOGeometry geometry, bool recursive, bool splitDonuts, bool splitPaths) { throw new NotImplementedException(); }
+    public IFMEOEllipse CreateEllipseByCenterPoint(IFMEOPoint centerPoint, double primaryRadius, double secondaryRadius, double rotation, FMEOOrientationRule orientation)
+    {
+      fme.v1_1.IPoint* center = NativePoint(centerPoint, "CreateEllipseByCenterPoint()");
+      return new FMEOEllipse(dotNetSession_, fmeGeometryTools_->createEllipseByCenterPoint(center, primaryRadius, secondaryRadius, rotation, (int)orientation), true);
+    }
+
+    public IFMEOEllipse CreateEllipseCopy(IFMEOEllipse ellipse)
+    {
+      return (IFMEOEllipse)Copy(ellipse, "CreateEllipseCopy()");
+    }
+
+    public IFMEOGeometry CreateGeometryFromXML(string geometryDef)
+    {
+      return Wrap(dotNetSession_, fmeGeometryTools_->createGeometryFromXML(geometryDef), true);
+    }
+
+    public IFMEOMultiArea CreateMultiArea()
+    {
+      return new FMEOMultiArea(dotNetSession_, fmeGeometryTools_->createMultiArea(), true);
+    }
+
+    public IFMEOMultiArea CreateMultiAreaCopy(IFMEOMultiArea multiArea)
+    {
+      return (IFMEOMultiArea)Copy(multiArea, "CreateMultiAreaCopy()");
+    }
+
+    public IFMEOMultiArea CreateMultiAreaFromAggregate(IFMEOAggregate aggregate)
+    {
+      fme.v1_1.IMultiArea* multi = fmeGeometryTools_->createMultiAreaFromAggregate(((FMEOAggregate)Given(aggregate, "CreateMultiAreaFromAggregate()")).NativeFMEAggregate);
+      if (multi == null)
+      {
+        throw dotNetSession_.NativeError();
+      }
+      return new FMEOMultiArea(dotNetSession_, multi, true);
+    }
+
+    public IFMEOMultiCurve CreateMultiCurve()
+    {
+      return new FMEOMultiCurve(dotNetSession_, fmeGeometryTools_->createMultiCurve(), true);
+    }
+
+    public IFMEOMultiCurve CreateMultiCurveCopy(IFMEOMultiCurve multiCurve)
+    {
+      return (IFMEOMultiCurve)Copy(multiCurve, "CreateMultiCurveCopy()");
+    }
+
+    public IFMEOMultiCurve CreateMultiCurveFromAggregate(IFMEOAggregate aggregate)
+    {
+      fme.v1_1.IMultiCurve* multi = fmeGeometryTools_->createMultiCurveFromAggregate(((FMEOAggregate)Given(aggregate, "CreateMultiCurveFromAggregate()")).NativeFMEAggregate);
+      if (multi == null)
+      {
+        throw dotNetSession_.NativeError();
+      }
+      return new FMEOMultiCurve(dotNetSession_, multi, true);
+    }
+
+    public IFMEOMultiPoint CreateMultiPoint()
+    {
+      return new FMEOMultiPoint(dotNetSession_, fmeGeometryTools_->createMultiPoint(), true);
+    }
+
+    public IFMEOMultiPoint CreateMultiPointCopy(IFMEOMultiPoint multiPoint)
+    {
+      return (IFMEOMultiPoint)Copy(multiPoint, "CreateMultiPointCopy()");
+    }
+
+    public IFMEOMultiPoint CreateMultiPointFromAggregate(IFMEOAggregate aggregate)
+    {
+      fme.v1_1.IMultiPoint* multi = fmeGeometryTools_->createMultiPointFromAggregate(((FMEOAggregate)Given(aggregate, "CreateMultiPointFromAggregate()")).NativeFMEAggregate);
+      if (multi == null)
+      {
+        throw dotNetSession_.NativeError();
+      }
+      return new FMEOMultiPoint(dotNetSession_, multi, true);
+    }
+
+    public IFMEOMultiText CreateMultiText()
+    {
+      return new FMEOMultiText(dotNetSession_, fmeGeometryTools_->createMultiText(), true);
+    }
+
+    public IFMEOMultiText CreateMultiTextCopy(IFMEOMultiText multiText)
+    {
+      return (IFMEOMultiText)Copy(multiText, "CreateMultiTextCopy()");
+    }
+
+    public IFMEOMultiText CreateMultiTextFromAggregate(IFMEOAggregate aggregate)
+    {
+      fme.v1_1.IMultiText* multi = fmeGeometryTools_->createMultiTextFromAggregate(((FMEOAggregate)Given(aggregate, "CreateMultiTextFromAggregate()")).NativeFMEAggregate);
+      if (multi == null)
+      {
+        throw dotNetSession_.NativeError();
+      }
+      return new FMEOMultiText(dotNetSession_, multi, true);
+    }
+
+    public IFMEONull CreateNull()
+    {
+      return new FMEONull(dotNetSession_, fmeGeometryTools_->createNull(), true);
+    }
+
+    public IFMEONull CreateNullCopy(IFMEONull fmeNull)
+    {
+      return (IFMEONull)Copy(fmeNull, "CreateNullCopy()");
+    }
+
+    public IFMEOPolygon CreatePolygonByCurve(IFMEOCurve boundary)
+    {
+      fme.v1_1.IPolygon* made = fmeGeometryTools_->createPolygonByCurve(ExtractNativeCurve(Given(boundary, "CreatePolygonByCurve()")));
+      if (made == null)
+      {
+        throw dotNetSession_.NativeError();
+      }
+      ChangeGeometryOwnership(boundary, false);
+      return new FMEOPolygon(dotNetSession_, made, true);
+    }
+
+    public IFMEOPolygon CreatePolygonCopy(IFMEOPolygon polygon)
+    {
+      return (IFMEOPolygon)Copy(polygon, "CreatePolygonCopy()");
+    }
+
+    public IFMEOSimpleArea CreateSimpleAreaByCurve(IFMEOCurve boundary)
+    {
+      fme.v1_1.ISimpleArea* made = fmeGeometryTools_->createSimpleAreaByCurve(ExtractNativeCurve(Given(boundary, "CreateSimpleAreaByCurve()")));
+      IFMEOSimpleArea area = (IFMEOSimpleArea)Wrap(dotNetSession_, (fme.v1_1.IGeometry*)made, true);
+      ChangeGeometryOwnership(boundary, false);
+      return area;
+    }
+
+    public IFMEOSimpleArea CreateSimpleAreaCopy(IFMEOSimpleArea simpleArea)
+    {
+      return (IFMEOSimpleArea)Copy(simpleArea, "CreateSimpleAreaCopy()");
+    }
+
+    public IFMEOText CreateTextByLocation(IFMEOGeometry location, string textString, double textSize, double textRotation)
+    {
+      return CreateTextByLocationEncoded(location, textString, null, textSize, textRotation);
+    }
+
+    public IFMEOText CreateTextCopy(IFMEOText text)
+    {
+      return (IFMEOText)Copy(text, "CreateTextCopy()");
+    }
+
+    public string CreateXMLFromGeometry(IFMEOGeometry geometry)
+    {
+      return fmeGeometryTools_->createXMLFromGeometry(ExtractNativeGeometry(Given(geometry, "CreateXMLFromGeometry()")));
+    }
+
+    public IFMEOGeometry ExtractTextLocation(IFMEOText text)
+    {
+      return Wrap(dotNetSession_, fmeGeometryTools_->extractTextLocation(((FMEOText)Given(text, "ExtractTextLocation()")).NativeFMEText), true);
+    }
+
+    public int GetPartCount(IFMEOGeometry geometry, bool recursive, bool splitDonuts, bool splitPaths)
+    {
+      return fmeGeometryTools_->getPartCount(ExtractNativeGeometry(Given(geometry, "GetPartCount()")), recursive, splitDonuts, splitPaths);
+    }
+
     public IFMEOGeometry Join(IFMEOGeometry firstGeom, IFMEOGeometry secondGeom, bool aggregatable) { throw new NotImplementedException(); }
     public IFMEOArea RefineArea(IFMEOArea sourceArea, UInt32 refinementOptions) { throw new NotImplementedException(); }
     public IFMEOGeometry RefineGeometry(IFMEOGeometry sourceGeometry, UInt32 refinementOptions) { throw new NotImplementedException(); }
-    public IFMEOText CreateTextByLocationEncoded(IFMEOGeometry location, string textString, string textEncoding, double textSize, double textRotation) { throw new NotImplementedException(); }
-    public void MakeDonuts(IFMEOMultiArea multiArea) { throw new NotImplementedException(); }
+    public IFMEOText CreateTextByLocationEncoded(IFMEOGeometry location, string textString, string textEncoding, double textSize, double textRotation)
+    {
+      fme.v1_1.IText* made = fmeGeometryTools_->createTextByLocationEncoded(ExtractNativeGeometry(Given(location, "CreateTextByLocationEncoded()")), textString, textEncoding, textSize, textRotation);
+      if (made == null)
+      {
+        throw dotNetSession_.NativeError();
+      }
+      ChangeGeometryOwnership(location, false);
+      return new FMEOText(dotNetSession_, made, true);
+    }
+
+    public void MakeDonuts(IFMEOMultiArea multiArea)
+    {
+      fmeGeometryTools_->makeDonuts(((FMEOMultiArea)Given(multiArea, "MakeDonuts()")).NativeFMEMultiArea);
+    }
+
+    /// <summary>
+    /// Wraps a native geometry handed back; null means the native call failed.
+    /// </summary>
+    internal static IFMEOGeometry Wrap(FMEOSession session, fme.v1_1.IGeometry* geometry, bool ownsNative)
+    {
+      if (geometry == null)
+      {
+        throw session.NativeError();
+      }
+      return CreateGeometryWrapper(session, geometry, ownsNative);
+    }
+
+    /// <summary>
+    /// An object argument, which may not be null.
+    /// </summary>
+    internal static T Given<T>(T argument, string method) where T : class
+    {
+      if (argument == null)
+      {
+        throw new FMEOException(0, method);
+      }
+      return argument;
+    }
+
+    internal static fme.v1_1.IPoint* NativePoint(IFMEOPoint point, string method)
+    {
+      return (fme.v1_1.IPoint*)ExtractNativeGeometry(Given(point, method));
+    }
+
+    internal static double[] Vector(FMEOCoord3D coords)
+    {
+      return coords == null ? null : new double[] { coords.X, coords.Y, coords.Z };
+    }
+
+    private IFMEOGeometry Copy(IFMEOGeometry geometry, string method)
+    {
+      return CreateGeometryWrapper(dotNetSession_, fmeGeometryTools_->createGeometryCopy(ExtractNativeGeometry(Given(geometry, method))), true);
+    }
 
     // Placeholders for the surfaces, meshes, appearances and textures.
     public void CalculateVertexNormals(bool repairOnlyMissing, FMEOCalculateVertexNormalType repairType, IFMEOGeometry geom) { throw new NotImplementedException(); }

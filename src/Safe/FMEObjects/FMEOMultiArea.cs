@@ -130,17 +130,41 @@ namespace Safe.FMEObjects
       }
     }
 
-    public int NoOfParts { get { throw new NotImplementedException(); } }
-    public void AppendPart(IFMEOArea area) { throw new NotImplementedException(); }
-    public IFMEOArea GetPartAt(uint index) { throw new NotImplementedException(); }
-    public IFMEOArea RemoveLastPart() { throw new NotImplementedException(); }
-    public void Offset(IFMEOPoint offsetPoint) { throw new NotImplementedException(); }
-    public void Rotate2D(IFMEOPoint center, double angle) { throw new NotImplementedException(); }
-    public void Scale(double xScale, double yScale, double zScale) { throw new NotImplementedException(); }
-    public IFMEOAreaIterator GetIterator() { throw new NotImplementedException(); }
-    public bool IsPlanar(double tolerance) { throw new NotImplementedException(); }
-    public bool IsInPlane(double tolerance, FMEOCoord3D normalVector, double valD) { throw new NotImplementedException(); }
-    public double CalculateD(double tolerance, FMEOCoord3D normalVector) { throw new NotImplementedException(); }
+    public int NoOfParts { get { return fmeMultiArea_->noOfParts(); } }
+
+    public void AppendPart(IFMEOArea area)
+    {
+      if (!fmeMultiArea_->appendPart(FMEOGeometryTools.ExtractNativeArea(FMEOGeometryTools.Given(area, "AppendPart()"))))
+      {
+        throw dotNetSession_.NativeError();
+      }
+      FMEOGeometryTools.ChangeGeometryOwnership(area, false);
+    }
+
+    public IFMEOArea GetPartAt(uint index) { return (IFMEOArea)FMEOGeometryTools.Wrap(dotNetSession_, (fme.v1_1.IGeometry*)fmeMultiArea_->getPartAt(index), false); }
+    public IFMEOArea RemoveLastPart() { return (IFMEOArea)FMEOGeometryTools.Wrap(dotNetSession_, (fme.v1_1.IGeometry*)fmeMultiArea_->removeLastPart(), true); }
+    public void Offset(IFMEOPoint offsetPoint) { fmeMultiArea_->offset(FMEOGeometryTools.NativePoint(offsetPoint, "Offset()")); }
+    public void Rotate2D(IFMEOPoint center, double angle) { fmeMultiArea_->rotate2D(FMEOGeometryTools.NativePoint(center, "Rotate2D()"), angle); }
+    public void Scale(double xScale, double yScale, double zScale) { fmeMultiArea_->scale(xScale, yScale, zScale); }
+
+    public IFMEOAreaIterator GetIterator()
+    {
+      FMEOAreaIterator iterator = new FMEOAreaIterator(dotNetSession_, this, fmeMultiArea_->getIterator());
+      iterators_.Add(iterator, iterator);
+      return iterator;
+    }
+    public bool IsInPlane(double tolerance, FMEOCoord3D normalVector, double valD) { return fmeMultiArea_->isInPlane(tolerance, FMEOGeometryTools.Vector(normalVector), valD); }
+    public double CalculateD(double tolerance, FMEOCoord3D normalVector) { return fmeMultiArea_->calculateD(tolerance, FMEOGeometryTools.Vector(normalVector)); }
+
+    public bool IsPlanar(double tolerance)
+    {
+      bool planar;
+      if (!fmeMultiArea_->isPlanar(tolerance, out planar))
+      {
+        throw dotNetSession_.NativeError();
+      }
+      return planar;
+    }
 
     private void DisposeImpl()
     {

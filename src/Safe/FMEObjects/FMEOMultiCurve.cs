@@ -130,14 +130,29 @@ namespace Safe.FMEObjects
       }
     }
 
-    public int NoOfParts { get { throw new NotImplementedException(); } }
-    public void AppendPart(IFMEOCurve curve) { throw new NotImplementedException(); }
-    public IFMEOCurve GetPartAt(uint index) { throw new NotImplementedException(); }
-    public IFMEOCurve RemoveLastPart() { throw new NotImplementedException(); }
-    public void Offset(IFMEOPoint offsetPoint) { throw new NotImplementedException(); }
-    public void Rotate2D(IFMEOPoint center, double angle) { throw new NotImplementedException(); }
-    public void Scale(double xScale, double yScale, double zScale) { throw new NotImplementedException(); }
-    public IFMEOCurveIterator GetIterator() { throw new NotImplementedException(); }
+    public int NoOfParts { get { return fmeMultiCurve_->noOfParts(); } }
+
+    public void AppendPart(IFMEOCurve curve)
+    {
+      if (!fmeMultiCurve_->appendPart(FMEOGeometryTools.ExtractNativeCurve(FMEOGeometryTools.Given(curve, "AppendPart()"))))
+      {
+        throw dotNetSession_.NativeError();
+      }
+      FMEOGeometryTools.ChangeGeometryOwnership(curve, false);
+    }
+
+    public IFMEOCurve GetPartAt(uint index) { return (IFMEOCurve)FMEOGeometryTools.Wrap(dotNetSession_, (fme.v1_1.IGeometry*)fmeMultiCurve_->getPartAt(index), false); }
+    public IFMEOCurve RemoveLastPart() { return (IFMEOCurve)FMEOGeometryTools.Wrap(dotNetSession_, (fme.v1_1.IGeometry*)fmeMultiCurve_->removeLastPart(), true); }
+    public void Offset(IFMEOPoint offsetPoint) { fmeMultiCurve_->offset(FMEOGeometryTools.NativePoint(offsetPoint, "Offset()")); }
+    public void Rotate2D(IFMEOPoint center, double angle) { fmeMultiCurve_->rotate2D(FMEOGeometryTools.NativePoint(center, "Rotate2D()"), angle); }
+    public void Scale(double xScale, double yScale, double zScale) { fmeMultiCurve_->scale(xScale, yScale, zScale); }
+
+    public IFMEOCurveIterator GetIterator()
+    {
+      FMEOCurveIterator iterator = new FMEOCurveIterator(dotNetSession_, this, fmeMultiCurve_->getIterator());
+      iterators_.Add(iterator, iterator);
+      return iterator;
+    }
 
     private void DisposeImpl()
     {

@@ -121,14 +121,29 @@ namespace Safe.FMEObjects
        }
     }
 
-    public int NoOfParts { get { throw new NotImplementedException(); } }
-    public void AppendPart(IFMEOPoint point) { throw new NotImplementedException(); }
-    public IFMEOPoint GetPartAt(uint index) { throw new NotImplementedException(); }
-    public IFMEOPoint RemoveLastPart() { throw new NotImplementedException(); }
-    public void Offset(IFMEOPoint offsetPoint) { throw new NotImplementedException(); }
-    public void Rotate2D(IFMEOPoint center, double angle) { throw new NotImplementedException(); }
-    public void Scale(double xScale, double yScale, double zScale) { throw new NotImplementedException(); }
-    public IFMEOPointIterator GetIterator() { throw new NotImplementedException(); }
+    public int NoOfParts { get { return fmeMultiPoint_->noOfParts(); } }
+
+    public void AppendPart(IFMEOPoint point)
+    {
+       if (!fmeMultiPoint_->appendPart(FMEOGeometryTools.NativePoint(point, "AppendPart()")))
+       {
+          throw dotNetSession_.NativeError();
+       }
+       FMEOGeometryTools.ChangeGeometryOwnership(point, false);
+    }
+
+    public IFMEOPoint GetPartAt(uint index) { return (IFMEOPoint)FMEOGeometryTools.Wrap(dotNetSession_, (fme.v1_1.IGeometry*)fmeMultiPoint_->getPartAt(index), false); }
+    public IFMEOPoint RemoveLastPart() { return (IFMEOPoint)FMEOGeometryTools.Wrap(dotNetSession_, (fme.v1_1.IGeometry*)fmeMultiPoint_->removeLastPart(), true); }
+    public void Offset(IFMEOPoint offsetPoint) { fmeMultiPoint_->offset(FMEOGeometryTools.NativePoint(offsetPoint, "Offset()")); }
+    public void Rotate2D(IFMEOPoint center, double angle) { fmeMultiPoint_->rotate2D(FMEOGeometryTools.NativePoint(center, "Rotate2D()"), angle); }
+    public void Scale(double xScale, double yScale, double zScale) { fmeMultiPoint_->scale(xScale, yScale, zScale); }
+
+    public IFMEOPointIterator GetIterator()
+    {
+       FMEOPointIterator iterator = new FMEOPointIterator(dotNetSession_, this, fmeMultiPoint_->getIterator());
+       iterators_.Add(iterator, iterator);
+       return iterator;
+    }
 
     private void ThisDispose()
     {

@@ -121,15 +121,30 @@ namespace Safe.FMEObjects
        }
     }
 
-    public int NoOfParts { get { throw new NotImplementedException(); } }
-    public void AppendPart(IFMEOText text) { throw new NotImplementedException(); }
-    public IFMEOText GetPartAt(uint index) { throw new NotImplementedException(); }
-    public IFMEOText RemoveLastPart() { throw new NotImplementedException(); }
-    public void Offset(IFMEOPoint offsetPoint) { throw new NotImplementedException(); }
-    public void Rotate2D(IFMEOPoint center, double angle) { throw new NotImplementedException(); }
-    public void ScaleXYZ(double xScale, double yScale, double zScale) { throw new NotImplementedException(); }
-    public void ScaleXYZT(double xScale, double yScale, double zScale, bool scaleText) { throw new NotImplementedException(); }
-    public IFMEOTextIterator GetIterator() { throw new NotImplementedException(); }
+    public int NoOfParts { get { return fmeMultiText_->noOfParts(); } }
+
+    public void AppendPart(IFMEOText text)
+    {
+       if (!fmeMultiText_->appendPart(((FMEOText)FMEOGeometryTools.Given(text, "AppendPart()")).NativeFMEText))
+       {
+          throw dotNetSession_.NativeError();
+       }
+       FMEOGeometryTools.ChangeGeometryOwnership(text, false);
+    }
+
+    public IFMEOText GetPartAt(uint index) { return (IFMEOText)FMEOGeometryTools.Wrap(dotNetSession_, (fme.v1_1.IGeometry*)fmeMultiText_->getPartAt(index), false); }
+    public IFMEOText RemoveLastPart() { return (IFMEOText)FMEOGeometryTools.Wrap(dotNetSession_, (fme.v1_1.IGeometry*)fmeMultiText_->removeLastPart(), true); }
+    public void Offset(IFMEOPoint offsetPoint) { fmeMultiText_->offset(FMEOGeometryTools.NativePoint(offsetPoint, "Offset()")); }
+    public void Rotate2D(IFMEOPoint center, double angle) { fmeMultiText_->rotate2D(FMEOGeometryTools.NativePoint(center, "Rotate2D()"), angle); }
+    public void ScaleXYZ(double xScale, double yScale, double zScale) { fmeMultiText_->scale(xScale, yScale, zScale, true); }
+    public void ScaleXYZT(double xScale, double yScale, double zScale, bool scaleText) { fmeMultiText_->scale(xScale, yScale, zScale, scaleText); }
+
+    public IFMEOTextIterator GetIterator()
+    {
+       FMEOTextIterator iterator = new FMEOTextIterator(dotNetSession_, this, fmeMultiText_->getIterator());
+       iterators_.Add(iterator, iterator);
+       return iterator;
+    }
 
     private void ThisDispose()
     {

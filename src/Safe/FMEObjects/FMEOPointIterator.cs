@@ -60,9 +60,9 @@ namespace Safe.FMEObjects {
     }
 
     internal sealed unsafe partial class FMEOPointIterator {
-        public bool Next() { throw new NotImplementedException(); }
-        public void Reset() { throw new NotImplementedException(); }
-        public IFMEOPoint GetPart() { throw new NotImplementedException(); }
+        public bool Next() { return fmePointIterator_->next(); }
+        public void Reset() { fmePointIterator_->reset(); }
+        public IFMEOPoint GetPart() { return (IFMEOPoint)FMEOGeometryTools.Wrap(dotNetSession_, (fme.v1_1.IGeometry*)fmePointIterator_->getPart(), false); }
 
         private void dispose() {
             Native.Destroy(fmePointIterator_);

@@ -160,7 +160,18 @@ namespace Safe.FMEObjects
        }
     }
 
-    public void SetBoundary(IFMEOCurve boundary) { throw new NotImplementedException(); }
+    public void SetBoundary(IFMEOCurve boundary)
+    {
+       if (boundary == null)
+       {
+          throw new FMEOException(0, "SetBoundary()");
+       }
+       if (!fmePolygon_->setBoundary(FMEOGeometryTools.ExtractNativeCurve(boundary)))
+       {
+          throw dotNetSession_.NativeError();
+       }
+       FMEOGeometryTools.ChangeGeometryOwnership(boundary, false);
+    }
 
     private void ThisDispose()
     {

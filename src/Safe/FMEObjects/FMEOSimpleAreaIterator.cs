@@ -4,9 +4,9 @@ namespace Safe.FMEObjects
 {
     internal sealed unsafe partial class FMEOSimpleAreaIterator
     {
-        public bool Next() { throw new NotImplementedException(); }
-        public void Reset() { throw new NotImplementedException(); }
-        public IFMEOSimpleArea GetPart() { throw new NotImplementedException(); }
+        public bool Next() { return fmeSimpleAreaIterator_->next(); }
+        public void Reset() { fmeSimpleAreaIterator_->reset(); }
+        public IFMEOSimpleArea GetPart() { return (IFMEOSimpleArea)FMEOGeometryTools.Wrap(dotNetSession_, (fme.v1_1.IGeometry*)fmeSimpleAreaIterator_->getPart(), false); }
 
         private void ReleaseNative()
         {

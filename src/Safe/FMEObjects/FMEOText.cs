@@ -118,16 +118,28 @@ namespace Safe.FMEObjects
        }
     }
 
-    public IFMEOGeometry Location { get { throw new NotImplementedException(); } set { throw new NotImplementedException(); } }
-    public IFMEOPoint LocationAsPoint { get { throw new NotImplementedException(); } }
-    public double TextRotation { get { throw new NotImplementedException(); } set { throw new NotImplementedException(); } }
-    public double TextSize { get { throw new NotImplementedException(); } set { throw new NotImplementedException(); } }
-    public string TextString { get { throw new NotImplementedException(); } set { throw new NotImplementedException(); } }
-    public void Offset(IFMEOPoint offsetPoint) { throw new NotImplementedException(); }
-    public void Reset(IFMEOText text) { throw new NotImplementedException(); }
-    public void Rotate2D(IFMEOPoint center, double angle) { throw new NotImplementedException(); }
-    public void ScaleXYZ(double xScale, double yScale, double zScale) { throw new NotImplementedException(); }
-    public void ScaleXYZT(double xScale, double yScale, double zScale, bool scaleText) { throw new NotImplementedException(); }
+    public IFMEOGeometry Location
+    {
+       get
+       {
+          return FMEOGeometryTools.Wrap(dotNetSession_, fmeText_->getLocation(), false);
+       }
+       set
+       {
+          fmeText_->setLocation(FMEOGeometryTools.ExtractNativeGeometry(FMEOGeometryTools.Given(value, "Location")));
+          FMEOGeometryTools.ChangeGeometryOwnership(value, false);
+       }
+    }
+
+    public IFMEOPoint LocationAsPoint { get { return (IFMEOPoint)FMEOGeometryTools.Wrap(dotNetSession_, (fme.v1_1.IGeometry*)fmeText_->getLocationAsPoint(), false); } }
+    public double TextRotation { get { return fmeText_->getTextRotation(); } set { fmeText_->setTextRotation(value); } }
+    public double TextSize { get { return fmeText_->getTextSize(); } set { fmeText_->setTextSize(value); } }
+    public string TextString { get { return fmeText_->getTextString(); } set { fmeText_->setTextString(value); } }
+    public void Offset(IFMEOPoint offsetPoint) { fmeText_->offset(FMEOGeometryTools.NativePoint(offsetPoint, "Offset()")); }
+    public void Reset(IFMEOText text) { fmeText_->reset(((FMEOText)FMEOGeometryTools.Given(text, "Reset()")).NativeFMEText); }
+    public void Rotate2D(IFMEOPoint center, double angle) { fmeText_->rotate2D(FMEOGeometryTools.NativePoint(center, "Rotate2D()"), angle); }
+    public void ScaleXYZ(double xScale, double yScale, double zScale) { fmeText_->scale(xScale, yScale, zScale, true); }
+    public void ScaleXYZT(double xScale, double yScale, double zScale, bool scaleText) { fmeText_->scale(xScale, yScale, zScale, scaleText); }
 
     private void ThisDispose()
     {

@@ -7,6 +7,26 @@ namespace fme.v1_1
   internal unsafe partial struct IMultiPoint
   {
     private MultiPointState S { get { return (MultiPointState)Native.Target(data); } }
+
+    public int noOfParts() { return S.Parts.Count; }
+    public bool appendPart(IPoint* part) { return Parts.Add(S.Parts, Native.State<GeometryState>(part), "A multi-point"); }
+    public IPoint* getPartAt(uint index) { return (IPoint*)Parts.At(S.Parts, index); }
+    public IPoint* removeLastPart() { return (IPoint*)Parts.RemoveLast(S.Parts); }
+    public void offset(IPoint* offsetPoint) { Moves.Offset(S, offsetPoint); }
+    public void rotate2D(IPoint* center, double angle) { Moves.Rotate(S, center, angle); }
+    public void scale(double x, double y, double z) { Moves.Scale(S, x, y, z); }
+    public IPointIterator* getIterator() { return Native.Create<IPointIterator>(new GeometryIteratorState(S.Parts)); }
+  }
+
+  internal unsafe partial struct IGeometryTools
+  {
+    public IMultiPoint* createMultiPoint() { return Native.Create<IMultiPoint>(new MultiPointState()); }
+
+    public IMultiPoint* createMultiPointFromAggregate(IAggregate* aggregate)
+    {
+      MultiPointState multi = new MultiPointState();
+      return Parts.From(aggregate, multi.Parts, "A multi-point") ? Native.Create<IMultiPoint>(multi) : null;
+    }
   }
 
   internal sealed class MultiPointState : GeometryState

@@ -9,6 +9,11 @@ namespace fme.v1_1
     private NullState S { get { return (NullState)Native.Target(data); } }
   }
 
+  internal unsafe partial struct IGeometryTools
+  {
+    public INull* createNull() { return Native.Create<INull>(new NullState()); }
+  }
+
   internal sealed class NullState : GeometryState
   {
     internal override int GeometryClass { get { return 0; } }

@@ -1,4 +1,4 @@
-// Stand-in for the native engine's polygon.
+// Stand-in for the native engine's polygon: an area bounded by one closed curve.
 using System;
 using System.Collections.Generic;
 using System.Linq;
@@ -8,6 +8,27 @@ namespace fme.v1_1
   internal unsafe partial struct IPolygon
   {
     private PolygonState S { get { return (PolygonState)Native.Target(data); } }
+
+    public bool setBoundary(ICurve* boundary)
+    {
+      PolygonState made = PolygonState.Of(Native.State<CurveState>(boundary));
+      if (made != null)
+        S.Boundary = made.Boundary;
+      return made != null;
+    }
+  }
+
+  internal unsafe partial struct IGeometryTools
+  {
+    public IPolygon* createPolygonByCurve(ICurve* boundary)
+    {
+      return Native.Create<IPolygon>(PolygonState.Of(Native.State<CurveState>(boundary)));
+    }
+
+    public ISimpleArea* createSimpleAreaByCurve(ICurve* boundary)
+    {
+      return Native.Create<ISimpleArea>(PolygonState.Of(Native.State<CurveState>(boundary)));
+    }
   }
 
   internal sealed class PolygonState : SimpleAreaState
@@ -15,6 +36,21 @@ namespace fme.v1_1
     public CurveState Boundary;
 
     internal override int GeometryClass { get { return 5; } }
+
+    /// <summary>
+    /// A polygon that keeps the curve given; null, with the message left, when the curve is not
+    /// closed.
+    /// </summary>
+    internal static PolygonState Of(CurveState boundary)
+    {
+      List<double[]> points = boundary.Stroke();
+      if (points.Count < 3 || points[0][0] != points[points.Count - 1][0] || points[0][1] != points[points.Count - 1][1])
+      {
+        Native.Fail("An area boundary must be a closed curve of three points or more");
+        return null;
+      }
+      return new PolygonState { Boundary = boundary };
+    }
 
     internal override IEnumerable<GeometryState> Children()
     {
@@ -24,6 +60,21 @@ namespace fme.v1_1
     internal override double Area()
     {
       return Boundary == null ? 0 : Math.Abs(SignedArea(Boundary.Stroke()));
+    }
+
+    internal override List<double[]> Ring()
+    {
+      return Boundary.Stroke();
+    }
+
+    internal override void ReverseRing()
+    {
+      ((LineState)Boundary).Points.Reverse();
+    }
+
+    internal override CurveState BoundaryCurve()
+    {
+      return Native.Copy(Boundary);
     }
   }
 }

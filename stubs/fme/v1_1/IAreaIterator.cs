@@ -1,0 +1,14 @@
+// Stand-in for the native engine's area iterator.
+using System;
+
+namespace fme.v1_1
+{
+  internal unsafe partial struct IAreaIterator
+  {
+    private GeometryIteratorState S { get { return (GeometryIteratorState)Native.Target(data); } }
+
+    public bool next() { return S.Next(); }
+    public void reset() { S.Index = -1; }
+    public IArea* getPart() { return (IArea*)S.Part(); }
+  }
+}
