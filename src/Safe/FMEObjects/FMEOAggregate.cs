@@ -26,19 +26,13 @@ internal sealed unsafe partial class FMEOAggregate : FMEOGeometryBase
 
   public void AppendPart(IFMEOGeometry geometry)
     {
-    if (!fmeAggregate_->appendPart(FMEOGeometryTools.ExtractNativeGeometry(FMEOGeometryTools.Given(geometry, "AppendPart()"))))
-      {
-      throw dotNetSession_.NativeError();
-      }
+    Check(fmeAggregate_->appendPart(NativeGeometry(geometry, "AppendPart")));
     FMEOGeometryTools.ChangeGeometryOwnership(geometry, false);
     }
 
   public void AppendPartInLocalCoordinates(IFMEOGeometry geometry)
     {
-    if (!fmeAggregate_->appendPartInLocalCoordinates(FMEOGeometryTools.ExtractNativeGeometry(FMEOGeometryTools.Given(geometry, "AppendPartInLocalCoordinates()"))))
-      {
-      throw dotNetSession_.NativeError();
-      }
+    Check(fmeAggregate_->appendPartInLocalCoordinates(NativeGeometry(geometry, "AppendPartInLocalCoordinates")));
     FMEOGeometryTools.ChangeGeometryOwnership(geometry, false);
     }
 
@@ -46,9 +40,9 @@ internal sealed unsafe partial class FMEOAggregate : FMEOGeometryBase
   public IFMEOGeometry GetPartAtInLocalCoordinates(uint index) { return FMEOGeometryTools.Wrap(dotNetSession_, fmeAggregate_->getPartAtInLocalCoordinates(index), true); }
   public IFMEOGeometry RemoveLastPart() { return FMEOGeometryTools.Wrap(dotNetSession_, fmeAggregate_->removeLastPart(), true); }
   public void ResolvePartDefaults() { fmeAggregate_->resolvePartDefaults(); }
-  public void Offset(IFMEOPoint offsetPoint) { fmeAggregate_->offset(FMEOGeometryTools.NativePoint(offsetPoint, "Offset()")); }
-  public void Rotate2D(IFMEOPoint center, double angle) { fmeAggregate_->rotate2D(FMEOGeometryTools.NativePoint(center, "Rotate2D()"), angle); }
-  public void Scale(double xScale, double yScale, double zScale) { fmeAggregate_->scale(xScale, yScale, zScale); }
+  public void Offset(IFMEOPoint offsetPoint) { NativeFMEGeometry->offset(NativePoint(offsetPoint, "Offset")); }
+  public void Rotate2D(IFMEOPoint center, double angle) { NativeFMEGeometry->rotate2D(NativePoint(center, "Rotate2D"), angle); }
+  public void Scale(double xScale, double yScale, double zScale) { NativeFMEGeometry->scale(xScale, yScale, zScale); }
 
   public IFMEOGeometryIterator GetIterator()
     {
@@ -74,10 +68,7 @@ internal sealed unsafe partial class FMEOAggregate : FMEOGeometryBase
 
   public void SetGeometryInstanceMatrix(double[, ] matrix)
     {
-    if (!fmeAggregate_->setGeometryInstanceMatrix(matrix))
-      {
-      throw dotNetSession_.NativeError();
-      }
+    Check(fmeAggregate_->setGeometryInstanceMatrix(matrix));
     }
 
   public void SetAppearanceReference(uint appearanceRef, bool front) { fmeAggregate_->setAppearanceReference(appearanceRef, front); }
@@ -91,10 +82,7 @@ internal sealed unsafe partial class FMEOAggregate : FMEOGeometryBase
       }
     set
       {
-      if (!fmeAggregate_->setTransformationMatrix(value))
-        {
-        throw dotNetSession_.NativeError();
-        }
+      Check(fmeAggregate_->setTransformationMatrix(value));
       }
     }
 

@@ -28,10 +28,7 @@ namespace Safe.FMEObjects
             }
             set
             {
-                if (!fmeDonut_->setOuterBoundaryAsCurve(FMEOGeometryTools.ExtractNativeCurve(FMEOGeometryTools.Given(value, "OuterBoundaryAsCurve"))))
-                {
-                    throw dotNetSession_.NativeError();
-                }
+                Check(fmeDonut_->setOuterBoundaryAsCurve((fme.v1_1.ICurve*)NativeGeometry(value, "OuterBoundaryAsCurve")));
                 FMEOGeometryTools.ChangeGeometryOwnership(value, false);
             }
         }
@@ -44,7 +41,7 @@ namespace Safe.FMEObjects
             }
             set
             {
-                fmeDonut_->setOuterBoundaryAsSimpleArea(FMEOGeometryTools.ExtractNativeSimpleArea(FMEOGeometryTools.Given(value, "OuterBoundaryAsSimpleArea")));
+                fmeDonut_->setOuterBoundaryAsSimpleArea((fme.v1_1.ISimpleArea*)NativeGeometry(value, "OuterBoundaryAsSimpleArea"));
                 FMEOGeometryTools.ChangeGeometryOwnership(value, false);
             }
         }
@@ -53,16 +50,13 @@ namespace Safe.FMEObjects
 
         public void AddInnerBoundaryAsCurve(IFMEOCurve innerBoundary)
         {
-            if (!fmeDonut_->addInnerBoundaryAsCurve(FMEOGeometryTools.ExtractNativeCurve(FMEOGeometryTools.Given(innerBoundary, "AddInnerBoundaryAsCurve()"))))
-            {
-                throw dotNetSession_.NativeError();
-            }
+            Check(fmeDonut_->addInnerBoundaryAsCurve((fme.v1_1.ICurve*)NativeGeometry(innerBoundary, "AddInnerBoundaryAsCurve")));
             FMEOGeometryTools.ChangeGeometryOwnership(innerBoundary, false);
         }
 
         public void AddInnerBoundaryAsSimpleArea(IFMEOSimpleArea innerBoundary)
         {
-            fmeDonut_->addInnerBoundaryAsSimpleArea(FMEOGeometryTools.ExtractNativeSimpleArea(FMEOGeometryTools.Given(innerBoundary, "AddInnerBoundaryAsSimpleArea()")));
+            fmeDonut_->addInnerBoundaryAsSimpleArea((fme.v1_1.ISimpleArea*)NativeGeometry(innerBoundary, "AddInnerBoundaryAsSimpleArea"));
             FMEOGeometryTools.ChangeGeometryOwnership(innerBoundary, false);
         }
 
@@ -92,7 +86,6 @@ namespace Safe.FMEObjects
             iterators_.Add(iterator, iterator);
             return iterator;
         }
-
 
         private void ReleaseNative()
         {

@@ -1786,7 +1786,11 @@ namespace Safe.FMEObjects
     }
 
     // Placeholders for the areas, donuts, ellipses, text, null, aggregates, the multi kinds and the XML pair.
-    public IFMEOArc CloseArcAsEllipse(IFMEOArc arc) { throw new NotImplementedException(); }
+    public IFMEOArc CloseArcAsEllipse(IFMEOArc arc)
+    {
+      return new FMEOArc(dotNetSession_, fmeGeometryTools_->closeArcAsEllipse((fme.v1_1.IArc*)NativeCurve(arc, "CloseArcAsEllipse")), true);
+    }
+
     public IFMEOAggregate CreateAggregate()
     {
       return new FMEOAggregate(dotNetSession_, fmeGeometryTools_->createAggregate(), true);
@@ -1794,47 +1798,47 @@ namespace Safe.FMEObjects
 
     public IFMEOAggregate CreateAggregateCopy(IFMEOAggregate aggregate)
     {
-      return (IFMEOAggregate)Copy(aggregate, "CreateAggregateCopy()");
+      return (IFMEOAggregate)CreateGeometryCopy(aggregate, "CreateAggregateCopy");
     }
 
     public IFMEOArea CreateAreaCopy(IFMEOArea area)
     {
-      return (IFMEOArea)Copy(area, "CreateAreaCopy()");
+      return (IFMEOArea)CreateGeometryCopy(area, "CreateAreaCopy");
     }
 
     public IFMEODonut CreateDonutByCurve(IFMEOCurve outerBoundary)
     {
-      fme.v1_1.IDonut* made = fmeGeometryTools_->createDonutByCurve(ExtractNativeCurve(Given(outerBoundary, "CreateDonutByCurve()")));
-      if (made == null)
-      {
-        throw dotNetSession_.NativeError();
-      }
+      IFMEODonut made = (IFMEODonut)Wrap(dotNetSession_, (fme.v1_1.IGeometry*)fmeGeometryTools_->createDonutByCurve(NativeCurve(outerBoundary, "CreateDonutByCurve")), true);
       ChangeGeometryOwnership(outerBoundary, false);
-      return new FMEODonut(dotNetSession_, made, true);
+      return made;
     }
 
     public IFMEODonut CreateDonutBySimpleArea(IFMEOSimpleArea outerBoundary)
     {
-      fme.v1_1.IDonut* made = fmeGeometryTools_->createDonutBySimpleArea(ExtractNativeSimpleArea(Given(outerBoundary, "CreateDonutBySimpleArea()")));
+      fme.v1_1.IDonut* made = fmeGeometryTools_->createDonutBySimpleArea((fme.v1_1.ISimpleArea*)FMEOGeometryBase.NativeGeometry(outerBoundary, "CreateDonutBySimpleArea"));
       ChangeGeometryOwnership(outerBoundary, false);
       return new FMEODonut(dotNetSession_, made, true);
     }
 
     public IFMEODonut CreateDonutCopy(IFMEODonut donut)
     {
-      return (IFMEODonut)Copy(donut, "CreateDonutCopy()");
+      return (IFMEODonut)CreateGeometryCopy(donut, "CreateDonutCopy");
     }
 
-    public IFMEOEllipse CreateEllipseByArc(IFMEOArc boundary) { throw new NotImplementedException(); }
+    public IFMEOEllipse CreateEllipseByArc(IFMEOArc boundary)
+    {
+      return new FMEOEllipse(dotNetSession_, fmeGeometryTools_->createEllipseByArc((fme.v1_1.IArc*)NativeCurve(boundary, "CreateEllipseByArc")), true);
+    }
+
     public IFMEOEllipse CreateEllipseByCenterPoint(IFMEOPoint centerPoint, double primaryRadius, double secondaryRadius, double rotation, FMEOOrientationRule orientation)
     {
-      fme.v1_1.IPoint* center = NativePoint(centerPoint, "CreateEllipseByCenterPoint()");
+      fme.v1_1.IPoint* center = FMEOGeometryBase.NativePoint(centerPoint, "CreateEllipseByCenterPoint");
       return new FMEOEllipse(dotNetSession_, fmeGeometryTools_->createEllipseByCenterPoint(center, primaryRadius, secondaryRadius, rotation, (int)orientation), true);
     }
 
     public IFMEOEllipse CreateEllipseCopy(IFMEOEllipse ellipse)
     {
-      return (IFMEOEllipse)Copy(ellipse, "CreateEllipseCopy()");
+      return (IFMEOEllipse)CreateGeometryCopy(ellipse, "CreateEllipseCopy");
     }
 
     public IFMEOGeometry CreateGeometryFromXML(string geometryDef)
@@ -1849,17 +1853,13 @@ namespace Safe.FMEObjects
 
     public IFMEOMultiArea CreateMultiAreaCopy(IFMEOMultiArea multiArea)
     {
-      return (IFMEOMultiArea)Copy(multiArea, "CreateMultiAreaCopy()");
+      return (IFMEOMultiArea)CreateGeometryCopy(multiArea, "CreateMultiAreaCopy");
     }
 
     public IFMEOMultiArea CreateMultiAreaFromAggregate(IFMEOAggregate aggregate)
     {
-      fme.v1_1.IMultiArea* multi = fmeGeometryTools_->createMultiAreaFromAggregate(((FMEOAggregate)Given(aggregate, "CreateMultiAreaFromAggregate()")).NativeFMEAggregate);
-      if (multi == null)
-      {
-        throw dotNetSession_.NativeError();
-      }
-      return new FMEOMultiArea(dotNetSession_, multi, true);
+      fme.v1_1.IAggregate* parts = (fme.v1_1.IAggregate*)FMEOGeometryBase.NativeGeometry(aggregate, "CreateMultiAreaFromAggregate");
+      return (IFMEOMultiArea)Wrap(dotNetSession_, (fme.v1_1.IGeometry*)fmeGeometryTools_->createMultiAreaFromAggregate(parts), true);
     }
 
     public IFMEOMultiCurve CreateMultiCurve()
@@ -1869,17 +1869,13 @@ namespace Safe.FMEObjects
 
     public IFMEOMultiCurve CreateMultiCurveCopy(IFMEOMultiCurve multiCurve)
     {
-      return (IFMEOMultiCurve)Copy(multiCurve, "CreateMultiCurveCopy()");
+      return (IFMEOMultiCurve)CreateGeometryCopy(multiCurve, "CreateMultiCurveCopy");
     }
 
     public IFMEOMultiCurve CreateMultiCurveFromAggregate(IFMEOAggregate aggregate)
     {
-      fme.v1_1.IMultiCurve* multi = fmeGeometryTools_->createMultiCurveFromAggregate(((FMEOAggregate)Given(aggregate, "CreateMultiCurveFromAggregate()")).NativeFMEAggregate);
-      if (multi == null)
-      {
-        throw dotNetSession_.NativeError();
-      }
-      return new FMEOMultiCurve(dotNetSession_, multi, true);
+      fme.v1_1.IAggregate* parts = (fme.v1_1.IAggregate*)FMEOGeometryBase.NativeGeometry(aggregate, "CreateMultiCurveFromAggregate");
+      return (IFMEOMultiCurve)Wrap(dotNetSession_, (fme.v1_1.IGeometry*)fmeGeometryTools_->createMultiCurveFromAggregate(parts), true);
     }
 
     public IFMEOMultiPoint CreateMultiPoint()
@@ -1889,17 +1885,13 @@ namespace Safe.FMEObjects
 
     public IFMEOMultiPoint CreateMultiPointCopy(IFMEOMultiPoint multiPoint)
     {
-      return (IFMEOMultiPoint)Copy(multiPoint, "CreateMultiPointCopy()");
+      return (IFMEOMultiPoint)CreateGeometryCopy(multiPoint, "CreateMultiPointCopy");
     }
 
     public IFMEOMultiPoint CreateMultiPointFromAggregate(IFMEOAggregate aggregate)
     {
-      fme.v1_1.IMultiPoint* multi = fmeGeometryTools_->createMultiPointFromAggregate(((FMEOAggregate)Given(aggregate, "CreateMultiPointFromAggregate()")).NativeFMEAggregate);
-      if (multi == null)
-      {
-        throw dotNetSession_.NativeError();
-      }
-      return new FMEOMultiPoint(dotNetSession_, multi, true);
+      fme.v1_1.IAggregate* parts = (fme.v1_1.IAggregate*)FMEOGeometryBase.NativeGeometry(aggregate, "CreateMultiPointFromAggregate");
+      return (IFMEOMultiPoint)Wrap(dotNetSession_, (fme.v1_1.IGeometry*)fmeGeometryTools_->createMultiPointFromAggregate(parts), true);
     }
 
     public IFMEOMultiText CreateMultiText()
@@ -1909,17 +1901,13 @@ namespace Safe.FMEObjects
 
     public IFMEOMultiText CreateMultiTextCopy(IFMEOMultiText multiText)
     {
-      return (IFMEOMultiText)Copy(multiText, "CreateMultiTextCopy()");
+      return (IFMEOMultiText)CreateGeometryCopy(multiText, "CreateMultiTextCopy");
     }
 
     public IFMEOMultiText CreateMultiTextFromAggregate(IFMEOAggregate aggregate)
     {
-      fme.v1_1.IMultiText* multi = fmeGeometryTools_->createMultiTextFromAggregate(((FMEOAggregate)Given(aggregate, "CreateMultiTextFromAggregate()")).NativeFMEAggregate);
-      if (multi == null)
-      {
-        throw dotNetSession_.NativeError();
-      }
-      return new FMEOMultiText(dotNetSession_, multi, true);
+      fme.v1_1.IAggregate* parts = (fme.v1_1.IAggregate*)FMEOGeometryBase.NativeGeometry(aggregate, "CreateMultiTextFromAggregate");
+      return (IFMEOMultiText)Wrap(dotNetSession_, (fme.v1_1.IGeometry*)fmeGeometryTools_->createMultiTextFromAggregate(parts), true);
     }
 
     public IFMEONull CreateNull()
@@ -1929,36 +1917,31 @@ namespace Safe.FMEObjects
 
     public IFMEONull CreateNullCopy(IFMEONull fmeNull)
     {
-      return (IFMEONull)Copy(fmeNull, "CreateNullCopy()");
+      return (IFMEONull)CreateGeometryCopy(fmeNull, "CreateNullCopy");
     }
 
     public IFMEOPolygon CreatePolygonByCurve(IFMEOCurve boundary)
     {
-      fme.v1_1.IPolygon* made = fmeGeometryTools_->createPolygonByCurve(ExtractNativeCurve(Given(boundary, "CreatePolygonByCurve()")));
-      if (made == null)
-      {
-        throw dotNetSession_.NativeError();
-      }
+      IFMEOPolygon made = (IFMEOPolygon)Wrap(dotNetSession_, (fme.v1_1.IGeometry*)fmeGeometryTools_->createPolygonByCurve(NativeCurve(boundary, "CreatePolygonByCurve")), true);
       ChangeGeometryOwnership(boundary, false);
-      return new FMEOPolygon(dotNetSession_, made, true);
+      return made;
     }
 
     public IFMEOPolygon CreatePolygonCopy(IFMEOPolygon polygon)
     {
-      return (IFMEOPolygon)Copy(polygon, "CreatePolygonCopy()");
+      return (IFMEOPolygon)CreateGeometryCopy(polygon, "CreatePolygonCopy");
     }
 
     public IFMEOSimpleArea CreateSimpleAreaByCurve(IFMEOCurve boundary)
     {
-      fme.v1_1.ISimpleArea* made = fmeGeometryTools_->createSimpleAreaByCurve(ExtractNativeCurve(Given(boundary, "CreateSimpleAreaByCurve()")));
-      IFMEOSimpleArea area = (IFMEOSimpleArea)Wrap(dotNetSession_, (fme.v1_1.IGeometry*)made, true);
+      IFMEOSimpleArea made = (IFMEOSimpleArea)Wrap(dotNetSession_, (fme.v1_1.IGeometry*)fmeGeometryTools_->createSimpleAreaByCurve(NativeCurve(boundary, "CreateSimpleAreaByCurve")), true);
       ChangeGeometryOwnership(boundary, false);
-      return area;
+      return made;
     }
 
     public IFMEOSimpleArea CreateSimpleAreaCopy(IFMEOSimpleArea simpleArea)
     {
-      return (IFMEOSimpleArea)Copy(simpleArea, "CreateSimpleAreaCopy()");
+      return (IFMEOSimpleArea)CreateGeometryCopy(simpleArea, "CreateSimpleAreaCopy");
     }
 
     public IFMEOText CreateTextByLocation(IFMEOGeometry location, string textString, double textSize, double textRotation)
@@ -1968,41 +1951,52 @@ namespace Safe.FMEObjects
 
     public IFMEOText CreateTextCopy(IFMEOText text)
     {
-      return (IFMEOText)Copy(text, "CreateTextCopy()");
+      return (IFMEOText)CreateGeometryCopy(text, "CreateTextCopy");
     }
 
     public string CreateXMLFromGeometry(IFMEOGeometry geometry)
     {
-      return fmeGeometryTools_->createXMLFromGeometry(ExtractNativeGeometry(Given(geometry, "CreateXMLFromGeometry()")));
+      return fmeGeometryTools_->createXMLFromGeometry(FMEOGeometryBase.NativeGeometry(geometry, "CreateXMLFromGeometry"));
     }
 
     public IFMEOGeometry ExtractTextLocation(IFMEOText text)
     {
-      return Wrap(dotNetSession_, fmeGeometryTools_->extractTextLocation(((FMEOText)Given(text, "ExtractTextLocation()")).NativeFMEText), true);
+      return Wrap(dotNetSession_, fmeGeometryTools_->extractTextLocation((fme.v1_1.IText*)FMEOGeometryBase.NativeGeometry(text, "ExtractTextLocation")), true);
     }
 
     public int GetPartCount(IFMEOGeometry geometry, bool recursive, bool splitDonuts, bool splitPaths)
     {
-      return fmeGeometryTools_->getPartCount(ExtractNativeGeometry(Given(geometry, "GetPartCount()")), recursive, splitDonuts, splitPaths);
+      return fmeGeometryTools_->getPartCount(FMEOGeometryBase.NativeGeometry(geometry, "GetPartCount"), recursive, splitDonuts, splitPaths);
     }
 
-    public IFMEOGeometry Join(IFMEOGeometry firstGeom, IFMEOGeometry secondGeom, bool aggregatable) { throw new NotImplementedException(); }
-    public IFMEOArea RefineArea(IFMEOArea sourceArea, UInt32 refinementOptions) { throw new NotImplementedException(); }
-    public IFMEOGeometry RefineGeometry(IFMEOGeometry sourceGeometry, UInt32 refinementOptions) { throw new NotImplementedException(); }
+    public IFMEOGeometry Join(IFMEOGeometry firstGeom, IFMEOGeometry secondGeom, bool aggregatable)
+    {
+      fme.v1_1.IGeometry* first = FMEOGeometryBase.NativeGeometry(firstGeom, "Join");
+      return Wrap(dotNetSession_, fmeGeometryTools_->join(first, FMEOGeometryBase.NativeGeometry(secondGeom, "Join"), aggregatable), true);
+    }
+
+    public IFMEOArea RefineArea(IFMEOArea sourceArea, UInt32 refinementOptions)
+    {
+      fme.v1_1.IArea* area = (fme.v1_1.IArea*)FMEOGeometryBase.NativeGeometry(sourceArea, "RefineArea");
+      return (IFMEOArea)CreateGeometryWrapper(dotNetSession_, (fme.v1_1.IGeometry*)fmeGeometryTools_->refineArea(area, refinementOptions), true);
+    }
+
+    public IFMEOGeometry RefineGeometry(IFMEOGeometry sourceGeometry, UInt32 refinementOptions)
+    {
+      fme.v1_1.IGeometry* geometry = FMEOGeometryBase.NativeGeometry(sourceGeometry, "RefineGeometry");
+      return CreateGeometryWrapper(dotNetSession_, fmeGeometryTools_->refineGeometry(geometry, refinementOptions), true);
+    }
+
     public IFMEOText CreateTextByLocationEncoded(IFMEOGeometry location, string textString, string textEncoding, double textSize, double textRotation)
     {
-      fme.v1_1.IText* made = fmeGeometryTools_->createTextByLocationEncoded(ExtractNativeGeometry(Given(location, "CreateTextByLocationEncoded()")), textString, textEncoding, textSize, textRotation);
-      if (made == null)
-      {
-        throw dotNetSession_.NativeError();
-      }
+      fme.v1_1.IText* made = fmeGeometryTools_->createTextByLocationEncoded(FMEOGeometryBase.NativeGeometry(location, "CreateTextByLocationEncoded"), textString, textEncoding, textSize, textRotation);
       ChangeGeometryOwnership(location, false);
       return new FMEOText(dotNetSession_, made, true);
     }
 
     public void MakeDonuts(IFMEOMultiArea multiArea)
     {
-      fmeGeometryTools_->makeDonuts(((FMEOMultiArea)Given(multiArea, "MakeDonuts()")).NativeFMEMultiArea);
+      fmeGeometryTools_->makeDonuts((fme.v1_1.IMultiArea*)FMEOGeometryBase.NativeGeometry(multiArea, "MakeDonuts"));
     }
 
     /// <summary>
@@ -2017,31 +2011,9 @@ namespace Safe.FMEObjects
       return CreateGeometryWrapper(session, geometry, ownsNative);
     }
 
-    /// <summary>
-    /// An object argument, which may not be null.
-    /// </summary>
-    internal static T Given<T>(T argument, string method) where T : class
-    {
-      if (argument == null)
-      {
-        throw new FMEOException(0, method);
-      }
-      return argument;
-    }
-
-    internal static fme.v1_1.IPoint* NativePoint(IFMEOPoint point, string method)
-    {
-      return (fme.v1_1.IPoint*)ExtractNativeGeometry(Given(point, method));
-    }
-
     internal static double[] Vector(FMEOCoord3D coords)
     {
       return coords == null ? null : new double[] { coords.X, coords.Y, coords.Z };
-    }
-
-    private IFMEOGeometry Copy(IFMEOGeometry geometry, string method)
-    {
-      return CreateGeometryWrapper(dotNetSession_, fmeGeometryTools_->createGeometryCopy(ExtractNativeGeometry(Given(geometry, method))), true);
     }
 
     // Placeholders for the surfaces, meshes, appearances and textures.

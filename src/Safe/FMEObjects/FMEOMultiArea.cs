@@ -134,18 +134,15 @@ namespace Safe.FMEObjects
 
     public void AppendPart(IFMEOArea area)
     {
-      if (!fmeMultiArea_->appendPart(FMEOGeometryTools.ExtractNativeArea(FMEOGeometryTools.Given(area, "AppendPart()"))))
-      {
-        throw dotNetSession_.NativeError();
-      }
+      Check(fmeMultiArea_->appendPart((fme.v1_1.IArea*)NativeGeometry(area, "AppendPart")));
       FMEOGeometryTools.ChangeGeometryOwnership(area, false);
     }
 
     public IFMEOArea GetPartAt(uint index) { return (IFMEOArea)FMEOGeometryTools.Wrap(dotNetSession_, (fme.v1_1.IGeometry*)fmeMultiArea_->getPartAt(index), false); }
     public IFMEOArea RemoveLastPart() { return (IFMEOArea)FMEOGeometryTools.Wrap(dotNetSession_, (fme.v1_1.IGeometry*)fmeMultiArea_->removeLastPart(), true); }
-    public void Offset(IFMEOPoint offsetPoint) { fmeMultiArea_->offset(FMEOGeometryTools.NativePoint(offsetPoint, "Offset()")); }
-    public void Rotate2D(IFMEOPoint center, double angle) { fmeMultiArea_->rotate2D(FMEOGeometryTools.NativePoint(center, "Rotate2D()"), angle); }
-    public void Scale(double xScale, double yScale, double zScale) { fmeMultiArea_->scale(xScale, yScale, zScale); }
+    public void Offset(IFMEOPoint offsetPoint) { NativeFMEGeometry->offset(NativePoint(offsetPoint, "Offset")); }
+    public void Rotate2D(IFMEOPoint center, double angle) { NativeFMEGeometry->rotate2D(NativePoint(center, "Rotate2D"), angle); }
+    public void Scale(double xScale, double yScale, double zScale) { NativeFMEGeometry->scale(xScale, yScale, zScale); }
 
     public IFMEOAreaIterator GetIterator()
     {
@@ -159,10 +156,7 @@ namespace Safe.FMEObjects
     public bool IsPlanar(double tolerance)
     {
       bool planar;
-      if (!fmeMultiArea_->isPlanar(tolerance, out planar))
-      {
-        throw dotNetSession_.NativeError();
-      }
+      Check(fmeMultiArea_->isPlanar(tolerance, out planar));
       return planar;
     }
 

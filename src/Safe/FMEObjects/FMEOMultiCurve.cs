@@ -134,18 +134,15 @@ namespace Safe.FMEObjects
 
     public void AppendPart(IFMEOCurve curve)
     {
-      if (!fmeMultiCurve_->appendPart(FMEOGeometryTools.ExtractNativeCurve(FMEOGeometryTools.Given(curve, "AppendPart()"))))
-      {
-        throw dotNetSession_.NativeError();
-      }
+      Check(fmeMultiCurve_->appendPart((fme.v1_1.ICurve*)NativeGeometry(curve, "AppendPart")));
       FMEOGeometryTools.ChangeGeometryOwnership(curve, false);
     }
 
     public IFMEOCurve GetPartAt(uint index) { return (IFMEOCurve)FMEOGeometryTools.Wrap(dotNetSession_, (fme.v1_1.IGeometry*)fmeMultiCurve_->getPartAt(index), false); }
     public IFMEOCurve RemoveLastPart() { return (IFMEOCurve)FMEOGeometryTools.Wrap(dotNetSession_, (fme.v1_1.IGeometry*)fmeMultiCurve_->removeLastPart(), true); }
-    public void Offset(IFMEOPoint offsetPoint) { fmeMultiCurve_->offset(FMEOGeometryTools.NativePoint(offsetPoint, "Offset()")); }
-    public void Rotate2D(IFMEOPoint center, double angle) { fmeMultiCurve_->rotate2D(FMEOGeometryTools.NativePoint(center, "Rotate2D()"), angle); }
-    public void Scale(double xScale, double yScale, double zScale) { fmeMultiCurve_->scale(xScale, yScale, zScale); }
+    public void Offset(IFMEOPoint offsetPoint) { NativeFMEGeometry->offset(NativePoint(offsetPoint, "Offset")); }
+    public void Rotate2D(IFMEOPoint center, double angle) { NativeFMEGeometry->rotate2D(NativePoint(center, "Rotate2D"), angle); }
+    public void Scale(double xScale, double yScale, double zScale) { NativeFMEGeometry->scale(xScale, yScale, zScale); }
 
     public IFMEOCurveIterator GetIterator()
     {

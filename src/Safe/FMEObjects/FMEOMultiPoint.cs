@@ -125,18 +125,15 @@ namespace Safe.FMEObjects
 
     public void AppendPart(IFMEOPoint point)
     {
-       if (!fmeMultiPoint_->appendPart(FMEOGeometryTools.NativePoint(point, "AppendPart()")))
-       {
-          throw dotNetSession_.NativeError();
-       }
+       Check(fmeMultiPoint_->appendPart(NativePoint(point, "AppendPart")));
        FMEOGeometryTools.ChangeGeometryOwnership(point, false);
     }
 
     public IFMEOPoint GetPartAt(uint index) { return (IFMEOPoint)FMEOGeometryTools.Wrap(dotNetSession_, (fme.v1_1.IGeometry*)fmeMultiPoint_->getPartAt(index), false); }
     public IFMEOPoint RemoveLastPart() { return (IFMEOPoint)FMEOGeometryTools.Wrap(dotNetSession_, (fme.v1_1.IGeometry*)fmeMultiPoint_->removeLastPart(), true); }
-    public void Offset(IFMEOPoint offsetPoint) { fmeMultiPoint_->offset(FMEOGeometryTools.NativePoint(offsetPoint, "Offset()")); }
-    public void Rotate2D(IFMEOPoint center, double angle) { fmeMultiPoint_->rotate2D(FMEOGeometryTools.NativePoint(center, "Rotate2D()"), angle); }
-    public void Scale(double xScale, double yScale, double zScale) { fmeMultiPoint_->scale(xScale, yScale, zScale); }
+    public void Offset(IFMEOPoint offsetPoint) { NativeFMEGeometry->offset(NativePoint(offsetPoint, "Offset")); }
+    public void Rotate2D(IFMEOPoint center, double angle) { NativeFMEGeometry->rotate2D(NativePoint(center, "Rotate2D"), angle); }
+    public void Scale(double xScale, double yScale, double zScale) { NativeFMEGeometry->scale(xScale, yScale, zScale); }
 
     public IFMEOPointIterator GetIterator()
     {

@@ -125,17 +125,14 @@ namespace Safe.FMEObjects
 
     public void AppendPart(IFMEOText text)
     {
-       if (!fmeMultiText_->appendPart(((FMEOText)FMEOGeometryTools.Given(text, "AppendPart()")).NativeFMEText))
-       {
-          throw dotNetSession_.NativeError();
-       }
+       Check(fmeMultiText_->appendPart((fme.v1_1.IText*)NativeGeometry(text, "AppendPart")));
        FMEOGeometryTools.ChangeGeometryOwnership(text, false);
     }
 
     public IFMEOText GetPartAt(uint index) { return (IFMEOText)FMEOGeometryTools.Wrap(dotNetSession_, (fme.v1_1.IGeometry*)fmeMultiText_->getPartAt(index), false); }
     public IFMEOText RemoveLastPart() { return (IFMEOText)FMEOGeometryTools.Wrap(dotNetSession_, (fme.v1_1.IGeometry*)fmeMultiText_->removeLastPart(), true); }
-    public void Offset(IFMEOPoint offsetPoint) { fmeMultiText_->offset(FMEOGeometryTools.NativePoint(offsetPoint, "Offset()")); }
-    public void Rotate2D(IFMEOPoint center, double angle) { fmeMultiText_->rotate2D(FMEOGeometryTools.NativePoint(center, "Rotate2D()"), angle); }
+    public void Offset(IFMEOPoint offsetPoint) { NativeFMEGeometry->offset(NativePoint(offsetPoint, "Offset")); }
+    public void Rotate2D(IFMEOPoint center, double angle) { NativeFMEGeometry->rotate2D(NativePoint(center, "Rotate2D"), angle); }
     public void ScaleXYZ(double xScale, double yScale, double zScale) { fmeMultiText_->scale(xScale, yScale, zScale, true); }
     public void ScaleXYZT(double xScale, double yScale, double zScale, bool scaleText) { fmeMultiText_->scale(xScale, yScale, zScale, scaleText); }
 

@@ -162,14 +162,7 @@ namespace Safe.FMEObjects
 
     public void SetBoundary(IFMEOCurve boundary)
     {
-       if (boundary == null)
-       {
-          throw new FMEOException(0, "SetBoundary()");
-       }
-       if (!fmePolygon_->setBoundary(FMEOGeometryTools.ExtractNativeCurve(boundary)))
-       {
-          throw dotNetSession_.NativeError();
-       }
+       Check(fmePolygon_->setBoundary((fme.v1_1.ICurve*)NativeGeometry(boundary, "SetBoundary")));
        FMEOGeometryTools.ChangeGeometryOwnership(boundary, false);
     }
 

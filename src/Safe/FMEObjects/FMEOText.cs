@@ -126,7 +126,7 @@ namespace Safe.FMEObjects
        }
        set
        {
-          fmeText_->setLocation(FMEOGeometryTools.ExtractNativeGeometry(FMEOGeometryTools.Given(value, "Location")));
+          fmeText_->setLocation(NativeGeometry(value, "Location"));
           FMEOGeometryTools.ChangeGeometryOwnership(value, false);
        }
     }
@@ -135,9 +135,9 @@ namespace Safe.FMEObjects
     public double TextRotation { get { return fmeText_->getTextRotation(); } set { fmeText_->setTextRotation(value); } }
     public double TextSize { get { return fmeText_->getTextSize(); } set { fmeText_->setTextSize(value); } }
     public string TextString { get { return fmeText_->getTextString(); } set { fmeText_->setTextString(value); } }
-    public void Offset(IFMEOPoint offsetPoint) { fmeText_->offset(FMEOGeometryTools.NativePoint(offsetPoint, "Offset()")); }
-    public void Reset(IFMEOText text) { fmeText_->reset(((FMEOText)FMEOGeometryTools.Given(text, "Reset()")).NativeFMEText); }
-    public void Rotate2D(IFMEOPoint center, double angle) { fmeText_->rotate2D(FMEOGeometryTools.NativePoint(center, "Rotate2D()"), angle); }
+    public void Offset(IFMEOPoint offsetPoint) { NativeFMEGeometry->offset(NativePoint(offsetPoint, "Offset")); }
+    public void Reset(IFMEOText text) { fmeText_->reset((fme.v1_1.IText*)NativeGeometry(text, "Reset")); }
+    public void Rotate2D(IFMEOPoint center, double angle) { NativeFMEGeometry->rotate2D(NativePoint(center, "Rotate2D"), angle); }
     public void ScaleXYZ(double xScale, double yScale, double zScale) { fmeText_->scale(xScale, yScale, zScale, true); }
     public void ScaleXYZT(double xScale, double yScale, double zScale, bool scaleText) { fmeText_->scale(xScale, yScale, zScale, scaleText); }
 

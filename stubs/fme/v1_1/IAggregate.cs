@@ -20,9 +20,6 @@ namespace fme.v1_1
     public bool appendPart(IGeometry* part) { return Parts.Add(S.Parts, Native.State<GeometryState>(part), "An aggregate"); }
     public IGeometry* getPartAt(uint index) { return Parts.At(S.Parts, index); }
     public IGeometry* removeLastPart() { return Parts.RemoveLast(S.Parts); }
-    public void offset(IPoint* offsetPoint) { Moves.Offset(S, offsetPoint); }
-    public void rotate2D(IPoint* center, double angle) { Moves.Rotate(S, center, angle); }
-    public void scale(double x, double y, double z) { Moves.Scale(S, x, y, z); }
     public IGeometryIterator* getIterator() { return Native.Create<IGeometryIterator>(new GeometryIteratorState(S.Parts)); }
     public bool getMultipleGeometryFlag() { return S.Multiple; }
     public void setMultipleGeometryFlag(bool multiple) { S.Multiple = multiple; }
@@ -96,9 +93,68 @@ namespace fme.v1_1
   {
     public IAggregate* createAggregate() { return Native.Create<IAggregate>(new AggregateState()); }
 
-    public IGeometry* createGeometryCopy(IGeometry* geometry)
+    /// <summary>
+    /// A path of two curves where the first ends at the second's start; else, when aggregatable,
+    /// an aggregate of the two. Both are copies.
+    /// </summary>
+    public IGeometry* join(IGeometry* first, IGeometry* second, bool aggregatable)
     {
-      return Native.Create<IGeometry>(Native.Copy(Native.State<GeometryState>(geometry)));
+      GeometryState a = Native.Copy(Native.State<GeometryState>(first)), b = Native.Copy(Native.State<GeometryState>(second));
+      List<double[]> end = (a as CurveState)?.Stroke(), start = (b as CurveState)?.Stroke();
+      if (end != null && start != null && end.Count > 0 && start.Count > 0 && GeometryState.Same(end[end.Count - 1], start[0], false))
+      {
+        PathState path = AsPath((CurveState)a);
+        path.Append((CurveState)b, false);
+        return Native.Create<IGeometry>(path);
+      }
+      if (!aggregatable)
+      {
+        Native.Fail("The geometries are not two curves that meet, and may not be aggregated");
+        return null;
+      }
+      return Native.Create<IGeometry>(new AggregateState { Parts = { a, b } });
+    }
+
+    public IGeometry* refineGeometry(IGeometry* geometry, uint options)
+    {
+      return Native.Create<IGeometry>(RefineAny(Native.Copy(Native.State<GeometryState>(geometry)), options));
+    }
+
+    /// <summary>
+    /// By FMEORefineGeometry: areas and curves as RefineArea and RefineCurve do; the parts of a
+    /// collection too (128); a collection of one part given as that part (64); an aggregate of
+    /// one kind of part given as the multi of that kind (256).
+    /// </summary>
+    private static GeometryState RefineAny(GeometryState g, uint options)
+    {
+      if (g is AreaState area)
+        return RefineArea(area, options);
+      if (g is CurveState curve)
+        return Refine(curve, options);
+      bool recurse = (options & 128) != 0;
+      if (g is AggregateState aggregate && recurse)
+        aggregate.Parts = aggregate.Parts.Select(p => RefineAny(p, options)).ToList();
+      if (g is MultiAreaState areas && recurse)
+        areas.Parts = areas.Parts.Select(p => RefineArea(p, options)).ToList();
+      if (g is MultiCurveState curves && recurse)
+        curves.Parts = curves.Parts.Select(p => Refine(p, options)).ToList();
+      List<GeometryState> parts = g.Children().ToList();
+      if ((options & 64) != 0 && g.ClassicType == 512 && parts.Count == 1)
+        return parts[0];
+      return (options & 256) != 0 && g is AggregateState && parts.Count > 0 ? Multi(parts) ?? g : g;
+    }
+
+    private static GeometryState Multi(List<GeometryState> parts)
+    {
+      if (parts.All(p => p is PointState))
+        return new MultiPointState { Parts = parts.Cast<PointState>().ToList() };
+      if (parts.All(p => p is CurveState))
+        return new MultiCurveState { Parts = parts.Cast<CurveState>().ToList() };
+      if (parts.All(p => p is AreaState))
+        return new MultiAreaState { Parts = parts.Cast<AreaState>().ToList() };
+      if (parts.All(p => p is TextState))
+        return new MultiTextState { Parts = parts.Cast<TextState>().ToList() };
+      return null;
     }
 
     /// <summary>

@@ -1,4 +1,4 @@
-// Stand-in for the native engine's area: orientation by the rule given, planarity, convexity and the moves every 2D kind shares.
+// Stand-in for the native engine's area: orientation by the rule given, planarity and convexity.
 using System;
 using System.Collections.Generic;
 using System.Linq;
@@ -11,15 +11,38 @@ namespace fme.v1_1
 
     public bool isOriented(int rule) { return S.IsOriented(rule); }
     public void orient(int rule) { S.Orient(rule); }
-    public void offset(IPoint* offsetPoint) { Moves.Offset(S, offsetPoint); }
     public void removeDuplicates(bool checkZ) { S.RemoveDuplicates(checkZ); }
     public void reverse() { S.ReverseAll(); }
-    public void rotate2D(IPoint* center, double angle) { Moves.Rotate(S, center, angle); }
-    public void scale(double x, double y, double z) { S.Transform(GeometryState.ScaleMatrix(x, y, z)); }
     public bool isPlanar(double tolerance, out bool planar) { return Planes.IsPlanar(S, tolerance, out planar); }
     public bool isInPlane(double tolerance, double[] normal, double d) { return Planes.IsInPlane(S, tolerance, normal, d); }
     public double calculateD(double tolerance, double[] normal) { return Planes.CalculateD(S, normal); }
     public bool isConvex() { return S.IsConvex(); }
+  }
+
+  internal unsafe partial struct IGeometryTools
+  {
+    public IArea* refineArea(IArea* area, uint options) { return Native.Create<IArea>(RefineArea(Native.Copy(Native.State<AreaState>(area)), options)); }
+
+    /// <summary>
+    /// By FMEORefineArea: each boundary refined as a curve is, an ellipse stroked into a polygon
+    /// (16), and the area oriented by the right hand rule (32).
+    /// </summary>
+    private static AreaState RefineArea(AreaState area, uint options)
+    {
+      DonutState donut = area as DonutState;
+      if (donut != null)
+      {
+        donut.Outer = (SimpleAreaState)RefineArea(donut.Outer, options & ~32u);
+        donut.Inners = donut.Inners.Select(i => (SimpleAreaState)RefineArea(i, options & ~32u)).ToList();
+      }
+      if (area is PolygonState polygon)
+        polygon.Boundary = Refine(polygon.Boundary, options);
+      if (area is EllipseState ellipse && (options & 16) != 0)
+        area = new PolygonState { Boundary = ellipse.BoundaryCurve().ToLine(), Name = area.Name, NameEncoding = area.NameEncoding, Attributes = area.Attributes };
+      if ((options & 32) != 0)
+        area.Orient(0);
+      return area;
+    }
   }
 
   /// <summary>
@@ -98,29 +121,6 @@ namespace fme.v1_1
             && p[0] < (ring[j][0] - ring[i][0]) * (p[1] - ring[i][1]) / (ring[j][1] - ring[i][1]) + ring[i][0])
           inside = !inside;
       return inside;
-    }
-  }
-
-  /// <summary>
-  /// Offset, rotation (degrees, about a point) and scale, for the kinds that have them.
-  /// </summary>
-  internal static unsafe class Moves
-  {
-    internal static void Offset(GeometryState s, IPoint* by)
-    {
-      double[] p = Native.State<PointState>(by).P;
-      s.Transform(GeometryState.OffsetMatrix(p[0], p[1], p[2]));
-    }
-
-    internal static void Rotate(GeometryState s, IPoint* center, double angle)
-    {
-      double[] p = Native.State<PointState>(center).P;
-      s.Transform(GeometryState.RotateMatrix(p[0], p[1], angle));
-    }
-
-    internal static void Scale(GeometryState s, double x, double y, double z)
-    {
-      s.Transform(GeometryState.ScaleMatrix(x, y, z));
     }
   }
 

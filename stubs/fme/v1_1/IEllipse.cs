@@ -1,4 +1,4 @@
-// Stand-in for the native engine's ellipse: a centre, two radii, a rotation and an orientation.
+// Stand-in for the native engine's ellipse: a centre, two radii, a rotation and an orientation; its boundary is a closed arc.
 using System;
 using System.Collections.Generic;
 using System.Linq;
@@ -15,11 +15,15 @@ namespace fme.v1_1
     public void setPrimaryRadius(double radius) { S.Primary = radius; }
     public double getSecondaryRadius() { return S.Secondary; }
     public void setSecondaryRadius(double radius) { S.Secondary = radius; }
-    public ILine* getAsLine() { return Native.Create<ILine>(new LineState { Points = S.Ring(), Dim3 = S.Dim3 }); }
+    public ILine* getAsLine() { return Native.Create<ILine>(S.BoundaryCurve().ToLine()); }
+    public IArc* getBoundaryAsArc() { return Native.Create<IArc>(S.BoundaryCurve()); }
+    public void setBoundary(IArc* boundary) { S.Take(Native.State<ArcState>(boundary)); }
   }
 
   internal unsafe partial struct IGeometryTools
   {
+    public IEllipse* createEllipseByArc(IArc* boundary) { return Native.Create<IEllipse>(EllipseState.Of(Native.State<ArcState>(boundary))); }
+
     public IEllipse* createEllipseByCenterPoint(IPoint* center, double primary, double secondary, double rotation, int orientation)
     {
       PointState c = Native.State<PointState>(center);
@@ -27,6 +31,17 @@ namespace fme.v1_1
       {
         Center = (double[])c.P.Clone(), Dim3 = c.Dim3, Primary = primary, Secondary = secondary, Rotation = rotation, Orientation = orientation
       });
+    }
+
+    /// <summary>
+    /// A copy of the arc swept all the way round, in its own direction.
+    /// </summary>
+    public IArc* closeArcAsEllipse(IArc* arc)
+    {
+      ArcState closed = Native.Copy(Native.State<ArcState>(arc));
+      closed.SweepAngle = closed.SweepAngle < 0 ? -360 : 360;
+      closed.Start = closed.End = null;
+      return Native.Create<IArc>(closed);
     }
   }
 
@@ -43,6 +58,25 @@ namespace fme.v1_1
     public int Orientation;
 
     internal override int GeometryClass { get { return 4; } }
+
+    internal static EllipseState Of(ArcState arc)
+    {
+      EllipseState ellipse = new EllipseState { Dim3 = arc.Dim3 };
+      ellipse.Take(arc);
+      return ellipse;
+    }
+
+    /// <summary>
+    /// Takes the centre, radii, rotation and direction of an arc.
+    /// </summary>
+    internal void Take(ArcState arc)
+    {
+      Center = (double[])arc.Center.Clone();
+      Primary = arc.PrimaryRadius;
+      Secondary = arc.SecondaryRadius;
+      Rotation = arc.Rotation;
+      Orientation = arc.SweepAngle < 0 ? 1 : 0;
+    }
 
     internal override IEnumerable<double[]> OwnCoords()
     {
@@ -65,17 +99,12 @@ namespace fme.v1_1
     }
 
     /// <summary>
-    /// The boundary stroked every 5 degrees, closed on its first point.
+    /// The boundary arc stroked, closed on its first point.
     /// </summary>
     internal override List<double[]> Ring()
     {
-      double r = Rotation * Math.PI / 180, turn = Orientation == 0 ? 1 : -1;
-      List<double[]> ring = Enumerable.Range(0, 72).Select(k =>
-      {
-        double x = Primary * Math.Cos(turn * k * Math.PI / 36), y = Secondary * Math.Sin(turn * k * Math.PI / 36);
-        return new[] { Center[0] + x * Math.Cos(r) - y * Math.Sin(r), Center[1] + x * Math.Sin(r) + y * Math.Cos(r), Center[2] };
-      }).ToList();
-      ring.Add((double[])ring[0].Clone());
+      List<double[]> ring = BoundaryCurve().Stroke();
+      ring[ring.Count - 1] = (double[])ring[0].Clone();
       return ring;
     }
 
@@ -86,24 +115,21 @@ namespace fme.v1_1
 
     internal override CurveState BoundaryCurve()
     {
-      return new LineState { Points = Ring(), Dim3 = Dim3 };
+      return new ArcState
+      {
+        Center = (double[])Center.Clone(), Rotation = Rotation, PrimaryRadius = Primary, SecondaryRadius = Secondary,
+        SweepAngle = Orientation == 0 ? 360 : -360, Dim3 = Dim3
+      };
     }
 
     /// <summary>
-    /// The centre moves with the matrix; the radii and rotation follow the two axes through its
-    /// xy part, and a mirroring matrix turns the orientation.
+    /// The ellipse moves as its boundary arc does.
     /// </summary>
     internal override void Transform(double[] m)
     {
-      double r = Rotation * Math.PI / 180;
-      double[] a = { m[0] * Math.Cos(r) + m[1] * Math.Sin(r), m[4] * Math.Cos(r) + m[5] * Math.Sin(r) };
-      double[] b = { -m[0] * Math.Sin(r) + m[1] * Math.Cos(r), -m[4] * Math.Sin(r) + m[5] * Math.Cos(r) };
-      base.Transform(m);
-      Primary *= Math.Sqrt(a[0] * a[0] + a[1] * a[1]);
-      Secondary *= Math.Sqrt(b[0] * b[0] + b[1] * b[1]);
-      Rotation = Math.Atan2(a[1], a[0]) * 180 / Math.PI;
-      if (a[0] * b[1] - a[1] * b[0] < 0)
-        ReverseRing();
+      ArcState arc = (ArcState)BoundaryCurve();
+      arc.Transform(m);
+      Take(arc);
     }
   }
 }

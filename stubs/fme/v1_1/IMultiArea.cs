@@ -12,9 +12,6 @@ namespace fme.v1_1
     public bool appendPart(IArea* part) { return Parts.Add(S.Parts, Native.State<GeometryState>(part), "A multi-area"); }
     public IArea* getPartAt(uint index) { return (IArea*)Parts.At(S.Parts, index); }
     public IArea* removeLastPart() { return (IArea*)Parts.RemoveLast(S.Parts); }
-    public void offset(IPoint* offsetPoint) { Moves.Offset(S, offsetPoint); }
-    public void rotate2D(IPoint* center, double angle) { Moves.Rotate(S, center, angle); }
-    public void scale(double x, double y, double z) { Moves.Scale(S, x, y, z); }
     public IAreaIterator* getIterator() { return Native.Create<IAreaIterator>(new GeometryIteratorState(S.Parts)); }
     public bool isPlanar(double tolerance, out bool planar) { return Planes.IsPlanar(S, tolerance, out planar); }
     public bool isInPlane(double tolerance, double[] normal, double d) { return Planes.IsInPlane(S, tolerance, normal, d); }

@@ -12,9 +12,6 @@ namespace fme.v1_1
     public bool appendPart(ICurve* part) { return Parts.Add(S.Parts, Native.State<GeometryState>(part), "A multi-curve"); }
     public ICurve* getPartAt(uint index) { return (ICurve*)Parts.At(S.Parts, index); }
     public ICurve* removeLastPart() { return (ICurve*)Parts.RemoveLast(S.Parts); }
-    public void offset(IPoint* offsetPoint) { Moves.Offset(S, offsetPoint); }
-    public void rotate2D(IPoint* center, double angle) { Moves.Rotate(S, center, angle); }
-    public void scale(double x, double y, double z) { Moves.Scale(S, x, y, z); }
     public ICurveIterator* getIterator() { return Native.Create<ICurveIterator>(new GeometryIteratorState(S.Parts)); }
   }
 

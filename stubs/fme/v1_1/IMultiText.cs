@@ -12,8 +12,6 @@ namespace fme.v1_1
     public bool appendPart(IText* part) { return Parts.Add(S.Parts, Native.State<GeometryState>(part), "A multi-text"); }
     public IText* getPartAt(uint index) { return (IText*)Parts.At(S.Parts, index); }
     public IText* removeLastPart() { return (IText*)Parts.RemoveLast(S.Parts); }
-    public void offset(IPoint* offsetPoint) { Moves.Offset(S, offsetPoint); }
-    public void rotate2D(IPoint* center, double angle) { Moves.Rotate(S, center, angle); }
     public void scale(double x, double y, double z, bool scaleText) { TextState.Scale(S, S.Parts, x, y, z, scaleText); }
     public ITextIterator* getIterator() { return Native.Create<ITextIterator>(new GeometryIteratorState(S.Parts)); }
   }

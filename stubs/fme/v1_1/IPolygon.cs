@@ -25,8 +25,14 @@ namespace fme.v1_1
       return Native.Create<IPolygon>(PolygonState.Of(Native.State<CurveState>(boundary)));
     }
 
+    /// <summary>
+    /// An ellipse when the curve is a closed arc, else a polygon.
+    /// </summary>
     public ISimpleArea* createSimpleAreaByCurve(ICurve* boundary)
     {
+      ArcState arc = Native.State<CurveState>(boundary) as ArcState;
+      if (arc != null && Math.Abs(arc.SweepAngle) >= 360)
+        return Native.Create<ISimpleArea>(EllipseState.Of(arc));
       return Native.Create<ISimpleArea>(PolygonState.Of(Native.State<CurveState>(boundary)));
     }
   }
@@ -69,7 +75,12 @@ namespace fme.v1_1
 
     internal override void ReverseRing()
     {
-      ((LineState)Boundary).Points.Reverse();
+      Boundary.Reverse();
+    }
+
+    internal override void RemoveRingDuplicates(bool checkZ)
+    {
+      Boundary.RemoveDuplicates(checkZ);
     }
 
     internal override CurveState BoundaryCurve()

@@ -17,8 +17,6 @@ namespace fme.v1_1
     public void setTextSize(double size) { S.Size = size; }
     public string getTextString() { return S.String; }
     public void setTextString(string text) { S.String = text; }
-    public void offset(IPoint* offsetPoint) { Moves.Offset(S, offsetPoint); }
-    public void rotate2D(IPoint* center, double angle) { Moves.Rotate(S, center, angle); }
     public void scale(double x, double y, double z, bool scaleText) { TextState.Scale(S, new[] { S }, x, y, z, scaleText); }
 
     public IPoint* getLocationAsPoint()
