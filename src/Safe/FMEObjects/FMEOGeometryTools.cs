@@ -1803,45 +1803,235 @@ namespace Safe.FMEObjects
     }
 
     // Placeholders for the areas, donuts, ellipses, text, null, aggregates, the multi kinds and the XML pair.
-    public IFMEOArc CloseArcAsEllipse(IFMEOArc arc) { throw new NotImplementedException(); }
-    public IFMEOAggregate CreateAggregate() { throw new NotImplementedException(); }
-    public IFMEOAggregate CreateAggregateCopy(IFMEOAggregate aggregate) { throw new NotImplementedException(); }
-    public IFMEOArea CreateAreaCopy(IFMEOArea area) { throw new NotImplementedException(); }
-    public IFMEODonut CreateDonutByCurve(IFMEOCurve outerBoundary) { throw new NotImplementedException(); }
-    public IFMEODonut CreateDonutBySimpleArea(IFMEOSimpleArea outerBoundary) { throw new NotImplementedException(); }
-    public IFMEODonut CreateDonutCopy(IFMEODonut donut) { throw new NotImplementedException(); }
-    public IFMEOEllipse CreateEllipseByArc(IFMEOArc boundary) { throw new NotImplementedException(); }
-    public IFMEOEllipse CreateEllipseByCenterPoint(IFMEOPoint centerPoint, double primaryRadius, double secondaryRadius, double rotation, FMEOOrientationRule orientation) { throw new NotImplementedException(); }
-    public IFMEOEllipse CreateEllipseCopy(IFMEOEllipse ellipse) { throw new NotImplementedException(); }
-    public IFMEOGeometry CreateGeometryFromXML(string geometryDef) { throw new NotImplementedException(); }
-    public IFMEOMultiArea CreateMultiArea() { throw new NotImplementedException(); }
-    public IFMEOMultiArea CreateMultiAreaCopy(IFMEOMultiArea multiArea) { throw new NotImplementedException(); }
-    public IFMEOMultiArea CreateMultiAreaFromAggregate(IFMEOAggregate aggregate) { throw new NotImplementedException(); }
-    public IFMEOMultiCurve CreateMultiCurve() { throw new NotImplementedException(); }
-    public IFMEOMultiCurve CreateMultiCurveCopy(IFMEOMultiCurve multiCurve) { throw new NotImplementedException(); }
-    public IFMEOMultiCurve CreateMultiCurveFromAggregate(IFMEOAggregate aggregate) { throw new NotImplementedException(); }
-    public IFMEOMultiPoint CreateMultiPoint() { throw new NotImplementedException(); }
-    public IFMEOMultiPoint CreateMultiPointCopy(IFMEOMultiPoint multiPoint) { throw new NotImplementedException(); }
-    public IFMEOMultiPoint CreateMultiPointFromAggregate(IFMEOAggregate aggregate) { throw new NotImplementedException(); }
-    public IFMEOMultiText CreateMultiText() { throw new NotImplementedException(); }
-    public IFMEOMultiText CreateMultiTextCopy(IFMEOMultiText multiText) { throw new NotImplementedException(); }
-    public IFMEOMultiText CreateMultiTextFromAggregate(IFMEOAggregate aggregate) { throw new NotImplementedException(); }
-    public IFMEONull CreateNull() { throw new NotImplementedException(); }
-    public IFMEONull CreateNullCopy(IFMEONull fmeNull) { throw new NotImplementedException(); }
-    public IFMEOPolygon CreatePolygonByCurve(IFMEOCurve boundary) { throw new NotImplementedException(); }
-    public IFMEOPolygon CreatePolygonCopy(IFMEOPolygon polygon) { throw new NotImplementedException(); }
-    public IFMEOSimpleArea CreateSimpleAreaByCurve(IFMEOCurve boundary) { throw new NotImplementedException(); }
-    public IFMEOSimpleArea CreateSimpleAreaCopy(IFMEOSimpleArea simpleArea) { throw new NotImplementedException(); }
-    public IFMEOText CreateTextByLocation(IFMEOGeometry location, string textString, double textSize, double textRotation) { throw new NotImplementedException(); }
-    public IFMEOText CreateTextCopy(IFMEOText text) { throw new NotImplementedException(); }
-    public string CreateXMLFromGeometry(IFMEOGeometry geometry) { throw new NotImplementedException(); }
-    public IFMEOGeometry ExtractTextLocation(IFMEOText text) { throw new NotImplementedException(); }
-    public int GetPartCount(IFMEOGeometry geometry, bool recursive, bool splitDonuts, bool splitPaths) { throw new NotImplementedException(); }
-    public IFMEOGeometry Join(IFMEOGeometry firstGeom, IFMEOGeometry secondGeom, bool aggregatable) { throw new NotImplementedException(); }
-    public IFMEOArea RefineArea(IFMEOArea sourceArea, UInt32 refinementOptions) { throw new NotImplementedException(); }
-    public IFMEOGeometry RefineGeometry(IFMEOGeometry sourceGeometry, UInt32 refinementOptions) { throw new NotImplementedException(); }
-    public IFMEOText CreateTextByLocationEncoded(IFMEOGeometry location, string textString, string textEncoding, double textSize, double textRotation) { throw new NotImplementedException(); }
-    public void MakeDonuts(IFMEOMultiArea multiArea) { throw new NotImplementedException(); }
+    public IFMEOArc CloseArcAsEllipse(IFMEOArc arc)
+    {
+      return new FMEOArc(dotNetSession_, fmeGeometryTools_->closeArcAsEllipse((fme.v1_1.IArc*)NativeCurve(arc, "CloseArcAsEllipse")), true);
+    }
+
+    public IFMEOAggregate CreateAggregate()
+    {
+      return new FMEOAggregate(dotNetSession_, fmeGeometryTools_->createAggregate(), true);
+    }
+
+    public IFMEOAggregate CreateAggregateCopy(IFMEOAggregate aggregate)
+    {
+      return (IFMEOAggregate)CreateGeometryCopy(aggregate, "CreateAggregateCopy");
+    }
+
+    public IFMEOArea CreateAreaCopy(IFMEOArea area)
+    {
+      return (IFMEOArea)CreateGeometryCopy(area, "CreateAreaCopy");
+    }
+
+    public IFMEODonut CreateDonutByCurve(IFMEOCurve outerBoundary)
+    {
+      IFMEODonut made = (IFMEODonut)Wrap(dotNetSession_, (fme.v1_1.IGeometry*)fmeGeometryTools_->createDonutByCurve(NativeCurve(outerBoundary, "CreateDonutByCurve")), true);
+      ChangeGeometryOwnership(outerBoundary, false);
+      return made;
+    }
+
+    public IFMEODonut CreateDonutBySimpleArea(IFMEOSimpleArea outerBoundary)
+    {
+      fme.v1_1.IDonut* made = fmeGeometryTools_->createDonutBySimpleArea((fme.v1_1.ISimpleArea*)FMEOGeometryBase.NativeGeometry(outerBoundary, "CreateDonutBySimpleArea"));
+      ChangeGeometryOwnership(outerBoundary, false);
+      return new FMEODonut(dotNetSession_, made, true);
+    }
+
+    public IFMEODonut CreateDonutCopy(IFMEODonut donut)
+    {
+      return (IFMEODonut)CreateGeometryCopy(donut, "CreateDonutCopy");
+    }
+
+    public IFMEOEllipse CreateEllipseByArc(IFMEOArc boundary)
+    {
+      return new FMEOEllipse(dotNetSession_, fmeGeometryTools_->createEllipseByArc((fme.v1_1.IArc*)NativeCurve(boundary, "CreateEllipseByArc")), true);
+    }
+
+    public IFMEOEllipse CreateEllipseByCenterPoint(IFMEOPoint centerPoint, double primaryRadius, double secondaryRadius, double rotation, FMEOOrientationRule orientation)
+    {
+      fme.v1_1.IPoint* center = FMEOGeometryBase.NativePoint(centerPoint, "CreateEllipseByCenterPoint");
+      return new FMEOEllipse(dotNetSession_, fmeGeometryTools_->createEllipseByCenterPoint(center, primaryRadius, secondaryRadius, rotation, (int)orientation), true);
+    }
+
+    public IFMEOEllipse CreateEllipseCopy(IFMEOEllipse ellipse)
+    {
+      return (IFMEOEllipse)CreateGeometryCopy(ellipse, "CreateEllipseCopy");
+    }
+
+    public IFMEOGeometry CreateGeometryFromXML(string geometryDef)
+    {
+      return Wrap(dotNetSession_, fmeGeometryTools_->createGeometryFromXML(geometryDef), true);
+    }
+
+    public IFMEOMultiArea CreateMultiArea()
+    {
+      return new FMEOMultiArea(dotNetSession_, fmeGeometryTools_->createMultiArea(), true);
+    }
+
+    public IFMEOMultiArea CreateMultiAreaCopy(IFMEOMultiArea multiArea)
+    {
+      return (IFMEOMultiArea)CreateGeometryCopy(multiArea, "CreateMultiAreaCopy");
+    }
+
+    public IFMEOMultiArea CreateMultiAreaFromAggregate(IFMEOAggregate aggregate)
+    {
+      fme.v1_1.IAggregate* parts = (fme.v1_1.IAggregate*)FMEOGeometryBase.NativeGeometry(aggregate, "CreateMultiAreaFromAggregate");
+      return (IFMEOMultiArea)Wrap(dotNetSession_, (fme.v1_1.IGeometry*)fmeGeometryTools_->createMultiAreaFromAggregate(parts), true);
+    }
+
+    public IFMEOMultiCurve CreateMultiCurve()
+    {
+      return new FMEOMultiCurve(dotNetSession_, fmeGeometryTools_->createMultiCurve(), true);
+    }
+
+    public IFMEOMultiCurve CreateMultiCurveCopy(IFMEOMultiCurve multiCurve)
+    {
+      return (IFMEOMultiCurve)CreateGeometryCopy(multiCurve, "CreateMultiCurveCopy");
+    }
+
+    public IFMEOMultiCurve CreateMultiCurveFromAggregate(IFMEOAggregate aggregate)
+    {
+      fme.v1_1.IAggregate* parts = (fme.v1_1.IAggregate*)FMEOGeometryBase.NativeGeometry(aggregate, "CreateMultiCurveFromAggregate");
+      return (IFMEOMultiCurve)Wrap(dotNetSession_, (fme.v1_1.IGeometry*)fmeGeometryTools_->createMultiCurveFromAggregate(parts), true);
+    }
+
+    public IFMEOMultiPoint CreateMultiPoint()
+    {
+      return new FMEOMultiPoint(dotNetSession_, fmeGeometryTools_->createMultiPoint(), true);
+    }
+
+    public IFMEOMultiPoint CreateMultiPointCopy(IFMEOMultiPoint multiPoint)
+    {
+      return (IFMEOMultiPoint)CreateGeometryCopy(multiPoint, "CreateMultiPointCopy");
+    }
+
+    public IFMEOMultiPoint CreateMultiPointFromAggregate(IFMEOAggregate aggregate)
+    {
+      fme.v1_1.IAggregate* parts = (fme.v1_1.IAggregate*)FMEOGeometryBase.NativeGeometry(aggregate, "CreateMultiPointFromAggregate");
+      return (IFMEOMultiPoint)Wrap(dotNetSession_, (fme.v1_1.IGeometry*)fmeGeometryTools_->createMultiPointFromAggregate(parts), true);
+    }
+
+    public IFMEOMultiText CreateMultiText()
+    {
+      return new FMEOMultiText(dotNetSession_, fmeGeometryTools_->createMultiText(), true);
+    }
+
+    public IFMEOMultiText CreateMultiTextCopy(IFMEOMultiText multiText)
+    {
+      return (IFMEOMultiText)CreateGeometryCopy(multiText, "CreateMultiTextCopy");
+    }
+
+    public IFMEOMultiText CreateMultiTextFromAggregate(IFMEOAggregate aggregate)
+    {
+      fme.v1_1.IAggregate* parts = (fme.v1_1.IAggregate*)FMEOGeometryBase.NativeGeometry(aggregate, "CreateMultiTextFromAggregate");
+      return (IFMEOMultiText)Wrap(dotNetSession_, (fme.v1_1.IGeometry*)fmeGeometryTools_->createMultiTextFromAggregate(parts), true);
+    }
+
+    public IFMEONull CreateNull()
+    {
+      return new FMEONull(dotNetSession_, fmeGeometryTools_->createNull(), true);
+    }
+
+    public IFMEONull CreateNullCopy(IFMEONull fmeNull)
+    {
+      return (IFMEONull)CreateGeometryCopy(fmeNull, "CreateNullCopy");
+    }
+
+    public IFMEOPolygon CreatePolygonByCurve(IFMEOCurve boundary)
+    {
+      IFMEOPolygon made = (IFMEOPolygon)Wrap(dotNetSession_, (fme.v1_1.IGeometry*)fmeGeometryTools_->createPolygonByCurve(NativeCurve(boundary, "CreatePolygonByCurve")), true);
+      ChangeGeometryOwnership(boundary, false);
+      return made;
+    }
+
+    public IFMEOPolygon CreatePolygonCopy(IFMEOPolygon polygon)
+    {
+      return (IFMEOPolygon)CreateGeometryCopy(polygon, "CreatePolygonCopy");
+    }
+
+    public IFMEOSimpleArea CreateSimpleAreaByCurve(IFMEOCurve boundary)
+    {
+      IFMEOSimpleArea made = (IFMEOSimpleArea)Wrap(dotNetSession_, (fme.v1_1.IGeometry*)fmeGeometryTools_->createSimpleAreaByCurve(NativeCurve(boundary, "CreateSimpleAreaByCurve")), true);
+      ChangeGeometryOwnership(boundary, false);
+      return made;
+    }
+
+    public IFMEOSimpleArea CreateSimpleAreaCopy(IFMEOSimpleArea simpleArea)
+    {
+      return (IFMEOSimpleArea)CreateGeometryCopy(simpleArea, "CreateSimpleAreaCopy");
+    }
+
+    public IFMEOText CreateTextByLocation(IFMEOGeometry location, string textString, double textSize, double textRotation)
+    {
+      return CreateTextByLocationEncoded(location, textString, null, textSize, textRotation);
+    }
+
+    public IFMEOText CreateTextCopy(IFMEOText text)
+    {
+      return (IFMEOText)CreateGeometryCopy(text, "CreateTextCopy");
+    }
+
+    public string CreateXMLFromGeometry(IFMEOGeometry geometry)
+    {
+      return fmeGeometryTools_->createXMLFromGeometry(FMEOGeometryBase.NativeGeometry(geometry, "CreateXMLFromGeometry"));
+    }
+
+    public IFMEOGeometry ExtractTextLocation(IFMEOText text)
+    {
+      return Wrap(dotNetSession_, fmeGeometryTools_->extractTextLocation((fme.v1_1.IText*)FMEOGeometryBase.NativeGeometry(text, "ExtractTextLocation")), true);
+    }
+
+    public int GetPartCount(IFMEOGeometry geometry, bool recursive, bool splitDonuts, bool splitPaths)
+    {
+      return fmeGeometryTools_->getPartCount(FMEOGeometryBase.NativeGeometry(geometry, "GetPartCount"), recursive, splitDonuts, splitPaths);
+    }
+
+    public IFMEOGeometry Join(IFMEOGeometry firstGeom, IFMEOGeometry secondGeom, bool aggregatable)
+    {
+      fme.v1_1.IGeometry* first = FMEOGeometryBase.NativeGeometry(firstGeom, "Join");
+      return Wrap(dotNetSession_, fmeGeometryTools_->join(first, FMEOGeometryBase.NativeGeometry(secondGeom, "Join"), aggregatable), true);
+    }
+
+    public IFMEOArea RefineArea(IFMEOArea sourceArea, UInt32 refinementOptions)
+    {
+      fme.v1_1.IArea* area = (fme.v1_1.IArea*)FMEOGeometryBase.NativeGeometry(sourceArea, "RefineArea");
+      return (IFMEOArea)CreateGeometryWrapper(dotNetSession_, (fme.v1_1.IGeometry*)fmeGeometryTools_->refineArea(area, refinementOptions), true);
+    }
+
+    public IFMEOGeometry RefineGeometry(IFMEOGeometry sourceGeometry, UInt32 refinementOptions)
+    {
+      fme.v1_1.IGeometry* geometry = FMEOGeometryBase.NativeGeometry(sourceGeometry, "RefineGeometry");
+      return CreateGeometryWrapper(dotNetSession_, fmeGeometryTools_->refineGeometry(geometry, refinementOptions), true);
+    }
+
+    public IFMEOText CreateTextByLocationEncoded(IFMEOGeometry location, string textString, string textEncoding, double textSize, double textRotation)
+    {
+      fme.v1_1.IText* made = fmeGeometryTools_->createTextByLocationEncoded(FMEOGeometryBase.NativeGeometry(location, "CreateTextByLocationEncoded"), textString, textEncoding, textSize, textRotation);
+      ChangeGeometryOwnership(location, false);
+      return new FMEOText(dotNetSession_, made, true);
+    }
+
+    public void MakeDonuts(IFMEOMultiArea multiArea)
+    {
+      fmeGeometryTools_->makeDonuts((fme.v1_1.IMultiArea*)FMEOGeometryBase.NativeGeometry(multiArea, "MakeDonuts"));
+    }
+
+    /// <summary>
+    /// Wraps a native geometry handed back; null means the native call failed.
+    /// </summary>
+    internal static IFMEOGeometry Wrap(FMEOSession session, fme.v1_1.IGeometry* geometry, bool ownsNative)
+    {
+      if (geometry == null)
+      {
+        throw session.NativeError();
+      }
+      return CreateGeometryWrapper(session, geometry, ownsNative);
+    }
+
+    internal static double[] Vector(FMEOCoord3D coords)
+    {
+      return coords == null ? null : new double[] { coords.X, coords.Y, coords.Z };
+    }
 
     // Placeholders for the surfaces, meshes, appearances and textures.
     public void CalculateVertexNormals(bool repairOnlyMissing, FMEOCalculateVertexNormalType repairType, IFMEOGeometry geom)

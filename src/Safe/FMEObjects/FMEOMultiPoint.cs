@@ -121,14 +121,26 @@ namespace Safe.FMEObjects
        }
     }
 
-    public int NoOfParts { get { throw new NotImplementedException(); } }
-    public void AppendPart(IFMEOPoint point) { throw new NotImplementedException(); }
-    public IFMEOPoint GetPartAt(uint index) { throw new NotImplementedException(); }
-    public IFMEOPoint RemoveLastPart() { throw new NotImplementedException(); }
-    public void Offset(IFMEOPoint offsetPoint) { throw new NotImplementedException(); }
-    public void Rotate2D(IFMEOPoint center, double angle) { throw new NotImplementedException(); }
-    public void Scale(double xScale, double yScale, double zScale) { throw new NotImplementedException(); }
-    public IFMEOPointIterator GetIterator() { throw new NotImplementedException(); }
+    public int NoOfParts { get { return fmeMultiPoint_->noOfParts(); } }
+
+    public void AppendPart(IFMEOPoint point)
+    {
+       Check(fmeMultiPoint_->appendPart(NativePoint(point, "AppendPart")));
+       FMEOGeometryTools.ChangeGeometryOwnership(point, false);
+    }
+
+    public IFMEOPoint GetPartAt(uint index) { return (IFMEOPoint)FMEOGeometryTools.Wrap(dotNetSession_, (fme.v1_1.IGeometry*)fmeMultiPoint_->getPartAt(index), false); }
+    public IFMEOPoint RemoveLastPart() { return (IFMEOPoint)FMEOGeometryTools.Wrap(dotNetSession_, (fme.v1_1.IGeometry*)fmeMultiPoint_->removeLastPart(), true); }
+    public void Offset(IFMEOPoint offsetPoint) { NativeFMEGeometry->offset(NativePoint(offsetPoint, "Offset")); }
+    public void Rotate2D(IFMEOPoint center, double angle) { NativeFMEGeometry->rotate2D(NativePoint(center, "Rotate2D"), angle); }
+    public void Scale(double xScale, double yScale, double zScale) { NativeFMEGeometry->scale(xScale, yScale, zScale); }
+
+    public IFMEOPointIterator GetIterator()
+    {
+       FMEOPointIterator iterator = new FMEOPointIterator(dotNetSession_, this, fmeMultiPoint_->getIterator());
+       iterators_.Add(iterator, iterator);
+       return iterator;
+    }
 
     private void ThisDispose()
     {

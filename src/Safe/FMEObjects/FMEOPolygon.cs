@@ -160,7 +160,11 @@ namespace Safe.FMEObjects
        }
     }
 
-    public void SetBoundary(IFMEOCurve boundary) { throw new NotImplementedException(); }
+    public void SetBoundary(IFMEOCurve boundary)
+    {
+       Check(fmePolygon_->setBoundary((fme.v1_1.ICurve*)NativeGeometry(boundary, "SetBoundary")));
+       FMEOGeometryTools.ChangeGeometryOwnership(boundary, false);
+    }
 
     private void ThisDispose()
     {

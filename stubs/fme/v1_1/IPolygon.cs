@@ -1,4 +1,4 @@
-// Stand-in for the native engine's polygon.
+// Stand-in for the native engine's polygon: an area bounded by one closed curve.
 using System;
 using System.Collections.Generic;
 using System.Linq;
@@ -8,6 +8,33 @@ namespace fme.v1_1
   internal unsafe partial struct IPolygon
   {
     private PolygonState S { get { return (PolygonState)Native.Target(data); } }
+
+    public bool setBoundary(ICurve* boundary)
+    {
+      PolygonState made = PolygonState.Of(Native.State<CurveState>(boundary));
+      if (made != null)
+        S.Boundary = made.Boundary;
+      return made != null;
+    }
+  }
+
+  internal unsafe partial struct IGeometryTools
+  {
+    public IPolygon* createPolygonByCurve(ICurve* boundary)
+    {
+      return Native.Create<IPolygon>(PolygonState.Of(Native.State<CurveState>(boundary)));
+    }
+
+    /// <summary>
+    /// An ellipse when the curve is a closed arc, else a polygon.
+    /// </summary>
+    public ISimpleArea* createSimpleAreaByCurve(ICurve* boundary)
+    {
+      ArcState arc = Native.State<CurveState>(boundary) as ArcState;
+      if (arc != null && Math.Abs(arc.SweepAngle) >= 360)
+        return Native.Create<ISimpleArea>(EllipseState.Of(arc));
+      return Native.Create<ISimpleArea>(PolygonState.Of(Native.State<CurveState>(boundary)));
+    }
   }
 
   internal sealed class PolygonState : SimpleAreaState
@@ -15,6 +42,21 @@ namespace fme.v1_1
     public CurveState Boundary;
 
     internal override int GeometryClass { get { return 5; } }
+
+    /// <summary>
+    /// A polygon that keeps the curve given; null, with the message left, when the curve is not
+    /// closed.
+    /// </summary>
+    internal static PolygonState Of(CurveState boundary)
+    {
+      List<double[]> points = boundary.Stroke();
+      if (points.Count < 3 || points[0][0] != points[points.Count - 1][0] || points[0][1] != points[points.Count - 1][1])
+      {
+        Native.Fail("An area boundary must be a closed curve of three points or more");
+        return null;
+      }
+      return new PolygonState { Boundary = boundary };
+    }
 
     internal override IEnumerable<GeometryState> Children()
     {
@@ -24,6 +66,26 @@ namespace fme.v1_1
     internal override double Area()
     {
       return Boundary == null ? 0 : Math.Abs(SignedArea(Boundary.Stroke()));
+    }
+
+    internal override List<double[]> Ring()
+    {
+      return Boundary.Stroke();
+    }
+
+    internal override void ReverseRing()
+    {
+      Boundary.Reverse();
+    }
+
+    internal override void RemoveRingDuplicates(bool checkZ)
+    {
+      Boundary.RemoveDuplicates(checkZ);
+    }
+
+    internal override CurveState BoundaryCurve()
+    {
+      return Native.Copy(Boundary);
     }
   }
 }
