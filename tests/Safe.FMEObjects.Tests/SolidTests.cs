@@ -144,6 +144,11 @@ namespace Safe.FMEObjects.Tests
         Assert.Contains("does not compute", Assert.Throws<FMEOException>(() => union.EvaluateCSG()).FmeErrorMessage);
         Assert.Equal(new[] { "csg" }, Visit(union));
 
+        // The XML pair carries the whole tree.
+        IFMEOCSGSolid parsed = (IFMEOCSGSolid)tools.CreateGeometryFromXML(tools.CreateXMLFromGeometry(union));
+        Assert.Equal(2u, parsed.GetPrimitives().NumParts());
+        Assert.Equal(union.BoundingCube(), parsed.BoundingCube());
+
         IFMEOFeature feature = session.CreateFeature();
         feature.SetGeometry(union);
         Assert.Equal(FMEOGeometryClass.IFMEOCSGSolid, feature.GetGeometry().GeometryClass);

@@ -66,9 +66,7 @@ namespace fme.v1_1
       List<FaceState> faces = Prism(new List<List<double[]>> { Bottom() }, new[] { 0, 0, Corner(false)[2] - Corner(true)[2] });
       foreach (FaceState face in faces)
       {
-        face.Matrix = Matrix;
-        face.Rings = face.World();
-        face.Matrix = null;
+        face.Rings = face.Rings.Select(r => Matrices.Applied(Matrix, r)).ToList();
         if (InsideOut)
           face.Reverse();
       }
