@@ -1781,17 +1781,7 @@ namespace Safe.FMEObjects
 
     private IFMEOGeometry CreateGeometryCopy(IFMEOGeometry geometry, string method) { return CreateGeometryWrapper(dotNetSession_, fmeGeometryTools_->createGeometryCopy(FMEOGeometryBase.NativeGeometry(geometry, method)), true); }
 
-    /// <summary>
-    /// Wraps a new native curve, or throws the native error when there is none.
-    /// </summary>
-    private IFMEOCurve Curve(fme.v1_1.ICurve* curve)
-    {
-      if (curve == null)
-      {
-        throw dotNetSession_.NativeError();
-      }
-      return (IFMEOCurve)CreateGeometryWrapper(dotNetSession_, (fme.v1_1.IGeometry*)curve, true);
-    }
+    private IFMEOCurve Curve(fme.v1_1.ICurve* curve) { return (IFMEOCurve)Wrap(dotNetSession_, (fme.v1_1.IGeometry*)curve, true); }
 
     private IFMEOLine Line(fme.v1_1.ILine* line) { return (IFMEOLine)Curve((fme.v1_1.ICurve*)line); }
 

@@ -183,14 +183,7 @@ namespace Safe.FMEObjects
     }
 
     public int NoOfPoints { get { return fmeLine_->noOfPoints(); } }
-    public void AppendLine(IFMEOLine line)
-    {
-      if (line == null)
-      {
-        throw new FMEOException(0, "AppendLine()");
-      }
-      fmeLine_->appendLine(((FMEOLine)line).NativeFMELine);
-    }
+    public void AppendLine(IFMEOLine line) { fmeLine_->appendLine((fme.v1_1.ILine*)NativeGeometry(line, "AppendLine")); }
     public void AppendPoint(IFMEOPoint point) { fmeLine_->appendPoint(NativePoint(point, "AppendPoint")); }
     public void AppendPoint2D(FMEOCoord2D pointCoords) { AppendPointXY(pointCoords.X, pointCoords.Y); }
     public void AppendPoint3D(FMEOCoord3D pointCoords) { AppendPointXYZ(pointCoords.X, pointCoords.Y, pointCoords.Z); }

@@ -169,7 +169,7 @@ namespace Safe.FMEObjects
       fmePath_->appendPartWithSnapping((fme.v1_1.ICurve*)NativeGeometry(curve, "AppendPartWithSnapping"));
       FMEOGeometryTools.ChangeCurveOwnership(curve, false);
     }
-    public IFMEOSegment GetPartAt(uint index) { return Segment(fmePath_->getPartAt(index), false); }
+    public IFMEOSegment GetPartAt(uint index) { return (IFMEOSegment)FMEOGeometryTools.Wrap(dotNetSession_, (fme.v1_1.IGeometry*)fmePath_->getPartAt(index), false); }
     public void ExtendToPoint(IFMEOPoint point)
     {
       fme.v1_1.IPoint* p = NativePoint(point, "ExtendToPoint");
@@ -179,7 +179,7 @@ namespace Safe.FMEObjects
     public void ExtendToPointXYZ(double x, double y, double z) { ExtendTo(true, x, y, z); }
     public void ExtendToPointsXY(FMEOCoord2D[] coords) { Check(fmePath_->extendToPoints(coords.Select(c => new[] { c.X, c.Y, 0 }).ToArray(), false)); }
     public void ExtendToPointsXYZ(FMEOCoord3D[] coords) { Check(fmePath_->extendToPoints(coords.Select(c => new[] { c.X, c.Y, c.Z }).ToArray(), true)); }
-    public IFMEOSegment RemoveEndPart() { return Segment(fmePath_->removeEndPart(), true); }
+    public IFMEOSegment RemoveEndPart() { return (IFMEOSegment)FMEOGeometryTools.Wrap(dotNetSession_, (fme.v1_1.IGeometry*)fmePath_->removeEndPart(), true); }
     public IFMEOSegmentIterator GetIterator()
     {
       FMEOSegmentIterator iterator = new FMEOSegmentIterator(dotNetSession_, this, fmePath_->getIterator());
@@ -188,12 +188,6 @@ namespace Safe.FMEObjects
     }
 
     private void ExtendTo(bool is3D, double x, double y, double z) { Check(fmePath_->extendToPoints(new[] { new[] { x, y, z } }, is3D)); }
-
-    private IFMEOSegment Segment(fme.v1_1.ISegment* segment, bool ownsNative)
-    {
-      Check(segment != null);
-      return (IFMEOSegment)FMEOGeometryTools.CreateGeometryWrapper(dotNetSession_, (fme.v1_1.IGeometry*)segment, ownsNative);
-    }
 
     private void DisposeImpl()
     {

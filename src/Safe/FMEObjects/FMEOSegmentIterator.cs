@@ -62,13 +62,7 @@ namespace Safe.FMEObjects {
     internal sealed unsafe partial class FMEOSegmentIterator {
         public bool Next() { return fmeSegmentIterator_->next(); }
         public void Reset() { fmeSegmentIterator_->reset(); }
-        public IFMEOSegment GetPart() {
-            fme.v1_1.ISegment* segment = fmeSegmentIterator_->getPart();
-            if (segment == null) {
-                throw dotNetSession_.NativeError();
-            }
-            return (IFMEOSegment)FMEOGeometryTools.CreateGeometryWrapper(dotNetSession_, (fme.v1_1.IGeometry*)segment, false);
-        }
+        public IFMEOSegment GetPart() { return (IFMEOSegment)FMEOGeometryTools.Wrap(dotNetSession_, (fme.v1_1.IGeometry*)fmeSegmentIterator_->getPart(), false); }
 
         private void dispose() {
             Native.Destroy(fmeSegmentIterator_);

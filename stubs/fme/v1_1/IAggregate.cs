@@ -51,7 +51,7 @@ namespace fme.v1_1
     public bool appendPartInLocalCoordinates(IGeometry* part)
     {
       GeometryState p = Native.State<GeometryState>(part);
-      double[] inverse = AggregateState.Invert(S.InstanceMatrix);
+      double[] inverse = OrientedArcState.Invert(S.InstanceMatrix);
       if (inverse == null)
         return Native.Fail("The geometry instance matrix cannot be inverted");
       if (!Parts.Add(S.Parts, p, "An aggregate"))
@@ -261,29 +261,10 @@ namespace fme.v1_1
       m = square.Cast<double>().ToArray();
       return true;
     }
-
-    /// <summary>
-    /// The inverse of the affine part (first three rows) of a matrix, as 3x4 rows; null when it
-    /// has none.
-    /// </summary>
-    internal static double[] Invert(double[] m)
-    {
-      double[] r = { m[5] * m[10] - m[6] * m[9], m[2] * m[9] - m[1] * m[10], m[1] * m[6] - m[2] * m[5], 0,
-                     m[6] * m[8] - m[4] * m[10], m[0] * m[10] - m[2] * m[8], m[2] * m[4] - m[0] * m[6], 0,
-                     m[4] * m[9] - m[5] * m[8], m[1] * m[8] - m[0] * m[9], m[0] * m[5] - m[1] * m[4], 0 };
-      double det = m[0] * r[0] + m[1] * r[4] + m[2] * r[8];
-      if (det == 0)
-        return null;
-      for (int i = 0; i < 12; i++)
-        r[i] /= det;
-      for (int row = 0; row < 3; row++)
-        r[4 * row + 3] = -(r[4 * row] * m[3] + r[4 * row + 1] * m[7] + r[4 * row + 2] * m[11]);
-      return r;
-    }
   }
 
   /// <summary>
-  /// Part handling shared by the aggregate, the multi kinds and the donut's holes.
+  /// Part handling shared by the aggregate, the multi kinds, the donut's holes and the path's parts.
   /// </summary>
   internal static unsafe class Parts
   {

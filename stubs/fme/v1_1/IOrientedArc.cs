@@ -56,7 +56,7 @@ namespace fme.v1_1
     }
 
     /// <summary>
-    /// The inverse of a 3x4 affine matrix; null when it has none.
+    /// The inverse of a 3x4 affine matrix (the first three rows of a longer one); null when it has none.
     /// </summary>
     internal static double[] Invert(double[] m)
     {

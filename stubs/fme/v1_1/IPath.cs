@@ -12,26 +12,10 @@ namespace fme.v1_1
     public int noOfParts() { return S.Parts.Count; }
     public void appendPart(ICurve* curve) { S.Append(Native.State<CurveState>(curve), false); }
     public void appendPartWithSnapping(ICurve* curve) { S.Append(Native.State<CurveState>(curve), true); }
-    public ISegment* getPartAt(uint index)
-    {
-      if (index < S.Parts.Count)
-        return Native.Create<ISegment>(S.Parts[(int)index]);
-      Native.Fail("Index " + index + " is past the end of the path (" + S.Parts.Count + " parts)");
-      return null;
-    }
+    public ISegment* getPartAt(uint index) { return (ISegment*)Parts.At(S.Parts, index); }
     public bool extendToPoints(double[][] points, bool dim3) { return S.Extend(points, dim3); }
-    public ISegment* removeEndPart()
-    {
-      if (S.Parts.Count == 0)
-      {
-        Native.Fail("The path has no parts");
-        return null;
-      }
-      SegmentState last = S.Parts[S.Parts.Count - 1];
-      S.Parts.RemoveAt(S.Parts.Count - 1);
-      return Native.Create<ISegment>(last);
-    }
-    public ISegmentIterator* getIterator() { return Native.Create<ISegmentIterator>(new SegmentIteratorState { Path = S }); }
+    public ISegment* removeEndPart() { return (ISegment*)Parts.RemoveLast(S.Parts); }
+    public ISegmentIterator* getIterator() { return Native.Create<ISegmentIterator>(new GeometryIteratorState(S.Parts)); }
   }
 
   internal sealed class PathState : CurveState

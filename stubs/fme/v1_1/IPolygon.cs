@@ -63,11 +63,6 @@ namespace fme.v1_1
       return Boundary == null ? Enumerable.Empty<GeometryState>() : new GeometryState[] { Boundary };
     }
 
-    internal override double Area()
-    {
-      return Boundary == null ? 0 : Math.Abs(SignedArea(Boundary.Stroke()));
-    }
-
     internal override List<double[]> Ring()
     {
       return Boundary.Stroke();
