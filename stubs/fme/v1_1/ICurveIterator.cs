@@ -1,5 +1,4 @@
 // Stand-in for the native engine's curve iterator.
-using System;
 
 namespace fme.v1_1
 {

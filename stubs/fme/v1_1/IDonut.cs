@@ -1,5 +1,4 @@
 // Stand-in for the native engine's donut (an area with holes).
-using System;
 using System.Collections.Generic;
 using System.Linq;
 

@@ -1,7 +1,6 @@
 // Stand-in for the native engine's ellipse: a centre, two radii, a rotation and an orientation; its boundary is a closed arc.
 using System;
 using System.Collections.Generic;
-using System.Linq;
 
 namespace fme.v1_1
 {

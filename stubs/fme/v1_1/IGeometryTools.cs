@@ -7,8 +7,6 @@ namespace fme.v1_1
 {
   internal unsafe partial struct IGeometryTools
   {
-    private GeometryToolsState S { get { return (GeometryToolsState)Native.Target(data); } }
-
     public IPoint* createPoint(double x, double y, double z, bool dim3) { PointState p = new PointState(); p.Set(new[] { x, y, z }, dim3); return Native.Create<IPoint>(p); }
     public ILine* createLine(bool dim3) { return Native.Create<ILine>(new LineState { Dim3 = dim3 }); }
     public ILine* createLineXYZ(uint count, double[] x, double[] y, double[] z) { LineState line = new LineState { Dim3 = z != null }; return line.AddAll(count, x, y, z) ? Native.Create<ILine>(line) : null; }

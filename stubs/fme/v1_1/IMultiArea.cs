@@ -1,5 +1,4 @@
 // Stand-in for the native engine's multi-area (a collection of areas only).
-using System;
 using System.Collections.Generic;
 
 namespace fme.v1_1

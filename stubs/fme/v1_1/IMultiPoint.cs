@@ -1,5 +1,4 @@
 // Stand-in for the native engine's multi-point (a collection of points only).
-using System;
 using System.Collections.Generic;
 
 namespace fme.v1_1

@@ -1,5 +1,4 @@
 // Stand-in for the native engine's multi-text (a collection of texts only).
-using System;
 using System.Collections.Generic;
 
 namespace fme.v1_1

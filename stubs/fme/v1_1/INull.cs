@@ -1,14 +1,7 @@
 // Stand-in for the native engine's null geometry: it keeps only what every geometry keeps.
-using System;
-using System.Collections.Generic;
 
 namespace fme.v1_1
 {
-  internal unsafe partial struct INull
-  {
-    private NullState S { get { return (NullState)Native.Target(data); } }
-  }
-
   internal unsafe partial struct IGeometryTools
   {
     public INull* createNull() { return Native.Create<INull>(new NullState()); }

@@ -1,5 +1,4 @@
 // Stand-in for the native engine's oriented arc: an arc in local coordinates placed by a matrix.
-using System;
 using System.Collections.Generic;
 
 namespace fme.v1_1

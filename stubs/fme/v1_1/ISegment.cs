@@ -1,5 +1,4 @@
 // Stand-in for the native engine's segment (a line, arc, oriented arc or clothoid: one piece of a path).
-using System;
 using System.Collections.Generic;
 using System.Linq;
 

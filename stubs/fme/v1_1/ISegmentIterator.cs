@@ -1,4 +1,5 @@
 // Stand-in for the native engine's segment iterator: a position among a path's parts.
+
 namespace fme.v1_1
 {
   internal unsafe partial struct ISegmentIterator

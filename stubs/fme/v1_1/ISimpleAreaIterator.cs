@@ -1,5 +1,4 @@
 // Stand-in for the native engine's simple area iterator.
-using System;
 
 namespace fme.v1_1
 {
