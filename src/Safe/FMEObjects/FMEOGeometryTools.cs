@@ -1942,7 +1942,11 @@ namespace Safe.FMEObjects
     public IFMEOSimpleArea CreateSimpleAreaByCurve(IFMEOCurve boundary)
     {
       IFMEOSimpleArea made = (IFMEOSimpleArea)Wrap(dotNetSession_, (fme.v1_1.IGeometry*)fmeGeometryTools_->createSimpleAreaByCurve(NativeCurve(boundary, "CreateSimpleAreaByCurve")), true);
-      ChangeGeometryOwnership(boundary, false);
+      // An ellipse takes the closed arc's values, not the arc: the caller keeps it.
+      if (made is IFMEOPolygon)
+      {
+        ChangeGeometryOwnership(boundary, false);
+      }
       return made;
     }
 
