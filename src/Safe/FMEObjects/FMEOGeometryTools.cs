@@ -1684,7 +1684,7 @@ namespace Safe.FMEObjects
       }
     }
 
-    // Placeholders for the points, lines, arcs, clothoids, paths and the shared curve operations.
+    // Points, lines, arcs, clothoids, paths and the shared curve operations.
     public IFMEOCurve AppendCurve(IFMEOCurve startCurve, IFMEOCurve endCurve) { return Curve(fmeGeometryTools_->appendCurve(NativeCurve(startCurve, "AppendCurve"), NativeCurve(endCurve, "AppendCurve"))); }
     public IFMEOCurve CloseCurve(IFMEOCurve curve) { return Curve(fmeGeometryTools_->closeCurve(NativeCurve(curve, "CloseCurve"))); }
     public IFMEOLine ConvertToLine(IFMEOCurve curve) { return new FMEOLine(dotNetSession_, fmeGeometryTools_->convertToLine(NativeCurve(curve, "ConvertToLine")), true); }
@@ -1792,7 +1792,7 @@ namespace Safe.FMEObjects
       return (IFMEOOrientedArc)Curve((fme.v1_1.ICurve*)fmeGeometryTools_->createOrientedArcWithMatrix((fme.v1_1.IArc*)NativeCurve(arc, method), start, end, matrix, is3D));
     }
 
-    // Placeholders for the areas, donuts, ellipses, text, null, aggregates, the multi kinds and the XML pair.
+    // Areas, donuts, ellipses, text, null, aggregates, the multi kinds and the XML pair.
     public IFMEOArc CloseArcAsEllipse(IFMEOArc arc)
     {
       return new FMEOArc(dotNetSession_, fmeGeometryTools_->closeArcAsEllipse((fme.v1_1.IArc*)NativeCurve(arc, "CloseArcAsEllipse")), true);
