@@ -137,11 +137,7 @@ namespace Safe.FMEObjects
 
     public bool FeatTypeProperties(string format, bool source, IFMEOFeature schemaFeature)
     {
-      if (schemaFeature == null)
-      {
-        throw new FMEOException(0, "FeatTypeProperties()");
-      }
-      return fmeDialog_->featTypeProperties(format, source, ((FMEOFeature)schemaFeature).NativeFMEFeature);
+      return fmeDialog_->featTypeProperties(format, source, FMEOGeometryBase.NativeFeature(schemaFeature, "FeatTypeProperties"));
     }
 
     /// <summary>

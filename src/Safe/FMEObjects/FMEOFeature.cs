@@ -177,10 +177,10 @@ namespace Safe.FMEObjects
     public void Add3DCoordinate(double xCoordinate, double yCoordinate, double zCoordinate) { Add3DCoordinates(1, new double[] { xCoordinate }, new double[] { yCoordinate }, new double[] { zCoordinate }); }
     public string PerformFunction(string functionSpecification) { string result; Check(fmeFeature_->performFunction(functionSpecification, out result)); return result; }
     public void ResetFeature() { fmeFeature_->resetFeature(); }
-    public void Clone(IFMEOFeature destinationFeature) { fmeFeature_->clone(Other(destinationFeature, "Clone()")); }
-    public void CloneAttributes(IFMEOFeature destinationFeature) { fmeFeature_->copyAttributes(Other(destinationFeature, "CloneAttributes()"), true, null); }
-    public void MergeAttributes(IFMEOFeature destinationFeature) { fmeFeature_->copyAttributes(Other(destinationFeature, "MergeAttributes()"), false, null); }
-    public void MergeAttributesWithPrefix(IFMEOFeature destinationFeature, string prefix) { fmeFeature_->copyAttributes(Other(destinationFeature, "MergeAttributesWithPrefix()"), false, prefix); }
+    public void Clone(IFMEOFeature destinationFeature) { fmeFeature_->clone(FMEOGeometryBase.NativeFeature(destinationFeature, "Clone")); }
+    public void CloneAttributes(IFMEOFeature destinationFeature) { fmeFeature_->copyAttributes(FMEOGeometryBase.NativeFeature(destinationFeature, "CloneAttributes"), true, null); }
+    public void MergeAttributes(IFMEOFeature destinationFeature) { fmeFeature_->copyAttributes(FMEOGeometryBase.NativeFeature(destinationFeature, "MergeAttributes"), false, null); }
+    public void MergeAttributesWithPrefix(IFMEOFeature destinationFeature, string prefix) { fmeFeature_->copyAttributes(FMEOGeometryBase.NativeFeature(destinationFeature, "MergeAttributesWithPrefix"), false, prefix); }
     public void Rotate2D(double originX, double originY, double degreeAngle) { fmeFeature_->rotate2D(originX, originY, degreeAngle); }
     public void Scale(double scaleX, double scaleY, double scaleZ) { fmeFeature_->scale(scaleX, scaleY, scaleZ); }
     public void Offset(double offsetX, double offsetY, double offsetZ) { fmeFeature_->offset(offsetX, offsetY, offsetZ); }
@@ -299,13 +299,6 @@ namespace Safe.FMEObjects
     {
       if (!succeeded)
         throw dotNetSession_.NativeError();
-    }
-
-    private static fme.v1_1.IFeature* Other(IFMEOFeature feature, string method)
-    {
-      if (feature == null)
-        throw new FMEOException(0, method);
-      return ((FMEOFeature)feature).NativeFMEFeature;
     }
 
     private double[] Coordinate(int index)

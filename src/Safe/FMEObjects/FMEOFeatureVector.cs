@@ -6,12 +6,12 @@ internal sealed unsafe partial class FMEOFeatureVector {
 	public int Count { get { return featureList_.Count; } }
 
 	public void Append(IFMEOFeature feature) {
-		fmeFeatureVector_->append(NativeOf(feature, "Append()"));
+		fmeFeatureVector_->append(FMEOGeometryBase.NativeFeature(feature, "Append"));
 		featureList_.Add(feature);
 	}
 
 	public void InsertAt(int index, IFMEOFeature feature) {
-		if (!fmeFeatureVector_->insertAt(index, NativeOf(feature, "InsertAt()"))) {
+		if (!fmeFeatureVector_->insertAt(index, FMEOGeometryBase.NativeFeature(feature, "InsertAt"))) {
 			throw dotNetSession_.NativeError();
 		}
 		featureList_.Insert(index, feature);
@@ -33,7 +33,7 @@ internal sealed unsafe partial class FMEOFeatureVector {
 		return feature;
 	}
 
-	public bool Contains(IFMEOFeature feature) { return fmeFeatureVector_->contains(NativeOf(feature, "Contains()")); }
+	public bool Contains(IFMEOFeature feature) { return fmeFeatureVector_->contains(FMEOGeometryBase.NativeFeature(feature, "Contains")); }
 
 	public void Clear() {
 		fmeFeatureVector_->clear();
@@ -56,13 +56,6 @@ internal sealed unsafe partial class FMEOFeatureVector {
 			fmeFeatureVector_->adopt(i, feature.NativeFMEFeature);
 			featureList_.Add(feature);
 		}
-	}
-
-	private static fme.v1_1.IFeature* NativeOf(IFMEOFeature feature, string method) {
-		if (feature == null) {
-			throw new FMEOException(0, method);
-		}
-		return ((FMEOFeature)feature).NativeFMEFeature;
 	}
 
 	private void DoNotUse() {

@@ -6,10 +6,7 @@ internal sealed unsafe partial class FMEOFeatureVectorOnDisk {
 	public int Count { get { return fmeFeatureVectorOnDisk_->count(); } }
 
 	public void Append(IFMEOFeature feature) {
-		if (feature == null) {
-			throw new FMEOException(0, "Append()");
-		}
-		fmeFeatureVectorOnDisk_->append(((FMEOFeature)feature).NativeFMEFeature);
+		fmeFeatureVectorOnDisk_->append(FMEOGeometryBase.NativeFeature(feature, "Append"));
 	}
 
 	public IFMEOFeature GetAt(int index) { return Read(index, false); }
@@ -17,10 +14,7 @@ internal sealed unsafe partial class FMEOFeatureVectorOnDisk {
 	public void Clear() { fmeFeatureVectorOnDisk_->clear(); }
 
 	public void InsertAt(int index, IFMEOFeature feature) {
-		if (feature == null) {
-			throw new FMEOException(0, "InsertAt()");
-		}
-		if (!fmeFeatureVectorOnDisk_->insertAt(index, ((FMEOFeature)feature).NativeFMEFeature)) {
+		if (!fmeFeatureVectorOnDisk_->insertAt(index, FMEOGeometryBase.NativeFeature(feature, "InsertAt"))) {
 			throw dotNetSession_.NativeError();
 		}
 	}

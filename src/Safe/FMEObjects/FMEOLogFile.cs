@@ -97,7 +97,7 @@ namespace Safe.FMEObjects
 
     public void LogFeature(IFMEOFeature feature, FMEOMessageLevel severity, int maxCoordinates)
     {
-      fmeLogFile_->logFeature(FMEOPipeline.NativeOf(feature, "LogFeature()"), (fme.v1_1.MsgLevel)severity, maxCoordinates);
+      fmeLogFile_->logFeature(FMEOGeometryBase.NativeFeature(feature, "LogFeature"), (fme.v1_1.MsgLevel)severity, maxCoordinates);
     }
 
     public void LogMessageString(string message, FMEOMessageLevel severity) { fmeLogFile_->logMessageString(message, (fme.v1_1.MsgLevel)severity); }

@@ -94,24 +94,14 @@ namespace Safe.FMEObjects
     public void AddFactory(string factoryDefinition, string delimeter) { Check(fmePipeline_->addFactory(factoryDefinition, delimeter)); }
     public void AddFactory(StringCollection factoryDefinition) { Check(fmePipeline_->addFactory(factoryDefinition)); }
     public void AddFactories(string factoryDefinitionFile) { Check(fmePipeline_->addFactories(factoryDefinitionFile)); }
-    public void ProcessFeature(IFMEOFeature feature) { Check(fmePipeline_->processFeature(NativeOf(feature, "ProcessFeature()"))); }
-    public bool GetOutputFeature(IFMEOFeature feature) { return fmePipeline_->getOutputFeature(NativeOf(feature, "GetOutputFeature()")); }
+    public void ProcessFeature(IFMEOFeature feature) { Check(fmePipeline_->processFeature(FMEOGeometryBase.NativeFeature(feature, "ProcessFeature"))); }
+    public bool GetOutputFeature(IFMEOFeature feature) { return fmePipeline_->getOutputFeature(FMEOGeometryBase.NativeFeature(feature, "GetOutputFeature")); }
     public void AllDone() { fmePipeline_->allDone(); }
 
     private void Check(bool succeeded)
     {
       if (!succeeded)
         throw dotNetSession_.NativeError();
-    }
-
-    /// <summary>
-    /// The native feature of a feature handed in; null throws for the method named.
-    /// </summary>
-    internal static fme.v1_1.IFeature* NativeOf(IFMEOFeature feature, string method)
-    {
-      if (feature == null)
-        throw new FMEOException(0, method);
-      return ((FMEOFeature)feature).NativeFMEFeature;
     }
 
     private void dispose()

@@ -114,29 +114,17 @@ namespace Safe.FMEObjects
 
     public bool Read(IFMEOFeature feature)
     {
-      if (feature == null)
-      {
-        throw new FMEOException(0, "Read()");
-      }
-      return fmeReader_->read(((FMEOFeature)feature).NativeFMEFeature);
+      return fmeReader_->read(FMEOGeometryBase.NativeFeature(feature, "Read"));
     }
 
     public bool ReadSchema(IFMEOFeature schemaFeature)
     {
-      if (schemaFeature == null)
-      {
-        throw new FMEOException(0, "ReadSchema()");
-      }
-      return fmeReader_->readSchema(((FMEOFeature)schemaFeature).NativeFMEFeature);
+      return fmeReader_->readSchema(FMEOGeometryBase.NativeFeature(schemaFeature, "ReadSchema"));
     }
 
     public void SetConstraints(IFMEOFeature feature)
     {
-      if (feature == null)
-      {
-        throw new FMEOException(0, "SetConstraints()");
-      }
-      if (!fmeReader_->setConstraints(((FMEOFeature)feature).NativeFMEFeature))
+      if (!fmeReader_->setConstraints(FMEOGeometryBase.NativeFeature(feature, "SetConstraints")))
       {
         throw dotNetSession_.NativeError();
       }
@@ -149,11 +137,7 @@ namespace Safe.FMEObjects
 
     public void SetSchema(IFMEOFeature feature)
     {
-      if (feature == null)
-      {
-        throw new FMEOException(0, "SetSchema()");
-      }
-      if (!fmeReader_->setSchema(((FMEOFeature)feature).NativeFMEFeature))
+      if (!fmeReader_->setSchema(FMEOGeometryBase.NativeFeature(feature, "SetSchema")))
       {
         throw dotNetSession_.NativeError();
       }

@@ -75,28 +75,28 @@ namespace Safe.FMEObjects
     public int MaxFileSize { set { fmeSpatialIndex_->setMaxFileSize(value); } }
     public int Count { get { return fmeSpatialIndex_->count(); } }
     public void Open() { Check(fmeSpatialIndex_->open()); }
-    public void Store(IFMEOFeature feature) { Check(fmeSpatialIndex_->store(FMEOPipeline.NativeOf(feature, "Store()"))); }
+    public void Store(IFMEOFeature feature) { Check(fmeSpatialIndex_->store(FMEOGeometryBase.NativeFeature(feature, "Store"))); }
     public void Close(bool deleteSpatialIndexFiles) { Check(fmeSpatialIndex_->close(deleteSpatialIndexFiles)); }
 
     public bool Fetch(IFMEOFeature feature)
     {
       bool fetched;
-      Check(fmeSpatialIndex_->fetch(FMEOPipeline.NativeOf(feature, "Fetch()"), out fetched));
+      Check(fmeSpatialIndex_->fetch(FMEOGeometryBase.NativeFeature(feature, "Fetch"), out fetched));
       return fetched;
     }
 
     public void QueryClosest(double xCoordinate, double yCoordinate, double maxDistance) { fmeSpatialIndex_->queryClosest(xCoordinate, yCoordinate, maxDistance); }
     public void QueryFarthest(double xCoordinate, double yCoordinate, double maxDistance) { fmeSpatialIndex_->queryFarthest(xCoordinate, yCoordinate, maxDistance); }
     public void QueryTotal(double xCoordinate, double yCoordinate, double maxDistance) { fmeSpatialIndex_->queryTotal(xCoordinate, yCoordinate, maxDistance); }
-    public void QueryEnvelope(IFMEOFeature queryFeature) { fmeSpatialIndex_->queryEnvelope(FMEOPipeline.NativeOf(queryFeature, "QueryEnvelope()")); }
-    public void QueryCommonVertex(IFMEOFeature queryFeature) { fmeSpatialIndex_->queryCommonVertex(FMEOPipeline.NativeOf(queryFeature, "QueryCommonVertex()")); }
-    public void QueryLinesCross(IFMEOFeature queryFeature) { fmeSpatialIndex_->queryLinesCross(FMEOPipeline.NativeOf(queryFeature, "QueryLinesCross()")); }
-    public void QueryCommonSegment(IFMEOFeature queryFeature) { fmeSpatialIndex_->queryCommonSegment(FMEOPipeline.NativeOf(queryFeature, "QueryCommonSegment()")); }
-    public void QueryCommonVertexOrSegment(IFMEOFeature queryFeature) { fmeSpatialIndex_->queryCommonVertexOrSegment(FMEOPipeline.NativeOf(queryFeature, "QueryCommonVertexOrSegment()")); }
-    public void QueryAreaIntersect(IFMEOFeature queryFeature) { fmeSpatialIndex_->queryAreaIntersect(FMEOPipeline.NativeOf(queryFeature, "QueryAreaIntersect()")); }
-    public void QueryContainedBy(IFMEOFeature queryFeature) { fmeSpatialIndex_->queryContainedBy(FMEOPipeline.NativeOf(queryFeature, "QueryContainedBy()")); }
-    public void QueryContains(IFMEOFeature queryFeature) { fmeSpatialIndex_->queryContains(FMEOPipeline.NativeOf(queryFeature, "QueryContains()")); }
-    public void QueryIdentical(IFMEOFeature queryFeature) { fmeSpatialIndex_->queryIdentical(FMEOPipeline.NativeOf(queryFeature, "QueryIdentical()")); }
+    public void QueryEnvelope(IFMEOFeature queryFeature) { fmeSpatialIndex_->queryEnvelope(FMEOGeometryBase.NativeFeature(queryFeature, "QueryEnvelope")); }
+    public void QueryCommonVertex(IFMEOFeature queryFeature) { fmeSpatialIndex_->queryCommonVertex(FMEOGeometryBase.NativeFeature(queryFeature, "QueryCommonVertex")); }
+    public void QueryLinesCross(IFMEOFeature queryFeature) { fmeSpatialIndex_->queryLinesCross(FMEOGeometryBase.NativeFeature(queryFeature, "QueryLinesCross")); }
+    public void QueryCommonSegment(IFMEOFeature queryFeature) { fmeSpatialIndex_->queryCommonSegment(FMEOGeometryBase.NativeFeature(queryFeature, "QueryCommonSegment")); }
+    public void QueryCommonVertexOrSegment(IFMEOFeature queryFeature) { fmeSpatialIndex_->queryCommonVertexOrSegment(FMEOGeometryBase.NativeFeature(queryFeature, "QueryCommonVertexOrSegment")); }
+    public void QueryAreaIntersect(IFMEOFeature queryFeature) { fmeSpatialIndex_->queryAreaIntersect(FMEOGeometryBase.NativeFeature(queryFeature, "QueryAreaIntersect")); }
+    public void QueryContainedBy(IFMEOFeature queryFeature) { fmeSpatialIndex_->queryContainedBy(FMEOGeometryBase.NativeFeature(queryFeature, "QueryContainedBy")); }
+    public void QueryContains(IFMEOFeature queryFeature) { fmeSpatialIndex_->queryContains(FMEOGeometryBase.NativeFeature(queryFeature, "QueryContains")); }
+    public void QueryIdentical(IFMEOFeature queryFeature) { fmeSpatialIndex_->queryIdentical(FMEOGeometryBase.NativeFeature(queryFeature, "QueryIdentical")); }
     public void QueryAll() { fmeSpatialIndex_->queryAll(); }
 
     public double[] BoundingBox()

@@ -95,11 +95,7 @@ namespace Safe.FMEObjects
 
     public void Write(IFMEOFeature feature)
     {
-      if (feature == null)
-      {
-        throw new FMEOException(0, "Write()");
-      }
-      if (!fmeWriter_->write(((FMEOFeature)feature).NativeFMEFeature))
+      if (!fmeWriter_->write(FMEOGeometryBase.NativeFeature(feature, "Write")))
       {
         throw dotNetSession_.NativeError();
       }
@@ -107,11 +103,7 @@ namespace Safe.FMEObjects
 
     public void AddSchema(IFMEOFeature schemaFeature)
     {
-      if (schemaFeature == null)
-      {
-        throw new FMEOException(0, "AddSchema()");
-      }
-      fmeWriter_->addSchema(((FMEOFeature)schemaFeature).NativeFMEFeature);
+      fmeWriter_->addSchema(FMEOGeometryBase.NativeFeature(schemaFeature, "AddSchema"));
     }
 
     public void StartTransaction()

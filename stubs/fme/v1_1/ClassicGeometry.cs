@@ -33,14 +33,6 @@ namespace fme.v1_1
       return geometry;
     }
 
-    /// <summary>
-    /// The geometry and everything it is made of.
-    /// </summary>
-    internal static IEnumerable<GeometryState> All(GeometryState geometry)
-    {
-      return new[] { geometry }.Concat(geometry.Children().SelectMany(All));
-    }
-
     internal static List<double[]> Copy(IEnumerable<double[]> coords)
     {
       return coords.Select(c => (double[])c.Clone()).ToList();
@@ -64,7 +56,7 @@ namespace fme.v1_1
     /// </summary>
     internal static int Orientation(GeometryState geometry)
     {
-      PolygonState polygon = All(geometry).OfType<PolygonState>().FirstOrDefault();
+      PolygonState polygon = geometry.Tree().OfType<PolygonState>().FirstOrDefault();
       return polygon == null || GeometryState.SignedArea(polygon.Boundary.Stroke()) >= 0 ? 0 : 1;
     }
 
@@ -89,15 +81,7 @@ namespace fme.v1_1
     /// </summary>
     internal static double Length(GeometryState geometry)
     {
-      List<double[]> points = geometry is CurveState ? ((CurveState)geometry).Stroke() : null;
-      if (points == null)
-        return geometry.Children().Sum(Length);
-      return Enumerable.Range(1, Math.Max(0, points.Count - 1)).Sum(i => Distance(points[i - 1], points[i]));
-    }
-
-    internal static double Distance(double[] a, double[] b)
-    {
-      return Math.Sqrt((a[0] - b[0]) * (a[0] - b[0]) + (a[1] - b[1]) * (a[1] - b[1]) + (a[2] - b[2]) * (a[2] - b[2]));
+      return geometry is CurveState ? ((CurveState)geometry).Length(true) : geometry.Children().Sum(Length);
     }
 
     /// <summary>
@@ -165,7 +149,7 @@ namespace fme.v1_1
     /// </summary>
     internal static double[] PointInArea(GeometryState geometry, bool centralize)
     {
-      List<List<double[]>> rings = All(geometry).OfType<PolygonState>().Select(p => p.Boundary.Stroke()).ToList();
+      List<List<double[]>> rings = geometry.Tree().OfType<PolygonState>().Select(p => p.Boundary.Stroke()).ToList();
       double[] bounds = geometry.Bounds();
       if (rings.Count == 0 || bounds == null)
         return null;
@@ -223,18 +207,9 @@ namespace fme.v1_1
       return hull;
     }
 
-    private static double Cross(double[] o, double[] a, double[] b)
+    internal static double Cross(double[] o, double[] a, double[] b)
     {
       return (a[0] - o[0]) * (b[1] - o[1]) - (a[1] - o[1]) * (b[0] - o[0]);
-    }
-
-    internal static bool Inside(double[] p, List<double[]> ring)
-    {
-      bool inside = false;
-      for (int i = 0, j = ring.Count - 1; i < ring.Count; j = i++)
-        if (ring[i][1] > p[1] != ring[j][1] > p[1] && p[0] < ring[j][0] + (p[1] - ring[j][1]) * (ring[i][0] - ring[j][0]) / (ring[i][1] - ring[j][1]))
-          inside = !inside;
-      return inside;
     }
 
     /// <summary>
@@ -245,7 +220,7 @@ namespace fme.v1_1
     {
       List<List<double[]>> rings = polygons.Select(p => p.Boundary.Stroke()).ToList();
       List<int>[] holders = rings.Select((r, i) => Enumerable.Range(0, rings.Count)
-        .Where(j => j != i && r.Count > 0 && Inside(r[0], rings[j])).ToList()).ToArray();
+        .Where(j => j != i && r.Count > 0 && AreaState.Inside(r[0], rings[j])).ToList()).ToArray();
       Dictionary<int, DonutState> donuts = new Dictionary<int, DonutState>();
       for (int i = 0; i < polygons.Count; i++)
         if (holders[i].Count % 2 == 0)

@@ -303,7 +303,7 @@ namespace fme.v1_1
     /// </summary>
     public bool makeDonuts(IFeatureVector* parts, bool keepHoles)
     {
-      List<PolygonState> polygons = Classic.All(Native.Copy(S.Geometry)).OfType<PolygonState>().ToList();
+      List<PolygonState> polygons = Native.Copy(S.Geometry).Tree().OfType<PolygonState>().ToList();
       if (polygons.Count == 0)
         return Native.Fail("The feature has no polygons to make donuts of");
       List<PolygonState> holes = new List<PolygonState>();

@@ -161,33 +161,25 @@ namespace fme.v1_1
 
     internal static bool CommonVertex(FeatureState f, FeatureState q)
     {
-      return Vertices(f).Any(a => Vertices(q).Any(b => Same(a, b)));
+      return Vertices(f).Any(a => Vertices(q).Any(b => GeometryState.Same(a, b, false)));
     }
 
     internal static bool CommonSegment(FeatureState f, FeatureState q)
     {
-      return Segments(f).Any(s => Segments(q).Any(t => Same(s[0], t[0]) && Same(s[1], t[1]) || Same(s[0], t[1]) && Same(s[1], t[0])));
+      return Segments(f).Any(s => Segments(q).Any(t => GeometryState.Same(s[0], t[0], false) && GeometryState.Same(s[1], t[1], false)
+        || GeometryState.Same(s[0], t[1], false) && GeometryState.Same(s[1], t[0], false)));
     }
 
     internal static bool LinesCross(FeatureState f, FeatureState q)
     {
-      return Segments(f).Any(s => Segments(q).Any(t => Side(s, t[0]) * Side(s, t[1]) < 0 && Side(t, s[0]) * Side(t, s[1]) < 0));
+      return Segments(f).Any(s => Segments(q).Any(t => Classic.Cross(s[0], s[1], t[0]) * Classic.Cross(s[0], s[1], t[1]) < 0
+        && Classic.Cross(t[0], t[1], s[0]) * Classic.Cross(t[0], t[1], s[1]) < 0));
     }
 
     internal static bool Identical(FeatureState f, FeatureState q)
     {
       List<double[]> a = Vertices(f).ToList(), b = Vertices(q).ToList();
       return a.Count > 0 && a.Count == b.Count && a.Zip(b, (c, d) => c.SequenceEqual(d)).All(same => same);
-    }
-
-    private static bool Same(double[] a, double[] b) { return a[0] == b[0] && a[1] == b[1]; }
-
-    /// <summary>
-    /// Which side of segment s point p lies on: positive left, negative right, 0 on its line.
-    /// </summary>
-    private static double Side(double[][] s, double[] p)
-    {
-      return (s[1][0] - s[0][0]) * (p[1] - s[0][1]) - (s[1][1] - s[0][1]) * (p[0] - s[0][0]);
     }
 
     /// <summary>
