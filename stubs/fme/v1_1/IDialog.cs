@@ -1,6 +1,5 @@
 // Stand-in for the native engine's dialogs: no window opens; they answer as a user who accepts the defaults.
 using System;
-using System.Collections.Generic;
 using System.Collections.Specialized;
 using System.IO;
 

@@ -1,5 +1,4 @@
 // Stand-in for the native engine's in-memory feature vector.
-using System;
 using System.Collections.Generic;
 
 namespace fme.v1_1

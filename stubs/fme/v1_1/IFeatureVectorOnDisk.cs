@@ -47,13 +47,11 @@ namespace fme.v1_1
   /// </summary>
   internal sealed class FeatureVectorOnDiskState : NativeState
   {
-    public int FileSuffix;
     internal string FileName;
     internal List<long> Offsets = new List<long>();
 
     internal FeatureVectorOnDiskState(int fileSuffix)
     {
-      FileSuffix = fileSuffix;
       FileName = Path.Combine(Path.GetTempPath(), "fmeo_vector_" + Guid.NewGuid().ToString("N") + "." + fileSuffix);
     }
 

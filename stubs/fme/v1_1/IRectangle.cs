@@ -1,6 +1,5 @@
 // Stand-in for the native engine's rectangle.
 using System;
-using System.Collections.Generic;
 
 namespace fme.v1_1
 {

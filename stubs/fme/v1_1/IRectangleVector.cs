@@ -1,5 +1,4 @@
 // Stand-in for the native engine's rectangle vector.
-using System;
 using System.Collections.Generic;
 
 namespace fme.v1_1
