@@ -272,13 +272,7 @@ namespace Safe.FMEObjects
       FMEOGeometryTools.ChangeGeometryOwnership(newGeometry, false);
     }
 
-    public void Reproject(string coordinateSystem)
-    {
-      if (!fmeFeature_->reproject(coordinateSystem))
-      {
-        throw dotNetSession_.NativeError();
-      }
-    }
+    public void Reproject(string coordinateSystem) { Check(fmeFeature_->reproject(coordinateSystem)); }
 
     // The stand-in's attribute type numbers for 64-bit signed and unsigned integers.
     private const FMEOAttributeType Int64Type = (FMEOAttributeType)13, UInt64Type = (FMEOAttributeType)14;

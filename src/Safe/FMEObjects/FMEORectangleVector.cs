@@ -94,7 +94,7 @@ namespace Safe.FMEObjects
 
     public IFMEORectangle GetAt(int index)
     {
-      if (fmeRectangleVector_->getAt(index) == null)
+      if (!fmeRectangleVector_->getAt(index))
         throw dotNetSession_.NativeError();
       return (IFMEORectangle)rectangleList_[index];
     }

@@ -84,9 +84,10 @@ namespace fme.v1_1
 
     internal GeometryState Current()
     {
-      if (Index < 0 || Index >= Parts.Count)
-        Native.Fail("The part iterator is not on a part: call Next first");
-      return Index < 0 || Index >= Parts.Count ? null : Parts[Index];
+      if (Index >= 0 && Index < Parts.Count)
+        return Parts[Index];
+      Native.Fail("The part iterator is not on a part: call Next first");
+      return null;
     }
 
     internal double[] Coordinate(int index)

@@ -18,15 +18,7 @@ namespace fme.v1_1
       return true;
     }
 
-    public IRectangle* getAt(int index)
-    {
-      if (index < 0 || index >= S.Rectangles.Count)
-      {
-        S.OutOfRange(index);
-        return null;
-      }
-      return Native.Create<IRectangle>(S.Rectangles[index]);
-    }
+    public bool getAt(int index) { return index >= 0 && index < S.Rectangles.Count || S.OutOfRange(index); }
 
     public bool removeLast()
     {
