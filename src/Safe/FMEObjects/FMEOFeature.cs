@@ -263,7 +263,6 @@ namespace Safe.FMEObjects
       return encoding;
     }
 
-    // Placeholders for the geometry wrappers' issue.
     public IFMEOGeometry RemoveGeometry() { return FMEOGeometryTools.CreateGeometryWrapper(dotNetSession_, fmeFeature_->removeGeometry(), true); }
     public IFMEOGeometry GetGeometry() { return FMEOGeometryTools.CreateGeometryWrapper(dotNetSession_, fmeFeature_->getGeometry(), false); }
     public void SetGeometry(IFMEOGeometry newGeometry)
