@@ -183,9 +183,7 @@ namespace Safe.FMEObjects
 
     public void AddInnerSurface(IFMEOSurface innerSurface)
     {
-      if (innerSurface == null)
-        throw new FMEOException(0, "AddInnerSurface()");
-      fmeBRepSolid_->addInnerSurface(FMEOGeometryTools.ExtractNativeSurface(innerSurface));
+      fmeBRepSolid_->addInnerSurface((fme.v1_1.ISurface*)NativeGeometry(innerSurface, "AddInnerSurface"));
       FMEOGeometryTools.ChangeGeometryOwnership(innerSurface, false);
     }
 
@@ -193,12 +191,7 @@ namespace Safe.FMEObjects
     public IFMEOSurface RemoveLastInnerSurface() { return Part(fmeBRepSolid_->removeLastInnerSurface(), true); }
     public void ResolvePartDefaults() { fmeBRepSolid_->resolvePartDefaults(); }
 
-    private IFMEOSurface Part(fme.v1_1.ISurface* part, bool ownsNative)
-    {
-      if (part == null)
-        throw dotNetSession_.NativeError();
-      return (IFMEOSurface)FMEOGeometryTools.CreateGeometryWrapper(dotNetSession_, (fme.v1_1.IGeometry*)part, ownsNative);
-    }
+    private IFMEOSurface Part(fme.v1_1.ISurface* part, bool ownsNative) { return (IFMEOSurface)FMEOGeometryTools.Wrap(dotNetSession_, (fme.v1_1.IGeometry*)part, ownsNative); }
 
     private void DisposeImpl()
     {

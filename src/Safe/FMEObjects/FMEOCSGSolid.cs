@@ -22,20 +22,11 @@ namespace Safe.FMEObjects
 
         public void AddOperatorAndSolid(FMEOCSGBooleanOperator op, IFMEOSolid solid)
         {
-            if (solid == null)
-                throw new FMEOException(0, "AddOperatorAndSolid()");
-            if (!fmeCSGSolid_->addOperatorAndSolid((int)op, FMEOGeometryTools.ExtractNativeSolid(solid)))
-                throw dotNetSession_.NativeError();
+            Check(fmeCSGSolid_->addOperatorAndSolid((int)op, (fme.v1_1.ISolid*)NativeGeometry(solid, "AddOperatorAndSolid")));
             FMEOGeometryTools.ChangeGeometryOwnership(solid, false);
         }
 
-        public IFMEOGeometry EvaluateCSG()
-        {
-            fme.v1_1.IGeometry* result = fmeCSGSolid_->evaluateCSG();
-            if (result == null)
-                throw dotNetSession_.NativeError();
-            return FMEOGeometryTools.CreateGeometryWrapper(dotNetSession_, result, true);
-        }
+        public IFMEOGeometry EvaluateCSG() { return FMEOGeometryTools.Wrap(dotNetSession_, fmeCSGSolid_->evaluateCSG(), true); }
 
         public IFMEOMultiSolid GetPrimitives() { return new FMEOMultiSolid(dotNetSession_, fmeCSGSolid_->getPrimitives(), true); }
         public bool HasTransformationMatrix() { return fmeCSGSolid_->hasTransformationMatrix(); }

@@ -13,12 +13,7 @@ namespace Safe.FMEObjects
         public IFMEOSolid GetPart() { return Part(fmeCSGSolidIterator_->getPart(), true); }
         public IFMEOSolid GetPartAtInLocalCoordinates() { return Part(fmeCSGSolidIterator_->getPartAtInLocalCoordinates(), false); }
 
-        private IFMEOSolid Part(fme.v1_1.ISolid* part, bool ownsNative)
-        {
-            if (part == null)
-                throw dotNetSession_.NativeError();
-            return (IFMEOSolid)FMEOGeometryTools.CreateGeometryWrapper(dotNetSession_, (fme.v1_1.IGeometry*)part, ownsNative);
-        }
+        private IFMEOSolid Part(fme.v1_1.ISolid* part, bool ownsNative) { return (IFMEOSolid)FMEOGeometryTools.Wrap(dotNetSession_, (fme.v1_1.IGeometry*)part, ownsNative); }
 
         private void ReleaseNative()
         {

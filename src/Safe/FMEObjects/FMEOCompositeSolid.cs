@@ -132,10 +132,7 @@ namespace Safe.FMEObjects
 
     public void AppendPart(IFMEOSimpleSolid solid)
     {
-      if (solid == null)
-        throw new FMEOException(0, "AppendPart()");
-      if (!fmeCompositeSolid_->appendPart(FMEOGeometryTools.ExtractNativeSimpleSolid(solid)))
-        throw dotNetSession_.NativeError();
+      Check(fmeCompositeSolid_->appendPart((fme.v1_1.ISimpleSolid*)NativeGeometry(solid, "AppendPart")));
       FMEOGeometryTools.ChangeGeometryOwnership(solid, false);
     }
 
@@ -151,12 +148,7 @@ namespace Safe.FMEObjects
       return iterator;
     }
 
-    private IFMEOSimpleSolid Part(fme.v1_1.ISimpleSolid* part, bool ownsNative)
-    {
-      if (part == null)
-        throw dotNetSession_.NativeError();
-      return (IFMEOSimpleSolid)FMEOGeometryTools.CreateGeometryWrapper(dotNetSession_, (fme.v1_1.IGeometry*)part, ownsNative);
-    }
+    private IFMEOSimpleSolid Part(fme.v1_1.ISimpleSolid* part, bool ownsNative) { return (IFMEOSimpleSolid)FMEOGeometryTools.Wrap(dotNetSession_, (fme.v1_1.IGeometry*)part, ownsNative); }
 
     private void DisposeImpl()
     {

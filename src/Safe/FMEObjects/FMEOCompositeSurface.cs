@@ -40,9 +40,7 @@ namespace Safe.FMEObjects
 
         public void AppendPart(IFMEOSurface surface)
         {
-            if (surface == null)
-                throw new FMEOException(0, "AppendPart()");
-            fmeCompositeSurface_->appendPart(FMEOGeometryTools.ExtractNativeSurface(surface));
+            fmeCompositeSurface_->appendPart((fme.v1_1.ISurface*)NativeGeometry(surface, "AppendPart"));
             FMEOGeometryTools.ChangeGeometryOwnership(surface, false);
         }
 
@@ -57,12 +55,7 @@ namespace Safe.FMEObjects
         public IFMEOSurface RemoveEndPart() { return Part(fmeCompositeSurface_->removeEndPart(), true); }
         public void ResolvePartDefaults() { fmeCompositeSurface_->resolvePartDefaults(); }
 
-        private IFMEOSurface Part(fme.v1_1.ISurface* part, bool ownsNative)
-        {
-            if (part == null)
-                throw dotNetSession_.NativeError();
-            return (IFMEOSurface)FMEOGeometryTools.CreateGeometryWrapper(dotNetSession_, (fme.v1_1.IGeometry*)part, ownsNative);
-        }
+        private IFMEOSurface Part(fme.v1_1.ISurface* part, bool ownsNative) { return (IFMEOSurface)FMEOGeometryTools.Wrap(dotNetSession_, (fme.v1_1.IGeometry*)part, ownsNative); }
 
         private void ReleaseNative()
         {

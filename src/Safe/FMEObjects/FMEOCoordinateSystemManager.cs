@@ -139,20 +139,12 @@ namespace Safe.FMEObjects
 
     public unsafe void SetCoordinateSystemFromFeature(IFMEOFeature feature)
     {
-      if (feature == null)
-      {
-        throw new FMEOException(0, "SetCoordinateSystemFromFeature()");
-      }
-      Check(fmeCoordSysManager_->setCoordinateSystemFromFeature(((FMEOFeature)feature).NativeFMEFeature));
+      Check(fmeCoordSysManager_->setCoordinateSystemFromFeature(FMEOGeometryBase.NativeFeature(feature, "SetCoordinateSystemFromFeature")));
     }
 
     public unsafe void GetCoordinateSystemParmsAsFeature(string coordinateSystemName, IFMEOFeature feature)
     {
-      if (feature == null)
-      {
-        throw new FMEOException(0, "GetCoordinateSystemParmsAsFeature()");
-      }
-      Check(fmeCoordSysManager_->getCoordinateSystemParmsAsFeature(coordinateSystemName, ((FMEOFeature)feature).NativeFMEFeature));
+      Check(fmeCoordSysManager_->getCoordinateSystemParmsAsFeature(coordinateSystemName, FMEOGeometryBase.NativeFeature(feature, "GetCoordinateSystemParmsAsFeature")));
     }
 
     public unsafe void SetUnit(string unitName, StringCollection unitParameters)

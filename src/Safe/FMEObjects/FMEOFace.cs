@@ -42,30 +42,11 @@ namespace Safe.FMEObjects
 
         public double[,] TransformationMatrix { get { return fmeFace_->getTransformationMatrix(); } set { fmeFace_->setTransformationMatrix(value); } }
 
-        public void AddInnerBoundaryCurve(IFMEOCurve innerBoundary, FMEOCloseCurve3D closeMode)
-        {
-            if (innerBoundary == null)
-                throw new FMEOException(0, "AddInnerBoundaryCurve()");
-            fmeFace_->addInnerBoundary((fme.v1_1.IGeometry*)FMEOGeometryTools.ExtractNativeCurve(innerBoundary), (int)closeMode);
-        }
-
-        public void AddInnerBoundarySimpleArea(IFMEOSimpleArea innerBoundary, FMEOCloseCurve3D closeMode)
-        {
-            if (innerBoundary == null)
-                throw new FMEOException(0, "AddInnerBoundarySimpleArea()");
-            fmeFace_->addInnerBoundary((fme.v1_1.IGeometry*)FMEOGeometryTools.ExtractNativeSimpleArea(innerBoundary), (int)closeMode);
-        }
-
+        public void AddInnerBoundaryCurve(IFMEOCurve innerBoundary, FMEOCloseCurve3D closeMode) { fmeFace_->addInnerBoundary(NativeGeometry(innerBoundary, "AddInnerBoundaryCurve"), (int)closeMode); }
+        public void AddInnerBoundarySimpleArea(IFMEOSimpleArea innerBoundary, FMEOCloseCurve3D closeMode) { fmeFace_->addInnerBoundary(NativeGeometry(innerBoundary, "AddInnerBoundarySimpleArea"), (int)closeMode); }
         public bool HasTransformationMatrix() { return fmeFace_->hasTransformationMatrix(); }
         public void RemoveTransformationMatrix() { fmeFace_->removeTransformationMatrix(); }
-
-        public void SetArea(IFMEOArea area, FMEOCloseCurve3D closeMode)
-        {
-            if (area == null)
-                throw new FMEOException(0, "SetArea()");
-            fmeFace_->setArea((fme.v1_1.IGeometry*)FMEOGeometryTools.ExtractNativeArea(area), (int)closeMode);
-        }
-
+        public void SetArea(IFMEOArea area, FMEOCloseCurve3D closeMode) { fmeFace_->setArea(NativeGeometry(area, "SetArea"), (int)closeMode); }
         public bool IsConvex() { return fmeFace_->isConvex(); }
 
         private void ReleaseNative()

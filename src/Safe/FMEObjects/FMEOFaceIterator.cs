@@ -7,13 +7,7 @@ namespace Safe.FMEObjects
         public bool Next() { return fmeFaceIterator_->next(); }
         public void Reset() { fmeFaceIterator_->reset(); }
 
-        public IFMEOFace GetPart()
-        {
-            fme.v1_1.IFace* face = fmeFaceIterator_->getPart();
-            if (face == null)
-                throw dotNetSession_.NativeError();
-            return new FMEOFace(dotNetSession_, face, true);
-        }
+        public IFMEOFace GetPart() { return (IFMEOFace)FMEOGeometryTools.Wrap(dotNetSession_, (fme.v1_1.IGeometry*)fmeFaceIterator_->getPart(), true); }
 
         private void ReleaseNative()
         {

@@ -2034,22 +2034,17 @@ namespace Safe.FMEObjects
     }
 
     // Placeholders for the surfaces, meshes, appearances and textures.
-    public void CalculateVertexNormals(bool repairOnlyMissing, FMEOCalculateVertexNormalType repairType, IFMEOGeometry geom)
-    {
-      if (geom == null)
-        throw new FMEOException(0, "CalculateVertexNormals()");
-      fmeGeometryTools_->calculateVertexNormals(repairOnlyMissing, (int)repairType, ExtractNativeGeometry(geom));
-    }
+    public void CalculateVertexNormals(bool repairOnlyMissing, FMEOCalculateVertexNormalType repairType, IFMEOGeometry geom) { fmeGeometryTools_->calculateVertexNormals(repairOnlyMissing, (int)repairType, FMEOGeometryBase.NativeGeometry(geom, "CalculateVertexNormals")); }
 
     public IFMEOAppearance CreateAppearance() { return new FMEOAppearance(dotNetSession_, fmeGeometryTools_->createAppearance(), true); }
     public IFMEOTexture CreateTexture() { return new FMEOTexture(dotNetSession_, fmeGeometryTools_->createTexture(), true); }
     public IFMEOCompositeSurface CreateCompositeSurface() { return new FMEOCompositeSurface(dotNetSession_, fmeGeometryTools_->createCompositeSurface(), true); }
-    public IFMEOCompositeSurface CreateCompositeSurfaceCopy(IFMEOCompositeSurface compositeSurface) { return (IFMEOCompositeSurface)SurfaceCopy(compositeSurface, "CreateCompositeSurfaceCopy()"); }
-    public IFMEOFace CreateFaceByArea(IFMEOArea boundary, FMEOCloseCurve3D mode) { return Face(boundary, mode, null, "CreateFaceByArea()"); }
-    public IFMEOFace CreateFaceByAreaWithTransformationMatrix(IFMEOArea boundary, FMEOCloseCurve3D mode, double[, ] m) { return Face(boundary, mode, m, "CreateFaceByAreaWithTransformationMatrix()"); }
-    public IFMEOFace CreateFaceByLine(IFMEOLine boundary, FMEOCloseCurve3D mode) { return Face(boundary, mode, null, "CreateFaceByLine()"); }
-    public IFMEOFace CreateFaceByLineWithTransformationMatrix(IFMEOLine boundary, FMEOCloseCurve3D mode, double[, ] m) { return Face(boundary, mode, m, "CreateFaceByLineWithTransformationMatrix()"); }
-    public IFMEOFace CreateFaceCopy(IFMEOFace face) { return (IFMEOFace)SurfaceCopy(face, "CreateFaceCopy()"); }
+    public IFMEOCompositeSurface CreateCompositeSurfaceCopy(IFMEOCompositeSurface compositeSurface) { return (IFMEOCompositeSurface)CreateGeometryCopy(compositeSurface, "CreateCompositeSurfaceCopy"); }
+    public IFMEOFace CreateFaceByArea(IFMEOArea boundary, FMEOCloseCurve3D mode) { return Face(boundary, mode, null, "CreateFaceByArea"); }
+    public IFMEOFace CreateFaceByAreaWithTransformationMatrix(IFMEOArea boundary, FMEOCloseCurve3D mode, double[, ] m) { return Face(boundary, mode, m, "CreateFaceByAreaWithTransformationMatrix"); }
+    public IFMEOFace CreateFaceByLine(IFMEOLine boundary, FMEOCloseCurve3D mode) { return Face(boundary, mode, null, "CreateFaceByLine"); }
+    public IFMEOFace CreateFaceByLineWithTransformationMatrix(IFMEOLine boundary, FMEOCloseCurve3D mode, double[, ] m) { return Face(boundary, mode, m, "CreateFaceByLineWithTransformationMatrix"); }
+    public IFMEOFace CreateFaceCopy(IFMEOFace face) { return (IFMEOFace)CreateGeometryCopy(face, "CreateFaceCopy"); }
     public IFMEOFace CreateFaceXYZ(UInt32 numPoints, double[] xCoords, double[] yCoords, double[] zCoords, FMEOCloseCurve3D mode) { return CreateFaceXYZWithTransformationMatrix(numPoints, xCoords, yCoords, zCoords, mode, null); }
 
     public IFMEOFace CreateFaceXYZWithTransformationMatrix(UInt32 numPoints, double[] xCoords, double[] yCoords, double[] zCoords, FMEOCloseCurve3D mode, double[, ] m)
@@ -2058,9 +2053,9 @@ namespace Safe.FMEObjects
     }
 
     public IFMEOMultiSurface CreateMultiSurface() { return new FMEOMultiSurface(dotNetSession_, fmeGeometryTools_->createMultiSurface(), true); }
-    public IFMEOMultiSurface CreateMultiSurfaceCopy(IFMEOMultiSurface multiSurface) { return (IFMEOMultiSurface)SurfaceCopy(multiSurface, "CreateMultiSurfaceCopy()"); }
+    public IFMEOMultiSurface CreateMultiSurfaceCopy(IFMEOMultiSurface multiSurface) { return (IFMEOMultiSurface)CreateGeometryCopy(multiSurface, "CreateMultiSurfaceCopy"); }
     public IFMEORectangleFace CreateRectangleFace() { return CreateRectangleFaceXYZWithTransformationMatrix(0, 0, 0, 0, 0, 0, null); }
-    public IFMEORectangleFace CreateRectangleFaceCopy(IFMEORectangleFace rectangle) { return (IFMEORectangleFace)SurfaceCopy(rectangle, "CreateRectangleFaceCopy()"); }
+    public IFMEORectangleFace CreateRectangleFaceCopy(IFMEORectangleFace rectangle) { return (IFMEORectangleFace)CreateGeometryCopy(rectangle, "CreateRectangleFaceCopy"); }
     public IFMEORectangleFace CreateRectangleFaceXYZ(double firstX, double firstY, double firstZ, double secondX, double secondY, double secondZ) { return CreateRectangleFaceXYZWithTransformationMatrix(firstX, firstY, firstZ, secondX, secondY, secondZ, null); }
 
     public IFMEORectangleFace CreateRectangleFaceXYZWithTransformationMatrix(double firstX, double firstY, double firstZ, double secondX, double secondY, double secondZ, double[, ] transformationMatrix)
@@ -2068,43 +2063,29 @@ namespace Safe.FMEObjects
       return new FMEORectangleFace(dotNetSession_, fmeGeometryTools_->createRectangleFace(new double[] { firstX, firstY, firstZ }, new double[] { secondX, secondY, secondZ }, transformationMatrix), true);
     }
 
-    public IFMEOSimpleSurface CreateSimpleSurfaceCopy(IFMEOSimpleSurface simpleSurface) { return (IFMEOSimpleSurface)SurfaceCopy(simpleSurface, "CreateSimpleSurfaceCopy()"); }
-    public IFMEOSurface CreateSurfaceCopy(IFMEOSurface surface) { return (IFMEOSurface)SurfaceCopy(surface, "CreateSurfaceCopy()"); }
+    public IFMEOSimpleSurface CreateSimpleSurfaceCopy(IFMEOSimpleSurface simpleSurface) { return (IFMEOSimpleSurface)CreateGeometryCopy(simpleSurface, "CreateSimpleSurfaceCopy"); }
+    public IFMEOSurface CreateSurfaceCopy(IFMEOSurface surface) { return (IFMEOSurface)CreateGeometryCopy(surface, "CreateSurfaceCopy"); }
     public IFMEOTriangleStrip CreateTriangleStrip() { return CreateTriangleStripXYZ(0, null, null, null); }
-    public IFMEOTriangleStrip CreateTriangleStripCopy(IFMEOTriangleStrip triangleStrip) { return (IFMEOTriangleStrip)SurfaceCopy(triangleStrip, "CreateTriangleStripCopy()"); }
+    public IFMEOTriangleStrip CreateTriangleStripCopy(IFMEOTriangleStrip triangleStrip) { return (IFMEOTriangleStrip)CreateGeometryCopy(triangleStrip, "CreateTriangleStripCopy"); }
     public IFMEOTriangleStrip CreateTriangleStripXYZ(int numPoints, double[] xCoords, double[] yCoords, double[] zCoords) { return new FMEOTriangleStrip(dotNetSession_, fmeGeometryTools_->createTriangleStrip(numPoints, xCoords, yCoords, zCoords), true); }
     public IFMEOTriangleFan CreateTriangleFan() { return CreateTriangleFanXYZ(0, null, null, null); }
-    public IFMEOTriangleFan CreateTriangleFanCopy(IFMEOTriangleFan triangleFan) { return (IFMEOTriangleFan)SurfaceCopy(triangleFan, "CreateTriangleFanCopy()"); }
+    public IFMEOTriangleFan CreateTriangleFanCopy(IFMEOTriangleFan triangleFan) { return (IFMEOTriangleFan)CreateGeometryCopy(triangleFan, "CreateTriangleFanCopy"); }
     public IFMEOTriangleFan CreateTriangleFanXYZ(int numPoints, double[] xCoords, double[] yCoords, double[] zCoords) { return new FMEOTriangleFan(dotNetSession_, fmeGeometryTools_->createTriangleFan(numPoints, xCoords, yCoords, zCoords), true); }
 
-    public IFMEOGeometry TriangulateToSurface(IFMEOGeometry geometry)
-    {
-      if (geometry == null)
-        throw new FMEOException(0, "TriangulateToSurface()");
-      fme.v1_1.IGeometry* surface = fmeGeometryTools_->triangulateToSurface(ExtractNativeGeometry(geometry));
-      if (surface == null)
-        throw dotNetSession_.NativeError();
-      return CreateGeometryWrapper(dotNetSession_, surface, true);
-    }
+    public IFMEOGeometry TriangulateToSurface(IFMEOGeometry geometry) { return Wrap(dotNetSession_, fmeGeometryTools_->triangulateToSurface(FMEOGeometryBase.NativeGeometry(geometry, "TriangulateToSurface")), true); }
 
     public IFMEOMesh CreateMesh() { return new FMEOMesh(dotNetSession_, fmeGeometryTools_->createMesh(), true); }
-    public IFMEOMesh CreateMeshCopy(IFMEOMesh fmeMesh) { return (IFMEOMesh)SurfaceCopy(fmeMesh, "CreateMeshCopy()"); }
+    public IFMEOMesh CreateMeshCopy(IFMEOMesh fmeMesh) { return (IFMEOMesh)CreateGeometryCopy(fmeMesh, "CreateMeshCopy"); }
 
     public IFMEOMesh CreateTriangulatedMeshFromGeometry(IFMEOGeometry geometry)
     {
-      if (geometry == null)
-        throw new FMEOException(0, "CreateTriangulatedMeshFromGeometry()");
-      fme.v1_1.IMesh* mesh = fmeGeometryTools_->createTriangulatedMeshFromGeometry(ExtractNativeGeometry(geometry));
-      if (mesh == null)
-        throw dotNetSession_.NativeError();
-      return new FMEOMesh(dotNetSession_, mesh, true);
+      fme.v1_1.IMesh* mesh = fmeGeometryTools_->createTriangulatedMeshFromGeometry(FMEOGeometryBase.NativeGeometry(geometry, "CreateTriangulatedMeshFromGeometry"));
+      return (IFMEOMesh)Wrap(dotNetSession_, (fme.v1_1.IGeometry*)mesh, true);
     }
 
     public IFMEOSurface ApplyTransformationToTextureCoordinates(IFMEOSurface surface, bool applyOnlyIfShearExists)
     {
-      if (surface == null)
-        throw new FMEOException(0, "ApplyTransformationToTextureCoordinates()");
-      fme.v1_1.ISurface* result = fmeGeometryTools_->applyTransformationToTextureCoordinates(ExtractNativeSurface(surface), applyOnlyIfShearExists);
+      fme.v1_1.ISurface* result = fmeGeometryTools_->applyTransformationToTextureCoordinates((fme.v1_1.ISurface*)FMEOGeometryBase.NativeGeometry(surface, "ApplyTransformationToTextureCoordinates"), applyOnlyIfShearExists);
       return (IFMEOSurface)CreateGeometryWrapper(dotNetSession_, (fme.v1_1.IGeometry*)result, true);
     }
 
@@ -2116,23 +2097,11 @@ namespace Safe.FMEObjects
         throw dotNetSession_.NativeError();
     }
 
-    private IFMEOFace Face(IFMEOGeometry boundary, FMEOCloseCurve3D mode, double[, ] m, string method)
-    {
-      if (boundary == null)
-        throw new FMEOException(0, method);
-      return new FMEOFace(dotNetSession_, fmeGeometryTools_->createFace(ExtractNativeGeometry(boundary), (int)mode, m), true);
-    }
-
-    private IFMEOGeometry SurfaceCopy(IFMEOGeometry surface, string method)
-    {
-      if (surface == null)
-        throw new FMEOException(0, method);
-      return CreateGeometryWrapper(dotNetSession_, fmeGeometryTools_->createSurfaceCopy(ExtractNativeGeometry(surface)), true);
-    }
+    private IFMEOFace Face(IFMEOGeometry boundary, FMEOCloseCurve3D mode, double[, ] m, string method) { return new FMEOFace(dotNetSession_, fmeGeometryTools_->createFace(FMEOGeometryBase.NativeGeometry(boundary, method), (int)mode, m), true); }
 
     // Placeholders for the solids.
     public IFMEOBox CreateBox() { return CreateBoxXYZWithTransformationMatrix(0, 0, 0, 0, 0, 0, null); }
-    public IFMEOBox CreateBoxCopy(IFMEOBox box) { return (IFMEOBox)SolidCopy(box, "CreateBoxCopy()"); }
+    public IFMEOBox CreateBoxCopy(IFMEOBox box) { return (IFMEOBox)CreateGeometryCopy(box, "CreateBoxCopy"); }
     public IFMEOBox CreateBoxXYZ(double firstX, double firstY, double firstZ, double secondX, double secondY, double secondZ) { return CreateBoxXYZWithTransformationMatrix(firstX, firstY, firstZ, secondX, secondY, secondZ, null); }
 
     public IFMEOBox CreateBoxXYZWithTransformationMatrix(double firstX, double firstY, double firstZ, double secondX, double secondY, double secondZ, double[, ] transformationMatrix)
@@ -2142,16 +2111,14 @@ namespace Safe.FMEObjects
 
     public IFMEOBRepSolid CreateBRepSolidBySurface(IFMEOSurface outerSurface)
     {
-      if (outerSurface == null)
-        throw new FMEOException(0, "CreateBRepSolidBySurface()");
-      IFMEOBRepSolid solid = new FMEOBRepSolid(dotNetSession_, fmeGeometryTools_->createBRepSolid(ExtractNativeSurface(outerSurface)), true);
+      IFMEOBRepSolid solid = new FMEOBRepSolid(dotNetSession_, fmeGeometryTools_->createBRepSolid((fme.v1_1.ISurface*)FMEOGeometryBase.NativeGeometry(outerSurface, "CreateBRepSolidBySurface")), true);
       ChangeGeometryOwnership(outerSurface, false);
       return solid;
     }
 
-    public IFMEOBRepSolid CreateBRepSolidCopy(IFMEOBRepSolid bRepSolid) { return (IFMEOBRepSolid)SolidCopy(bRepSolid, "CreateBRepSolidCopy()"); }
+    public IFMEOBRepSolid CreateBRepSolidCopy(IFMEOBRepSolid bRepSolid) { return (IFMEOBRepSolid)CreateGeometryCopy(bRepSolid, "CreateBRepSolidCopy"); }
     public IFMEOCompositeSolid CreateCompositeSolid() { return new FMEOCompositeSolid(dotNetSession_, fmeGeometryTools_->createCompositeSolid(), true); }
-    public IFMEOCompositeSolid CreateCompositeSolidCopy(IFMEOCompositeSolid compositeSolid) { return (IFMEOCompositeSolid)SolidCopy(compositeSolid, "CreateCompositeSolidCopy()"); }
+    public IFMEOCompositeSolid CreateCompositeSolidCopy(IFMEOCompositeSolid compositeSolid) { return (IFMEOCompositeSolid)CreateGeometryCopy(compositeSolid, "CreateCompositeSolidCopy"); }
 
     public IFMEOCSGSolid CreateCSGSolidBySolidsAndOperator(IFMEOSolid solid1, FMEOCSGBooleanOperator op, IFMEOSolid solid2)
     {
@@ -2167,34 +2134,30 @@ namespace Safe.FMEObjects
       return CSGSolid(solid, FMEOCSGBooleanOperator.None, null);
     }
 
-    public IFMEOCSGSolid CreateCSGSolidCopy(IFMEOCSGSolid csgSolid) { return (IFMEOCSGSolid)SolidCopy(csgSolid, "CreateCSGSolidCopy()"); }
+    public IFMEOCSGSolid CreateCSGSolidCopy(IFMEOCSGSolid csgSolid) { return (IFMEOCSGSolid)CreateGeometryCopy(csgSolid, "CreateCSGSolidCopy"); }
 
     public IFMEOExtrusion CreateExtrusionByFace(IFMEOFace face, double[] extrusionVector)
     {
-      if (face == null)
-        throw new FMEOException(0, "CreateExtrusionByFace()");
-      IFMEOExtrusion extrusion = new FMEOExtrusion(dotNetSession_, fmeGeometryTools_->createExtrusion(((FMEOFace)face).NativeFMEFace, extrusionVector), true);
+      IFMEOExtrusion extrusion = new FMEOExtrusion(dotNetSession_, fmeGeometryTools_->createExtrusion((fme.v1_1.IFace*)FMEOGeometryBase.NativeGeometry(face, "CreateExtrusionByFace"), extrusionVector), true);
       ChangeGeometryOwnership(face, false);
       return extrusion;
     }
 
-    public IFMEOExtrusion CreateExtrusionCopy(IFMEOExtrusion extrusion) { return (IFMEOExtrusion)SolidCopy(extrusion, "CreateExtrusionCopy()"); }
+    public IFMEOExtrusion CreateExtrusionCopy(IFMEOExtrusion extrusion) { return (IFMEOExtrusion)CreateGeometryCopy(extrusion, "CreateExtrusionCopy"); }
     public IFMEOMultiSolid CreateMultiSolid() { return new FMEOMultiSolid(dotNetSession_, fmeGeometryTools_->createMultiSolid(), true); }
-    public IFMEOMultiSolid CreateMultiSolidCopy(IFMEOMultiSolid multiSolid) { return (IFMEOMultiSolid)SolidCopy(multiSolid, "CreateMultiSolidCopy()"); }
+    public IFMEOMultiSolid CreateMultiSolidCopy(IFMEOMultiSolid multiSolid) { return (IFMEOMultiSolid)CreateGeometryCopy(multiSolid, "CreateMultiSolidCopy"); }
     public IFMEOPipe CreatePipe(IFMEOCurve sweepPath, double outerRadius, double innerRadius) { return CreatePipeWithTransformationMatrix(sweepPath, outerRadius, innerRadius, null); }
 
     public IFMEOPipe CreatePipeWithTransformationMatrix(IFMEOCurve sweepPath, double outerRadius, double innerRadius, double[, ] transformationMatrix)
     {
-      if (sweepPath == null)
-        throw new FMEOException(0, "CreatePipe()");
-      IFMEOPipe pipe = new FMEOPipe(dotNetSession_, fmeGeometryTools_->createPipe(ExtractNativeCurve(sweepPath), outerRadius, innerRadius, transformationMatrix), true);
+      IFMEOPipe pipe = new FMEOPipe(dotNetSession_, fmeGeometryTools_->createPipe(NativeCurve(sweepPath, "CreatePipe"), outerRadius, innerRadius, transformationMatrix), true);
       ChangeGeometryOwnership(sweepPath, false);
       return pipe;
     }
 
-    public IFMEOPipe CreatePipeCopy(IFMEOPipe pipe) { return (IFMEOPipe)SolidCopy(pipe, "CreatePipeCopy()"); }
-    public IFMEOSimpleSolid CreateSimpleSolidCopy(IFMEOSimpleSolid simpleSolid) { return (IFMEOSimpleSolid)SolidCopy(simpleSolid, "CreateSimpleSolidCopy()"); }
-    public IFMEOSolid CreateSolidCopy(IFMEOSolid solid) { return (IFMEOSolid)SolidCopy(solid, "CreateSolidCopy()"); }
+    public IFMEOPipe CreatePipeCopy(IFMEOPipe pipe) { return (IFMEOPipe)CreateGeometryCopy(pipe, "CreatePipeCopy"); }
+    public IFMEOSimpleSolid CreateSimpleSolidCopy(IFMEOSimpleSolid simpleSolid) { return (IFMEOSimpleSolid)CreateGeometryCopy(simpleSolid, "CreateSimpleSolidCopy"); }
+    public IFMEOSolid CreateSolidCopy(IFMEOSolid solid) { return (IFMEOSolid)CreateGeometryCopy(solid, "CreateSolidCopy"); }
 
     /// <summary>
     /// The operands become the CSG solid's: their wrappers stop owning them.
@@ -2205,13 +2168,6 @@ namespace Safe.FMEObjects
       ChangeGeometryOwnership(left, false);
       ChangeGeometryOwnership(right, false);
       return solid;
-    }
-
-    private IFMEOGeometry SolidCopy(IFMEOGeometry solid, string method)
-    {
-      if (solid == null)
-        throw new FMEOException(0, method);
-      return CreateGeometryWrapper(dotNetSession_, fmeGeometryTools_->createSolidCopy(ExtractNativeGeometry(solid)), true);
     }
 
     private void ReleaseResources()

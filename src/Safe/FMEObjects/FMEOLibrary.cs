@@ -71,9 +71,7 @@ internal sealed class FMEOLibrary : IFMEOLibrary
 
   public unsafe IFMEOGeometry GetGeometryDefinitionCopy(uint geometryDefinitionReference)
     {
-    fme.v1_1.IGeometry* geometry = fmeLibrary_->getGeometryDefinitionCopy(geometryDefinitionReference);
-    Check(geometry != null);
-    return FMEOGeometryTools.CreateGeometryWrapper(dotNetSession_, geometry, true);
+    return FMEOGeometryTools.Wrap(dotNetSession_, fmeLibrary_->getGeometryDefinitionCopy(geometryDefinitionReference), true);
     }
 
   public unsafe IFMEOTexture GetTextureCopy(uint textureReference)
@@ -99,11 +97,7 @@ internal sealed class FMEOLibrary : IFMEOLibrary
 
   public unsafe uint AddGeometryDefinition(IFMEOGeometry geometryDefinition)
     {
-    if (geometryDefinition == null)
-      {
-      throw new FMEOException(0, "AddGeometryDefinition()");
-      }
-    return fmeLibrary_->addGeometryDefinition(FMEOGeometryTools.ExtractNativeGeometry(geometryDefinition));
+    return fmeLibrary_->addGeometryDefinition(FMEOGeometryBase.NativeGeometry(geometryDefinition, "AddGeometryDefinition"));
     }
 
   public unsafe uint AddTexture(IFMEOTexture texture)
@@ -150,11 +144,7 @@ internal sealed class FMEOLibrary : IFMEOLibrary
 
   public unsafe void ReplaceGeometryDefinition(uint geometryDefinitionReference, IFMEOGeometry newGeometryDefinition)
     {
-    if (newGeometryDefinition == null)
-      {
-      throw new FMEOException(0, "ReplaceGeometryDefinition()");
-      }
-    Check(fmeLibrary_->replaceGeometryDefinition(geometryDefinitionReference, FMEOGeometryTools.ExtractNativeGeometry(newGeometryDefinition)));
+    Check(fmeLibrary_->replaceGeometryDefinition(geometryDefinitionReference, FMEOGeometryBase.NativeGeometry(newGeometryDefinition, "ReplaceGeometryDefinition")));
     }
 
   public unsafe void ReplaceTexture(uint textureReference, IFMEOTexture newTexture)

@@ -134,14 +134,13 @@ namespace Safe.FMEObjects {
         }
 
         public void AddMeshPartExtended(int numVertices, int[] vertexIndices, int[] vertexNormalIndices, int[] frontTextureCoordinateIndices, int[] backTextureCoordinateIndices, int frontAppearanceReference, int backAppearanceReference, bool hasAFront, bool hasABack) {
-            if (!fmeMesh_->addMeshPart(Indices(vertexIndices, numVertices), Indices(vertexNormalIndices, numVertices), Indices(frontTextureCoordinateIndices, numVertices),
-                Indices(backTextureCoordinateIndices, numVertices), frontAppearanceReference, backAppearanceReference, hasAFront, hasABack)) {
-                throw dotNetSession_.NativeError();
-            }
+            Check(fmeMesh_->addMeshPart(Indices(vertexIndices, numVertices), Indices(vertexNormalIndices, numVertices), Indices(frontTextureCoordinateIndices, numVertices),
+                Indices(backTextureCoordinateIndices, numVertices), frontAppearanceReference, backAppearanceReference, hasAFront, hasABack));
         }
 
-        public void AppendMesh(IFMEOMesh otherMesh) { Append(otherMesh, "AppendMesh()"); }
-        public void AppendMeshCopy(IFMEOMesh otherMesh) { Append(otherMesh, "AppendMeshCopy()"); }
+        // Both appends copy the other mesh's pools and parts; the other mesh stays as it was.
+        public void AppendMesh(IFMEOMesh otherMesh) { fmeMesh_->appendMesh((fme.v1_1.IMesh*)NativeGeometry(otherMesh, "AppendMesh")); }
+        public void AppendMeshCopy(IFMEOMesh otherMesh) { fmeMesh_->appendMesh((fme.v1_1.IMesh*)NativeGeometry(otherMesh, "AppendMeshCopy")); }
 
         public void AppendTextureCoordinate(double u, double v, double w, double q) { fmeMesh_->appendTextureCoordinate(u, v, w, q); }
 
@@ -177,9 +176,7 @@ namespace Safe.FMEObjects {
 
         public double[] GetTextureCoordinateAt(int index) {
             double[] value;
-            if (!fmeMesh_->getTextureCoordinateAt(index, out value)) {
-                throw dotNetSession_.NativeError();
-            }
+            Check(fmeMesh_->getTextureCoordinateAt(index, out value));
             return value;
         }
 
@@ -188,17 +185,13 @@ namespace Safe.FMEObjects {
 
         public FMEOCoord3D GetVertexAt(int index) {
             double[] value;
-            if (!fmeMesh_->getVertexAt(index, out value)) {
-                throw dotNetSession_.NativeError();
-            }
+            Check(fmeMesh_->getVertexAt(index, out value));
             return new FMEOCoord3D(value[0], value[1], value[2]);
         }
 
         public FMEOCoord3D GetVertexNormalAt(int index) {
             double[] value;
-            if (!fmeMesh_->getVertexNormalAt(index, out value)) {
-                throw dotNetSession_.NativeError();
-            }
+            Check(fmeMesh_->getVertexNormalAt(index, out value));
             return new FMEOCoord3D(value[0], value[1], value[2]);
         }
 
@@ -220,16 +213,6 @@ namespace Safe.FMEObjects {
         public void optimizeVertexPool() { fmeMesh_->optimizeVertexPool(); }
         public void GetVertexNormalsInLocalCoordinates(double[] x, double[] y, double[] z) { fmeMesh_->getVertexNormals(x, y, z, true); }
         public void GetVerticesInLocalCoordinates(double[] x, double[] y, double[] z) { fmeMesh_->getVertices(x, y, z, true); }
-
-        /// <summary>
-        /// Both appends copy the other mesh's pools and parts; the other mesh stays as it was.
-        /// </summary>
-        private void Append(IFMEOMesh otherMesh, string method) {
-            if (otherMesh == null) {
-                throw new FMEOException(0, method);
-            }
-            fmeMesh_->appendMesh(((FMEOMesh)otherMesh).NativeFMEMesh);
-        }
 
         /// <summary>
         /// The first count indices of a part's list; a list not given stays null.

@@ -24,19 +24,11 @@ namespace Safe.FMEObjects
 
         public void AppendPart(IFMEOSolid solid)
         {
-            if (solid == null)
-                throw new FMEOException(0, "AppendPart()");
-            if (!fmeMultiSolid_->appendPart(FMEOGeometryTools.ExtractNativeSolid(solid)))
-                throw dotNetSession_.NativeError();
+            Check(fmeMultiSolid_->appendPart((fme.v1_1.ISolid*)NativeGeometry(solid, "AppendPart")));
             FMEOGeometryTools.ChangeGeometryOwnership(solid, false);
         }
 
-        public void AppendParts(IFMEOMultiSolid multiSolid)
-        {
-            if (multiSolid == null)
-                throw new FMEOException(0, "AppendParts()");
-            fmeMultiSolid_->appendParts(((FMEOMultiSolid)multiSolid).NativeFMEMultiSolid);
-        }
+        public void AppendParts(IFMEOMultiSolid multiSolid) { fmeMultiSolid_->appendParts((fme.v1_1.IMultiSolid*)NativeGeometry(multiSolid, "AppendParts")); }
 
         public uint GetAppearanceReference(bool front) { return fmeMultiSolid_->getAppearanceReference(front); }
 
@@ -51,31 +43,13 @@ namespace Safe.FMEObjects
         public uint NumParts() { return fmeMultiSolid_->numParts(); }
         public IFMEOSolid RemoveLastPart() { return Part(fmeMultiSolid_->removeLastPart(), true); }
 
-        public void Offset(IFMEOPoint offsetPoint)
-        {
-            if (offsetPoint == null)
-                throw new FMEOException(0, "Offset()");
-            fmeMultiSolid_->offset((fme.v1_1.IPoint*)FMEOGeometryTools.ExtractNativeGeometry(offsetPoint));
-        }
-
+        public void Offset(IFMEOPoint offsetPoint) { NativeFMEGeometry->offset(NativePoint(offsetPoint, "Offset")); }
         public void ResolvePartDefaults() { fmeMultiSolid_->resolvePartDefaults(); }
-
-        public void Rotate2D(IFMEOPoint center, double angle)
-        {
-            if (center == null)
-                throw new FMEOException(0, "Rotate2D()");
-            fmeMultiSolid_->rotate2D((fme.v1_1.IPoint*)FMEOGeometryTools.ExtractNativeGeometry(center), angle);
-        }
-
-        public void Scale(double xScale, double yScale, double zScale) { fmeMultiSolid_->scale(xScale, yScale, zScale); }
+        public void Rotate2D(IFMEOPoint center, double angle) { NativeFMEGeometry->rotate2D(NativePoint(center, "Rotate2D"), angle); }
+        public void Scale(double xScale, double yScale, double zScale) { NativeFMEGeometry->scale(xScale, yScale, zScale); }
         public void SetAppearanceReference(uint appearanceRef, bool front) { fmeMultiSolid_->setAppearanceReference(appearanceRef, front); }
 
-        private IFMEOSolid Part(fme.v1_1.ISolid* part, bool ownsNative)
-        {
-            if (part == null)
-                throw dotNetSession_.NativeError();
-            return (IFMEOSolid)FMEOGeometryTools.CreateGeometryWrapper(dotNetSession_, (fme.v1_1.IGeometry*)part, ownsNative);
-        }
+        private IFMEOSolid Part(fme.v1_1.ISolid* part, bool ownsNative) { return (IFMEOSolid)FMEOGeometryTools.Wrap(dotNetSession_, (fme.v1_1.IGeometry*)part, ownsNative); }
 
         private void ReleaseNative()
         {

@@ -125,18 +125,11 @@ namespace Safe.FMEObjects
 
     public void AppendPart(IFMEOSurface surface)
     {
-       if (surface == null)
-          throw new FMEOException(0, "AppendPart()");
-       fmeMultiSurface_->appendPart(FMEOGeometryTools.ExtractNativeSurface(surface));
+       fmeMultiSurface_->appendPart((fme.v1_1.ISurface*)NativeGeometry(surface, "AppendPart"));
        FMEOGeometryTools.ChangeGeometryOwnership(surface, false);
     }
 
-    public void AppendParts(IFMEOMultiSurface multiSurface)
-    {
-       if (multiSurface == null)
-          throw new FMEOException(0, "AppendParts()");
-       fmeMultiSurface_->appendParts(((FMEOMultiSurface)multiSurface).NativeFMEMultiSurface);
-    }
+    public void AppendParts(IFMEOMultiSurface multiSurface) { fmeMultiSurface_->appendParts((fme.v1_1.IMultiSurface*)NativeGeometry(multiSurface, "AppendParts")); }
 
     public IFMEOSurfaceIterator GetIterator()
     {
@@ -149,28 +142,16 @@ namespace Safe.FMEObjects
     public uint NumParts() { return fmeMultiSurface_->numParts(); }
     public IFMEOSurface RemoveLastPart() { return Part(fmeMultiSurface_->removeLastPart(), true); }
 
-    public void Offset(IFMEOPoint offsetPoint)
-    {
-       if (offsetPoint == null)
-          throw new FMEOException(0, "Offset()");
-       fmeMultiSurface_->offset((fme.v1_1.IPoint*)FMEOGeometryTools.ExtractNativeGeometry(offsetPoint));
-    }
-
-    public void Rotate2D(IFMEOPoint center, double angle)
-    {
-       if (center == null)
-          throw new FMEOException(0, "Rotate2D()");
-       fmeMultiSurface_->rotate2D((fme.v1_1.IPoint*)FMEOGeometryTools.ExtractNativeGeometry(center), angle);
-    }
-
-    public void Scale(double xScale, double yScale, double zScale) { fmeMultiSurface_->scale(xScale, yScale, zScale); }
+    public void Offset(IFMEOPoint offsetPoint) { NativeFMEGeometry->offset(NativePoint(offsetPoint, "Offset")); }
+    public void Rotate2D(IFMEOPoint center, double angle) { NativeFMEGeometry->rotate2D(NativePoint(center, "Rotate2D"), angle); }
+    public void Scale(double xScale, double yScale, double zScale) { NativeFMEGeometry->scale(xScale, yScale, zScale); }
     public bool IsPlanar(double tolerance) { return fmeMultiSurface_->isPlanar(tolerance); }
 
     public bool IsInPlane(double tolerance, FMEOCoord3D normalVector, double valD)
     {
        if (normalVector == null)
           throw new FMEOException(0, "IsInPlane()");
-       return fmeMultiSurface_->isInPlane(tolerance, new double[] { normalVector.X, normalVector.Y, normalVector.Z }, valD);
+       return fmeMultiSurface_->isInPlane(tolerance, FMEOGeometryTools.Vector(normalVector), valD);
     }
 
     public double CalculateD(double tolerance, FMEOCoord3D normalVector)
@@ -178,8 +159,7 @@ namespace Safe.FMEObjects
        double d;
        if (normalVector == null)
           throw new FMEOException(0, "CalculateD()");
-       if (!fmeMultiSurface_->calculateD(tolerance, new double[] { normalVector.X, normalVector.Y, normalVector.Z }, out d))
-          throw dotNetSession_.NativeError();
+       Check(fmeMultiSurface_->calculateD(tolerance, FMEOGeometryTools.Vector(normalVector), out d));
        return d;
     }
 
@@ -188,12 +168,7 @@ namespace Safe.FMEObjects
     public void ResolvePartDefaults() { fmeMultiSurface_->resolvePartDefaults(); }
     public void RemoveAppearanceReference(bool front) { fmeMultiSurface_->removeAppearanceReference(front); }
 
-    private IFMEOSurface Part(fme.v1_1.ISurface* part, bool ownsNative)
-    {
-       if (part == null)
-          throw dotNetSession_.NativeError();
-       return (IFMEOSurface)FMEOGeometryTools.CreateGeometryWrapper(dotNetSession_, (fme.v1_1.IGeometry*)part, ownsNative);
-    }
+    private IFMEOSurface Part(fme.v1_1.ISurface* part, bool ownsNative) { return (IFMEOSurface)FMEOGeometryTools.Wrap(dotNetSession_, (fme.v1_1.IGeometry*)part, ownsNative); }
 
     private void ThisDispose()
     {

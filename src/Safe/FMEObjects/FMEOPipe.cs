@@ -146,10 +146,7 @@ namespace Safe.FMEObjects
     {
        get
        {
-          fme.v1_1.ICurve* path = fmePipe_->getSweepPath();
-          if (path == null)
-             throw dotNetSession_.NativeError();
-          return (IFMEOCurve)FMEOGeometryTools.CreateGeometryWrapper(dotNetSession_, (fme.v1_1.IGeometry*)path, false);
+          return (IFMEOCurve)FMEOGeometryTools.Wrap(dotNetSession_, (fme.v1_1.IGeometry*)fmePipe_->getSweepPath(), false);
        }
        set
        {

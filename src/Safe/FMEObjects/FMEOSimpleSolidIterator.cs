@@ -80,13 +80,7 @@ namespace Safe.FMEObjects
     public bool Next() { return fmeSimpleSolidIterator_->next(); }
     public void Reset() { fmeSimpleSolidIterator_->reset(); }
 
-    public IFMEOSimpleSolid GetPart()
-    {
-      fme.v1_1.ISimpleSolid* part = fmeSimpleSolidIterator_->getPart();
-      if (part == null)
-        throw dotNetSession_.NativeError();
-      return (IFMEOSimpleSolid)FMEOGeometryTools.CreateGeometryWrapper(dotNetSession_, (fme.v1_1.IGeometry*)part, false);
-    }
+    public IFMEOSimpleSolid GetPart() { return (IFMEOSimpleSolid)FMEOGeometryTools.Wrap(dotNetSession_, (fme.v1_1.IGeometry*)fmeSimpleSolidIterator_->getPart(), false); }
 
     private void DisposeImpl()
     {

@@ -7,13 +7,7 @@ namespace Safe.FMEObjects
         public bool Next() { return fmeSimpleSurfaceIterator_->next(); }
         public void Reset() { fmeSimpleSurfaceIterator_->reset(); }
 
-        public IFMEOSimpleSurface GetPart()
-        {
-            fme.v1_1.ISimpleSurface* part = fmeSimpleSurfaceIterator_->getPart();
-            if (part == null)
-                throw dotNetSession_.NativeError();
-            return (IFMEOSimpleSurface)FMEOGeometryTools.CreateGeometryWrapper(dotNetSession_, (fme.v1_1.IGeometry*)part, false);
-        }
+        public IFMEOSimpleSurface GetPart() { return (IFMEOSimpleSurface)FMEOGeometryTools.Wrap(dotNetSession_, (fme.v1_1.IGeometry*)fmeSimpleSurfaceIterator_->getPart(), false); }
 
         private void ReleaseNative()
         {

@@ -10,25 +10,12 @@ namespace Safe.FMEObjects
     public int GetAppearanceReference(bool front) { return NativeSolid->getAppearanceReference(front); }
     public bool IsOriented(FMEOSolidOrientationRule orientation) { return NativeSolid->isOriented((int)orientation); }
 
-    public void Offset(IFMEOPoint offsetPoint)
-    {
-      if (offsetPoint == null)
-        throw new FMEOException(0, "Offset()");
-      NativeSolid->offset((fme.v1_1.IPoint*)FMEOGeometryTools.ExtractNativeGeometry(offsetPoint));
-    }
-
+    public void Offset(IFMEOPoint offsetPoint) { NativeFMEGeometry->offset(NativePoint(offsetPoint, "Offset")); }
     public void Orient(FMEOSolidOrientationRule orientation) { NativeSolid->orient((int)orientation); }
     public void Reorient() { NativeSolid->reorient(); }
     public void Reverse() { NativeSolid->reverse(); }
-
-    public void Rotate2D(IFMEOPoint center, double angle)
-    {
-      if (center == null)
-        throw new FMEOException(0, "Rotate2D()");
-      NativeSolid->rotate2D((fme.v1_1.IPoint*)FMEOGeometryTools.ExtractNativeGeometry(center), angle);
-    }
-
-    public void Scale(double xScale, double yScale, double zScale) { NativeSolid->scale(xScale, yScale, zScale); }
+    public void Rotate2D(IFMEOPoint center, double angle) { NativeFMEGeometry->rotate2D(NativePoint(center, "Rotate2D"), angle); }
+    public void Scale(double xScale, double yScale, double zScale) { NativeFMEGeometry->scale(xScale, yScale, zScale); }
     public void SetAppearanceReference(int appearanceRef, bool front) { NativeSolid->setAppearanceReference(appearanceRef, front); }
   }
 }

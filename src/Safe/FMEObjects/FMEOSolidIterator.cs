@@ -66,13 +66,7 @@ namespace Safe.FMEObjects {
         public bool Next() { return fmeSolidIterator_->next(); }
         public void Reset() { fmeSolidIterator_->reset(); }
 
-        public IFMEOSolid GetPart() {
-            fme.v1_1.ISolid* part = fmeSolidIterator_->getPart();
-            if (part == null) {
-                throw dotNetSession_.NativeError();
-            }
-            return (IFMEOSolid)FMEOGeometryTools.CreateGeometryWrapper(dotNetSession_, (fme.v1_1.IGeometry*)part, false);
-        }
+        public IFMEOSolid GetPart() { return (IFMEOSolid)FMEOGeometryTools.Wrap(dotNetSession_, (fme.v1_1.IGeometry*)fmeSolidIterator_->getPart(), false); }
 
         private void dispose() {
             Native.Destroy(fmeSolidIterator_);

@@ -26,29 +26,16 @@ namespace Safe.FMEObjects
 
     public bool IsPlanar(double tolerance) { return NativeSurface->isPlanar(tolerance); }
 
-    public void Offset(IFMEOPoint offsetPoint)
-    {
-      if (offsetPoint == null)
-        throw new FMEOException(0, "Offset()");
-      NativeSurface->offset((fme.v1_1.IPoint*)FMEOGeometryTools.ExtractNativeGeometry(offsetPoint));
-    }
-
+    public void Offset(IFMEOPoint offsetPoint) { NativeFMEGeometry->offset(NativePoint(offsetPoint, "Offset")); }
     public void Reverse() { NativeSurface->reverse(); }
-
-    public void Rotate2D(IFMEOPoint center, double angle)
-    {
-      if (center == null)
-        throw new FMEOException(0, "Rotate2D()");
-      NativeSurface->rotate2D((fme.v1_1.IPoint*)FMEOGeometryTools.ExtractNativeGeometry(center), angle);
-    }
-
-    public void Scale(double xScale, double yScale, double zScale) { NativeSurface->scale(xScale, yScale, zScale); }
+    public void Rotate2D(IFMEOPoint center, double angle) { NativeFMEGeometry->rotate2D(NativePoint(center, "Rotate2D"), angle); }
+    public void Scale(double xScale, double yScale, double zScale) { NativeFMEGeometry->scale(xScale, yScale, zScale); }
 
     public bool IsInPlane(double tolerance, FMEOCoord3D normalVector, double valD)
     {
       if (normalVector == null)
         throw new FMEOException(0, "IsInPlane()");
-      return NativeSurface->isInPlane(tolerance, new double[] { normalVector.X, normalVector.Y, normalVector.Z }, valD);
+      return NativeSurface->isInPlane(tolerance, FMEOGeometryTools.Vector(normalVector), valD);
     }
 
     public double CalculateD(double tolerance, FMEOCoord3D normalVector)
@@ -56,24 +43,17 @@ namespace Safe.FMEObjects
       double d;
       if (normalVector == null)
         throw new FMEOException(0, "CalculateD()");
-      if (!NativeSurface->calculateD(tolerance, new double[] { normalVector.X, normalVector.Y, normalVector.Z }, out d))
-        throw DotNetSession.NativeError();
+      Check(NativeSurface->calculateD(tolerance, FMEOGeometryTools.Vector(normalVector), out d));
       return d;
     }
 
-    public void DeleteSide(bool front)
-    {
-      if (!NativeSurface->deleteSide(front))
-        throw DotNetSession.NativeError();
-    }
-
+    public void DeleteSide(bool front) { Check(NativeSurface->deleteSide(front)); }
     public bool HasAppearanceReference(bool front) { return NativeSurface->hasAppearanceReference(front); }
 
     public int GetAppearanceReference(bool front)
     {
       int reference;
-      if (!NativeSurface->getAppearanceReference(front, out reference))
-        throw DotNetSession.NativeError();
+      Check(NativeSurface->getAppearanceReference(front, out reference));
       return reference;
     }
 

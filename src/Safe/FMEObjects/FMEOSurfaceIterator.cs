@@ -82,13 +82,7 @@ namespace Safe.FMEObjects
     public bool Next() { return fmeSurfaceIterator_->next(); }
     public void Reset() { fmeSurfaceIterator_->reset(); }
 
-    public IFMEOSurface GetPart()
-    {
-      fme.v1_1.ISurface* part = fmeSurfaceIterator_->getPart();
-      if (part == null)
-        throw dotNetSession_.NativeError();
-      return (IFMEOSurface)FMEOGeometryTools.CreateGeometryWrapper(dotNetSession_, (fme.v1_1.IGeometry*)part, false);
-    }
+    public IFMEOSurface GetPart() { return (IFMEOSurface)FMEOGeometryTools.Wrap(dotNetSession_, (fme.v1_1.IGeometry*)fmeSurfaceIterator_->getPart(), false); }
 
     private void DisposeImpl()
     {

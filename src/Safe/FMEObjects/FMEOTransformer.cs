@@ -152,11 +152,7 @@ namespace Safe.FMEObjects
 
         public bool SetInputSchema(string inputGroup, IFMEOFeature schema)
         {
-            if (schema == null)
-            {
-                throw new FMEOException(0, "SetInputSchema()");
-            }
-            return Check(fmeTransformer_->setInputSchema(inputGroup, ((FMEOFeature)schema).NativeFMEFeature));
+            return Check(fmeTransformer_->setInputSchema(inputGroup, FMEOGeometryBase.NativeFeature(schema, "SetInputSchema")));
         }
 
         public bool SetOutputFeatureTypeName(string outputGroup, string featureTypeName)
@@ -171,11 +167,7 @@ namespace Safe.FMEObjects
 
         public bool GetOutputSchema(string outputGroup, IFMEOFeature schema)
         {
-            if (schema == null)
-            {
-                throw new FMEOException(0, "GetOutputSchema()");
-            }
-            return Check(fmeTransformer_->getOutputSchema(outputGroup, ((FMEOFeature)schema).NativeFMEFeature));
+            return Check(fmeTransformer_->getOutputSchema(outputGroup, FMEOGeometryBase.NativeFeature(schema, "GetOutputSchema")));
         }
 
         public bool IsValid()

@@ -97,10 +97,7 @@ namespace Safe.FMEObjects {
         }
 
         public void SendFeature(IFMEOFeature feature) {
-            if (feature == null) {
-                throw new FMEOException(0, "SendFeature()");
-            }
-            Check(fmeTransporter_->sendFeature(((FMEOFeature)feature).NativeFMEFeature));
+            Check(fmeTransporter_->sendFeature(FMEOGeometryBase.NativeFeature(feature, "SendFeature")));
         }
 
         public void StartReceivingFeatures() {

@@ -177,18 +177,11 @@ namespace Safe.FMEObjects
     public FMEOCoord3D GetPointAtXYZ(uint index)
     {
        double[] point;
-       if (!fmeTriangleFan_->getPointAtXYZ(index, out point))
-          throw dotNetSession_.NativeError();
+       Check(fmeTriangleFan_->getPointAtXYZ(index, out point));
        return new FMEOCoord3D(point[0], point[1], point[2]);
     }
 
-    public IFMEOFace GetAsFaceCopyAt(uint index)
-    {
-       fme.v1_1.IFace* face = fmeTriangleFan_->getAsFaceCopyAt(index);
-       if (face == null)
-          throw dotNetSession_.NativeError();
-       return new FMEOFace(dotNetSession_, face, true);
-    }
+    public IFMEOFace GetAsFaceCopyAt(uint index) { return (IFMEOFace)FMEOGeometryTools.Wrap(dotNetSession_, (fme.v1_1.IGeometry*)fmeTriangleFan_->getAsFaceCopyAt(index), true); }
 
     public double[] GetDefaultMeasureValues() { return GetNamedMeasureValues(""); }
     public void SetDefaultMeasure(double[] measureValues) { SetNamedMeasure("", measureValues); }
@@ -198,8 +191,7 @@ namespace Safe.FMEObjects
     public double[] GetNamedMeasureValues(string measurename)
     {
        double[] values;
-       if (!fmeTriangleFan_->getMeasures(measurename, out values))
-          throw dotNetSession_.NativeError();
+       Check(fmeTriangleFan_->getMeasures(measurename, out values));
        return values;
     }
 
@@ -208,16 +200,11 @@ namespace Safe.FMEObjects
     public double GetNamedMeasureValueAt(string measureName, uint index)
     {
        double value;
-       if (!fmeTriangleFan_->getMeasureAt(measureName, index, out value))
-          throw dotNetSession_.NativeError();
+       Check(fmeTriangleFan_->getMeasureAt(measureName, index, out value));
        return value;
     }
 
-    public void SetNamedMeasureAt(string measureName, uint index, double value)
-    {
-       if (!fmeTriangleFan_->setMeasureAt(measureName, index, value))
-          throw dotNetSession_.NativeError();
-    }
+    public void SetNamedMeasureAt(string measureName, uint index, double value) { Check(fmeTriangleFan_->setMeasureAt(measureName, index, value)); }
 
     public uint NumPoints() { return fmeTriangleFan_->numPoints(); }
     public void AppendPointXYZ(double x, double y, double z) { fmeTriangleFan_->appendPointsXYZ(1, new double[] { x }, new double[] { y }, new double[] { z }); }

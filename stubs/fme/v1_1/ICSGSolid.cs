@@ -61,7 +61,7 @@ namespace fme.v1_1
     internal override void Transform(double[] m)
     {
       if (Matrix != null)
-        Matrix = Matrices.Compose(m, Matrix);
+        Matrix = Compose(m, Matrix);
       else
         base.Transform(m);
     }

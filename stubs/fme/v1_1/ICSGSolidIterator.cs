@@ -51,7 +51,7 @@ namespace fme.v1_1
       Nodes.Add(Tuple.Create(node, csg == null ? kind : 0, above));
       if (csg == null)
         return;
-      double[] inner = csg.Matrix == null ? above : above == null ? csg.Matrix : Matrices.Compose(above, csg.Matrix);
+      double[] inner = csg.Matrix == null ? above : above == null ? csg.Matrix : GeometryState.Compose(above, csg.Matrix);
       foreach (Tuple<SolidState, int> operand in new[] { Tuple.Create(csg.Left, 1), Tuple.Create(csg.Right, 2) }.Where(o => o.Item1 != null))
         Visit(operand.Item1, operand.Item2, inner);
     }

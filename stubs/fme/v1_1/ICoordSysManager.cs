@@ -194,11 +194,6 @@ namespace fme.v1_1
       return null;
     }
 
-    private static IEnumerable<double[]> Coords(GeometryState geometry)
-    {
-      return geometry.OwnCoords().Concat(geometry.Children().SelectMany(Coords));
-    }
-
     /// <summary>
     /// Moves a geometry's coordinates from one system to another on the same datum.
     /// </summary>
@@ -209,7 +204,7 @@ namespace fme.v1_1
         return false;
       if (a.Datum != b.Datum)
         return Native.Fail("The stand-in cannot shift between datums '" + a.Datum + "' and '" + b.Datum + "'");
-      List<double[]> coords = Coords(geometry).ToList();
+      List<double[]> coords = geometry.Tree().SelectMany(g => g.OwnCoords()).ToList();
       List<double[]> moved = coords.Select(c => b.FromDegrees(a.ToDegrees(c))).ToList();
       if (moved.Any(c => !double.IsFinite(c[0]) || !double.IsFinite(c[1])))
         return Native.Fail("A coordinate lies outside coordinate system '" + to + "'");

@@ -227,7 +227,7 @@ namespace fme.v1_1
     {
       if (Matrix != null)
       {
-        Matrix = Matrices.Compose(m, Matrix);
+        Matrix = Compose(m, Matrix);
         return;
       }
       base.Transform(m);

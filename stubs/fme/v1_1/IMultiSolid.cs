@@ -17,10 +17,7 @@ namespace fme.v1_1
     public ISolid* getPartAt(uint index) { return Native.Create<ISolid>(Surfaces.PartAt(S.Parts, index)); }
     public uint numParts() { return (uint)S.Parts.Count; }
     public ISolid* removeLastPart() { return Native.Create<ISolid>(Surfaces.RemoveLast(S.Parts)); }
-    public void offset(IPoint* offset) { Surfaces.Offset(S, offset); }
     public void resolvePartDefaults() { SolidState.ResolveSides(S.Front, S.Back, S.Parts); }
-    public void rotate2D(IPoint* center, double angle) { Surfaces.Rotate2D(S, center, angle); }
-    public void scale(double x, double y, double z) { S.Transform(GeometryState.ScaleMatrix(x, y, z)); }
     public void setAppearanceReference(uint reference, bool front) { (front ? S.Front : S.Back).Appearance = (int)reference; }
   }
 

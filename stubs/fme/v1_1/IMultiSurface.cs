@@ -16,9 +16,6 @@ namespace fme.v1_1
     public ISurface* getPartAt(uint index) { return Native.Create<ISurface>(Surfaces.PartAt(S.Parts, index)); }
     public uint numParts() { return (uint)S.Parts.Count; }
     public ISurface* removeLastPart() { return Native.Create<ISurface>(Surfaces.RemoveLast(S.Parts)); }
-    public void offset(IPoint* offset) { Surfaces.Offset(S, offset); }
-    public void rotate2D(IPoint* center, double angle) { Surfaces.Rotate2D(S, center, angle); }
-    public void scale(double x, double y, double z) { S.Transform(GeometryState.ScaleMatrix(x, y, z)); }
     public bool isPlanar(double tolerance) { return Surfaces.IsPlanar(S.Faces(), tolerance); }
     public bool isInPlane(double tolerance, double[] normal, double d) { return Surfaces.IsInPlane(S.Faces(), tolerance, normal, d); }
     public bool calculateD(double tolerance, double[] normal, out double d) { return Surfaces.CalculateD(S.Faces(), tolerance, normal, out d); }

@@ -79,7 +79,7 @@ namespace fme.v1_1
     internal override void Transform(double[] m)
     {
       if (Matrix != null)
-        Matrix = Matrices.Compose(m, Matrix);
+        Matrix = Compose(m, Matrix);
       else if (Path != null)
         Path.Transform(m);
     }

@@ -56,7 +56,7 @@ namespace fme.v1_1
     /// </summary>
     internal override void Transform(double[] m)
     {
-      Matrix = Matrices.Compose(m, Matrix ?? Matrices.Identity);
+      Matrix = Compose(m, Matrix ?? Matrices.Identity);
     }
   }
 }

@@ -16,17 +16,6 @@ namespace fme.v1_1
     public void orient(int rule) { S.Orient(rule == 0); }
     public void reorient() { S.Reverse(); S.SwapSides(); }
     public void reverse() { S.Reverse(); }
-    public void offset(IPoint* offset) { Surfaces.Offset(S, offset); }
-    public void rotate2D(IPoint* center, double angle) { Surfaces.Rotate2D(S, center, angle); }
-    public void scale(double x, double y, double z) { S.Transform(GeometryState.ScaleMatrix(x, y, z)); }
-  }
-
-  internal unsafe partial struct IGeometryTools
-  {
-    public IGeometry* createSolidCopy(IGeometry* solid)
-    {
-      return Native.Create<IGeometry>(Native.Copy(Native.State<GeometryState>(solid)));
-    }
   }
 
   /// <summary>

@@ -13,9 +13,6 @@ namespace fme.v1_1
     public IMultiCurve* asWireframe() { return Surfaces.Wireframe(S.Faces().SelectMany(f => f.World())); }
     public IFaceIterator* faceIterator() { return Native.Create<IFaceIterator>(new PartsWalkState(S.Faces())); }
     public bool isPlanar(double tolerance) { return Surfaces.IsPlanar(S.Faces(), tolerance); }
-    public void offset(IPoint* offset) { Surfaces.Offset(S, offset); }
-    public void rotate2D(IPoint* center, double angle) { Surfaces.Rotate2D(S, center, angle); }
-    public void scale(double x, double y, double z) { S.Transform(GeometryState.ScaleMatrix(x, y, z)); }
     public bool isInPlane(double tolerance, double[] normal, double d) { return Surfaces.IsInPlane(S.Faces(), tolerance, normal, d); }
     public bool calculateD(double tolerance, double[] normal, out double d) { return Surfaces.CalculateD(S.Faces(), tolerance, normal, out d); }
     public bool sideExists(bool front) { return S.Side(front).Exists; }
@@ -45,11 +42,6 @@ namespace fme.v1_1
 
   internal unsafe partial struct IGeometryTools
   {
-    public IGeometry* createSurfaceCopy(IGeometry* surface)
-    {
-      return Native.Create<IGeometry>(Native.Copy(Native.State<GeometryState>(surface)));
-    }
-
     /// <summary>
     /// The front half keeps the front side; the back half keeps the back side, turned to face
     /// the other way so that it becomes its front.
@@ -198,18 +190,6 @@ namespace fme.v1_1
       if (last != null)
         parts.RemoveAt(parts.Count - 1);
       return last;
-    }
-
-    internal static void Offset(GeometryState g, IPoint* offset)
-    {
-      double[] p = Native.State<PointState>(offset).P;
-      g.Transform(GeometryState.OffsetMatrix(p[0], p[1], p[2]));
-    }
-
-    internal static void Rotate2D(GeometryState g, IPoint* center, double angle)
-    {
-      double[] p = Native.State<PointState>(center).P;
-      g.Transform(GeometryState.RotateMatrix(p[0], p[1], angle));
     }
 
     internal static IMultiCurve* Wireframe(IEnumerable<List<double[]>> rings)
@@ -403,18 +383,6 @@ namespace fme.v1_1
       for (int i = 0; i < 16; i++)
         result[i / 4, i % 4] = i >= 12 ? (i == 15 ? 1 : 0) : m == null ? (i % 5 == 0 ? 1 : 0) : m[i];
       return result;
-    }
-
-    /// <summary>
-    /// The matrix that applies b, then a.
-    /// </summary>
-    internal static double[] Compose(double[] a, double[] b)
-    {
-      double[] m = new double[12];
-      for (int r = 0; r < 3; r++)
-        for (int c = 0; c < 4; c++)
-          m[r * 4 + c] = a[r * 4] * b[c] + a[r * 4 + 1] * b[4 + c] + a[r * 4 + 2] * b[8 + c] + (c == 3 ? a[r * 4 + 3] : 0);
-      return m;
     }
 
     /// <summary>
