@@ -1,5 +1,3 @@
-using System;
-
 namespace Safe.FMEObjects
 {
     internal sealed unsafe partial class FMEOCSGSolid : FMEOSolidBase

@@ -1,5 +1,3 @@
-using System;
-
 namespace Safe.FMEObjects
 {
   internal abstract unsafe class FMEOSolidBase : FMEOGeometryBase

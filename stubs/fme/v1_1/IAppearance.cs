@@ -1,5 +1,4 @@
 // Stand-in for the native engine's appearance: the rendering properties it was given.
-using System;
 using System.Collections.Generic;
 
 namespace fme.v1_1

@@ -1,5 +1,4 @@
 // Stand-in for the native engine's CSG solid: a tree of operands joined by boolean operators. It keeps the tree; it does not compute the result.
-using System;
 using System.Collections.Generic;
 using System.Linq;
 

@@ -1,5 +1,4 @@
 // Stand-in for the native engine's composite solid: simple solids that make one solid.
-using System;
 using System.Collections.Generic;
 using System.Linq;
 

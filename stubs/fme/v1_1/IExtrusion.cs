@@ -1,5 +1,4 @@
 // Stand-in for the native engine's extrusion: a face and the vector it is pushed along.
-using System;
 using System.Collections.Generic;
 using System.Linq;
 

@@ -1,5 +1,4 @@
 // Stand-in for the native engine's face: boundary rings (outer first) in local coordinates and an optional matrix to world ones.
-using System;
 using System.Collections.Generic;
 using System.Linq;
 

@@ -1,7 +1,4 @@
 // Stand-in for the native engine's face iterator: it walks the faces of a surface, handing out copies.
-using System;
-using System.Collections.Generic;
-
 namespace fme.v1_1
 {
   internal unsafe partial struct IFaceIterator

@@ -1,5 +1,4 @@
 // Stand-in for the native engine's library of appearances, textures and geometry definitions.
-using System;
 using System.Collections.Generic;
 using System.Linq;
 

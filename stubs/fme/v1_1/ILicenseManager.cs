@@ -1,6 +1,4 @@
 // Stand-in for the native engine's licence manager, which stands for a licence server and always refuses.
-using System;
-using System.Collections.Generic;
 using System.Collections.Specialized;
 
 namespace fme.v1_1
@@ -11,8 +9,6 @@ namespace fme.v1_1
   /// </summary>
   internal unsafe partial struct ILicenseManager
   {
-    private LicenseManagerState S { get { return (LicenseManagerState)Native.Target(data); } }
-
     /// <summary>
     /// The code ValidateLicenseFile gives: the stand-in validates no licence file.
     /// </summary>

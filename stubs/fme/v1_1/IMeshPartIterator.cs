@@ -1,6 +1,5 @@
 // Stand-in for the native engine's mesh part iterator.
 using System;
-using System.Collections.Generic;
 
 namespace fme.v1_1
 {

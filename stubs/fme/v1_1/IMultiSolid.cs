@@ -1,5 +1,4 @@
 // Stand-in for the native engine's multi-solid: a collection of solids, with appearances its parts may take.
-using System;
 using System.Collections.Generic;
 using System.Linq;
 

@@ -1,5 +1,4 @@
 // Stand-in for the native engine's multi-surface: a collection of surfaces, with appearances its parts may take.
-using System;
 using System.Collections.Generic;
 using System.Linq;
 

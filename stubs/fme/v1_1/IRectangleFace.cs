@@ -1,5 +1,4 @@
 // Stand-in for the native engine's rectangle face: two corners (x and y apart, z following y) and an optional matrix.
-using System;
 using System.Collections.Generic;
 using System.Linq;
 

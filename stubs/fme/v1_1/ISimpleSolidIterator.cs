@@ -1,7 +1,4 @@
 // Stand-in for the native engine's simple solid iterator (the parts of a composite solid).
-using System;
-using System.Collections.Generic;
-
 namespace fme.v1_1
 {
   internal unsafe partial struct ISimpleSolidIterator

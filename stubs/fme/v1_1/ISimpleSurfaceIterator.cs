@@ -1,7 +1,4 @@
 // Stand-in for the native engine's simple surface iterator (the simple surfaces of a composite surface, nested ones included).
-using System;
-using System.Collections.Generic;
-
 namespace fme.v1_1
 {
   internal unsafe partial struct ISimpleSurfaceIterator

@@ -1,7 +1,4 @@
 // Stand-in for the native engine's solid iterator (the parts of a multi-solid).
-using System;
-using System.Collections.Generic;
-
 namespace fme.v1_1
 {
   internal unsafe partial struct ISolidIterator

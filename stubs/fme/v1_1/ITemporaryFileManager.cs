@@ -1,5 +1,4 @@
 // Stand-in for the native engine's temporary file manager.
-using System;
 using System.Collections.Generic;
 using System.IO;
 

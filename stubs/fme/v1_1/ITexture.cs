@@ -1,6 +1,5 @@
 // Stand-in for the native engine's texture: border colour, wrap style, and a 2D transform of texture coordinates kept as its parts or as a 3x3 matrix.
 using System;
-using System.Collections.Generic;
 using System.Linq;
 
 namespace fme.v1_1

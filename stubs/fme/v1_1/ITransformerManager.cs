@@ -1,14 +1,10 @@
 // Stand-in for the native engine's transformer manager, which knows the stand-in's one transformer.
-using System;
-using System.Collections.Generic;
 using System.Collections.Specialized;
 
 namespace fme.v1_1
 {
   internal unsafe partial struct ITransformerManager
   {
-    private TransformerManagerState S { get { return (TransformerManagerState)Native.Target(data); } }
-
     public bool getProperty(string category, string name, StringCollection values) { return TransformerState.Property(category, name, values); }
     public void getTransformerNames(StringCollection transformerNames) { transformerNames.Add(TransformerState.KnownName); }
     public bool isTransformerAvailable(string transformerName, int version) { return transformerName == TransformerState.KnownName && version == TransformerState.LatestVersion; }

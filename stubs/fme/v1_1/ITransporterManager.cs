@@ -1,14 +1,10 @@
 // Stand-in for the native engine's transporter manager: loopback servers and clients, by port or by a service name that the session's settings map to a port.
-using System;
-using System.Collections.Generic;
 using System.Collections.Specialized;
 
 namespace fme.v1_1
 {
   internal unsafe partial struct ITransporterManager
   {
-    private TransporterManagerState S { get { return (TransporterManagerState)Native.Target(data); } }
-
     public ITransporter* createTransporterClientByPort(string host, int port, int transferMode, StringCollection parms)
     {
       return TransporterState.Connect(host, port, transferMode);

@@ -1,5 +1,4 @@
 // Stand-in for the native engine's triangle strip: every three consecutive vertices make a triangle, every other one turned.
-using System;
 using System.Collections.Generic;
 using System.Linq;
 

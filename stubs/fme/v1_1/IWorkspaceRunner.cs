@@ -10,8 +10,6 @@ namespace fme.v1_1
 {
   internal unsafe partial struct IWorkspaceRunner
   {
-    private WorkspaceRunnerState S { get { return (WorkspaceRunnerState)Native.Target(data); } }
-
     public bool runWithParametersAndDirectives(string workspace, StringCollection parameters, StringCollection directives)
     {
       return WorkspaceRunnerState.Run(workspace, parameters, directives);
