@@ -14,15 +14,7 @@ namespace fme.v1_1
     public ISurfaceIterator* getIterator() { return Native.Create<ISurfaceIterator>(new PartsWalkState(S.Parts)); }
     public ISurface* getPartAt(uint index) { return Native.Create<ISurface>(Surfaces.PartAt(S.Parts, index)); }
     public ISurface* removeEndPart() { return Native.Create<ISurface>(Surfaces.RemoveLast(S.Parts)); }
-
-    public void resolvePartDefaults()
-    {
-      foreach (SurfaceState part in S.Parts)
-      {
-        Surfaces.Default(part.Front, S.Front);
-        Surfaces.Default(part.Back, S.Back);
-      }
-    }
+    public void resolvePartDefaults() { SolidState.ResolveSides(S.Front, S.Back, S.Parts); }
   }
 
   internal unsafe partial struct IGeometryTools

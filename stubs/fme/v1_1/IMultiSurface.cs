@@ -21,15 +21,7 @@ namespace fme.v1_1
     public int getAppearanceReference(bool front) { return (front ? S.Front : S.Back).Appearance; }
     public void setAppearanceReference(int reference, bool front) { (front ? S.Front : S.Back).Appearance = reference; }
     public void removeAppearanceReference(bool front) { (front ? S.Front : S.Back).Appearance = 0; }
-
-    public void resolvePartDefaults()
-    {
-      foreach (SurfaceState part in S.Parts)
-      {
-        Surfaces.Default(part.Front, S.Front);
-        Surfaces.Default(part.Back, S.Back);
-      }
-    }
+    public void resolvePartDefaults() { SolidState.ResolveSides(S.Front, S.Back, S.Parts); }
   }
 
   internal unsafe partial struct IGeometryTools
