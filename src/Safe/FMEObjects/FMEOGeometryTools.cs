@@ -2033,7 +2033,7 @@ namespace Safe.FMEObjects
       return coords == null ? null : new double[] { coords.X, coords.Y, coords.Z };
     }
 
-    // Placeholders for the surfaces, meshes, appearances and textures.
+    // Surfaces, meshes, appearances and textures.
     public void CalculateVertexNormals(bool repairOnlyMissing, FMEOCalculateVertexNormalType repairType, IFMEOGeometry geom) { fmeGeometryTools_->calculateVertexNormals(repairOnlyMissing, (int)repairType, FMEOGeometryBase.NativeGeometry(geom, "CalculateVertexNormals")); }
 
     public IFMEOAppearance CreateAppearance() { return new FMEOAppearance(dotNetSession_, fmeGeometryTools_->createAppearance(), true); }
@@ -2099,7 +2099,7 @@ namespace Safe.FMEObjects
 
     private IFMEOFace Face(IFMEOGeometry boundary, FMEOCloseCurve3D mode, double[, ] m, string method) { return new FMEOFace(dotNetSession_, fmeGeometryTools_->createFace(FMEOGeometryBase.NativeGeometry(boundary, method), (int)mode, m), true); }
 
-    // Placeholders for the solids.
+    // Solids.
     public IFMEOBox CreateBox() { return CreateBoxXYZWithTransformationMatrix(0, 0, 0, 0, 0, 0, null); }
     public IFMEOBox CreateBoxCopy(IFMEOBox box) { return (IFMEOBox)CreateGeometryCopy(box, "CreateBoxCopy"); }
     public IFMEOBox CreateBoxXYZ(double firstX, double firstY, double firstZ, double secondX, double secondY, double secondZ) { return CreateBoxXYZWithTransformationMatrix(firstX, firstY, firstZ, secondX, secondY, secondZ, null); }
