@@ -126,12 +126,6 @@ namespace fme.v1_1
       return parameters.Where(p => p.StartsWith(key + "=")).Select(p => p.Substring(key.Length + 1)).LastOrDefault();
     }
 
-    private static double Number(string text)
-    {
-      double value;
-      return double.TryParse(text, NumberStyles.Float, CultureInfo.InvariantCulture, out value) ? value : double.NaN;
-    }
-
     /// <summary>
     /// One definition line: KIND NAME KEY=VALUE ...; a blank line defines nothing.
     /// </summary>
@@ -186,8 +180,8 @@ namespace fme.v1_1
       List<string> ellipsoid = datum == null ? null : Find("ELLIPSOID", f.Ellipsoid = Value(datum, "ELLIPSOID"));
       if (ellipsoid == null)
         return null;
-      f.Factor = Number(Value(unit, "FACTOR"));
-      f.Radius = Number(Value(ellipsoid, "SEMI_MAJOR"));
+      f.Factor = CsvFormat.Parse(Value(unit, "FACTOR"));
+      f.Radius = CsvFormat.Parse(Value(ellipsoid, "SEMI_MAJOR"));
       if ((f.Proj == "LL" || f.Proj == "SPHERICAL_MERCATOR") && f.Factor > 0 && f.Radius > 0)
         return f;
       Native.Fail("The stand-in cannot compute coordinate system '" + name + "': it knows projections LL and SPHERICAL_MERCATOR only");
@@ -242,7 +236,7 @@ namespace fme.v1_1
       Match unit = Regex.Match(wkt, @"UNIT\[""([^""]*)""," + number, RegexOptions.RightToLeft);
       string projection = Regex.Match(wkt, @"PROJECTION\[""([^""]*)""").Groups[1].Value;
       string proj = !top.Success ? null : top.Groups[1].Value == "GEOGCS" ? "LL" : projection == MercatorWkt ? "SPHERICAL_MERCATOR" : null;
-      bool plain = Regex.Matches(wkt, @"PARAMETER\[""([^""]*)""," + number).All(p => Number(p.Groups[2].Value) == (p.Groups[1].Value == "scale_factor" ? 1 : 0));
+      bool plain = Regex.Matches(wkt, @"PARAMETER\[""([^""]*)""," + number).All(p => CsvFormat.Parse(p.Groups[2].Value) == (p.Groups[1].Value == "scale_factor" ? 1 : 0));
       if (proj == null || !datum.Success || !unit.Success || !plain)
       {
         Native.Fail("The stand-in reads OGC WKT of geographic and " + MercatorWkt + " systems only");
@@ -250,7 +244,7 @@ namespace fme.v1_1
       }
       if (define)
       {
-        double factor = Number(unit.Groups[2].Value) * (proj == "LL" ? 180 / Math.PI : 1);
+        double factor = CsvFormat.Parse(unit.Groups[2].Value) * (proj == "LL" ? 180 / Math.PI : 1);
         Defs["ELLIPSOID"].TryAdd(datum.Groups[2].Value, new List<string> { "SEMI_MAJOR=" + datum.Groups[3].Value, "INVERSE_FLATTENING=" + datum.Groups[4].Value });
         Defs["DATUM"].TryAdd(datum.Groups[1].Value, new List<string> { "ELLIPSOID=" + datum.Groups[2].Value });
         Defs["UNIT"].TryAdd(unit.Groups[1].Value, new List<string> { "FACTOR=" + factor.ToString(CultureInfo.InvariantCulture) });
