@@ -13,8 +13,8 @@ namespace fme.v1_1
     public ISurfaceIterator* getIterator() { return Native.Create<ISurfaceIterator>(new PartsWalkState(S.Children())); }
     public int numInnerSurfaces() { return S.Inners.Count; }
     public void addInnerSurface(ISurface* surface) { S.Inners.Add(Native.State<SurfaceState>(surface)); }
-    public ISurface* getInnerSurfaceAt(uint index) { return Native.Create<ISurface>(Surfaces.PartAt(S.Inners, index)); }
-    public ISurface* removeLastInnerSurface() { return Native.Create<ISurface>(Surfaces.RemoveLast(S.Inners)); }
+    public ISurface* getInnerSurfaceAt(uint index) { return (ISurface*)Parts.At(S.Inners, index); }
+    public ISurface* removeLastInnerSurface() { return (ISurface*)Parts.RemoveLast(S.Inners); }
     public void resolvePartDefaults() { SolidState.ResolveSides(S.Front, S.Back, S.Children()); }
 
     public ISurface* getOuterSurface()

@@ -9,9 +9,9 @@ namespace fme.v1_1
     private CompositeSolidState S { get { return (CompositeSolidState)Native.Target(data); } }
 
     public bool appendPart(ISimpleSolid* solid) { return SolidState.Append(S.Parts, Native.State<SimpleSolidState>(solid)); }
-    public ISimpleSolid* removeEndPart() { return Native.Create<ISimpleSolid>(Surfaces.RemoveLast(S.Parts)); }
+    public ISimpleSolid* removeEndPart() { return (ISimpleSolid*)Parts.RemoveLast(S.Parts); }
     public void resolvePartDefaults() { SolidState.ResolveSides(S.Front, S.Back, S.Parts); }
-    public ISimpleSolid* getPartAt(uint index) { return Native.Create<ISimpleSolid>(Surfaces.PartAt(S.Parts, index)); }
+    public ISimpleSolid* getPartAt(uint index) { return (ISimpleSolid*)Parts.At(S.Parts, index); }
     public uint numParts() { return (uint)S.Parts.Count; }
     public ISimpleSolidIterator* getIterator() { return Native.Create<ISimpleSolidIterator>(new PartsWalkState(S.Parts)); }
   }

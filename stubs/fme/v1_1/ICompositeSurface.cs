@@ -12,8 +12,8 @@ namespace fme.v1_1
     public ISimpleSurfaceIterator* simpleSurfaceIterator() { return Native.Create<ISimpleSurfaceIterator>(new PartsWalkState(S.SimpleParts())); }
     public void appendPart(ISurface* surface) { S.Parts.Add(Native.State<SurfaceState>(surface)); }
     public ISurfaceIterator* getIterator() { return Native.Create<ISurfaceIterator>(new PartsWalkState(S.Parts)); }
-    public ISurface* getPartAt(uint index) { return Native.Create<ISurface>(Surfaces.PartAt(S.Parts, index)); }
-    public ISurface* removeEndPart() { return Native.Create<ISurface>(Surfaces.RemoveLast(S.Parts)); }
+    public ISurface* getPartAt(uint index) { return (ISurface*)Parts.At(S.Parts, index); }
+    public ISurface* removeEndPart() { return (ISurface*)Parts.RemoveLast(S.Parts); }
     public void resolvePartDefaults() { SolidState.ResolveSides(S.Front, S.Back, S.Parts); }
   }
 

@@ -13,9 +13,9 @@ namespace fme.v1_1
     public void appendParts(IMultiSolid* other) { S.Parts.AddRange(Native.Copy(Native.State<MultiSolidState>(other)).Parts); }
     public uint getAppearanceReference(bool front) { return (uint)(front ? S.Front : S.Back).Appearance; }
     public ISolidIterator* getIterator() { return Native.Create<ISolidIterator>(new PartsWalkState(S.Parts)); }
-    public ISolid* getPartAt(uint index) { return Native.Create<ISolid>(Surfaces.PartAt(S.Parts, index)); }
+    public ISolid* getPartAt(uint index) { return (ISolid*)Parts.At(S.Parts, index); }
     public uint numParts() { return (uint)S.Parts.Count; }
-    public ISolid* removeLastPart() { return Native.Create<ISolid>(Surfaces.RemoveLast(S.Parts)); }
+    public ISolid* removeLastPart() { return (ISolid*)Parts.RemoveLast(S.Parts); }
     public void resolvePartDefaults() { SolidState.ResolveSides(S.Front, S.Back, S.Parts); }
     public void setAppearanceReference(uint reference, bool front) { (front ? S.Front : S.Back).Appearance = (int)reference; }
   }

@@ -12,9 +12,9 @@ namespace fme.v1_1
     public void appendPart(ISurface* surface) { S.Parts.Add(Native.State<SurfaceState>(surface)); }
     public void appendParts(IMultiSurface* other) { S.Parts.AddRange(Native.Copy(Native.State<MultiSurfaceState>(other)).Parts); }
     public ISurfaceIterator* getIterator() { return Native.Create<ISurfaceIterator>(new PartsWalkState(S.Parts)); }
-    public ISurface* getPartAt(uint index) { return Native.Create<ISurface>(Surfaces.PartAt(S.Parts, index)); }
+    public ISurface* getPartAt(uint index) { return (ISurface*)Parts.At(S.Parts, index); }
     public uint numParts() { return (uint)S.Parts.Count; }
-    public ISurface* removeLastPart() { return Native.Create<ISurface>(Surfaces.RemoveLast(S.Parts)); }
+    public ISurface* removeLastPart() { return (ISurface*)Parts.RemoveLast(S.Parts); }
     public bool isPlanar(double tolerance) { return Surfaces.IsPlanar(S.Faces(), tolerance); }
     public bool isInPlane(double tolerance, double[] normal, double d) { return Surfaces.IsInPlane(S.Faces(), tolerance, normal, d); }
     public bool calculateD(double tolerance, double[] normal, out double d) { return Surfaces.CalculateD(S.Faces(), tolerance, normal, out d); }

@@ -173,25 +173,6 @@ namespace fme.v1_1
       }
     }
 
-    /// <summary>
-    /// The part at an index; fails (null) when there is none.
-    /// </summary>
-    internal static T PartAt<T>(IList<T> parts, uint index) where T : NativeState
-    {
-      if (index < parts.Count)
-        return parts[(int)index];
-      Native.Fail("There is no part at index " + index);
-      return null;
-    }
-
-    internal static T RemoveLast<T>(IList<T> parts) where T : NativeState
-    {
-      T last = PartAt(parts, (uint)parts.Count - 1);
-      if (last != null)
-        parts.RemoveAt(parts.Count - 1);
-      return last;
-    }
-
     internal static IMultiCurve* Wireframe(IEnumerable<List<double[]>> rings)
     {
       MultiCurveState wires = new MultiCurveState { Dim3 = true };
