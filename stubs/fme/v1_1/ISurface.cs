@@ -140,7 +140,7 @@ namespace fme.v1_1
   }
 
   /// <summary>
-  /// The plain 3D math of surfaces and solids: rings, normals, planes, matrices, triangles.
+  /// The plain 3D math of surfaces and solids: rings, normals, planes, triangles.
   /// </summary>
   internal static unsafe class Surfaces
   {
