@@ -1,5 +1,4 @@
 // Stand-in for the native engine's CSG solid: a tree of operands joined by boolean operators. It keeps the tree; it does not compute the result.
-using System;
 using System.Collections.Generic;
 using System.Linq;
 
@@ -61,7 +60,7 @@ namespace fme.v1_1
     internal override void Transform(double[] m)
     {
       if (Matrix != null)
-        Matrix = Matrices.Compose(m, Matrix);
+        Matrix = Compose(m, Matrix);
       else
         base.Transform(m);
     }

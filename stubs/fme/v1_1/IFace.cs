@@ -1,5 +1,4 @@
 // Stand-in for the native engine's face: boundary rings (outer first) in local coordinates and an optional matrix to world ones.
-using System;
 using System.Collections.Generic;
 using System.Linq;
 
@@ -69,7 +68,7 @@ namespace fme.v1_1
     internal override void Transform(double[] m)
     {
       if (Matrix != null)
-        Matrix = Matrices.Compose(m, Matrix);
+        Matrix = Compose(m, Matrix);
       else
         base.Transform(m);
     }

@@ -1,5 +1,4 @@
 // Stand-in for the native engine's multi-solid: a collection of solids, with appearances its parts may take.
-using System;
 using System.Collections.Generic;
 using System.Linq;
 
@@ -14,13 +13,10 @@ namespace fme.v1_1
     public void appendParts(IMultiSolid* other) { S.Parts.AddRange(Native.Copy(Native.State<MultiSolidState>(other)).Parts); }
     public uint getAppearanceReference(bool front) { return (uint)(front ? S.Front : S.Back).Appearance; }
     public ISolidIterator* getIterator() { return Native.Create<ISolidIterator>(new PartsWalkState(S.Parts)); }
-    public ISolid* getPartAt(uint index) { return Native.Create<ISolid>(Surfaces.PartAt(S.Parts, index)); }
+    public ISolid* getPartAt(uint index) { return (ISolid*)Parts.At(S.Parts, index); }
     public uint numParts() { return (uint)S.Parts.Count; }
-    public ISolid* removeLastPart() { return Native.Create<ISolid>(Surfaces.RemoveLast(S.Parts)); }
-    public void offset(IPoint* offset) { Surfaces.Offset(S, offset); }
+    public ISolid* removeLastPart() { return (ISolid*)Parts.RemoveLast(S.Parts); }
     public void resolvePartDefaults() { SolidState.ResolveSides(S.Front, S.Back, S.Parts); }
-    public void rotate2D(IPoint* center, double angle) { Surfaces.Rotate2D(S, center, angle); }
-    public void scale(double x, double y, double z) { S.Transform(GeometryState.ScaleMatrix(x, y, z)); }
     public void setAppearanceReference(uint reference, bool front) { (front ? S.Front : S.Back).Appearance = (int)reference; }
   }
 

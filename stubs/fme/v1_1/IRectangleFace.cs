@@ -1,5 +1,4 @@
 // Stand-in for the native engine's rectangle face: two corners (x and y apart, z following y) and an optional matrix.
-using System;
 using System.Collections.Generic;
 using System.Linq;
 
@@ -56,7 +55,7 @@ namespace fme.v1_1
     /// </summary>
     internal override void Transform(double[] m)
     {
-      Matrix = Matrices.Compose(m, Matrix ?? Matrices.Identity);
+      Matrix = Compose(m, Matrix ?? Matrices.Identity);
     }
   }
 }
