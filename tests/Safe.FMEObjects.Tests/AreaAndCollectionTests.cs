@@ -52,6 +52,18 @@ namespace Safe.FMEObjects.Tests
         Assert.Equal(100, box[0], 9);
         Assert.Throws<FMEOException>(() => donut.GetInnerBoundaryAsCurveAt(1));
         Assert.Throws<FMEOException>(() => tools.CreatePolygonByCurve(tools.CreateLineXY(3, new double[] { 0, 1, 1 }, new double[] { 0, 0, 1 })));
+
+        // Arcs whose computed ends meet close a curve: a full circle, two half circles, a round hole.
+        IFMEOArc circle = tools.CreateArcByCenterPoint(Point(tools, 0, 0), 0, 1, 1, 0, 360);
+        Assert.True(circle.IsClosed2D());
+        Assert.InRange(tools.CreatePolygonByCurve(circle).GetArea(), 3.13, Math.PI);
+        IFMEOPath halves = tools.CreatePath();
+        halves.AppendPart(tools.CreateArcByCenterPoint(Point(tools, 0, 0), 0, 1, 1, 0, 180));
+        halves.AppendPart(tools.CreateArcByCenterPoint(Point(tools, 0, 0), 0, 1, 1, 180, 180));
+        Assert.InRange(tools.CreatePolygonByCurve(halves).GetArea(), 3.13, Math.PI);
+        IFMEODonut ring = tools.CreateDonutByCurve(Square(tools, 0, 0, 10));
+        ring.AddInnerBoundaryAsCurve(tools.CreateArcByCenterPoint(Point(tools, 5, 5), 0, 1, 1, 0, 360));
+        Assert.InRange(ring.GetArea(), 100 - Math.PI, 96.87);
       }
     }
 
@@ -85,7 +97,7 @@ namespace Safe.FMEObjects.Tests
         IFMEOGeometryTools tools = session.GeometryTools();
         IFMEOText text = tools.CreateTextByLocation(Point(tools, 5, 5), "hello", 2.5, 45);
         Assert.Equal("hello", text.TextString);
-        text.Rotate2D(Point(tools, 0, 0), 90);
+        text.Rotate2D(Point(tools, 0, 0), Math.PI / 2);
         Assert.Equal(135, text.TextRotation, 9);
         Assert.Equal(-5, text.LocationAsPoint.X, 9);
         text.ScaleXYZT(2, 2, 1, true);
@@ -232,6 +244,9 @@ namespace Safe.FMEObjects.Tests
         IFMEOLine second = tools.CreateLineXY(2, new double[] { 1, 1 }, new double[] { 0, 1 });
         IFMEOPath path = (IFMEOPath)tools.Join(first, second, false);
         Assert.Equal(2, path.NoOfParts);
+        IFMEOArc quarter = tools.CreateArcByCenterPoint(Point(tools, 0, 0), 0, 1, 1, 0, 90);
+        IFMEOLine onward = tools.CreateLineXY(2, new double[] { 0, -1 }, new double[] { 1, 1 });
+        Assert.Equal(FMEOGeometryClass.IFMEOPath, tools.Join(quarter, onward, false).GeometryClass);
         IFMEOGeometry apart = tools.Join(first, Point(tools, 5, 5), true);
         Assert.Equal(FMEOGeometryClass.IFMEOAggregate, apart.GeometryClass);
         Assert.Throws<FMEOException>(() => tools.Join(first, Point(tools, 5, 5), false));

@@ -163,7 +163,7 @@ namespace Safe.FMEObjects.Tests
           line.Offset(by);
           Assert.False(line.Is3D());
           Assert.Equal(new[] { 10.0, 18, 20, 26 }, line.BoundingBox());
-          line.Rotate2D(origin, 90);
+          line.Rotate2D(origin, Math.PI / 2);
           double[] box = line.BoundingBox();
           Assert.Equal(new[] { -26.0, -20, 10, 18 }, Array.ConvertAll(box, v => Math.Round(v, 9)));
 
@@ -258,7 +258,7 @@ namespace Safe.FMEObjects.Tests
           Assert.False(arc.IsCircular());
           Assert.Throws<FMEOException>(() => arc.ConvertToArcByBulge());
           // An ellipse under a rotation keeps its radii; the rotation turns its axis.
-          using (IFMEOArc turned = (IFMEOArc)tools.Rotate2D(arc, center, 30))
+          using (IFMEOArc turned = (IFMEOArc)tools.Rotate2D(arc, center, Math.PI / 6))
             Assert.Equal(new[] { 30.0, 2, 1 }, new[] { Math.Round(turned.Rotation, 9), Math.Round(turned.PrimaryRadius, 9), Math.Round(turned.SecondaryRadius, 9) });
         }
       }

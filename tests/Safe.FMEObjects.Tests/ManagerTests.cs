@@ -101,6 +101,7 @@ namespace Safe.FMEObjects.Tests
           Assert.Equal("LL_SPHERE", manager.GetCoordinateSystemNameFromPrjFile(prj));
           File.WriteAllText(other, "PROJCS[\"UTM\",GEOGCS[\"X\",DATUM[\"X\",SPHEROID[\"X\",6378137,298]],UNIT[\"Degree\",0.0174]],PROJECTION[\"Transverse_Mercator\"],UNIT[\"Meter\",1]]");
           Assert.Null(manager.GetCoordinateSystemNameFromPrjFile(other));
+          Assert.Null(manager.GetCoordinateSystemNameFromPrjFile(TempFile(".prj")));
           Assert.Throws<FMEOException>(() => manager.SetCoordinateSystemFromOGCDefinition("UTM", File.ReadAllText(other)));
         }
         finally
@@ -151,12 +152,12 @@ namespace Safe.FMEObjects.Tests
         Assert.False(licences.IsAppLicensed("Viewer"));
         Assert.False(licences.HasBaseCapability("CSTATEMODEL"));
         Assert.Equal("", licences.GetReaderLicenseProperty("CSV", "EXPIRY"));
-        Assert.Equal("", licences.GetLicenseProperty("SERIAL"));
+        Assert.Equal("-1", licences.GetLicenseProperty("SERIAL"));
         StringCollection formats = new StringCollection { "stale" };
         Assert.False(licences.GetAllFormats(formats));
         Assert.Empty(formats);
         Assert.Equal(0, licences.GetMaxFMEProcesses());
-        Assert.Equal(0, licences.GetMaxFMEWorkerProcesses());
+        Assert.Equal(-1, licences.GetMaxFMEWorkerProcesses());
         Assert.NotEqual(0, licences.ValidateLicenseFile(TempFile(".lic")));
         Assert.Equal("unknown", licences.GetLicenseType());
       }
@@ -248,6 +249,7 @@ namespace Safe.FMEObjects.Tests
         {
           using (IFMEOTransporter server = manager.CreateTransporterServerByPort(0, mode, null))
           {
+            Assert.False(server.More(false));
             session.UpdateSettings("TRANSPORTER_SERVICES", "features=" + server.GetPortNumber());
             using (IFMEOTransporter client = manager.CreateTransporterClientByServiceName("localhost", "features", mode, null))
             {
@@ -360,6 +362,7 @@ namespace Safe.FMEObjects.Tests
       File.WriteAllText(deregistered, "x");
       using (IFMEOSession session = FMEObjects.CreateSession())
       {
+        session.GetTempFileManager().RegisterTempFile(Path.Combine(TempFile(""), "missing.tmp"));
         session.GetTempFileManager().RegisterTempFile(registered);
         session.GetTempFileManager().RegisterTempFile(deregistered);
         session.GetTempFileManager().DeregisterTempFile(deregistered);

@@ -107,6 +107,7 @@ namespace Safe.FMEObjects.Tests
         IFMEOCompositeSurface hull = tools.CreateCompositeSurface();
         foreach (int[] f in new[] { new[] { 0, 2, 1 }, new[] { 0, 1, 3 }, new[] { 0, 3, 2 }, new[] { 1, 2, 3 } })
           hull.AppendPart(tools.CreateFaceXYZ(3, Array.ConvertAll(f, i => corners[i][0]), Array.ConvertAll(f, i => corners[i][1]), Array.ConvertAll(f, i => corners[i][2]), FMEOCloseCurve3D.Extend_Mode));
+        Assert.False(hull.IsPlanar(1e-9));
         IFMEOBRepSolid solid = tools.CreateBRepSolidBySurface(hull);
 
         Assert.Equal(new double[] { 0, 1, 0, 1, 0, 1 }, solid.BoundingCube());
@@ -168,9 +169,15 @@ namespace Safe.FMEObjects.Tests
         Assert.True(pipe.IsOriented(FMEOSolidOrientationRule.NormalsOutRule));
         Assert.Equal(new[] { "pipe" }, Visit(pipe));
 
+        // A scale alike in x, y and z scales the radii with the path; one that differs by axis leaves them.
+        pipe.Scale(2, 2, 2);
+        Assert.Equal(120 * Math.PI, pipe.GetArea(), 9);
+        pipe.Scale(0.5, 1, 1);
+        Assert.Equal(60 * Math.PI, pipe.GetArea(), 9);
+
         IFMEOFeature feature = session.CreateFeature();
         feature.SetGeometry(pipe);
-        Assert.Equal(0.5, ((IFMEOPipe)feature.GetGeometry()).LocalInnerRadius);
+        Assert.Equal(1, ((IFMEOPipe)feature.GetGeometry()).LocalInnerRadius);
       }
     }
 

@@ -267,13 +267,14 @@ namespace fme.v1_1
     }
 
     /// <summary>
-    /// The system that a .prj file's WKT describes, the one of its own name first; null when none matches.
+    /// The system that a .prj file's WKT describes, the one of its own name first; null when none
+    /// matches or the file cannot be read.
     /// </summary>
     internal bool NameFromPrj(string prjFile, out string name)
     {
       name = null;
       if (!File.Exists(prjFile))
-        return Native.Fail("Cannot read .prj file '" + prjFile + "'");
+        return true;
       List<string> definition = FromWkt(File.ReadAllText(prjFile), false);
       if (definition != null)
         name = Defs["COORDSYS"].Where(d => Key(d.Value) == Key(definition)).Select(d => d.Key).OrderBy(n => n != definition[0]).FirstOrDefault();

@@ -45,7 +45,7 @@ namespace fme.v1_1
     }
     public void offset(IPoint* by) { double[] p = Native.State<PointState>(by).P; matrixTransform(GeometryState.OffsetMatrix(p[0], p[1], p[2])); }
     public void scale(double x, double y, double z) { matrixTransform(GeometryState.ScaleMatrix(x, y, z)); }
-    public void rotate2D(IPoint* center, double degrees) { double[] c = Native.State<PointState>(center).P; matrixTransform(GeometryState.RotateMatrix(c[0], c[1], degrees)); }
+    public void rotate2D(IPoint* center, double radians) { double[] c = Native.State<PointState>(center).P; matrixTransform(GeometryState.RotateMatrix(c[0], c[1], radians * 180 / Math.PI)); }
 
     public void getMeasureNames(StringCollection names) { names.AddRange(S.MeasureNames().Where(n => n != "").ToArray()); }
     public void clearMeasures() { foreach (GeometryState g in S.Tree()) g.Measures.Clear(); }
@@ -217,9 +217,15 @@ namespace fme.v1_1
       c[2] = m[8] * x + m[9] * y + m[10] * z + m[11];
     }
 
+    /// <summary>
+    /// The stand-in's tolerance for coordinates that should meet, such as an arc's computed end points.
+    /// </summary>
+    internal const double Tolerance = 1e-9;
+
     internal static bool Same(double[] a, double[] b, bool checkZ)
     {
-      return a[0] == b[0] && a[1] == b[1] && (!checkZ || a[2] == b[2]);
+      return Math.Abs(a[0] - b[0]) <= Tolerance && Math.Abs(a[1] - b[1]) <= Tolerance
+        && (!checkZ || Math.Abs(a[2] - b[2]) <= Tolerance);
     }
 
     /// <summary>

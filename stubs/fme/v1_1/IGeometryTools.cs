@@ -112,7 +112,7 @@ namespace fme.v1_1
     public ICurve* refineCurve(ICurve* curve, uint options) { return Native.Create<ICurve>(Refine(Copy(curve), options)); }
 
     public IGeometry* offset(IGeometry* geometry, IPoint* by) { IGeometry* copy = createGeometryCopy(geometry); copy->offset(by); return copy; }
-    public IGeometry* rotate2D(IGeometry* geometry, IPoint* center, double degrees) { IGeometry* copy = createGeometryCopy(geometry); copy->rotate2D(center, degrees); return copy; }
+    public IGeometry* rotate2D(IGeometry* geometry, IPoint* center, double radians) { IGeometry* copy = createGeometryCopy(geometry); copy->rotate2D(center, radians); return copy; }
     public IGeometry* scale(IGeometry* geometry, double x, double y, double z) { IGeometry* copy = createGeometryCopy(geometry); copy->scale(x, y, z); return copy; }
     public IGeometry* force2D(IGeometry* geometry) { IGeometry* copy = createGeometryCopy(geometry); copy->force2D(); return copy; }
     public IGeometry* matrixTransform(IGeometry* geometry, double[] m) { IGeometry* copy = createGeometryCopy(geometry); copy->matrixTransform(m); return copy; }

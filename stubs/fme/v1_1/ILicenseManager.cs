@@ -4,8 +4,9 @@ using System.Collections.Specialized;
 namespace fme.v1_1
 {
   /// <summary>
-  /// Nothing is licensed: every check is false, every property empty, every list empty, the
-  /// process counts 0, and a licence file is refused.
+  /// Nothing is licensed: every check is false, every property empty (a licence property unknown,
+  /// "-1"), every list empty, the process count 0, the worker process count -1 (failure), and a
+  /// licence file is refused.
   /// </summary>
   internal unsafe partial struct ILicenseManager
   {
@@ -27,10 +28,10 @@ namespace fme.v1_1
     public bool getAllFunctions(StringCollection functions) { return Refuse(functions); }
     public bool getAllFactories(StringCollection factories) { return Refuse(factories); }
     public int getMaxFMEProcesses() { return 0; }
-    public int getMaxFMEWorkerProcesses() { return 0; }
+    public int getMaxFMEWorkerProcesses() { return -1; }
     public int validateLicenseFile(string licenseFilePath) { return Refused; }
     public bool hasBaseCapability(string capability) { return false; }
-    public string getLicenseProperty(string property) { return ""; }
+    public string getLicenseProperty(string property) { return "-1"; }
     public bool isAppLicensed(string appName) { return false; }
     public string getAppLicenseProperty(string appName, string property) { return ""; }
     public string getLicenseType() { return "unknown"; }

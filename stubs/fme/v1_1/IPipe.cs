@@ -76,8 +76,18 @@ namespace fme.v1_1
 
     internal override void Reverse() { InsideOut = !InsideOut; }
 
+    /// <summary>
+    /// A transform that stretches x, y and z alike (a uniform scale) scales the radii too; any
+    /// other leaves them, as an offset or rotation does.
+    /// </summary>
     internal override void Transform(double[] m)
     {
+      double[] stretch = Enumerable.Range(0, 3).Select(j => Surfaces.Length(new[] { m[j], m[4 + j], m[8 + j] })).ToArray();
+      if (Math.Abs(stretch[1] - stretch[0]) <= Tolerance && Math.Abs(stretch[2] - stretch[0]) <= Tolerance)
+      {
+        Outer *= stretch[0];
+        Inner *= stretch[0];
+      }
       if (Matrix != null)
         Matrix = Compose(m, Matrix);
       else if (Path != null)

@@ -50,7 +50,7 @@ namespace fme.v1_1
     internal static PolygonState Of(CurveState boundary)
     {
       List<double[]> points = boundary.Stroke();
-      if (points.Count < 3 || points[0][0] != points[points.Count - 1][0] || points[0][1] != points[points.Count - 1][1])
+      if (points.Count < 3 || !Same(points[0], points[points.Count - 1], false))
       {
         Native.Fail("An area boundary must be a closed curve of three points or more");
         return null;

@@ -250,8 +250,12 @@ namespace fme.v1_1
       List<FaceState> all = faces.ToList();
       double[] normal = new double[3];
       foreach (double[] n in all.SelectMany(f => f.World().Take(1)).Select(Newell))
+      {
+        // Facing parts are turned to agree, so that opposite normals do not cancel.
+        double sign = Dot(n, normal) < 0 ? -1 : 1;
         for (int i = 0; i < 3; i++)
-          normal[i] += n[i];
+          normal[i] += sign * n[i];
+      }
       double d;
       return CalculateD(all, tolerance, Unit(normal), out d);
     }

@@ -1,6 +1,7 @@
 // Stand-in for the native engine's temporary file manager.
 using System.Collections.Generic;
 using System.IO;
+using System.Linq;
 
 namespace fme.v1_1
 {
@@ -17,11 +18,11 @@ namespace fme.v1_1
     public HashSet<string> Files = new HashSet<string>();
 
     /// <summary>
-    /// The files still registered are deleted with the session.
+    /// The files still registered that exist are deleted with the session.
     /// </summary>
     internal override void Release()
     {
-      foreach (string file in Files)
+      foreach (string file in Files.Where(File.Exists))
         File.Delete(file);
       Files.Clear();
     }

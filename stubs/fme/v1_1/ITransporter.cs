@@ -182,6 +182,8 @@ namespace fme.v1_1
     {
       try
       {
+        if (!wait && Client == null && Listener != null && !Listener.Pending())
+          return true;
         NetworkStream stream = Connection()?.GetStream();
         if (stream == null || (!wait && !stream.DataAvailable))
           return stream != null;
