@@ -18,9 +18,29 @@ internal sealed unsafe partial class FMEOAggregate : FMEOGeometryBase
       }
     }
 
-  public int NoOfParts { get { return fmeAggregate_->noOfParts(); } }
-  public bool IsAMulti { get { return fmeAggregate_->isAMulti(); } }
-  public bool IsSimpleAggregate { get { return fmeAggregate_->isSimpleAggregate(); } }
+  public int NoOfParts
+    {
+    get
+      {
+      return fmeAggregate_->noOfParts();
+      }
+    }
+
+  public bool IsAMulti
+    {
+    get
+      {
+      return fmeAggregate_->isAMulti();
+      }
+    }
+
+  public bool IsSimpleAggregate
+    {
+    get
+      {
+      return fmeAggregate_->isSimpleAggregate();
+      }
+    }
 
   public void AppendPart(IFMEOGeometry geometry)
     {
@@ -34,13 +54,40 @@ internal sealed unsafe partial class FMEOAggregate : FMEOGeometryBase
     FMEOGeometryTools.ChangeGeometryOwnership(geometry, false);
     }
 
-  public IFMEOGeometry GetPartAt(uint index) { return FMEOGeometryTools.Wrap(dotNetSession_, fmeAggregate_->getPartAt(index), false); }
-  public IFMEOGeometry GetPartAtInLocalCoordinates(uint index) { return FMEOGeometryTools.Wrap(dotNetSession_, fmeAggregate_->getPartAtInLocalCoordinates(index), true); }
-  public IFMEOGeometry RemoveLastPart() { return FMEOGeometryTools.Wrap(dotNetSession_, fmeAggregate_->removeLastPart(), true); }
-  public void ResolvePartDefaults() { fmeAggregate_->resolvePartDefaults(); }
-  public void Offset(IFMEOPoint offsetPoint) { NativeFMEGeometry->offset(NativePoint(offsetPoint, "Offset")); }
-  public void Rotate2D(IFMEOPoint center, double angle) { NativeFMEGeometry->rotate2D(NativePoint(center, "Rotate2D"), angle); }
-  public void Scale(double xScale, double yScale, double zScale) { NativeFMEGeometry->scale(xScale, yScale, zScale); }
+  public IFMEOGeometry GetPartAt(uint index)
+    {
+    return FMEOGeometryTools.Wrap(dotNetSession_, fmeAggregate_->getPartAt(index), false);
+    }
+
+  public IFMEOGeometry GetPartAtInLocalCoordinates(uint index)
+    {
+    return FMEOGeometryTools.Wrap(dotNetSession_, fmeAggregate_->getPartAtInLocalCoordinates(index), true);
+    }
+
+  public IFMEOGeometry RemoveLastPart()
+    {
+    return FMEOGeometryTools.Wrap(dotNetSession_, fmeAggregate_->removeLastPart(), true);
+    }
+
+  public void ResolvePartDefaults()
+    {
+    fmeAggregate_->resolvePartDefaults();
+    }
+
+  public void Offset(IFMEOPoint offsetPoint)
+    {
+    NativeFMEGeometry->offset(NativePoint(offsetPoint, "Offset"));
+    }
+
+  public void Rotate2D(IFMEOPoint center, double angle)
+    {
+    NativeFMEGeometry->rotate2D(NativePoint(center, "Rotate2D"), angle);
+    }
+
+  public void Scale(double xScale, double yScale, double zScale)
+    {
+    NativeFMEGeometry->scale(xScale, yScale, zScale);
+    }
 
   public IFMEOGeometryIterator GetIterator()
     {
@@ -49,12 +96,35 @@ internal sealed unsafe partial class FMEOAggregate : FMEOGeometryBase
     return iterator;
     }
 
-  public bool GetMultipleGeometryFlag() { return fmeAggregate_->getMultipleGeometryFlag(); }
-  public void SetMultipleGeometryFlag(bool isMultipleGeometry) { fmeAggregate_->setMultipleGeometryFlag(isMultipleGeometry); }
-  public bool HasGeometryInstance(bool recursive) { return fmeAggregate_->hasGeometryInstance(recursive); }
-  public void SetGeometryDefinitionReference(int gdReference) { fmeAggregate_->setGeometryDefinitionReference(gdReference); }
-  public int GetGeometryDefinitionReference() { return fmeAggregate_->getGeometryDefinitionReference(); }
-  public void SetGeometryInstanceLocalOrigin(double x, double y, double z) { fmeAggregate_->setGeometryInstanceLocalOrigin(x, y, z); }
+  public bool GetMultipleGeometryFlag()
+    {
+    return fmeAggregate_->getMultipleGeometryFlag();
+    }
+
+  public void SetMultipleGeometryFlag(bool isMultipleGeometry)
+    {
+    fmeAggregate_->setMultipleGeometryFlag(isMultipleGeometry);
+    }
+
+  public bool HasGeometryInstance(bool recursive)
+    {
+    return fmeAggregate_->hasGeometryInstance(recursive);
+    }
+
+  public void SetGeometryDefinitionReference(int gdReference)
+    {
+    fmeAggregate_->setGeometryDefinitionReference(gdReference);
+    }
+
+  public int GetGeometryDefinitionReference()
+    {
+    return fmeAggregate_->getGeometryDefinitionReference();
+    }
+
+  public void SetGeometryInstanceLocalOrigin(double x, double y, double z)
+    {
+    fmeAggregate_->setGeometryInstanceLocalOrigin(x, y, z);
+    }
 
   public FMEOCoord3D GetGeometryInstanceLocalOrigin()
     {
@@ -62,15 +132,25 @@ internal sealed unsafe partial class FMEOAggregate : FMEOGeometryBase
     return new FMEOCoord3D(origin[0], origin[1], origin[2]);
     }
 
-  public double[,] GetGeometryInstanceMatrix() { return fmeAggregate_->getGeometryInstanceMatrix(); }
+  public double[,] GetGeometryInstanceMatrix()
+    {
+    return fmeAggregate_->getGeometryInstanceMatrix();
+    }
 
   public void SetGeometryInstanceMatrix(double[, ] matrix)
     {
     Check(fmeAggregate_->setGeometryInstanceMatrix(matrix));
     }
 
-  public void SetAppearanceReference(uint appearanceRef, bool front) { fmeAggregate_->setAppearanceReference(appearanceRef, front); }
-  public uint GetAppearanceReference(bool front) { return fmeAggregate_->getAppearanceReference(front); }
+  public void SetAppearanceReference(uint appearanceRef, bool front)
+    {
+    fmeAggregate_->setAppearanceReference(appearanceRef, front);
+    }
+
+  public uint GetAppearanceReference(bool front)
+    {
+    return fmeAggregate_->getAppearanceReference(front);
+    }
 
   public double[,] TransformationMatrix
     {
@@ -84,8 +164,15 @@ internal sealed unsafe partial class FMEOAggregate : FMEOGeometryBase
       }
     }
 
-  public bool HasTransformationMatrix() { return fmeAggregate_->hasTransformationMatrix(); }
-  public void RemoveTransformationMatrix() { fmeAggregate_->removeTransformationMatrix(); }
+  public bool HasTransformationMatrix()
+    {
+    return fmeAggregate_->hasTransformationMatrix();
+    }
+
+  public void RemoveTransformationMatrix()
+    {
+    fmeAggregate_->removeTransformationMatrix();
+    }
 
   private void DestroyNative()
     {

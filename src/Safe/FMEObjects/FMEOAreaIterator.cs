@@ -77,9 +77,20 @@ namespace Safe.FMEObjects
 
   internal sealed unsafe partial class FMEOAreaIterator
   {
-    public bool Next() { return fmeAreaIterator_->next(); }
-    public void Reset() { fmeAreaIterator_->reset(); }
-    public IFMEOArea GetPart() { return (IFMEOArea)FMEOGeometryTools.Wrap(dotNetSession_, (fme.v1_1.IGeometry*)fmeAreaIterator_->getPart(), false); }
+    public bool Next()
+    {
+      return fmeAreaIterator_->next();
+    }
+
+    public void Reset()
+    {
+      fmeAreaIterator_->reset();
+    }
+
+    public IFMEOArea GetPart()
+    {
+      return (IFMEOArea)FMEOGeometryTools.Wrap(dotNetSession_, (fme.v1_1.IGeometry*)fmeAreaIterator_->getPart(), false);
+    }
 
     private void DisposeImpl()
     {

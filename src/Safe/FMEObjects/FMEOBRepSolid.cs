@@ -179,7 +179,10 @@ namespace Safe.FMEObjects
       return iterator;
     }
 
-    public int NumInnerSurfaces() { return fmeBRepSolid_->numInnerSurfaces(); }
+    public int NumInnerSurfaces()
+    {
+      return fmeBRepSolid_->numInnerSurfaces();
+    }
 
     public void AddInnerSurface(IFMEOSurface innerSurface)
     {
@@ -187,11 +190,25 @@ namespace Safe.FMEObjects
       FMEOGeometryTools.ChangeGeometryOwnership(innerSurface, false);
     }
 
-    public IFMEOSurface GetInnerSurfaceAt(uint index) { return Part(fmeBRepSolid_->getInnerSurfaceAt(index), false); }
-    public IFMEOSurface RemoveLastInnerSurface() { return Part(fmeBRepSolid_->removeLastInnerSurface(), true); }
-    public void ResolvePartDefaults() { fmeBRepSolid_->resolvePartDefaults(); }
+    public IFMEOSurface GetInnerSurfaceAt(uint index)
+    {
+      return Part(fmeBRepSolid_->getInnerSurfaceAt(index), false);
+    }
 
-    private IFMEOSurface Part(fme.v1_1.ISurface* part, bool ownsNative) { return (IFMEOSurface)FMEOGeometryTools.Wrap(dotNetSession_, (fme.v1_1.IGeometry*)part, ownsNative); }
+    public IFMEOSurface RemoveLastInnerSurface()
+    {
+      return Part(fmeBRepSolid_->removeLastInnerSurface(), true);
+    }
+
+    public void ResolvePartDefaults()
+    {
+      fmeBRepSolid_->resolvePartDefaults();
+    }
+
+    private IFMEOSurface Part(fme.v1_1.ISurface* part, bool ownsNative)
+    {
+      return (IFMEOSurface)FMEOGeometryTools.Wrap(dotNetSession_, (fme.v1_1.IGeometry*)part, ownsNative);
+    }
 
     private void DisposeImpl()
     {

@@ -150,22 +150,90 @@ namespace Safe.FMEObjects
       }
     }
 
-    public IFMEOBRepSolid AsBrepSolidCopy { get { return new FMEOBRepSolid(dotNetSession_, fmeBox_->asBrepSolidCopy(), true); } }
-    public IFMEOExtrusion AsExtrusion { get { return new FMEOExtrusion(dotNetSession_, fmeBox_->asExtrusion(), true); } }
-    public double LocalLength { get { return fmeBox_->getLocalSize()[0]; } }
-    public double LocalWidth { get { return fmeBox_->getLocalSize()[1]; } }
-    public double LocalHeight { get { return fmeBox_->getLocalSize()[2]; } }
-    public double[] LocalSize { get { return fmeBox_->getLocalSize(); } }
-    public FMEOCoord3D CenterPointXYZ { get { return Coord(fmeBox_->getCenter()); } }
-    public FMEOCoord3D LocalMinPointXYZ { get { return LocalFirstPointXYZ; } set { LocalFirstPointXYZ = value; } }
-    public FMEOCoord3D LocalMaxPointXYZ { get { return LocalSecondPointXYZ; } set { LocalSecondPointXYZ = value; } }
-    public FMEOCoord3D LocalFirstPointXYZ { get { return Coord(fmeBox_->getLocalPoint(true)); } set { SetLocalPoint(true, value); } }
-    public FMEOCoord3D LocalSecondPointXYZ { get { return Coord(fmeBox_->getLocalPoint(false)); } set { SetLocalPoint(false, value); } }
-    public IFMEOPoint LocalMinPoint { get { return new FMEOPoint(dotNetSession_, fmeBox_->getLocalCorner(true), true); } }
-    public IFMEOPoint LocalMaxPoint { get { return new FMEOPoint(dotNetSession_, fmeBox_->getLocalCorner(false), true); } }
-    public double[,] TransformationMatrix { get { return fmeBox_->getTransformationMatrix(); } set { fmeBox_->setTransformationMatrix(value); } }
-    public bool HasTransformationMatrix() { return fmeBox_->hasTransformationMatrix(); }
-    public void RemoveTransformationMatrix() { fmeBox_->removeTransformationMatrix(); }
+    public IFMEOBRepSolid AsBrepSolidCopy
+    {
+      get { return new FMEOBRepSolid(dotNetSession_, fmeBox_->asBrepSolidCopy(), true); }
+    }
+
+    public IFMEOExtrusion AsExtrusion
+    {
+      get { return new FMEOExtrusion(dotNetSession_, fmeBox_->asExtrusion(), true); }
+    }
+
+    public double LocalLength
+    {
+      get { return fmeBox_->getLocalSize()[0]; }
+    }
+
+    public double LocalWidth
+    {
+      get { return fmeBox_->getLocalSize()[1]; }
+    }
+
+    public double LocalHeight
+    {
+      get { return fmeBox_->getLocalSize()[2]; }
+    }
+
+    public double[] LocalSize
+    {
+      get { return fmeBox_->getLocalSize(); }
+    }
+
+    public FMEOCoord3D CenterPointXYZ
+    {
+      get { return Coord(fmeBox_->getCenter()); }
+    }
+
+    public FMEOCoord3D LocalMinPointXYZ
+    {
+      get { return LocalFirstPointXYZ; }
+      set { LocalFirstPointXYZ = value; }
+    }
+
+    public FMEOCoord3D LocalMaxPointXYZ
+    {
+      get { return LocalSecondPointXYZ; }
+      set { LocalSecondPointXYZ = value; }
+    }
+
+    public FMEOCoord3D LocalFirstPointXYZ
+    {
+      get { return Coord(fmeBox_->getLocalPoint(true)); }
+      set { SetLocalPoint(true, value); }
+    }
+
+    public FMEOCoord3D LocalSecondPointXYZ
+    {
+      get { return Coord(fmeBox_->getLocalPoint(false)); }
+      set { SetLocalPoint(false, value); }
+    }
+
+    public IFMEOPoint LocalMinPoint
+    {
+      get { return new FMEOPoint(dotNetSession_, fmeBox_->getLocalCorner(true), true); }
+    }
+
+    public IFMEOPoint LocalMaxPoint
+    {
+      get { return new FMEOPoint(dotNetSession_, fmeBox_->getLocalCorner(false), true); }
+    }
+
+    public double[,] TransformationMatrix
+    {
+      get { return fmeBox_->getTransformationMatrix(); }
+      set { fmeBox_->setTransformationMatrix(value); }
+    }
+
+    public bool HasTransformationMatrix()
+    {
+      return fmeBox_->hasTransformationMatrix();
+    }
+
+    public void RemoveTransformationMatrix()
+    {
+      fmeBox_->removeTransformationMatrix();
+    }
 
     private static FMEOCoord3D Coord(double[] point)
     {

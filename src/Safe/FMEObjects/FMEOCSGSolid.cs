@@ -20,21 +20,46 @@ namespace Safe.FMEObjects
 
         public void AddOperatorAndSolid(FMEOCSGBooleanOperator op, IFMEOSolid solid)
         {
-            Check(fmeCSGSolid_->addOperatorAndSolid((int)op, (fme.v1_1.ISolid*)NativeGeometry(solid, "AddOperatorAndSolid")));
+            Check(fmeCSGSolid_->addOperatorAndSolid((int)op,
+                                                    (fme.v1_1.ISolid*)NativeGeometry(solid, "AddOperatorAndSolid")));
             FMEOGeometryTools.ChangeGeometryOwnership(solid, false);
         }
 
-        public IFMEOGeometry EvaluateCSG() { return FMEOGeometryTools.Wrap(dotNetSession_, fmeCSGSolid_->evaluateCSG(), true); }
+        public IFMEOGeometry EvaluateCSG()
+        {
+            return FMEOGeometryTools.Wrap(dotNetSession_, fmeCSGSolid_->evaluateCSG(), true);
+        }
 
-        public IFMEOMultiSolid GetPrimitives() { return new FMEOMultiSolid(dotNetSession_, fmeCSGSolid_->getPrimitives(), true); }
-        public bool HasTransformationMatrix() { return fmeCSGSolid_->hasTransformationMatrix(); }
-        public void RemoveTransformationMatrix() { fmeCSGSolid_->removeTransformationMatrix(); }
-        public double[,] TransformationMatrix { get { return fmeCSGSolid_->getTransformationMatrix(); } set { fmeCSGSolid_->setTransformationMatrix(value); } }
-        public void ResolvePartDefaults() { fmeCSGSolid_->resolvePartDefaults(); }
+        public IFMEOMultiSolid GetPrimitives()
+        {
+            return new FMEOMultiSolid(dotNetSession_, fmeCSGSolid_->getPrimitives(), true);
+        }
+
+        public bool HasTransformationMatrix()
+        {
+            return fmeCSGSolid_->hasTransformationMatrix();
+        }
+
+        public void RemoveTransformationMatrix()
+        {
+            fmeCSGSolid_->removeTransformationMatrix();
+        }
+
+        public double[,] TransformationMatrix
+        {
+            get { return fmeCSGSolid_->getTransformationMatrix(); }
+            set { fmeCSGSolid_->setTransformationMatrix(value); }
+        }
+
+        public void ResolvePartDefaults()
+        {
+            fmeCSGSolid_->resolvePartDefaults();
+        }
 
         public IFMEOCSGSolidIterator GetPreorderIterator()
         {
-            FMEOCSGSolidIterator iterator = new FMEOCSGSolidIterator(dotNetSession_, this, fmeCSGSolid_->getPreorderIterator());
+            FMEOCSGSolidIterator iterator = new FMEOCSGSolidIterator(dotNetSession_, this,
+                                                                     fmeCSGSolid_->getPreorderIterator());
             csgSolidIterators_.Add(iterator, iterator);
             return iterator;
         }

@@ -174,9 +174,24 @@ namespace Safe.FMEObjects
       }
     }
 
-    public double EndCurvature { get { return fmeClothoid_->getEndCurvature(); } set { fmeClothoid_->setEndCurvature(value); } }
-    public double LocalLength { get { return fmeClothoid_->getLocalLength(); } set { fmeClothoid_->setLocalLength(value); } }
-    public double LocalEndZ { get { return fmeClothoid_->getLocalEndZ(); } set { fmeClothoid_->setLocalEndZ(value); } }
+    public double EndCurvature
+    {
+      get { return fmeClothoid_->getEndCurvature(); }
+      set { fmeClothoid_->setEndCurvature(value); }
+    }
+
+    public double LocalLength
+    {
+      get { return fmeClothoid_->getLocalLength(); }
+      set { fmeClothoid_->setLocalLength(value); }
+    }
+
+    public double LocalEndZ
+    {
+      get { return fmeClothoid_->getLocalEndZ(); }
+      set { fmeClothoid_->setLocalEndZ(value); }
+    }
+
     public FMEOCoord2D LocalStartCoordXY
     {
       get
@@ -186,6 +201,7 @@ namespace Safe.FMEObjects
       }
       set { fmeClothoid_->setLocalStartCoord(value.X, value.Y, fmeClothoid_->getLocalStartCoord()[2]); }
     }
+
     public FMEOCoord3D LocalStartCoordXYZ
     {
       get
@@ -195,17 +211,46 @@ namespace Safe.FMEObjects
       }
       set { fmeClothoid_->setLocalStartCoord(value.X, value.Y, value.Z); }
     }
-    public double StartDirection { get { return fmeClothoid_->getStartDirection(); } set { fmeClothoid_->setStartDirection(value); } }
-    public double StartCurvature { get { return fmeClothoid_->getStartCurvature(); } set { fmeClothoid_->setStartCurvature(value); } }
-    public double[,] TransformationMatrix { get { return fmeClothoid_->getTransformationMatrix(); } set { Check(fmeClothoid_->setTransformationMatrix(value)); } }
-    public bool HasTransformationMatrix() { return fmeClothoid_->hasTransformationMatrix(); }
-    public void RemoveTransformationMatrix() { Check(fmeClothoid_->removeTransformationMatrix()); }
+
+    public double StartDirection
+    {
+      get { return fmeClothoid_->getStartDirection(); }
+      set { fmeClothoid_->setStartDirection(value); }
+    }
+
+    public double StartCurvature
+    {
+      get { return fmeClothoid_->getStartCurvature(); }
+      set { fmeClothoid_->setStartCurvature(value); }
+    }
+
+    public double[,] TransformationMatrix
+    {
+      get { return fmeClothoid_->getTransformationMatrix(); }
+      set { Check(fmeClothoid_->setTransformationMatrix(value)); }
+    }
+
+    public bool HasTransformationMatrix()
+    {
+      return fmeClothoid_->hasTransformationMatrix();
+    }
+
+    public void RemoveTransformationMatrix()
+    {
+      Check(fmeClothoid_->removeTransformationMatrix());
+    }
+
     public void GetNamedMeasureValues(string measureName, ref double startPointValue, ref double endPointValue)
     {
       double mid;
-      Check(((fme.v1_1.ISegment*)fmeClothoid_)->getNamedMeasureValues(measureName, out startPointValue, out mid, out endPointValue));
+      Check(((fme.v1_1.ISegment*)fmeClothoid_)->getNamedMeasureValues(measureName, out startPointValue, out mid,
+                                                                      out endPointValue));
     }
-    public void SetNamedMeasure(string measureName, double startPointValue, double endPointValue) { ((fme.v1_1.ISegment*)fmeClothoid_)->setNamedMeasure(measureName, startPointValue, endPointValue); }
+
+    public void SetNamedMeasure(string measureName, double startPointValue, double endPointValue)
+    {
+      ((fme.v1_1.ISegment*)fmeClothoid_)->setNamedMeasure(measureName, startPointValue, endPointValue);
+    }
 
     private void DisposeImpl()
     {

@@ -136,19 +136,38 @@ namespace Safe.FMEObjects
       FMEOGeometryTools.ChangeGeometryOwnership(solid, false);
     }
 
-    public IFMEOSimpleSolid RemoveEndPart() { return Part(fmeCompositeSolid_->removeEndPart(), true); }
-    public void ResolvePartDefaults() { fmeCompositeSolid_->resolvePartDefaults(); }
-    public IFMEOSimpleSolid GetPartAt(uint index) { return Part(fmeCompositeSolid_->getPartAt(index), false); }
-    public uint NumParts() { return fmeCompositeSolid_->numParts(); }
+    public IFMEOSimpleSolid RemoveEndPart()
+    {
+      return Part(fmeCompositeSolid_->removeEndPart(), true);
+    }
+
+    public void ResolvePartDefaults()
+    {
+      fmeCompositeSolid_->resolvePartDefaults();
+    }
+
+    public IFMEOSimpleSolid GetPartAt(uint index)
+    {
+      return Part(fmeCompositeSolid_->getPartAt(index), false);
+    }
+
+    public uint NumParts()
+    {
+      return fmeCompositeSolid_->numParts();
+    }
 
     public IFMEOSimpleSolidIterator GetIterator()
     {
-      FMEOSimpleSolidIterator iterator = new FMEOSimpleSolidIterator(dotNetSession_, this, fmeCompositeSolid_->getIterator());
+      FMEOSimpleSolidIterator iterator = new FMEOSimpleSolidIterator(dotNetSession_, this,
+                                                                     fmeCompositeSolid_->getIterator());
       iterators_.Add(iterator, iterator);
       return iterator;
     }
 
-    private IFMEOSimpleSolid Part(fme.v1_1.ISimpleSolid* part, bool ownsNative) { return (IFMEOSimpleSolid)FMEOGeometryTools.Wrap(dotNetSession_, (fme.v1_1.IGeometry*)part, ownsNative); }
+    private IFMEOSimpleSolid Part(fme.v1_1.ISimpleSolid* part, bool ownsNative)
+    {
+      return (IFMEOSimpleSolid)FMEOGeometryTools.Wrap(dotNetSession_, (fme.v1_1.IGeometry*)part, ownsNative);
+    }
 
     private void DisposeImpl()
     {

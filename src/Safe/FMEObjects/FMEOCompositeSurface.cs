@@ -30,7 +30,8 @@ namespace Safe.FMEObjects
         {
             get
             {
-                FMEOSimpleSurfaceIterator iterator = new FMEOSimpleSurfaceIterator(dotNetSession_, this, fmeCompositeSurface_->simpleSurfaceIterator());
+                FMEOSimpleSurfaceIterator iterator = new FMEOSimpleSurfaceIterator(dotNetSession_, this,
+                  fmeCompositeSurface_->simpleSurfaceIterator());
                 simpleSurfaceIterators_.Add(iterator, iterator);
                 return iterator;
             }
@@ -44,16 +45,31 @@ namespace Safe.FMEObjects
 
         public IFMEOSurfaceIterator GetIterator()
         {
-            FMEOSurfaceIterator iterator = new FMEOSurfaceIterator(dotNetSession_, this, fmeCompositeSurface_->getIterator());
+            FMEOSurfaceIterator iterator = new FMEOSurfaceIterator(dotNetSession_, this,
+                                                                   fmeCompositeSurface_->getIterator());
             surfaceIterators_.Add(iterator, iterator);
             return iterator;
         }
 
-        public IFMEOSurface GetPartAt(uint index) { return Part(fmeCompositeSurface_->getPartAt(index), false); }
-        public IFMEOSurface RemoveEndPart() { return Part(fmeCompositeSurface_->removeEndPart(), true); }
-        public void ResolvePartDefaults() { fmeCompositeSurface_->resolvePartDefaults(); }
+        public IFMEOSurface GetPartAt(uint index)
+        {
+            return Part(fmeCompositeSurface_->getPartAt(index), false);
+        }
 
-        private IFMEOSurface Part(fme.v1_1.ISurface* part, bool ownsNative) { return (IFMEOSurface)FMEOGeometryTools.Wrap(dotNetSession_, (fme.v1_1.IGeometry*)part, ownsNative); }
+        public IFMEOSurface RemoveEndPart()
+        {
+            return Part(fmeCompositeSurface_->removeEndPart(), true);
+        }
+
+        public void ResolvePartDefaults()
+        {
+            fmeCompositeSurface_->resolvePartDefaults();
+        }
+
+        private IFMEOSurface Part(fme.v1_1.ISurface* part, bool ownsNative)
+        {
+            return (IFMEOSurface)FMEOGeometryTools.Wrap(dotNetSession_, (fme.v1_1.IGeometry*)part, ownsNative);
+        }
 
         private void ReleaseNative()
         {

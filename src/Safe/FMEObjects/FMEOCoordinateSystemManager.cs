@@ -139,12 +139,14 @@ namespace Safe.FMEObjects
 
     public unsafe void SetCoordinateSystemFromFeature(IFMEOFeature feature)
     {
-      Check(fmeCoordSysManager_->setCoordinateSystemFromFeature(FMEOGeometryBase.NativeFeature(feature, "SetCoordinateSystemFromFeature")));
+      Check(fmeCoordSysManager_->setCoordinateSystemFromFeature(FMEOGeometryBase.NativeFeature(feature,
+        "SetCoordinateSystemFromFeature")));
     }
 
     public unsafe void GetCoordinateSystemParmsAsFeature(string coordinateSystemName, IFMEOFeature feature)
     {
-      Check(fmeCoordSysManager_->getCoordinateSystemParmsAsFeature(coordinateSystemName, FMEOGeometryBase.NativeFeature(feature, "GetCoordinateSystemParmsAsFeature")));
+      Check(fmeCoordSysManager_->getCoordinateSystemParmsAsFeature(coordinateSystemName,
+        FMEOGeometryBase.NativeFeature(feature, "GetCoordinateSystemParmsAsFeature")));
     }
 
     public unsafe void SetUnit(string unitName, StringCollection unitParameters)

@@ -74,12 +74,14 @@ namespace Safe.FMEObjects
       fmeDialog_ = fmeDialog;
     }
 
-    public bool SourcePrompt(string defaultSourceFormat, string defaultSourceDataset, FMEOFormatInfo sourceInfo, StringCollection userDirectives)
+    public bool SourcePrompt(string defaultSourceFormat, string defaultSourceDataset, FMEOFormatInfo sourceInfo,
+                             StringCollection userDirectives)
     {
       return Prompt(defaultSourceFormat, defaultSourceDataset, sourceInfo, userDirectives);
     }
 
-    public bool DestinationPrompt(string defaultDestinationFormat, string defaultDestinationDataset, FMEOFormatInfo destinationInfo, StringCollection userDirectives)
+    public bool DestinationPrompt(string defaultDestinationFormat, string defaultDestinationDataset,
+                                  FMEOFormatInfo destinationInfo, StringCollection userDirectives)
     {
       return Prompt(defaultDestinationFormat, defaultDestinationDataset, destinationInfo, userDirectives);
     }
@@ -109,7 +111,10 @@ namespace Safe.FMEObjects
       return fmeDialog_->parameterPrompt(fileName);
     }
 
-    public bool XlatePrompt(string defaultSourceFormat, string defaultSourceDataset, string defaultDestinationFormat, string defaultDestinationDataset, FMEOFormatInfo sourceInfo, StringCollection sourceUserDirectives, FMEOFormatInfo destinationInfo, StringCollection destinationUserDirectives)
+    public bool XlatePrompt(string defaultSourceFormat, string defaultSourceDataset, string defaultDestinationFormat,
+                            string defaultDestinationDataset, FMEOFormatInfo sourceInfo,
+                            StringCollection sourceUserDirectives, FMEOFormatInfo destinationInfo,
+                            StringCollection destinationUserDirectives)
     {
       return Prompt(defaultSourceFormat, defaultSourceDataset, sourceInfo, sourceUserDirectives)
         && Prompt(defaultDestinationFormat, defaultDestinationDataset, destinationInfo, destinationUserDirectives);
@@ -137,13 +142,15 @@ namespace Safe.FMEObjects
 
     public bool FeatTypeProperties(string format, bool source, IFMEOFeature schemaFeature)
     {
-      return fmeDialog_->featTypeProperties(format, source, FMEOGeometryBase.NativeFeature(schemaFeature, "FeatTypeProperties"));
+      return fmeDialog_->featTypeProperties(format, source,
+                                            FMEOGeometryBase.NativeFeature(schemaFeature, "FeatTypeProperties"));
     }
 
     /// <summary>
     /// A format and dataset prompt: fills the format info with the choice.
     /// </summary>
-    private bool Prompt(string defaultFormat, string defaultDataset, FMEOFormatInfo info, StringCollection userDirectives)
+    private bool Prompt(string defaultFormat, string defaultDataset, FMEOFormatInfo info,
+                        StringCollection userDirectives)
     {
       string format, dataset;
       if (!fmeDialog_->prompt(defaultFormat, defaultDataset, userDirectives, out format, out dataset))

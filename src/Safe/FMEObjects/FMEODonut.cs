@@ -22,11 +22,14 @@ namespace Safe.FMEObjects
         {
             get
             {
-                return (IFMEOCurve)FMEOGeometryTools.Wrap(dotNetSession_, (fme.v1_1.IGeometry*)fmeDonut_->getOuterBoundaryAsCurve(), true);
+                return (IFMEOCurve)FMEOGeometryTools.Wrap(dotNetSession_,
+                                                          (fme.v1_1.IGeometry*)fmeDonut_->getOuterBoundaryAsCurve(),
+                                                          true);
             }
             set
             {
-                Check(fmeDonut_->setOuterBoundaryAsCurve((fme.v1_1.ICurve*)NativeGeometry(value, "OuterBoundaryAsCurve")));
+                Check(fmeDonut_->setOuterBoundaryAsCurve((fme.v1_1.ICurve*)NativeGeometry(value,
+                                                                                          "OuterBoundaryAsCurve")));
                 FMEOGeometryTools.ChangeGeometryOwnership(value, false);
             }
         }
@@ -35,52 +38,66 @@ namespace Safe.FMEObjects
         {
             get
             {
-                return (IFMEOSimpleArea)FMEOGeometryTools.Wrap(dotNetSession_, (fme.v1_1.IGeometry*)fmeDonut_->getOuterBoundaryAsSimpleArea(), false);
+                return (IFMEOSimpleArea)FMEOGeometryTools.Wrap(dotNetSession_,
+                  (fme.v1_1.IGeometry*)fmeDonut_->getOuterBoundaryAsSimpleArea(), false);
             }
             set
             {
-                fmeDonut_->setOuterBoundaryAsSimpleArea((fme.v1_1.ISimpleArea*)NativeGeometry(value, "OuterBoundaryAsSimpleArea"));
+                fmeDonut_->setOuterBoundaryAsSimpleArea((fme.v1_1.ISimpleArea*)NativeGeometry(value,
+                  "OuterBoundaryAsSimpleArea"));
                 FMEOGeometryTools.ChangeGeometryOwnership(value, false);
             }
         }
 
-        public int NoOfInnerBoundaries { get { return fmeDonut_->noOfInnerBoundaries(); } }
+        public int NoOfInnerBoundaries
+        {
+            get { return fmeDonut_->noOfInnerBoundaries(); }
+        }
 
         public void AddInnerBoundaryAsCurve(IFMEOCurve innerBoundary)
         {
-            Check(fmeDonut_->addInnerBoundaryAsCurve((fme.v1_1.ICurve*)NativeGeometry(innerBoundary, "AddInnerBoundaryAsCurve")));
+            Check(fmeDonut_->addInnerBoundaryAsCurve((fme.v1_1.ICurve*)NativeGeometry(innerBoundary,
+                                                                                      "AddInnerBoundaryAsCurve")));
             FMEOGeometryTools.ChangeGeometryOwnership(innerBoundary, false);
         }
 
         public void AddInnerBoundaryAsSimpleArea(IFMEOSimpleArea innerBoundary)
         {
-            fmeDonut_->addInnerBoundaryAsSimpleArea((fme.v1_1.ISimpleArea*)NativeGeometry(innerBoundary, "AddInnerBoundaryAsSimpleArea"));
+            fmeDonut_->addInnerBoundaryAsSimpleArea((fme.v1_1.ISimpleArea*)NativeGeometry(innerBoundary,
+              "AddInnerBoundaryAsSimpleArea"));
             FMEOGeometryTools.ChangeGeometryOwnership(innerBoundary, false);
         }
 
         public IFMEOCurve GetInnerBoundaryAsCurveAt(uint index)
         {
-            return (IFMEOCurve)FMEOGeometryTools.Wrap(dotNetSession_, (fme.v1_1.IGeometry*)fmeDonut_->getInnerBoundaryAsCurveAt(index), true);
+            return (IFMEOCurve)FMEOGeometryTools.Wrap(dotNetSession_,
+                                                      (fme.v1_1.IGeometry*)fmeDonut_->getInnerBoundaryAsCurveAt(index),
+                                                      true);
         }
 
         public IFMEOSimpleArea GetInnerBoundaryAsSimpleAreaAt(uint index)
         {
-            return (IFMEOSimpleArea)FMEOGeometryTools.Wrap(dotNetSession_, (fme.v1_1.IGeometry*)fmeDonut_->getInnerBoundaryAsSimpleAreaAt(index), false);
+            return (IFMEOSimpleArea)FMEOGeometryTools.Wrap(dotNetSession_,
+              (fme.v1_1.IGeometry*)fmeDonut_->getInnerBoundaryAsSimpleAreaAt(index), false);
         }
 
         public IFMEOCurve RemoveLastInnerBoundaryAsCurve()
         {
-            return (IFMEOCurve)FMEOGeometryTools.Wrap(dotNetSession_, (fme.v1_1.IGeometry*)fmeDonut_->removeLastInnerBoundaryAsCurve(), true);
+            return (IFMEOCurve)FMEOGeometryTools.Wrap(dotNetSession_,
+                                                      (fme.v1_1.IGeometry*)fmeDonut_->removeLastInnerBoundaryAsCurve(),
+                                                      true);
         }
 
         public IFMEOSimpleArea RemoveLastInnerBoundaryAsSimpleArea()
         {
-            return (IFMEOSimpleArea)FMEOGeometryTools.Wrap(dotNetSession_, (fme.v1_1.IGeometry*)fmeDonut_->removeLastInnerBoundaryAsSimpleArea(), true);
+            return (IFMEOSimpleArea)FMEOGeometryTools.Wrap(dotNetSession_,
+              (fme.v1_1.IGeometry*)fmeDonut_->removeLastInnerBoundaryAsSimpleArea(), true);
         }
 
         public IFMEOSimpleAreaIterator GetIterator()
         {
-            FMEOSimpleAreaIterator iterator = new FMEOSimpleAreaIterator(dotNetSession_, this, fmeDonut_->getIterator());
+            FMEOSimpleAreaIterator iterator = new FMEOSimpleAreaIterator(dotNetSession_, this,
+                                                                         fmeDonut_->getIterator());
             iterators_.Add(iterator, iterator);
             return iterator;
         }

@@ -18,12 +18,38 @@ namespace Safe.FMEObjects
             }
         }
 
-        public double Rotation { get { return fmeEllipse_->getRotation(); } set { fmeEllipse_->setRotation(value); } }
-        public double PrimaryRadius { get { return fmeEllipse_->getPrimaryRadius(); } set { fmeEllipse_->setPrimaryRadius(value); } }
-        public double SecondaryRadius { get { return fmeEllipse_->getSecondaryRadius(); } set { fmeEllipse_->setSecondaryRadius(value); } }
-        public IFMEOLine GetAsLine() { return new FMEOLine(dotNetSession_, fmeEllipse_->getAsLine(), true); }
-        public IFMEOArc GetBoundaryAsArc() { return new FMEOArc(dotNetSession_, fmeEllipse_->getBoundaryAsArc(), true); }
-        public void SetBoundary(IFMEOArc boundary) { fmeEllipse_->setBoundary((fme.v1_1.IArc*)NativeGeometry(boundary, "SetBoundary")); }
+        public double Rotation
+        {
+            get { return fmeEllipse_->getRotation(); }
+            set { fmeEllipse_->setRotation(value); }
+        }
+
+        public double PrimaryRadius
+        {
+            get { return fmeEllipse_->getPrimaryRadius(); }
+            set { fmeEllipse_->setPrimaryRadius(value); }
+        }
+
+        public double SecondaryRadius
+        {
+            get { return fmeEllipse_->getSecondaryRadius(); }
+            set { fmeEllipse_->setSecondaryRadius(value); }
+        }
+
+        public IFMEOLine GetAsLine()
+        {
+            return new FMEOLine(dotNetSession_, fmeEllipse_->getAsLine(), true);
+        }
+
+        public IFMEOArc GetBoundaryAsArc()
+        {
+            return new FMEOArc(dotNetSession_, fmeEllipse_->getBoundaryAsArc(), true);
+        }
+
+        public void SetBoundary(IFMEOArc boundary)
+        {
+            fmeEllipse_->setBoundary((fme.v1_1.IArc*)NativeGeometry(boundary, "SetBoundary"));
+        }
 
         private void ReleaseNative()
         {

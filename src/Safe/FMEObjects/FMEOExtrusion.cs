@@ -151,7 +151,10 @@ namespace Safe.FMEObjects
       }
     }
 
-    public IFMEOBRepSolid AsBRepSolidCopy { get { return new FMEOBRepSolid(dotNetSession_, fmeExtrusion_->asBRepSolidCopy(), true); } }
+    public IFMEOBRepSolid AsBRepSolidCopy
+    {
+      get { return new FMEOBRepSolid(dotNetSession_, fmeExtrusion_->asBRepSolidCopy(), true); }
+    }
 
     public IFMEOFace Base
     {
@@ -164,9 +167,20 @@ namespace Safe.FMEObjects
       }
     }
 
-    public IFMEOFace BaseAsFace { get { return new FMEOFace(dotNetSession_, fmeExtrusion_->getBase(), false); } }
-    public IFMEOFace BaseAsFaceCopy { get { return new FMEOFace(dotNetSession_, fmeExtrusion_->getBaseCopy(), true); } }
-    public IFMEOFace EndCapAsFaceCopy { get { return new FMEOFace(dotNetSession_, fmeExtrusion_->getEndCapCopy(), true); } }
+    public IFMEOFace BaseAsFace
+    {
+      get { return new FMEOFace(dotNetSession_, fmeExtrusion_->getBase(), false); }
+    }
+
+    public IFMEOFace BaseAsFaceCopy
+    {
+      get { return new FMEOFace(dotNetSession_, fmeExtrusion_->getBaseCopy(), true); }
+    }
+
+    public IFMEOFace EndCapAsFaceCopy
+    {
+      get { return new FMEOFace(dotNetSession_, fmeExtrusion_->getEndCapCopy(), true); }
+    }
 
     public FMEOCoord3D ExtrusionVectorXYZ
     {

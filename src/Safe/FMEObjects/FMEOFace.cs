@@ -26,8 +26,18 @@ namespace Safe.FMEObjects
             }
         }
 
-        public IFMEOArea AsArea { get { return (IFMEOArea)FMEOGeometryTools.CreateGeometryWrapper(dotNetSession_, (fme.v1_1.IGeometry*)fmeFace_->asArea(false), true); } }
-        public IFMEOArea AsAreaInLocalCoordinates { get { return (IFMEOArea)FMEOGeometryTools.CreateGeometryWrapper(dotNetSession_, (fme.v1_1.IGeometry*)fmeFace_->asArea(true), true); } }
+        public IFMEOArea AsArea
+        {
+            get { return (IFMEOArea)FMEOGeometryTools.CreateGeometryWrapper(dotNetSession_,
+              (fme.v1_1.IGeometry*)fmeFace_->asArea(false), true); }
+        }
+
+        public IFMEOArea AsAreaInLocalCoordinates
+        {
+            get { return (IFMEOArea)FMEOGeometryTools.CreateGeometryWrapper(dotNetSession_,
+                                                                            (fme.v1_1.IGeometry*)fmeFace_->asArea(true),
+                                                                            true); }
+        }
 
         public FMEOCoord3D Normal
         {
@@ -38,14 +48,41 @@ namespace Safe.FMEObjects
             }
         }
 
-        public double[,] TransformationMatrix { get { return fmeFace_->getTransformationMatrix(); } set { fmeFace_->setTransformationMatrix(value); } }
+        public double[,] TransformationMatrix
+        {
+            get { return fmeFace_->getTransformationMatrix(); }
+            set { fmeFace_->setTransformationMatrix(value); }
+        }
 
-        public void AddInnerBoundaryCurve(IFMEOCurve innerBoundary, FMEOCloseCurve3D closeMode) { fmeFace_->addInnerBoundary(NativeGeometry(innerBoundary, "AddInnerBoundaryCurve"), (int)closeMode); }
-        public void AddInnerBoundarySimpleArea(IFMEOSimpleArea innerBoundary, FMEOCloseCurve3D closeMode) { fmeFace_->addInnerBoundary(NativeGeometry(innerBoundary, "AddInnerBoundarySimpleArea"), (int)closeMode); }
-        public bool HasTransformationMatrix() { return fmeFace_->hasTransformationMatrix(); }
-        public void RemoveTransformationMatrix() { fmeFace_->removeTransformationMatrix(); }
-        public void SetArea(IFMEOArea area, FMEOCloseCurve3D closeMode) { fmeFace_->setArea(NativeGeometry(area, "SetArea"), (int)closeMode); }
-        public bool IsConvex() { return fmeFace_->isConvex(); }
+        public void AddInnerBoundaryCurve(IFMEOCurve innerBoundary, FMEOCloseCurve3D closeMode)
+        {
+            fmeFace_->addInnerBoundary(NativeGeometry(innerBoundary, "AddInnerBoundaryCurve"), (int)closeMode);
+        }
+
+        public void AddInnerBoundarySimpleArea(IFMEOSimpleArea innerBoundary, FMEOCloseCurve3D closeMode)
+        {
+            fmeFace_->addInnerBoundary(NativeGeometry(innerBoundary, "AddInnerBoundarySimpleArea"), (int)closeMode);
+        }
+
+        public bool HasTransformationMatrix()
+        {
+            return fmeFace_->hasTransformationMatrix();
+        }
+
+        public void RemoveTransformationMatrix()
+        {
+            fmeFace_->removeTransformationMatrix();
+        }
+
+        public void SetArea(IFMEOArea area, FMEOCloseCurve3D closeMode)
+        {
+            fmeFace_->setArea(NativeGeometry(area, "SetArea"), (int)closeMode);
+        }
+
+        public bool IsConvex()
+        {
+            return fmeFace_->isConvex();
+        }
 
         private void ReleaseNative()
         {

@@ -1,7 +1,11 @@
 namespace Safe.FMEObjects
 {
 internal sealed unsafe partial class FMEOFeatureVector {
-	public int Count { get { return featureList_.Count; } }
+	public int Count {
+		get {
+			return featureList_.Count;
+		}
+	}
 
 	public void Append(IFMEOFeature feature) {
 		fmeFeatureVector_->append(FMEOGeometryBase.NativeFeature(feature, "Append"));
@@ -31,7 +35,9 @@ internal sealed unsafe partial class FMEOFeatureVector {
 		return feature;
 	}
 
-	public bool Contains(IFMEOFeature feature) { return fmeFeatureVector_->contains(FMEOGeometryBase.NativeFeature(feature, "Contains")); }
+	public bool Contains(IFMEOFeature feature) {
+		return fmeFeatureVector_->contains(FMEOGeometryBase.NativeFeature(feature, "Contains"));
+	}
 
 	public void Clear() {
 		fmeFeatureVector_->clear();

@@ -1,15 +1,23 @@
 namespace Safe.FMEObjects
 {
 internal sealed unsafe partial class FMEOFeatureVectorOnDisk {
-	public int Count { get { return fmeFeatureVectorOnDisk_->count(); } }
+	public int Count {
+		get {
+			return fmeFeatureVectorOnDisk_->count();
+		}
+	}
 
 	public void Append(IFMEOFeature feature) {
 		fmeFeatureVectorOnDisk_->append(FMEOGeometryBase.NativeFeature(feature, "Append"));
 	}
 
-	public IFMEOFeature GetAt(int index) { return Read(index, false); }
+	public IFMEOFeature GetAt(int index) {
+		return Read(index, false);
+	}
 
-	public void Clear() { fmeFeatureVectorOnDisk_->clear(); }
+	public void Clear() {
+		fmeFeatureVectorOnDisk_->clear();
+	}
 
 	public void InsertAt(int index, IFMEOFeature feature) {
 		if (!fmeFeatureVectorOnDisk_->insertAt(index, FMEOGeometryBase.NativeFeature(feature, "InsertAt"))) {
@@ -17,7 +25,9 @@ internal sealed unsafe partial class FMEOFeatureVectorOnDisk {
 		}
 	}
 
-	public IFMEOFeature Remove(int index) { return Read(index, true); }
+	public IFMEOFeature Remove(int index) {
+		return Read(index, true);
+	}
 
 	/// <summary>
 	/// A new feature of the session, read from the file.

@@ -2,9 +2,20 @@ namespace Safe.FMEObjects
 {
 internal sealed unsafe partial class FMEOGeometryIterator
   {
-  public bool Next() { return fmeGeometryIterator_->next(); }
-  public void Reset() { fmeGeometryIterator_->reset(); }
-  public IFMEOGeometry GetPart() { return FMEOGeometryTools.Wrap(dotNetSession_, fmeGeometryIterator_->getPart(), false); }
+  public bool Next()
+    {
+    return fmeGeometryIterator_->next();
+    }
+
+  public void Reset()
+    {
+    fmeGeometryIterator_->reset();
+    }
+
+  public IFMEOGeometry GetPart()
+    {
+    return FMEOGeometryTools.Wrap(dotNetSession_, fmeGeometryIterator_->getPart(), false);
+    }
 
   private void DestroyNative()
     {

@@ -1608,7 +1608,8 @@ namespace Safe.FMEObjects
     /// Wraps a native geometry of any kind in its wrapper, by the geometry class the native side
     /// gives for it. A clothoid has a class number of its own on the native side.
     /// </summary>
-    internal static IFMEOGeometry CreateGeometryWrapper(FMEOSession session, fme.v1_1.IGeometry* geometry, bool ownsNative)
+    internal static IFMEOGeometry CreateGeometryWrapper(FMEOSession session, fme.v1_1.IGeometry* geometry,
+                                                        bool ownsNative)
     {
       if (geometry == null)
       {
@@ -1685,28 +1686,134 @@ namespace Safe.FMEObjects
     }
 
     // Points, lines, arcs, clothoids, paths and the shared curve operations.
-    public IFMEOCurve AppendCurve(IFMEOCurve startCurve, IFMEOCurve endCurve) { return Curve(fmeGeometryTools_->appendCurve(NativeCurve(startCurve, "AppendCurve"), NativeCurve(endCurve, "AppendCurve"))); }
-    public IFMEOCurve CloseCurve(IFMEOCurve curve) { return Curve(fmeGeometryTools_->closeCurve(NativeCurve(curve, "CloseCurve"))); }
-    public IFMEOLine ConvertToLine(IFMEOCurve curve) { return new FMEOLine(dotNetSession_, fmeGeometryTools_->convertToLine(NativeCurve(curve, "ConvertToLine")), true); }
-    public IFMEOArc CreateArcBy3Points(IFMEOPoint startPoint, IFMEOPoint midPoint, IFMEOPoint endPoint) { return Arc(fmeGeometryTools_->createArcBy3Points(FMEOGeometryBase.NativePoint(startPoint, "CreateArcBy3Points"), FMEOGeometryBase.NativePoint(midPoint, "CreateArcBy3Points"), FMEOGeometryBase.NativePoint(endPoint, "CreateArcBy3Points"))); }
-    public IFMEOArc CreateArcByBulge(IFMEOPoint startPoint, IFMEOPoint endPoint, double bulgeAngle) { return Arc(fmeGeometryTools_->createArcByBulge(FMEOGeometryBase.NativePoint(startPoint, "CreateArcByBulge"), FMEOGeometryBase.NativePoint(endPoint, "CreateArcByBulge"), bulgeAngle)); }
-    public IFMEOArc CreateArcByCenterPoint(IFMEOPoint centerPoint, double rotation, double primaryRadius, double secondaryRadius, double startAngle, double sweepAngle) { return Arc(fmeGeometryTools_->createArcByCenterPoint(FMEOGeometryBase.NativePoint(centerPoint, "CreateArcByCenterPoint"), rotation, primaryRadius, secondaryRadius, startAngle, sweepAngle, null, null)); }
-    public IFMEOArc CreateArcByCenterPointSE(IFMEOPoint centerPoint, double rotation, double primaryRadius, double secondaryRadius, double startAngle, double sweepAngle, IFMEOPoint startPoint, IFMEOPoint endPoint) { return Arc(fmeGeometryTools_->createArcByCenterPoint(FMEOGeometryBase.NativePoint(centerPoint, "CreateArcByCenterPointSE"), rotation, primaryRadius, secondaryRadius, startAngle, sweepAngle, FMEOGeometryBase.NativePoint(startPoint, "CreateArcByCenterPointSE"), FMEOGeometryBase.NativePoint(endPoint, "CreateArcByCenterPointSE"))); }
-    public IFMEOArc CreateArcCopy(IFMEOArc arc) { return (IFMEOArc)CreateGeometryCopy(arc, "CreateArcCopy"); }
-    public IFMEOCurve CreateCurveCopy(IFMEOCurve curve) { return (IFMEOCurve)CreateGeometryCopy(curve, "CreateCurveCopy"); }
-    public IFMEOGeometry CreateGeometryCopy(IFMEOGeometry geometry) { return CreateGeometryCopy(geometry, "CreateGeometryCopy"); }
-    public IFMEOLine CreateLine() { return CreateLineWithDimension(false); }
-    public IFMEOLine CreateLineCopy(IFMEOLine line) { return (IFMEOLine)CreateGeometryCopy(line, "CreateLineCopy"); }
-    public IFMEOLine CreateLineWithDimension(bool is3D) { return new FMEOLine(dotNetSession_, fmeGeometryTools_->createLine(is3D), true); }
-    public IFMEOLine CreateLineXY(UInt32 noOfPoints, double[] xCoords, double[] yCoords) { return Line(fmeGeometryTools_->createLineXYZ(noOfPoints, xCoords, yCoords, null)); }
-    public IFMEOLine CreateLineXYZ(UInt32 noOfPoints, double[] xCoords, double[] yCoords, double[] zCoords) { return Line(fmeGeometryTools_->createLineXYZ(noOfPoints, xCoords, yCoords, zCoords ?? new double[0])); }
-    public IFMEOPath CreatePath() { return new FMEOPath(dotNetSession_, fmeGeometryTools_->createPath(), true); }
-    public IFMEOPath CreatePathCopy(IFMEOPath path) { return (IFMEOPath)CreateGeometryCopy(path, "CreatePathCopy"); }
-    public IFMEOPoint CreatePoint() { return new FMEOPoint(dotNetSession_, fmeGeometryTools_->createPoint(0, 0, 0, false), true); }
-    public IFMEOPoint CreatePointCopy(IFMEOPoint point) { return (IFMEOPoint)CreateGeometryCopy(point, "CreatePointCopy"); }
-    public IFMEOPoint CreatePointXY(double x, double y) { return new FMEOPoint(dotNetSession_, fmeGeometryTools_->createPoint(x, y, 0, false), true); }
-    public IFMEOPoint CreatePointXYZ(double x, double y, double z) { return new FMEOPoint(dotNetSession_, fmeGeometryTools_->createPoint(x, y, z, true), true); }
-    public IFMEOSegment CreateSegmentCopy(IFMEOSegment segment) { return (IFMEOSegment)CreateGeometryCopy(segment, "CreateSegmentCopy"); }
+    public IFMEOCurve AppendCurve(IFMEOCurve startCurve, IFMEOCurve endCurve)
+    {
+      return Curve(fmeGeometryTools_->appendCurve(NativeCurve(startCurve, "AppendCurve"),
+                                                  NativeCurve(endCurve, "AppendCurve")));
+    }
+
+    public IFMEOCurve CloseCurve(IFMEOCurve curve)
+    {
+      return Curve(fmeGeometryTools_->closeCurve(NativeCurve(curve, "CloseCurve")));
+    }
+
+    public IFMEOLine ConvertToLine(IFMEOCurve curve)
+    {
+      return new FMEOLine(dotNetSession_, fmeGeometryTools_->convertToLine(NativeCurve(curve, "ConvertToLine")), true);
+    }
+
+    public IFMEOArc CreateArcBy3Points(IFMEOPoint startPoint, IFMEOPoint midPoint, IFMEOPoint endPoint)
+    {
+      return Arc(fmeGeometryTools_->createArcBy3Points(FMEOGeometryBase.NativePoint(startPoint, "CreateArcBy3Points"),
+                                                       FMEOGeometryBase.NativePoint(midPoint, "CreateArcBy3Points"),
+                                                       FMEOGeometryBase.NativePoint(endPoint, "CreateArcBy3Points")));
+    }
+
+    public IFMEOArc CreateArcByBulge(IFMEOPoint startPoint, IFMEOPoint endPoint, double bulgeAngle)
+    {
+      return Arc(fmeGeometryTools_->createArcByBulge(FMEOGeometryBase.NativePoint(startPoint, "CreateArcByBulge"),
+                                                     FMEOGeometryBase.NativePoint(endPoint, "CreateArcByBulge"),
+                                                     bulgeAngle));
+    }
+
+    public IFMEOArc CreateArcByCenterPoint(IFMEOPoint centerPoint, double rotation, double primaryRadius,
+                                           double secondaryRadius, double startAngle, double sweepAngle)
+    {
+      return Arc(fmeGeometryTools_->createArcByCenterPoint(FMEOGeometryBase.NativePoint(centerPoint,
+                                                                                        "CreateArcByCenterPoint"),
+                                                           rotation, primaryRadius, secondaryRadius, startAngle,
+                                                           sweepAngle, null, null));
+    }
+
+    public IFMEOArc CreateArcByCenterPointSE(IFMEOPoint centerPoint, double rotation, double primaryRadius,
+                                             double secondaryRadius, double startAngle, double sweepAngle,
+                                             IFMEOPoint startPoint, IFMEOPoint endPoint)
+    {
+      return Arc(fmeGeometryTools_->createArcByCenterPoint(FMEOGeometryBase.NativePoint(centerPoint,
+                                                                                        "CreateArcByCenterPointSE"),
+                                                           rotation, primaryRadius, secondaryRadius, startAngle,
+                                                           sweepAngle,
+                                                           FMEOGeometryBase.NativePoint(startPoint,
+                                                                                        "CreateArcByCenterPointSE"),
+                                                           FMEOGeometryBase.NativePoint(endPoint,
+                                                                                        "CreateArcByCenterPointSE")));
+    }
+
+    public IFMEOArc CreateArcCopy(IFMEOArc arc)
+    {
+      return (IFMEOArc)CreateGeometryCopy(arc, "CreateArcCopy");
+    }
+
+    public IFMEOCurve CreateCurveCopy(IFMEOCurve curve)
+    {
+      return (IFMEOCurve)CreateGeometryCopy(curve, "CreateCurveCopy");
+    }
+
+    public IFMEOGeometry CreateGeometryCopy(IFMEOGeometry geometry)
+    {
+      return CreateGeometryCopy(geometry, "CreateGeometryCopy");
+    }
+
+    public IFMEOLine CreateLine()
+    {
+      return CreateLineWithDimension(false);
+    }
+
+    public IFMEOLine CreateLineCopy(IFMEOLine line)
+    {
+      return (IFMEOLine)CreateGeometryCopy(line, "CreateLineCopy");
+    }
+
+    public IFMEOLine CreateLineWithDimension(bool is3D)
+    {
+      return new FMEOLine(dotNetSession_, fmeGeometryTools_->createLine(is3D), true);
+    }
+
+    public IFMEOLine CreateLineXY(UInt32 noOfPoints, double[] xCoords, double[] yCoords)
+    {
+      return Line(fmeGeometryTools_->createLineXYZ(noOfPoints, xCoords, yCoords, null));
+    }
+
+    public IFMEOLine CreateLineXYZ(UInt32 noOfPoints, double[] xCoords, double[] yCoords, double[] zCoords)
+    {
+      return Line(fmeGeometryTools_->createLineXYZ(noOfPoints, xCoords, yCoords, zCoords ?? new double[0]));
+    }
+
+    public IFMEOPath CreatePath()
+    {
+      return new FMEOPath(dotNetSession_, fmeGeometryTools_->createPath(), true);
+    }
+
+    public IFMEOPath CreatePathCopy(IFMEOPath path)
+    {
+      return (IFMEOPath)CreateGeometryCopy(path, "CreatePathCopy");
+    }
+
+    public IFMEOPoint CreatePoint()
+    {
+      return new FMEOPoint(dotNetSession_, fmeGeometryTools_->createPoint(0, 0, 0, false), true);
+    }
+
+    public IFMEOPoint CreatePointCopy(IFMEOPoint point)
+    {
+      return (IFMEOPoint)CreateGeometryCopy(point, "CreatePointCopy");
+    }
+
+    public IFMEOPoint CreatePointXY(double x, double y)
+    {
+      return new FMEOPoint(dotNetSession_, fmeGeometryTools_->createPoint(x, y, 0, false), true);
+    }
+
+    public IFMEOPoint CreatePointXYZ(double x, double y, double z)
+    {
+      return new FMEOPoint(dotNetSession_, fmeGeometryTools_->createPoint(x, y, z, true), true);
+    }
+
+    public IFMEOSegment CreateSegmentCopy(IFMEOSegment segment)
+    {
+      return (IFMEOSegment)CreateGeometryCopy(segment, "CreateSegmentCopy");
+    }
+
     public void DestroyGeometry(IFMEOGeometry geometry)
     {
       if (geometry == null)
@@ -1715,87 +1822,188 @@ namespace Safe.FMEObjects
       }
       geometry.Dispose();
     }
-    public IFMEOCurve ExtendToCurve(IFMEOCurve startCurve, IFMEOCurve endCurve) { return Curve(fmeGeometryTools_->extendToCurve(NativeCurve(startCurve, "ExtendToCurve"), NativeCurve(endCurve, "ExtendToCurve"))); }
+
+    public IFMEOCurve ExtendToCurve(IFMEOCurve startCurve, IFMEOCurve endCurve)
+    {
+      return Curve(fmeGeometryTools_->extendToCurve(NativeCurve(startCurve, "ExtendToCurve"),
+                                                    NativeCurve(endCurve, "ExtendToCurve")));
+    }
+
     public IFMEOCurve ExtendToPoint(IFMEOCurve curve, IFMEOPoint point)
     {
       fme.v1_1.IPoint* p = FMEOGeometryBase.NativePoint(point, "ExtendToPoint");
-      return Curve(fmeGeometryTools_->extendToPoint(NativeCurve(curve, "ExtendToPoint"), p->getX(), p->getY(), p->getZ(), point.Is3D()));
+      return Curve(fmeGeometryTools_->extendToPoint(NativeCurve(curve, "ExtendToPoint"), p->getX(), p->getY(),
+                                                    p->getZ(), point.Is3D()));
     }
-    public IFMEOCurve ExtendToPointXY(IFMEOCurve curve, double x, double y) { return Curve(fmeGeometryTools_->extendToPoint(NativeCurve(curve, "ExtendToPointXY"), x, y, 0, false)); }
-    public IFMEOCurve ExtendToPointXYZ(IFMEOCurve curve, double x, double y, double z) { return Curve(fmeGeometryTools_->extendToPoint(NativeCurve(curve, "ExtendToPointXYZ"), x, y, z, true)); }
+
+    public IFMEOCurve ExtendToPointXY(IFMEOCurve curve, double x, double y)
+    {
+      return Curve(fmeGeometryTools_->extendToPoint(NativeCurve(curve, "ExtendToPointXY"), x, y, 0, false));
+    }
+
+    public IFMEOCurve ExtendToPointXYZ(IFMEOCurve curve, double x, double y, double z)
+    {
+      return Curve(fmeGeometryTools_->extendToPoint(NativeCurve(curve, "ExtendToPointXYZ"), x, y, z, true));
+    }
+
     public IFMEOGeometry Offset(IFMEOGeometry geometry, IFMEOPoint offsetPoint)
     {
       fme.v1_1.IPoint* by = FMEOGeometryBase.NativePoint(offsetPoint, "Offset");
-      return CreateGeometryWrapper(dotNetSession_, fmeGeometryTools_->offset(FMEOGeometryBase.NativeGeometry(geometry, "Offset"), by), true);
+      return CreateGeometryWrapper(dotNetSession_,
+                                   fmeGeometryTools_->offset(FMEOGeometryBase.NativeGeometry(geometry, "Offset"), by),
+                                   true);
     }
+
     public IFMEOGeometry Rotate2D(IFMEOGeometry geometry, IFMEOPoint centerPoint, double angle)
     {
       fme.v1_1.IPoint* center = FMEOGeometryBase.NativePoint(centerPoint, "Rotate2D");
-      return CreateGeometryWrapper(dotNetSession_, fmeGeometryTools_->rotate2D(FMEOGeometryBase.NativeGeometry(geometry, "Rotate2D"), center, angle), true);
+      return CreateGeometryWrapper(dotNetSession_,
+                                   fmeGeometryTools_->rotate2D(FMEOGeometryBase.NativeGeometry(geometry, "Rotate2D"),
+                                                               center, angle), true);
     }
-    public IFMEOGeometry Scale(IFMEOGeometry geometry, double xScale, double yScale, double zScale) { return CreateGeometryWrapper(dotNetSession_, fmeGeometryTools_->scale(FMEOGeometryBase.NativeGeometry(geometry, "Scale"), xScale, yScale, zScale), true); }
-    public IFMEOCurve RefineCurve(IFMEOCurve sourceCurve, UInt32 refinementOptions) { return Curve(fmeGeometryTools_->refineCurve(NativeCurve(sourceCurve, "RefineCurve"), refinementOptions)); }
+
+    public IFMEOGeometry Scale(IFMEOGeometry geometry, double xScale, double yScale, double zScale)
+    {
+      return CreateGeometryWrapper(dotNetSession_,
+                                   fmeGeometryTools_->scale(FMEOGeometryBase.NativeGeometry(geometry, "Scale"), xScale,
+                                                            yScale, zScale), true);
+    }
+
+    public IFMEOCurve RefineCurve(IFMEOCurve sourceCurve, UInt32 refinementOptions)
+    {
+      return Curve(fmeGeometryTools_->refineCurve(NativeCurve(sourceCurve, "RefineCurve"), refinementOptions));
+    }
+
     public IFMEOArc SetArcRotation(IFMEOArc arc, double rotation)
     {
       IFMEOArc copy = CreateArcCopy(arc);
       copy.SetRotation(rotation);
       return copy;
     }
+
     public IFMEOArc SetArcPrimaryRadius(IFMEOArc arc, double primaryRadius)
     {
       IFMEOArc copy = CreateArcCopy(arc);
       copy.SetPrimaryRadius(primaryRadius);
       return copy;
     }
+
     public IFMEOArc SetArcSecondaryRadius(IFMEOArc arc, double secondaryRadius)
     {
       IFMEOArc copy = CreateArcCopy(arc);
       copy.SetSecondaryRadius(secondaryRadius);
       return copy;
     }
+
     public IFMEOArc SetArcSweepAngle(IFMEOArc arc, double sweepAngle)
     {
       IFMEOArc copy = CreateArcCopy(arc);
       copy.SetSweepAngle(sweepAngle);
       return copy;
     }
-    public IFMEOCurve CloseCurve3D(IFMEOCurve curve, FMEOCloseCurve3D mode) { return Curve(fmeGeometryTools_->closeCurve3D(NativeCurve(curve, "CloseCurve3D"), (int)mode)); }
-    public IFMEOGeometry Force2D(IFMEOGeometry geometry) { return CreateGeometryWrapper(dotNetSession_, fmeGeometryTools_->force2D(FMEOGeometryBase.NativeGeometry(geometry, "Force2D")), true); }
-    public IFMEOGeometry MatrixTransform(IFMEOGeometry geometry, double m11, double m12, double m13, double m14, double m21, double m22, double m23, double m24, double m31, double m32, double m33, double m34)
+
+    public IFMEOCurve CloseCurve3D(IFMEOCurve curve, FMEOCloseCurve3D mode)
+    {
+      return Curve(fmeGeometryTools_->closeCurve3D(NativeCurve(curve, "CloseCurve3D"), (int)mode));
+    }
+
+    public IFMEOGeometry Force2D(IFMEOGeometry geometry)
+    {
+      return CreateGeometryWrapper(dotNetSession_,
+                                   fmeGeometryTools_->force2D(FMEOGeometryBase.NativeGeometry(geometry, "Force2D")),
+                                   true);
+    }
+
+    public IFMEOGeometry MatrixTransform(IFMEOGeometry geometry, double m11, double m12, double m13, double m14,
+                                         double m21, double m22, double m23, double m24, double m31, double m32,
+                                         double m33, double m34)
     {
       double[] m = { m11, m12, m13, m14, m21, m22, m23, m24, m31, m32, m33, m34 };
-      return CreateGeometryWrapper(dotNetSession_, fmeGeometryTools_->matrixTransform(FMEOGeometryBase.NativeGeometry(geometry, "MatrixTransform"), m), true);
-    }
-    public IFMEOArc CreateArcByRadius(IFMEOPoint startPoint, IFMEOPoint endPoint, double radius, bool counterClockwise) { return Arc(fmeGeometryTools_->createArcByRadius(FMEOGeometryBase.NativePoint(startPoint, "CreateArcByRadius"), FMEOGeometryBase.NativePoint(endPoint, "CreateArcByRadius"), radius, counterClockwise)); }
-    public IFMEOOrientedArc CreateOrientedArcCopy(IFMEOOrientedArc orientedArc) { return (IFMEOOrientedArc)CreateGeometryCopy(orientedArc, "CreateOrientedArcCopy"); }
-    public IFMEOOrientedArc CreateOrientedArcWithMatrix(IFMEOArc arc, FMEOCoord3D startCoord, FMEOCoord3D endCoord, double[, ] matrix) { return OrientedArc(arc, new[] { startCoord.X, startCoord.Y, startCoord.Z }, new[] { endCoord.X, endCoord.Y, endCoord.Z }, matrix, true, "CreateOrientedArcWithMatrix"); }
-    public IFMEOOrientedArc Create2DArcWithMatrix(IFMEOArc arc, FMEOCoord2D startCoord, FMEOCoord2D endCoord, double[, ] matrix) { return OrientedArc(arc, new[] { startCoord.X, startCoord.Y, 0 }, new[] { endCoord.X, endCoord.Y, 0 }, matrix, false, "Create2DArcWithMatrix"); }
-    public IFMEOClothoid CreateClothoidCopy(IFMEOClothoid clothoid) { return (IFMEOClothoid)CreateGeometryCopy(clothoid, "CreateClothoidCopy"); }
-    public IFMEOClothoid CreateClothoid(IFMEOPoint startPoint, IFMEOPoint endPoint, double[, ] matrix, FMEOCoord3D localStartCoord, double localEndZ, double startDirection, double startCurvature, double endCurvature, double localLength)
-    {
-      return (IFMEOClothoid)Curve((fme.v1_1.ICurve*)fmeGeometryTools_->createClothoid(FMEOGeometryBase.NativePoint(startPoint, "CreateClothoid"), FMEOGeometryBase.NativePoint(endPoint, "CreateClothoid"), matrix,
-        new[] { localStartCoord.X, localStartCoord.Y, localStartCoord.Z }, localEndZ, startDirection, startCurvature, endCurvature, localLength));
+      return CreateGeometryWrapper(dotNetSession_,
+        fmeGeometryTools_->matrixTransform(FMEOGeometryBase.NativeGeometry(geometry, "MatrixTransform"), m), true);
     }
 
-    private static fme.v1_1.ICurve* NativeCurve(IFMEOCurve curve, string method) { return (fme.v1_1.ICurve*)FMEOGeometryBase.NativeGeometry(curve, method); }
-
-    private IFMEOGeometry CreateGeometryCopy(IFMEOGeometry geometry, string method) { return CreateGeometryWrapper(dotNetSession_, fmeGeometryTools_->createGeometryCopy(FMEOGeometryBase.NativeGeometry(geometry, method)), true); }
-
-    private IFMEOCurve Curve(fme.v1_1.ICurve* curve) { return (IFMEOCurve)Wrap(dotNetSession_, (fme.v1_1.IGeometry*)curve, true); }
-
-    private IFMEOLine Line(fme.v1_1.ILine* line) { return (IFMEOLine)Curve((fme.v1_1.ICurve*)line); }
-
-    private IFMEOArc Arc(fme.v1_1.IArc* arc) { return (IFMEOArc)Curve((fme.v1_1.ICurve*)arc); }
-
-    private IFMEOOrientedArc OrientedArc(IFMEOArc arc, double[] start, double[] end, double[, ] matrix, bool is3D, string method)
+    public IFMEOArc CreateArcByRadius(IFMEOPoint startPoint, IFMEOPoint endPoint, double radius, bool counterClockwise)
     {
-      return (IFMEOOrientedArc)Curve((fme.v1_1.ICurve*)fmeGeometryTools_->createOrientedArcWithMatrix((fme.v1_1.IArc*)NativeCurve(arc, method), start, end, matrix, is3D));
+      return Arc(fmeGeometryTools_->createArcByRadius(FMEOGeometryBase.NativePoint(startPoint, "CreateArcByRadius"),
+                                                      FMEOGeometryBase.NativePoint(endPoint, "CreateArcByRadius"),
+                                                      radius, counterClockwise));
+    }
+
+    public IFMEOOrientedArc CreateOrientedArcCopy(IFMEOOrientedArc orientedArc)
+    {
+      return (IFMEOOrientedArc)CreateGeometryCopy(orientedArc, "CreateOrientedArcCopy");
+    }
+
+    public IFMEOOrientedArc CreateOrientedArcWithMatrix(IFMEOArc arc, FMEOCoord3D startCoord, FMEOCoord3D endCoord,
+                                                        double[, ] matrix)
+    {
+      return OrientedArc(arc, new[] { startCoord.X, startCoord.Y, startCoord.Z },
+                         new[] { endCoord.X, endCoord.Y, endCoord.Z }, matrix, true, "CreateOrientedArcWithMatrix");
+    }
+
+    public IFMEOOrientedArc Create2DArcWithMatrix(IFMEOArc arc, FMEOCoord2D startCoord, FMEOCoord2D endCoord,
+                                                  double[, ] matrix)
+    {
+      return OrientedArc(arc, new[] { startCoord.X, startCoord.Y, 0 }, new[] { endCoord.X, endCoord.Y, 0 }, matrix,
+                         false, "Create2DArcWithMatrix");
+    }
+
+    public IFMEOClothoid CreateClothoidCopy(IFMEOClothoid clothoid)
+    {
+      return (IFMEOClothoid)CreateGeometryCopy(clothoid, "CreateClothoidCopy");
+    }
+
+    public IFMEOClothoid CreateClothoid(IFMEOPoint startPoint, IFMEOPoint endPoint, double[, ] matrix,
+                                        FMEOCoord3D localStartCoord, double localEndZ, double startDirection,
+                                        double startCurvature, double endCurvature, double localLength)
+    {
+      return (IFMEOClothoid)Curve((fme.v1_1.ICurve*)fmeGeometryTools_->createClothoid(FMEOGeometryBase.NativePoint(startPoint,
+        "CreateClothoid"), FMEOGeometryBase.NativePoint(endPoint, "CreateClothoid"), matrix, new[] { localStartCoord.X,
+        localStartCoord.Y, localStartCoord.Z }, localEndZ, startDirection, startCurvature, endCurvature, localLength));
+    }
+
+    private static fme.v1_1.ICurve* NativeCurve(IFMEOCurve curve, string method)
+    {
+      return (fme.v1_1.ICurve*)FMEOGeometryBase.NativeGeometry(curve, method);
+    }
+
+    private IFMEOGeometry CreateGeometryCopy(IFMEOGeometry geometry, string method)
+    {
+      return CreateGeometryWrapper(dotNetSession_,
+                                   fmeGeometryTools_->createGeometryCopy(FMEOGeometryBase.NativeGeometry(geometry,
+                                                                                                         method)),
+                                   true);
+    }
+
+    private IFMEOCurve Curve(fme.v1_1.ICurve* curve)
+    {
+      return (IFMEOCurve)Wrap(dotNetSession_, (fme.v1_1.IGeometry*)curve, true);
+    }
+
+    private IFMEOLine Line(fme.v1_1.ILine* line)
+    {
+      return (IFMEOLine)Curve((fme.v1_1.ICurve*)line);
+    }
+
+    private IFMEOArc Arc(fme.v1_1.IArc* arc)
+    {
+      return (IFMEOArc)Curve((fme.v1_1.ICurve*)arc);
+    }
+
+    private IFMEOOrientedArc OrientedArc(IFMEOArc arc, double[] start, double[] end, double[, ] matrix, bool is3D,
+                                         string method)
+    {
+      return (IFMEOOrientedArc)Curve((fme.v1_1.ICurve*)fmeGeometryTools_->createOrientedArcWithMatrix((fme.v1_1.IArc*)NativeCurve(arc,
+        method), start, end, matrix, is3D));
     }
 
     // Areas, donuts, ellipses, text, null, aggregates, the multi kinds and the XML pair.
     public IFMEOArc CloseArcAsEllipse(IFMEOArc arc)
     {
-      return new FMEOArc(dotNetSession_, fmeGeometryTools_->closeArcAsEllipse((fme.v1_1.IArc*)NativeCurve(arc, "CloseArcAsEllipse")), true);
+      return new FMEOArc(dotNetSession_,
+                         fmeGeometryTools_->closeArcAsEllipse((fme.v1_1.IArc*)NativeCurve(arc, "CloseArcAsEllipse")),
+                         true);
     }
 
     public IFMEOAggregate CreateAggregate()
@@ -1815,14 +2023,17 @@ namespace Safe.FMEObjects
 
     public IFMEODonut CreateDonutByCurve(IFMEOCurve outerBoundary)
     {
-      IFMEODonut made = (IFMEODonut)Wrap(dotNetSession_, (fme.v1_1.IGeometry*)fmeGeometryTools_->createDonutByCurve(NativeCurve(outerBoundary, "CreateDonutByCurve")), true);
+      IFMEODonut made = (IFMEODonut)Wrap(dotNetSession_,
+        (fme.v1_1.IGeometry*)fmeGeometryTools_->createDonutByCurve(NativeCurve(outerBoundary, "CreateDonutByCurve")),
+        true);
       ChangeGeometryOwnership(outerBoundary, false);
       return made;
     }
 
     public IFMEODonut CreateDonutBySimpleArea(IFMEOSimpleArea outerBoundary)
     {
-      fme.v1_1.IDonut* made = fmeGeometryTools_->createDonutBySimpleArea((fme.v1_1.ISimpleArea*)FMEOGeometryBase.NativeGeometry(outerBoundary, "CreateDonutBySimpleArea"));
+      fme.v1_1.IDonut* made = fmeGeometryTools_->createDonutBySimpleArea((fme.v1_1.ISimpleArea*)FMEOGeometryBase.NativeGeometry(outerBoundary,
+        "CreateDonutBySimpleArea"));
       ChangeGeometryOwnership(outerBoundary, false);
       return new FMEODonut(dotNetSession_, made, true);
     }
@@ -1834,13 +2045,19 @@ namespace Safe.FMEObjects
 
     public IFMEOEllipse CreateEllipseByArc(IFMEOArc boundary)
     {
-      return new FMEOEllipse(dotNetSession_, fmeGeometryTools_->createEllipseByArc((fme.v1_1.IArc*)NativeCurve(boundary, "CreateEllipseByArc")), true);
+      return new FMEOEllipse(dotNetSession_,
+                             fmeGeometryTools_->createEllipseByArc((fme.v1_1.IArc*)NativeCurve(boundary,
+                                                                                               "CreateEllipseByArc")),
+                             true);
     }
 
-    public IFMEOEllipse CreateEllipseByCenterPoint(IFMEOPoint centerPoint, double primaryRadius, double secondaryRadius, double rotation, FMEOOrientationRule orientation)
+    public IFMEOEllipse CreateEllipseByCenterPoint(IFMEOPoint centerPoint, double primaryRadius, double secondaryRadius,
+                                                   double rotation, FMEOOrientationRule orientation)
     {
       fme.v1_1.IPoint* center = FMEOGeometryBase.NativePoint(centerPoint, "CreateEllipseByCenterPoint");
-      return new FMEOEllipse(dotNetSession_, fmeGeometryTools_->createEllipseByCenterPoint(center, primaryRadius, secondaryRadius, rotation, (int)orientation), true);
+      return new FMEOEllipse(dotNetSession_,
+                             fmeGeometryTools_->createEllipseByCenterPoint(center, primaryRadius, secondaryRadius,
+                                                                           rotation, (int)orientation), true);
     }
 
     public IFMEOEllipse CreateEllipseCopy(IFMEOEllipse ellipse)
@@ -1865,8 +2082,10 @@ namespace Safe.FMEObjects
 
     public IFMEOMultiArea CreateMultiAreaFromAggregate(IFMEOAggregate aggregate)
     {
-      fme.v1_1.IAggregate* parts = (fme.v1_1.IAggregate*)FMEOGeometryBase.NativeGeometry(aggregate, "CreateMultiAreaFromAggregate");
-      return (IFMEOMultiArea)Wrap(dotNetSession_, (fme.v1_1.IGeometry*)fmeGeometryTools_->createMultiAreaFromAggregate(parts), true);
+      fme.v1_1.IAggregate* parts = (fme.v1_1.IAggregate*)FMEOGeometryBase.NativeGeometry(aggregate,
+        "CreateMultiAreaFromAggregate");
+      return (IFMEOMultiArea)Wrap(dotNetSession_,
+                                  (fme.v1_1.IGeometry*)fmeGeometryTools_->createMultiAreaFromAggregate(parts), true);
     }
 
     public IFMEOMultiCurve CreateMultiCurve()
@@ -1881,8 +2100,10 @@ namespace Safe.FMEObjects
 
     public IFMEOMultiCurve CreateMultiCurveFromAggregate(IFMEOAggregate aggregate)
     {
-      fme.v1_1.IAggregate* parts = (fme.v1_1.IAggregate*)FMEOGeometryBase.NativeGeometry(aggregate, "CreateMultiCurveFromAggregate");
-      return (IFMEOMultiCurve)Wrap(dotNetSession_, (fme.v1_1.IGeometry*)fmeGeometryTools_->createMultiCurveFromAggregate(parts), true);
+      fme.v1_1.IAggregate* parts = (fme.v1_1.IAggregate*)FMEOGeometryBase.NativeGeometry(aggregate,
+        "CreateMultiCurveFromAggregate");
+      return (IFMEOMultiCurve)Wrap(dotNetSession_,
+                                   (fme.v1_1.IGeometry*)fmeGeometryTools_->createMultiCurveFromAggregate(parts), true);
     }
 
     public IFMEOMultiPoint CreateMultiPoint()
@@ -1897,8 +2118,10 @@ namespace Safe.FMEObjects
 
     public IFMEOMultiPoint CreateMultiPointFromAggregate(IFMEOAggregate aggregate)
     {
-      fme.v1_1.IAggregate* parts = (fme.v1_1.IAggregate*)FMEOGeometryBase.NativeGeometry(aggregate, "CreateMultiPointFromAggregate");
-      return (IFMEOMultiPoint)Wrap(dotNetSession_, (fme.v1_1.IGeometry*)fmeGeometryTools_->createMultiPointFromAggregate(parts), true);
+      fme.v1_1.IAggregate* parts = (fme.v1_1.IAggregate*)FMEOGeometryBase.NativeGeometry(aggregate,
+        "CreateMultiPointFromAggregate");
+      return (IFMEOMultiPoint)Wrap(dotNetSession_,
+                                   (fme.v1_1.IGeometry*)fmeGeometryTools_->createMultiPointFromAggregate(parts), true);
     }
 
     public IFMEOMultiText CreateMultiText()
@@ -1913,8 +2136,10 @@ namespace Safe.FMEObjects
 
     public IFMEOMultiText CreateMultiTextFromAggregate(IFMEOAggregate aggregate)
     {
-      fme.v1_1.IAggregate* parts = (fme.v1_1.IAggregate*)FMEOGeometryBase.NativeGeometry(aggregate, "CreateMultiTextFromAggregate");
-      return (IFMEOMultiText)Wrap(dotNetSession_, (fme.v1_1.IGeometry*)fmeGeometryTools_->createMultiTextFromAggregate(parts), true);
+      fme.v1_1.IAggregate* parts = (fme.v1_1.IAggregate*)FMEOGeometryBase.NativeGeometry(aggregate,
+        "CreateMultiTextFromAggregate");
+      return (IFMEOMultiText)Wrap(dotNetSession_,
+                                  (fme.v1_1.IGeometry*)fmeGeometryTools_->createMultiTextFromAggregate(parts), true);
     }
 
     public IFMEONull CreateNull()
@@ -1929,7 +2154,9 @@ namespace Safe.FMEObjects
 
     public IFMEOPolygon CreatePolygonByCurve(IFMEOCurve boundary)
     {
-      IFMEOPolygon made = (IFMEOPolygon)Wrap(dotNetSession_, (fme.v1_1.IGeometry*)fmeGeometryTools_->createPolygonByCurve(NativeCurve(boundary, "CreatePolygonByCurve")), true);
+      IFMEOPolygon made = (IFMEOPolygon)Wrap(dotNetSession_,
+        (fme.v1_1.IGeometry*)fmeGeometryTools_->createPolygonByCurve(NativeCurve(boundary, "CreatePolygonByCurve")),
+        true);
       ChangeGeometryOwnership(boundary, false);
       return made;
     }
@@ -1941,7 +2168,9 @@ namespace Safe.FMEObjects
 
     public IFMEOSimpleArea CreateSimpleAreaByCurve(IFMEOCurve boundary)
     {
-      IFMEOSimpleArea made = (IFMEOSimpleArea)Wrap(dotNetSession_, (fme.v1_1.IGeometry*)fmeGeometryTools_->createSimpleAreaByCurve(NativeCurve(boundary, "CreateSimpleAreaByCurve")), true);
+      IFMEOSimpleArea made = (IFMEOSimpleArea)Wrap(dotNetSession_,
+        (fme.v1_1.IGeometry*)fmeGeometryTools_->createSimpleAreaByCurve(NativeCurve(boundary,
+        "CreateSimpleAreaByCurve")), true);
       // An ellipse takes the closed arc's values, not the arc: the caller keeps it.
       if (made is IFMEOPolygon)
       {
@@ -1955,7 +2184,8 @@ namespace Safe.FMEObjects
       return (IFMEOSimpleArea)CreateGeometryCopy(simpleArea, "CreateSimpleAreaCopy");
     }
 
-    public IFMEOText CreateTextByLocation(IFMEOGeometry location, string textString, double textSize, double textRotation)
+    public IFMEOText CreateTextByLocation(IFMEOGeometry location, string textString, double textSize,
+                                          double textRotation)
     {
       return CreateTextByLocationEncoded(location, textString, null, textSize, textRotation);
     }
@@ -1967,40 +2197,52 @@ namespace Safe.FMEObjects
 
     public string CreateXMLFromGeometry(IFMEOGeometry geometry)
     {
-      return fmeGeometryTools_->createXMLFromGeometry(FMEOGeometryBase.NativeGeometry(geometry, "CreateXMLFromGeometry"));
+      return fmeGeometryTools_->createXMLFromGeometry(FMEOGeometryBase.NativeGeometry(geometry,
+                                                                                      "CreateXMLFromGeometry"));
     }
 
     public IFMEOGeometry ExtractTextLocation(IFMEOText text)
     {
-      return Wrap(dotNetSession_, fmeGeometryTools_->extractTextLocation((fme.v1_1.IText*)FMEOGeometryBase.NativeGeometry(text, "ExtractTextLocation")), true);
+      return Wrap(dotNetSession_,
+        fmeGeometryTools_->extractTextLocation((fme.v1_1.IText*)FMEOGeometryBase.NativeGeometry(text,
+        "ExtractTextLocation")), true);
     }
 
     public int GetPartCount(IFMEOGeometry geometry, bool recursive, bool splitDonuts, bool splitPaths)
     {
-      return fmeGeometryTools_->getPartCount(FMEOGeometryBase.NativeGeometry(geometry, "GetPartCount"), recursive, splitDonuts, splitPaths);
+      return fmeGeometryTools_->getPartCount(FMEOGeometryBase.NativeGeometry(geometry, "GetPartCount"), recursive,
+                                             splitDonuts, splitPaths);
     }
 
     public IFMEOGeometry Join(IFMEOGeometry firstGeom, IFMEOGeometry secondGeom, bool aggregatable)
     {
       fme.v1_1.IGeometry* first = FMEOGeometryBase.NativeGeometry(firstGeom, "Join");
-      return Wrap(dotNetSession_, fmeGeometryTools_->join(first, FMEOGeometryBase.NativeGeometry(secondGeom, "Join"), aggregatable), true);
+      return Wrap(dotNetSession_,
+                  fmeGeometryTools_->join(first, FMEOGeometryBase.NativeGeometry(secondGeom, "Join"), aggregatable),
+                  true);
     }
 
     public IFMEOArea RefineArea(IFMEOArea sourceArea, UInt32 refinementOptions)
     {
       fme.v1_1.IArea* area = (fme.v1_1.IArea*)FMEOGeometryBase.NativeGeometry(sourceArea, "RefineArea");
-      return (IFMEOArea)CreateGeometryWrapper(dotNetSession_, (fme.v1_1.IGeometry*)fmeGeometryTools_->refineArea(area, refinementOptions), true);
+      return (IFMEOArea)CreateGeometryWrapper(dotNetSession_,
+                                              (fme.v1_1.IGeometry*)fmeGeometryTools_->refineArea(area,
+                                                                                                 refinementOptions),
+                                              true);
     }
 
     public IFMEOGeometry RefineGeometry(IFMEOGeometry sourceGeometry, UInt32 refinementOptions)
     {
       fme.v1_1.IGeometry* geometry = FMEOGeometryBase.NativeGeometry(sourceGeometry, "RefineGeometry");
-      return CreateGeometryWrapper(dotNetSession_, fmeGeometryTools_->refineGeometry(geometry, refinementOptions), true);
+      return CreateGeometryWrapper(dotNetSession_, fmeGeometryTools_->refineGeometry(geometry, refinementOptions),
+                                   true);
     }
 
-    public IFMEOText CreateTextByLocationEncoded(IFMEOGeometry location, string textString, string textEncoding, double textSize, double textRotation)
+    public IFMEOText CreateTextByLocationEncoded(IFMEOGeometry location, string textString, string textEncoding,
+                                                 double textSize, double textRotation)
     {
-      fme.v1_1.IText* made = fmeGeometryTools_->createTextByLocationEncoded(FMEOGeometryBase.NativeGeometry(location, "CreateTextByLocationEncoded"), textString, textEncoding, textSize, textRotation);
+      fme.v1_1.IText* made = fmeGeometryTools_->createTextByLocationEncoded(FMEOGeometryBase.NativeGeometry(location,
+        "CreateTextByLocationEncoded"), textString, textEncoding, textSize, textRotation);
       ChangeGeometryOwnership(location, false);
       return new FMEOText(dotNetSession_, made, true);
     }
@@ -2028,58 +2270,180 @@ namespace Safe.FMEObjects
     }
 
     // Surfaces, meshes, appearances and textures.
-    public void CalculateVertexNormals(bool repairOnlyMissing, FMEOCalculateVertexNormalType repairType, IFMEOGeometry geom) { fmeGeometryTools_->calculateVertexNormals(repairOnlyMissing, (int)repairType, FMEOGeometryBase.NativeGeometry(geom, "CalculateVertexNormals")); }
-
-    public IFMEOAppearance CreateAppearance() { return new FMEOAppearance(dotNetSession_, fmeGeometryTools_->createAppearance(), true); }
-    public IFMEOTexture CreateTexture() { return new FMEOTexture(dotNetSession_, fmeGeometryTools_->createTexture(), true); }
-    public IFMEOCompositeSurface CreateCompositeSurface() { return new FMEOCompositeSurface(dotNetSession_, fmeGeometryTools_->createCompositeSurface(), true); }
-    public IFMEOCompositeSurface CreateCompositeSurfaceCopy(IFMEOCompositeSurface compositeSurface) { return (IFMEOCompositeSurface)CreateGeometryCopy(compositeSurface, "CreateCompositeSurfaceCopy"); }
-    public IFMEOFace CreateFaceByArea(IFMEOArea boundary, FMEOCloseCurve3D mode) { return Face(boundary, mode, null, "CreateFaceByArea"); }
-    public IFMEOFace CreateFaceByAreaWithTransformationMatrix(IFMEOArea boundary, FMEOCloseCurve3D mode, double[, ] m) { return Face(boundary, mode, m, "CreateFaceByAreaWithTransformationMatrix"); }
-    public IFMEOFace CreateFaceByLine(IFMEOLine boundary, FMEOCloseCurve3D mode) { return Face(boundary, mode, null, "CreateFaceByLine"); }
-    public IFMEOFace CreateFaceByLineWithTransformationMatrix(IFMEOLine boundary, FMEOCloseCurve3D mode, double[, ] m) { return Face(boundary, mode, m, "CreateFaceByLineWithTransformationMatrix"); }
-    public IFMEOFace CreateFaceCopy(IFMEOFace face) { return (IFMEOFace)CreateGeometryCopy(face, "CreateFaceCopy"); }
-    public IFMEOFace CreateFaceXYZ(UInt32 numPoints, double[] xCoords, double[] yCoords, double[] zCoords, FMEOCloseCurve3D mode) { return CreateFaceXYZWithTransformationMatrix(numPoints, xCoords, yCoords, zCoords, mode, null); }
-
-    public IFMEOFace CreateFaceXYZWithTransformationMatrix(UInt32 numPoints, double[] xCoords, double[] yCoords, double[] zCoords, FMEOCloseCurve3D mode, double[, ] m)
+    public void CalculateVertexNormals(bool repairOnlyMissing, FMEOCalculateVertexNormalType repairType,
+                                       IFMEOGeometry geom)
     {
-      return new FMEOFace(dotNetSession_, fmeGeometryTools_->createFaceXYZ(numPoints, xCoords, yCoords, zCoords, (int)mode, m), true);
+      fmeGeometryTools_->calculateVertexNormals(repairOnlyMissing, (int)repairType,
+                                                FMEOGeometryBase.NativeGeometry(geom, "CalculateVertexNormals"));
     }
 
-    public IFMEOMultiSurface CreateMultiSurface() { return new FMEOMultiSurface(dotNetSession_, fmeGeometryTools_->createMultiSurface(), true); }
-    public IFMEOMultiSurface CreateMultiSurfaceCopy(IFMEOMultiSurface multiSurface) { return (IFMEOMultiSurface)CreateGeometryCopy(multiSurface, "CreateMultiSurfaceCopy"); }
-    public IFMEORectangleFace CreateRectangleFace() { return CreateRectangleFaceXYZWithTransformationMatrix(0, 0, 0, 0, 0, 0, null); }
-    public IFMEORectangleFace CreateRectangleFaceCopy(IFMEORectangleFace rectangle) { return (IFMEORectangleFace)CreateGeometryCopy(rectangle, "CreateRectangleFaceCopy"); }
-    public IFMEORectangleFace CreateRectangleFaceXYZ(double firstX, double firstY, double firstZ, double secondX, double secondY, double secondZ) { return CreateRectangleFaceXYZWithTransformationMatrix(firstX, firstY, firstZ, secondX, secondY, secondZ, null); }
-
-    public IFMEORectangleFace CreateRectangleFaceXYZWithTransformationMatrix(double firstX, double firstY, double firstZ, double secondX, double secondY, double secondZ, double[, ] transformationMatrix)
+    public IFMEOAppearance CreateAppearance()
     {
-      return new FMEORectangleFace(dotNetSession_, fmeGeometryTools_->createRectangleFace(new double[] { firstX, firstY, firstZ }, new double[] { secondX, secondY, secondZ }, transformationMatrix), true);
+      return new FMEOAppearance(dotNetSession_, fmeGeometryTools_->createAppearance(), true);
     }
 
-    public IFMEOSimpleSurface CreateSimpleSurfaceCopy(IFMEOSimpleSurface simpleSurface) { return (IFMEOSimpleSurface)CreateGeometryCopy(simpleSurface, "CreateSimpleSurfaceCopy"); }
-    public IFMEOSurface CreateSurfaceCopy(IFMEOSurface surface) { return (IFMEOSurface)CreateGeometryCopy(surface, "CreateSurfaceCopy"); }
-    public IFMEOTriangleStrip CreateTriangleStrip() { return CreateTriangleStripXYZ(0, null, null, null); }
-    public IFMEOTriangleStrip CreateTriangleStripCopy(IFMEOTriangleStrip triangleStrip) { return (IFMEOTriangleStrip)CreateGeometryCopy(triangleStrip, "CreateTriangleStripCopy"); }
-    public IFMEOTriangleStrip CreateTriangleStripXYZ(int numPoints, double[] xCoords, double[] yCoords, double[] zCoords) { return new FMEOTriangleStrip(dotNetSession_, fmeGeometryTools_->createTriangleStrip(numPoints, xCoords, yCoords, zCoords), true); }
-    public IFMEOTriangleFan CreateTriangleFan() { return CreateTriangleFanXYZ(0, null, null, null); }
-    public IFMEOTriangleFan CreateTriangleFanCopy(IFMEOTriangleFan triangleFan) { return (IFMEOTriangleFan)CreateGeometryCopy(triangleFan, "CreateTriangleFanCopy"); }
-    public IFMEOTriangleFan CreateTriangleFanXYZ(int numPoints, double[] xCoords, double[] yCoords, double[] zCoords) { return new FMEOTriangleFan(dotNetSession_, fmeGeometryTools_->createTriangleFan(numPoints, xCoords, yCoords, zCoords), true); }
+    public IFMEOTexture CreateTexture()
+    {
+      return new FMEOTexture(dotNetSession_, fmeGeometryTools_->createTexture(), true);
+    }
 
-    public IFMEOGeometry TriangulateToSurface(IFMEOGeometry geometry) { return Wrap(dotNetSession_, fmeGeometryTools_->triangulateToSurface(FMEOGeometryBase.NativeGeometry(geometry, "TriangulateToSurface")), true); }
+    public IFMEOCompositeSurface CreateCompositeSurface()
+    {
+      return new FMEOCompositeSurface(dotNetSession_, fmeGeometryTools_->createCompositeSurface(), true);
+    }
 
-    public IFMEOMesh CreateMesh() { return new FMEOMesh(dotNetSession_, fmeGeometryTools_->createMesh(), true); }
-    public IFMEOMesh CreateMeshCopy(IFMEOMesh fmeMesh) { return (IFMEOMesh)CreateGeometryCopy(fmeMesh, "CreateMeshCopy"); }
+    public IFMEOCompositeSurface CreateCompositeSurfaceCopy(IFMEOCompositeSurface compositeSurface)
+    {
+      return (IFMEOCompositeSurface)CreateGeometryCopy(compositeSurface, "CreateCompositeSurfaceCopy");
+    }
+
+    public IFMEOFace CreateFaceByArea(IFMEOArea boundary, FMEOCloseCurve3D mode)
+    {
+      return Face(boundary, mode, null, "CreateFaceByArea");
+    }
+
+    public IFMEOFace CreateFaceByAreaWithTransformationMatrix(IFMEOArea boundary, FMEOCloseCurve3D mode, double[, ] m)
+    {
+      return Face(boundary, mode, m, "CreateFaceByAreaWithTransformationMatrix");
+    }
+
+    public IFMEOFace CreateFaceByLine(IFMEOLine boundary, FMEOCloseCurve3D mode)
+    {
+      return Face(boundary, mode, null, "CreateFaceByLine");
+    }
+
+    public IFMEOFace CreateFaceByLineWithTransformationMatrix(IFMEOLine boundary, FMEOCloseCurve3D mode, double[, ] m)
+    {
+      return Face(boundary, mode, m, "CreateFaceByLineWithTransformationMatrix");
+    }
+
+    public IFMEOFace CreateFaceCopy(IFMEOFace face)
+    {
+      return (IFMEOFace)CreateGeometryCopy(face, "CreateFaceCopy");
+    }
+
+    public IFMEOFace CreateFaceXYZ(UInt32 numPoints, double[] xCoords, double[] yCoords, double[] zCoords,
+                                   FMEOCloseCurve3D mode)
+    {
+      return CreateFaceXYZWithTransformationMatrix(numPoints, xCoords, yCoords, zCoords, mode, null);
+    }
+
+    public IFMEOFace CreateFaceXYZWithTransformationMatrix(UInt32 numPoints, double[] xCoords, double[] yCoords,
+                                                           double[] zCoords, FMEOCloseCurve3D mode, double[, ] m)
+    {
+      return new FMEOFace(dotNetSession_,
+                          fmeGeometryTools_->createFaceXYZ(numPoints, xCoords, yCoords, zCoords, (int)mode, m), true);
+    }
+
+    public IFMEOMultiSurface CreateMultiSurface()
+    {
+      return new FMEOMultiSurface(dotNetSession_, fmeGeometryTools_->createMultiSurface(), true);
+    }
+
+    public IFMEOMultiSurface CreateMultiSurfaceCopy(IFMEOMultiSurface multiSurface)
+    {
+      return (IFMEOMultiSurface)CreateGeometryCopy(multiSurface, "CreateMultiSurfaceCopy");
+    }
+
+    public IFMEORectangleFace CreateRectangleFace()
+    {
+      return CreateRectangleFaceXYZWithTransformationMatrix(0, 0, 0, 0, 0, 0, null);
+    }
+
+    public IFMEORectangleFace CreateRectangleFaceCopy(IFMEORectangleFace rectangle)
+    {
+      return (IFMEORectangleFace)CreateGeometryCopy(rectangle, "CreateRectangleFaceCopy");
+    }
+
+    public IFMEORectangleFace CreateRectangleFaceXYZ(double firstX, double firstY, double firstZ, double secondX,
+                                                     double secondY, double secondZ)
+    {
+      return CreateRectangleFaceXYZWithTransformationMatrix(firstX, firstY, firstZ, secondX, secondY, secondZ, null);
+    }
+
+    public IFMEORectangleFace CreateRectangleFaceXYZWithTransformationMatrix(double firstX, double firstY,
+                                                                             double firstZ, double secondX,
+                                                                             double secondY, double secondZ,
+                                                                             double[, ] transformationMatrix)
+    {
+      return new FMEORectangleFace(dotNetSession_,
+                                   fmeGeometryTools_->createRectangleFace(new double[] { firstX, firstY, firstZ },
+                                                                          new double[] { secondX, secondY, secondZ },
+                                                                          transformationMatrix), true);
+    }
+
+    public IFMEOSimpleSurface CreateSimpleSurfaceCopy(IFMEOSimpleSurface simpleSurface)
+    {
+      return (IFMEOSimpleSurface)CreateGeometryCopy(simpleSurface, "CreateSimpleSurfaceCopy");
+    }
+
+    public IFMEOSurface CreateSurfaceCopy(IFMEOSurface surface)
+    {
+      return (IFMEOSurface)CreateGeometryCopy(surface, "CreateSurfaceCopy");
+    }
+
+    public IFMEOTriangleStrip CreateTriangleStrip()
+    {
+      return CreateTriangleStripXYZ(0, null, null, null);
+    }
+
+    public IFMEOTriangleStrip CreateTriangleStripCopy(IFMEOTriangleStrip triangleStrip)
+    {
+      return (IFMEOTriangleStrip)CreateGeometryCopy(triangleStrip, "CreateTriangleStripCopy");
+    }
+
+    public IFMEOTriangleStrip CreateTriangleStripXYZ(int numPoints, double[] xCoords, double[] yCoords,
+                                                     double[] zCoords)
+    {
+      return new FMEOTriangleStrip(dotNetSession_,
+                                   fmeGeometryTools_->createTriangleStrip(numPoints, xCoords, yCoords, zCoords), true);
+    }
+
+    public IFMEOTriangleFan CreateTriangleFan()
+    {
+      return CreateTriangleFanXYZ(0, null, null, null);
+    }
+
+    public IFMEOTriangleFan CreateTriangleFanCopy(IFMEOTriangleFan triangleFan)
+    {
+      return (IFMEOTriangleFan)CreateGeometryCopy(triangleFan, "CreateTriangleFanCopy");
+    }
+
+    public IFMEOTriangleFan CreateTriangleFanXYZ(int numPoints, double[] xCoords, double[] yCoords, double[] zCoords)
+    {
+      return new FMEOTriangleFan(dotNetSession_,
+                                 fmeGeometryTools_->createTriangleFan(numPoints, xCoords, yCoords, zCoords), true);
+    }
+
+    public IFMEOGeometry TriangulateToSurface(IFMEOGeometry geometry)
+    {
+      return Wrap(dotNetSession_,
+                  fmeGeometryTools_->triangulateToSurface(FMEOGeometryBase.NativeGeometry(geometry,
+                                                                                          "TriangulateToSurface")),
+                  true);
+    }
+
+    public IFMEOMesh CreateMesh()
+    {
+      return new FMEOMesh(dotNetSession_, fmeGeometryTools_->createMesh(), true);
+    }
+
+    public IFMEOMesh CreateMeshCopy(IFMEOMesh fmeMesh)
+    {
+      return (IFMEOMesh)CreateGeometryCopy(fmeMesh, "CreateMeshCopy");
+    }
 
     public IFMEOMesh CreateTriangulatedMeshFromGeometry(IFMEOGeometry geometry)
     {
-      fme.v1_1.IMesh* mesh = fmeGeometryTools_->createTriangulatedMeshFromGeometry(FMEOGeometryBase.NativeGeometry(geometry, "CreateTriangulatedMeshFromGeometry"));
+      fme.v1_1.IMesh* mesh = fmeGeometryTools_->createTriangulatedMeshFromGeometry(FMEOGeometryBase.NativeGeometry(geometry,
+        "CreateTriangulatedMeshFromGeometry"));
       return (IFMEOMesh)Wrap(dotNetSession_, (fme.v1_1.IGeometry*)mesh, true);
     }
 
     public IFMEOSurface ApplyTransformationToTextureCoordinates(IFMEOSurface surface, bool applyOnlyIfShearExists)
     {
-      fme.v1_1.ISurface* result = fmeGeometryTools_->applyTransformationToTextureCoordinates((fme.v1_1.ISurface*)FMEOGeometryBase.NativeGeometry(surface, "ApplyTransformationToTextureCoordinates"), applyOnlyIfShearExists);
+      fme.v1_1.ISurface* result = fmeGeometryTools_->applyTransformationToTextureCoordinates((fme.v1_1.ISurface*)FMEOGeometryBase.NativeGeometry(surface,
+        "ApplyTransformationToTextureCoordinates"), applyOnlyIfShearExists);
       return (IFMEOSurface)CreateGeometryWrapper(dotNetSession_, (fme.v1_1.IGeometry*)result, true);
     }
 
@@ -2087,34 +2451,71 @@ namespace Safe.FMEObjects
     {
       if (doubleSidedSurface == null || frontSide == null || backSide == null)
         throw new FMEOException(0, "SplitDoubleSidedSurface()");
-      if (!fmeGeometryTools_->splitDoubleSidedSurface(ExtractNativeSurface(doubleSidedSurface), ExtractNativeSurface(frontSide), ExtractNativeSurface(backSide)))
+      if (!fmeGeometryTools_->splitDoubleSidedSurface(ExtractNativeSurface(doubleSidedSurface),
+                                                      ExtractNativeSurface(frontSide), ExtractNativeSurface(backSide)))
         throw dotNetSession_.NativeError();
     }
 
-    private IFMEOFace Face(IFMEOGeometry boundary, FMEOCloseCurve3D mode, double[, ] m, string method) { return new FMEOFace(dotNetSession_, fmeGeometryTools_->createFace(FMEOGeometryBase.NativeGeometry(boundary, method), (int)mode, m), true); }
+    private IFMEOFace Face(IFMEOGeometry boundary, FMEOCloseCurve3D mode, double[, ] m, string method)
+    {
+      return new FMEOFace(dotNetSession_,
+                          fmeGeometryTools_->createFace(FMEOGeometryBase.NativeGeometry(boundary, method), (int)mode,
+                                                        m), true);
+    }
 
     // Solids.
-    public IFMEOBox CreateBox() { return CreateBoxXYZWithTransformationMatrix(0, 0, 0, 0, 0, 0, null); }
-    public IFMEOBox CreateBoxCopy(IFMEOBox box) { return (IFMEOBox)CreateGeometryCopy(box, "CreateBoxCopy"); }
-    public IFMEOBox CreateBoxXYZ(double firstX, double firstY, double firstZ, double secondX, double secondY, double secondZ) { return CreateBoxXYZWithTransformationMatrix(firstX, firstY, firstZ, secondX, secondY, secondZ, null); }
-
-    public IFMEOBox CreateBoxXYZWithTransformationMatrix(double firstX, double firstY, double firstZ, double secondX, double secondY, double secondZ, double[, ] transformationMatrix)
+    public IFMEOBox CreateBox()
     {
-      return new FMEOBox(dotNetSession_, fmeGeometryTools_->createBox(new double[] { firstX, firstY, firstZ }, new double[] { secondX, secondY, secondZ }, transformationMatrix), true);
+      return CreateBoxXYZWithTransformationMatrix(0, 0, 0, 0, 0, 0, null);
+    }
+
+    public IFMEOBox CreateBoxCopy(IFMEOBox box)
+    {
+      return (IFMEOBox)CreateGeometryCopy(box, "CreateBoxCopy");
+    }
+
+    public IFMEOBox CreateBoxXYZ(double firstX, double firstY, double firstZ, double secondX, double secondY,
+                                 double secondZ)
+    {
+      return CreateBoxXYZWithTransformationMatrix(firstX, firstY, firstZ, secondX, secondY, secondZ, null);
+    }
+
+    public IFMEOBox CreateBoxXYZWithTransformationMatrix(double firstX, double firstY, double firstZ, double secondX,
+                                                         double secondY, double secondZ,
+                                                         double[, ] transformationMatrix)
+    {
+      return new FMEOBox(dotNetSession_,
+                         fmeGeometryTools_->createBox(new double[] { firstX, firstY, firstZ },
+                                                      new double[] { secondX, secondY, secondZ }, transformationMatrix),
+                         true);
     }
 
     public IFMEOBRepSolid CreateBRepSolidBySurface(IFMEOSurface outerSurface)
     {
-      IFMEOBRepSolid solid = new FMEOBRepSolid(dotNetSession_, fmeGeometryTools_->createBRepSolid((fme.v1_1.ISurface*)FMEOGeometryBase.NativeGeometry(outerSurface, "CreateBRepSolidBySurface")), true);
+      IFMEOBRepSolid solid = new FMEOBRepSolid(dotNetSession_,
+        fmeGeometryTools_->createBRepSolid((fme.v1_1.ISurface*)FMEOGeometryBase.NativeGeometry(outerSurface,
+        "CreateBRepSolidBySurface")), true);
       ChangeGeometryOwnership(outerSurface, false);
       return solid;
     }
 
-    public IFMEOBRepSolid CreateBRepSolidCopy(IFMEOBRepSolid bRepSolid) { return (IFMEOBRepSolid)CreateGeometryCopy(bRepSolid, "CreateBRepSolidCopy"); }
-    public IFMEOCompositeSolid CreateCompositeSolid() { return new FMEOCompositeSolid(dotNetSession_, fmeGeometryTools_->createCompositeSolid(), true); }
-    public IFMEOCompositeSolid CreateCompositeSolidCopy(IFMEOCompositeSolid compositeSolid) { return (IFMEOCompositeSolid)CreateGeometryCopy(compositeSolid, "CreateCompositeSolidCopy"); }
+    public IFMEOBRepSolid CreateBRepSolidCopy(IFMEOBRepSolid bRepSolid)
+    {
+      return (IFMEOBRepSolid)CreateGeometryCopy(bRepSolid, "CreateBRepSolidCopy");
+    }
 
-    public IFMEOCSGSolid CreateCSGSolidBySolidsAndOperator(IFMEOSolid solid1, FMEOCSGBooleanOperator op, IFMEOSolid solid2)
+    public IFMEOCompositeSolid CreateCompositeSolid()
+    {
+      return new FMEOCompositeSolid(dotNetSession_, fmeGeometryTools_->createCompositeSolid(), true);
+    }
+
+    public IFMEOCompositeSolid CreateCompositeSolidCopy(IFMEOCompositeSolid compositeSolid)
+    {
+      return (IFMEOCompositeSolid)CreateGeometryCopy(compositeSolid, "CreateCompositeSolidCopy");
+    }
+
+    public IFMEOCSGSolid CreateCSGSolidBySolidsAndOperator(IFMEOSolid solid1, FMEOCSGBooleanOperator op,
+                                                           IFMEOSolid solid2)
     {
       if (solid1 == null || solid2 == null)
         throw new FMEOException(0, "CreateCSGSolidBySolidsAndOperator()");
@@ -2128,37 +2529,73 @@ namespace Safe.FMEObjects
       return CSGSolid(solid, FMEOCSGBooleanOperator.None, null);
     }
 
-    public IFMEOCSGSolid CreateCSGSolidCopy(IFMEOCSGSolid csgSolid) { return (IFMEOCSGSolid)CreateGeometryCopy(csgSolid, "CreateCSGSolidCopy"); }
+    public IFMEOCSGSolid CreateCSGSolidCopy(IFMEOCSGSolid csgSolid)
+    {
+      return (IFMEOCSGSolid)CreateGeometryCopy(csgSolid, "CreateCSGSolidCopy");
+    }
 
     public IFMEOExtrusion CreateExtrusionByFace(IFMEOFace face, double[] extrusionVector)
     {
-      IFMEOExtrusion extrusion = new FMEOExtrusion(dotNetSession_, fmeGeometryTools_->createExtrusion((fme.v1_1.IFace*)FMEOGeometryBase.NativeGeometry(face, "CreateExtrusionByFace"), extrusionVector), true);
+      IFMEOExtrusion extrusion = new FMEOExtrusion(dotNetSession_,
+        fmeGeometryTools_->createExtrusion((fme.v1_1.IFace*)FMEOGeometryBase.NativeGeometry(face,
+        "CreateExtrusionByFace"), extrusionVector), true);
       ChangeGeometryOwnership(face, false);
       return extrusion;
     }
 
-    public IFMEOExtrusion CreateExtrusionCopy(IFMEOExtrusion extrusion) { return (IFMEOExtrusion)CreateGeometryCopy(extrusion, "CreateExtrusionCopy"); }
-    public IFMEOMultiSolid CreateMultiSolid() { return new FMEOMultiSolid(dotNetSession_, fmeGeometryTools_->createMultiSolid(), true); }
-    public IFMEOMultiSolid CreateMultiSolidCopy(IFMEOMultiSolid multiSolid) { return (IFMEOMultiSolid)CreateGeometryCopy(multiSolid, "CreateMultiSolidCopy"); }
-    public IFMEOPipe CreatePipe(IFMEOCurve sweepPath, double outerRadius, double innerRadius) { return CreatePipeWithTransformationMatrix(sweepPath, outerRadius, innerRadius, null); }
-
-    public IFMEOPipe CreatePipeWithTransformationMatrix(IFMEOCurve sweepPath, double outerRadius, double innerRadius, double[, ] transformationMatrix)
+    public IFMEOExtrusion CreateExtrusionCopy(IFMEOExtrusion extrusion)
     {
-      IFMEOPipe pipe = new FMEOPipe(dotNetSession_, fmeGeometryTools_->createPipe(NativeCurve(sweepPath, "CreatePipe"), outerRadius, innerRadius, transformationMatrix), true);
+      return (IFMEOExtrusion)CreateGeometryCopy(extrusion, "CreateExtrusionCopy");
+    }
+
+    public IFMEOMultiSolid CreateMultiSolid()
+    {
+      return new FMEOMultiSolid(dotNetSession_, fmeGeometryTools_->createMultiSolid(), true);
+    }
+
+    public IFMEOMultiSolid CreateMultiSolidCopy(IFMEOMultiSolid multiSolid)
+    {
+      return (IFMEOMultiSolid)CreateGeometryCopy(multiSolid, "CreateMultiSolidCopy");
+    }
+
+    public IFMEOPipe CreatePipe(IFMEOCurve sweepPath, double outerRadius, double innerRadius)
+    {
+      return CreatePipeWithTransformationMatrix(sweepPath, outerRadius, innerRadius, null);
+    }
+
+    public IFMEOPipe CreatePipeWithTransformationMatrix(IFMEOCurve sweepPath, double outerRadius, double innerRadius,
+                                                        double[, ] transformationMatrix)
+    {
+      IFMEOPipe pipe = new FMEOPipe(dotNetSession_,
+                                    fmeGeometryTools_->createPipe(NativeCurve(sweepPath, "CreatePipe"), outerRadius,
+                                                                  innerRadius, transformationMatrix), true);
       ChangeGeometryOwnership(sweepPath, false);
       return pipe;
     }
 
-    public IFMEOPipe CreatePipeCopy(IFMEOPipe pipe) { return (IFMEOPipe)CreateGeometryCopy(pipe, "CreatePipeCopy"); }
-    public IFMEOSimpleSolid CreateSimpleSolidCopy(IFMEOSimpleSolid simpleSolid) { return (IFMEOSimpleSolid)CreateGeometryCopy(simpleSolid, "CreateSimpleSolidCopy"); }
-    public IFMEOSolid CreateSolidCopy(IFMEOSolid solid) { return (IFMEOSolid)CreateGeometryCopy(solid, "CreateSolidCopy"); }
+    public IFMEOPipe CreatePipeCopy(IFMEOPipe pipe)
+    {
+      return (IFMEOPipe)CreateGeometryCopy(pipe, "CreatePipeCopy");
+    }
+
+    public IFMEOSimpleSolid CreateSimpleSolidCopy(IFMEOSimpleSolid simpleSolid)
+    {
+      return (IFMEOSimpleSolid)CreateGeometryCopy(simpleSolid, "CreateSimpleSolidCopy");
+    }
+
+    public IFMEOSolid CreateSolidCopy(IFMEOSolid solid)
+    {
+      return (IFMEOSolid)CreateGeometryCopy(solid, "CreateSolidCopy");
+    }
 
     /// <summary>
     /// The operands become the CSG solid's: their wrappers stop owning them.
     /// </summary>
     private IFMEOCSGSolid CSGSolid(IFMEOSolid left, FMEOCSGBooleanOperator op, IFMEOSolid right)
     {
-      IFMEOCSGSolid solid = new FMEOCSGSolid(dotNetSession_, fmeGeometryTools_->createCSGSolid(ExtractNativeSolid(left), (int)op, ExtractNativeSolid(right)), true);
+      IFMEOCSGSolid solid = new FMEOCSGSolid(dotNetSession_,
+                                             fmeGeometryTools_->createCSGSolid(ExtractNativeSolid(left), (int)op,
+                                                                               ExtractNativeSolid(right)), true);
       ChangeGeometryOwnership(left, false);
       ChangeGeometryOwnership(right, false);
       return solid;
@@ -2166,13 +2603,17 @@ namespace Safe.FMEObjects
 
     private void ReleaseResources()
     {
-      System.Collections.Hashtable[] tables = { arcReferences_, aggregateReferences_, donutReferences_, ellipseReferences_,
-        lineReferences_, multiAreaReferences_, multiCurveReferences_, multiPointReferences_, multiTextReferences_,
-        nullReferences_, pathReferences_, pointReferences_, polygonReferences_, textReferences_, appearanceReferences_,
-        textureReferences_, orientedArcReferences_, clothoidReferences_, boxReferences_, bRepSolidReferences_,
-        compositeSolidReferences_, compositeSurfaceReferences_, csgSolidReferences_, extrusionReferences_,
-        faceReferences_, multiSurfaceReferences_, multiSolidReferences_, pipeReferences_, rectangleFaceReferences_,
-        triangleFanReferences_, triangleStripReferences_, meshReferences_ };
+      System.Collections.Hashtable[] tables = { arcReferences_, aggregateReferences_, donutReferences_,
+                                                ellipseReferences_, lineReferences_, multiAreaReferences_,
+                                                multiCurveReferences_, multiPointReferences_, multiTextReferences_,
+                                                nullReferences_, pathReferences_, pointReferences_, polygonReferences_,
+                                                textReferences_, appearanceReferences_, textureReferences_,
+                                                orientedArcReferences_, clothoidReferences_, boxReferences_,
+                                                bRepSolidReferences_, compositeSolidReferences_,
+                                                compositeSurfaceReferences_, csgSolidReferences_, extrusionReferences_,
+                                                faceReferences_, multiSurfaceReferences_, multiSolidReferences_,
+                                                pipeReferences_, rectangleFaceReferences_, triangleFanReferences_,
+                                                triangleStripReferences_, meshReferences_ };
       foreach (System.Collections.Hashtable table in tables)
       {
         foreach (System.IDisposable geometry in new System.Collections.ArrayList(table.Values))

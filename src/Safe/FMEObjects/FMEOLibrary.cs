@@ -71,7 +71,8 @@ internal sealed class FMEOLibrary : IFMEOLibrary
 
   public unsafe IFMEOGeometry GetGeometryDefinitionCopy(uint geometryDefinitionReference)
     {
-    return FMEOGeometryTools.Wrap(dotNetSession_, fmeLibrary_->getGeometryDefinitionCopy(geometryDefinitionReference), true);
+    return FMEOGeometryTools.Wrap(dotNetSession_, fmeLibrary_->getGeometryDefinitionCopy(geometryDefinitionReference),
+                                  true);
     }
 
   public unsafe IFMEOTexture GetTextureCopy(uint textureReference)
@@ -97,7 +98,8 @@ internal sealed class FMEOLibrary : IFMEOLibrary
 
   public unsafe uint AddGeometryDefinition(IFMEOGeometry geometryDefinition)
     {
-    return fmeLibrary_->addGeometryDefinition(FMEOGeometryBase.NativeGeometry(geometryDefinition, "AddGeometryDefinition"));
+    return fmeLibrary_->addGeometryDefinition(FMEOGeometryBase.NativeGeometry(geometryDefinition,
+                                                                              "AddGeometryDefinition"));
     }
 
   public unsafe uint AddTexture(IFMEOTexture texture)
@@ -109,9 +111,20 @@ internal sealed class FMEOLibrary : IFMEOLibrary
     return fmeLibrary_->addTexture(((FMEOTexture)texture).NativeFMETexture);
     }
 
-  public unsafe void DeleteAppearance(uint appearanceReference) { Check(fmeLibrary_->deleteAppearance(appearanceReference)); }
-  public unsafe void DeleteGeometryDefinition(uint geometryDefinitionReference) { Check(fmeLibrary_->deleteGeometryDefinition(geometryDefinitionReference)); }
-  public unsafe void DeleteTexture(uint textureReference) { Check(fmeLibrary_->deleteTexture(textureReference)); }
+  public unsafe void DeleteAppearance(uint appearanceReference)
+    {
+    Check(fmeLibrary_->deleteAppearance(appearanceReference));
+    }
+
+  public unsafe void DeleteGeometryDefinition(uint geometryDefinitionReference)
+    {
+    Check(fmeLibrary_->deleteGeometryDefinition(geometryDefinitionReference));
+    }
+
+  public unsafe void DeleteTexture(uint textureReference)
+    {
+    Check(fmeLibrary_->deleteTexture(textureReference));
+    }
 
   public void DestroyIterator(IFMEOLibraryIterator iterator)
     {
@@ -122,7 +135,10 @@ internal sealed class FMEOLibrary : IFMEOLibrary
     iterator.Dispose();
     }
 
-  public unsafe bool HasEntry(uint referenceToCheck) { return fmeLibrary_->hasEntry(referenceToCheck); }
+  public unsafe bool HasEntry(uint referenceToCheck)
+    {
+    return fmeLibrary_->hasEntry(referenceToCheck);
+    }
 
   public unsafe FMEOLibraryObjectType GetEntryType(uint referenceToCheck)
     {
@@ -131,7 +147,10 @@ internal sealed class FMEOLibrary : IFMEOLibrary
     return (FMEOLibraryObjectType)type;
     }
 
-  public unsafe bool HasType(uint referenceToCheck, System.Enum objectType) { return fmeLibrary_->hasType(referenceToCheck, Convert.ToInt32(objectType)); }
+  public unsafe bool HasType(uint referenceToCheck, System.Enum objectType)
+    {
+    return fmeLibrary_->hasType(referenceToCheck, Convert.ToInt32(objectType));
+    }
 
   public unsafe void ReplaceAppearance(uint appearanceReference, IFMEOAppearance newAppearance)
     {
@@ -144,7 +163,9 @@ internal sealed class FMEOLibrary : IFMEOLibrary
 
   public unsafe void ReplaceGeometryDefinition(uint geometryDefinitionReference, IFMEOGeometry newGeometryDefinition)
     {
-    Check(fmeLibrary_->replaceGeometryDefinition(geometryDefinitionReference, FMEOGeometryBase.NativeGeometry(newGeometryDefinition, "ReplaceGeometryDefinition")));
+    Check(fmeLibrary_->replaceGeometryDefinition(geometryDefinitionReference,
+                                                 FMEOGeometryBase.NativeGeometry(newGeometryDefinition,
+                                                                                 "ReplaceGeometryDefinition")));
     }
 
   public unsafe void ReplaceTexture(uint textureReference, IFMEOTexture newTexture)
@@ -349,22 +370,30 @@ internal sealed class FMEOTransporterManager : IFMEOTransporterManager
     return new FMEOTransporter(dotNetSession_, nativeTransporter, true);
     }
 
-  public unsafe IFMEOTransporter CreateTransporterClientByPort(string host, int port, FMETransporterTransferMode transferMode, StringCollection parms)
+  public unsafe IFMEOTransporter CreateTransporterClientByPort(string host, int port,
+                                                               FMETransporterTransferMode transferMode,
+                                                               StringCollection parms)
     {
     return Wrap(fmeTransporterManager_->createTransporterClientByPort(host, port, (int)transferMode, parms));
     }
 
-  public unsafe IFMEOTransporter CreateTransporterClientByServiceName(string host, string serviceName, FMETransporterTransferMode transferMode, StringCollection parms)
+  public unsafe IFMEOTransporter CreateTransporterClientByServiceName(string host, string serviceName,
+                                                                      FMETransporterTransferMode transferMode,
+                                                                      StringCollection parms)
     {
-    return Wrap(fmeTransporterManager_->createTransporterClientByServiceName(host, serviceName, (int)transferMode, parms));
+    return Wrap(fmeTransporterManager_->createTransporterClientByServiceName(host, serviceName, (int)transferMode,
+                                                                             parms));
     }
 
-  public unsafe IFMEOTransporter CreateTransporterServerByPort(int port, FMETransporterTransferMode transferMode, StringCollection parms)
+  public unsafe IFMEOTransporter CreateTransporterServerByPort(int port, FMETransporterTransferMode transferMode,
+                                                               StringCollection parms)
     {
     return Wrap(fmeTransporterManager_->createTransporterServerByPort(port, (int)transferMode, parms));
     }
 
-  public unsafe IFMEOTransporter CreateTransporterServerByServiceName(string serviceName, FMETransporterTransferMode transferMode, StringCollection parms)
+  public unsafe IFMEOTransporter CreateTransporterServerByServiceName(string serviceName,
+                                                                      FMETransporterTransferMode transferMode,
+                                                                      StringCollection parms)
     {
     return Wrap(fmeTransporterManager_->createTransporterServerByServiceName(serviceName, (int)transferMode, parms));
     }

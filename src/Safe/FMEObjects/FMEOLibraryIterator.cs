@@ -88,7 +88,9 @@ namespace Safe.FMEObjects {
             return reference;
         }
 
-        public bool Next() { return fmeLibraryIterator_->next(); }
+        public bool Next() {
+            return fmeLibraryIterator_->next();
+        }
 
         public FMEOLibraryObjectType Type() {
             int type;

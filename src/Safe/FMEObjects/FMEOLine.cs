@@ -182,23 +182,93 @@ namespace Safe.FMEObjects
       }
     }
 
-    public int NoOfPoints { get { return fmeLine_->noOfPoints(); } }
-    public void AppendLine(IFMEOLine line) { fmeLine_->appendLine((fme.v1_1.ILine*)NativeGeometry(line, "AppendLine")); }
-    public void AppendPoint(IFMEOPoint point) { fmeLine_->appendPoint(NativePoint(point, "AppendPoint")); }
-    public void AppendPoint2D(FMEOCoord2D pointCoords) { AppendPointXY(pointCoords.X, pointCoords.Y); }
-    public void AppendPoint3D(FMEOCoord3D pointCoords) { AppendPointXYZ(pointCoords.X, pointCoords.Y, pointCoords.Z); }
-    public void AppendPoints2D(uint numOfPoints, FMEOCoord2D[] points) { Check(fmeLine_->appendPoints(numOfPoints, points?.Select(p => p.X).ToArray(), points?.Select(p => p.Y).ToArray(), null)); }
-    public void AppendPoints3D(uint numOfPoints, FMEOCoord3D[] points) { Check(fmeLine_->appendPoints(numOfPoints, points?.Select(p => p.X).ToArray(), points?.Select(p => p.Y).ToArray(), points?.Select(p => p.Z).ToArray() ?? new double[0])); }
-    public void AppendPointXY(double x, double y) { Check(fmeLine_->appendPoints(1, new[] { x }, new[] { y }, null)); }
-    public void AppendPointXYZ(double x, double y, double z) { Check(fmeLine_->appendPoints(1, new[] { x }, new[] { y }, new[] { z })); }
-    public void AppendPointsXY(uint numOfPoints, double[] x, double[] y) { Check(fmeLine_->appendPoints(numOfPoints, x, y, null)); }
-    public void AppendPointsXYZ(uint numOfPoints, double[] x, double[] y, double[] z) { Check(fmeLine_->appendPoints(numOfPoints, x, y, z ?? new double[0])); }
-    public void GetNamedMeasureValues(string measureName, double[] measureValues) { Check(fmeLine_->getNamedMeasureValues(measureName, measureValues)); }
-    public void SetNamedMeasure(string measureName, double[] measureValues) { Check(fmeLine_->setNamedMeasure(measureName, measureValues)); }
-    public void GetDefaultMeasureValues(double[] measureValues) { GetNamedMeasureValues("", measureValues); }
-    public void SetDefaultMeasure(double[] measureValues) { SetNamedMeasure("", measureValues); }
-    public void GetPointAt(uint index, IFMEOPoint point) { Check(fmeLine_->getPointAt(index, NativePoint(point, "GetPointAt"))); }
-    public void SetPointAt(uint index, IFMEOPoint point) { Check(fmeLine_->setPointAt(index, NativePoint(point, "SetPointAt"))); }
+    public int NoOfPoints
+    {
+      get { return fmeLine_->noOfPoints(); }
+    }
+
+    public void AppendLine(IFMEOLine line)
+    {
+      fmeLine_->appendLine((fme.v1_1.ILine*)NativeGeometry(line, "AppendLine"));
+    }
+
+    public void AppendPoint(IFMEOPoint point)
+    {
+      fmeLine_->appendPoint(NativePoint(point, "AppendPoint"));
+    }
+
+    public void AppendPoint2D(FMEOCoord2D pointCoords)
+    {
+      AppendPointXY(pointCoords.X, pointCoords.Y);
+    }
+
+    public void AppendPoint3D(FMEOCoord3D pointCoords)
+    {
+      AppendPointXYZ(pointCoords.X, pointCoords.Y, pointCoords.Z);
+    }
+
+    public void AppendPoints2D(uint numOfPoints, FMEOCoord2D[] points)
+    {
+      Check(fmeLine_->appendPoints(numOfPoints, points?.Select(p => p.X).ToArray(), points?.Select(p => p.Y).ToArray(),
+                                   null));
+    }
+
+    public void AppendPoints3D(uint numOfPoints, FMEOCoord3D[] points)
+    {
+      Check(fmeLine_->appendPoints(numOfPoints, points?.Select(p => p.X).ToArray(), points?.Select(p => p.Y).ToArray(),
+                                   points?.Select(p => p.Z).ToArray() ?? new double[0]));
+    }
+
+    public void AppendPointXY(double x, double y)
+    {
+      Check(fmeLine_->appendPoints(1, new[] { x }, new[] { y }, null));
+    }
+
+    public void AppendPointXYZ(double x, double y, double z)
+    {
+      Check(fmeLine_->appendPoints(1, new[] { x }, new[] { y }, new[] { z }));
+    }
+
+    public void AppendPointsXY(uint numOfPoints, double[] x, double[] y)
+    {
+      Check(fmeLine_->appendPoints(numOfPoints, x, y, null));
+    }
+
+    public void AppendPointsXYZ(uint numOfPoints, double[] x, double[] y, double[] z)
+    {
+      Check(fmeLine_->appendPoints(numOfPoints, x, y, z ?? new double[0]));
+    }
+
+    public void GetNamedMeasureValues(string measureName, double[] measureValues)
+    {
+      Check(fmeLine_->getNamedMeasureValues(measureName, measureValues));
+    }
+
+    public void SetNamedMeasure(string measureName, double[] measureValues)
+    {
+      Check(fmeLine_->setNamedMeasure(measureName, measureValues));
+    }
+
+    public void GetDefaultMeasureValues(double[] measureValues)
+    {
+      GetNamedMeasureValues("", measureValues);
+    }
+
+    public void SetDefaultMeasure(double[] measureValues)
+    {
+      SetNamedMeasure("", measureValues);
+    }
+
+    public void GetPointAt(uint index, IFMEOPoint point)
+    {
+      Check(fmeLine_->getPointAt(index, NativePoint(point, "GetPointAt")));
+    }
+
+    public void SetPointAt(uint index, IFMEOPoint point)
+    {
+      Check(fmeLine_->setPointAt(index, NativePoint(point, "SetPointAt")));
+    }
+
     public void GetPointAt2D(uint index, FMEOCoord2D coords)
     {
       double x, y, z;
@@ -206,6 +276,7 @@ namespace Safe.FMEObjects
       coords.X = x;
       coords.Y = y;
     }
+
     public void GetPointAt3D(uint index, FMEOCoord3D coords)
     {
       double x, y, z;
@@ -214,26 +285,64 @@ namespace Safe.FMEObjects
       coords.Y = y;
       coords.Z = z;
     }
+
     public unsafe void GetPointAtXY(uint index, double* x, double* y)
     {
       double z;
       Check(fmeLine_->getPointAtXYZ(index, out *x, out *y, out z));
     }
-    public unsafe void GetPointAtXYZ(uint index, double* x, double* y, double* z) { Check(fmeLine_->getPointAtXYZ(index, out *x, out *y, out *z)); }
-    public void SetPointAt2D(uint index, FMEOCoord2D coords) { SetPointAtXY(index, coords.X, coords.Y); }
-    public void SetPointAt3D(uint index, FMEOCoord3D coords) { SetPointAtXYZ(index, coords.X, coords.Y, coords.Z); }
-    public void SetPointAtXY(uint index, double x, double y) { Check(fmeLine_->setPointAtXYZ(index, x, y, double.NaN)); }
-    public void SetPointAtXYZ(uint index, double x, double y, double z) { Check(fmeLine_->setPointAtXYZ(index, x, y, z)); }
+
+    public unsafe void GetPointAtXYZ(uint index, double* x, double* y, double* z)
+    {
+      Check(fmeLine_->getPointAtXYZ(index, out *x, out *y, out *z));
+    }
+
+    public void SetPointAt2D(uint index, FMEOCoord2D coords)
+    {
+      SetPointAtXY(index, coords.X, coords.Y);
+    }
+
+    public void SetPointAt3D(uint index, FMEOCoord3D coords)
+    {
+      SetPointAtXYZ(index, coords.X, coords.Y, coords.Z);
+    }
+
+    public void SetPointAtXY(uint index, double x, double y)
+    {
+      Check(fmeLine_->setPointAtXYZ(index, x, y, double.NaN));
+    }
+
+    public void SetPointAtXYZ(uint index, double x, double y, double z)
+    {
+      Check(fmeLine_->setPointAtXYZ(index, x, y, z));
+    }
+
     public IFMEOPoint RemovePointAt(uint index)
     {
       fme.v1_1.IPoint* point = fmeLine_->removePointAt(index);
       Check(point != null);
       return new FMEOPoint(dotNetSession_, point, true);
     }
-    public void GetPointsXY(double[] x, double[] y) { Check(fmeLine_->getPoints(x, y, null)); }
-    public void GetPointsXYZ(double[] x, double[] y, double[] z) { Check(fmeLine_->getPoints(x, y, z ?? new double[0])); }
-    public void Reset() { fmeLine_->reset(); }
-    public void ResetXYZ(uint numOfPoints, double[] x, double[] y, double[] z, bool is3D) { Check(fmeLine_->resetXYZ(numOfPoints, x, y, z, is3D)); }
+
+    public void GetPointsXY(double[] x, double[] y)
+    {
+      Check(fmeLine_->getPoints(x, y, null));
+    }
+
+    public void GetPointsXYZ(double[] x, double[] y, double[] z)
+    {
+      Check(fmeLine_->getPoints(x, y, z ?? new double[0]));
+    }
+
+    public void Reset()
+    {
+      fmeLine_->reset();
+    }
+
+    public void ResetXYZ(uint numOfPoints, double[] x, double[] y, double[] z, bool is3D)
+    {
+      Check(fmeLine_->resetXYZ(numOfPoints, x, y, z, is3D));
+    }
 
     private void DisposeImpl()
     {

@@ -91,17 +91,39 @@ namespace Safe.FMEObjects
       fmeLogFile_ = fmeLogFile;
     }
 
-    public string FileName { get { return fmeLogFile_->fileName(); } }
-    public void LogMessage(int messageNumber, FMEOMessageLevel severity) { LogMessage(messageNumber, null, severity); }
-    public void LogMessage(int messageNumber, StringCollection messageParameters, FMEOMessageLevel severity) { fmeLogFile_->logMessage(messageNumber, messageParameters, (fme.v1_1.MsgLevel)severity); }
+    public string FileName
+    {
+      get
+      {
+        return fmeLogFile_->fileName();
+      }
+    }
+
+    public void LogMessage(int messageNumber, FMEOMessageLevel severity)
+    {
+      LogMessage(messageNumber, null, severity);
+    }
+
+    public void LogMessage(int messageNumber, StringCollection messageParameters, FMEOMessageLevel severity)
+    {
+      fmeLogFile_->logMessage(messageNumber, messageParameters, (fme.v1_1.MsgLevel)severity);
+    }
 
     public void LogFeature(IFMEOFeature feature, FMEOMessageLevel severity, int maxCoordinates)
     {
-      fmeLogFile_->logFeature(FMEOGeometryBase.NativeFeature(feature, "LogFeature"), (fme.v1_1.MsgLevel)severity, maxCoordinates);
+      fmeLogFile_->logFeature(FMEOGeometryBase.NativeFeature(feature, "LogFeature"), (fme.v1_1.MsgLevel)severity,
+                              maxCoordinates);
     }
 
-    public void LogMessageString(string message, FMEOMessageLevel severity) { fmeLogFile_->logMessageString(message, (fme.v1_1.MsgLevel)severity); }
-    public void ActivityMessage(string message) { LogMessageString(message, FMEOMessageLevel.StatusReport); }
+    public void LogMessageString(string message, FMEOMessageLevel severity)
+    {
+      fmeLogFile_->logMessageString(message, (fme.v1_1.MsgLevel)severity);
+    }
+
+    public void ActivityMessage(string message)
+    {
+      LogMessageString(message, FMEOMessageLevel.StatusReport);
+    }
 
     public void SetFileName(string fileName, bool append)
     {
@@ -109,11 +131,37 @@ namespace Safe.FMEObjects
         throw dotNetSession_.NativeError();
     }
 
-    public void HoldMessages(bool holdMessages) { fmeLogFile_->holdMessages(holdMessages); }
-    public void GetHeldMessages(StringCollection messages) { fmeLogFile_->getHeldMessages(messages); }
-    public bool allowDuplicateMessages { get { return fmeLogFile_->allowDuplicateMessages(); } set { fmeLogFile_->setAllowDuplicateMessages(value); } }
-    public void Silent(bool silent) { fmeLogFile_->silent(silent); }
-    public string GetMessage(int messageNumber, StringCollection messageParameters) { return fmeLogFile_->getMessage(messageNumber, messageParameters); }
+    public void HoldMessages(bool holdMessages)
+    {
+      fmeLogFile_->holdMessages(holdMessages);
+    }
+
+    public void GetHeldMessages(StringCollection messages)
+    {
+      fmeLogFile_->getHeldMessages(messages);
+    }
+
+    public bool allowDuplicateMessages
+    {
+      get
+      {
+        return fmeLogFile_->allowDuplicateMessages();
+      }
+      set
+      {
+        fmeLogFile_->setAllowDuplicateMessages(value);
+      }
+    }
+
+    public void Silent(bool silent)
+    {
+      fmeLogFile_->silent(silent);
+    }
+
+    public string GetMessage(int messageNumber, StringCollection messageParameters)
+    {
+      return fmeLogFile_->getMessage(messageNumber, messageParameters);
+    }
 
     public void SetCallBack(FMEO_LogCallbackFunc func)
     {

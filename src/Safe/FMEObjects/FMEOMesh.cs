@@ -129,20 +129,34 @@ namespace Safe.FMEObjects {
             }
         }
 
-        public void AddMeshPart(int numVertices, int[] vertexIndices, int[] vertexNormalIndices, int[] textureCoordinateIndices, int appearanceReference) {
-            AddMeshPartExtended(numVertices, vertexIndices, vertexNormalIndices, textureCoordinateIndices, null, appearanceReference, 0, true, false);
+        public void AddMeshPart(int numVertices, int[] vertexIndices, int[] vertexNormalIndices,
+                                int[] textureCoordinateIndices, int appearanceReference) {
+            AddMeshPartExtended(numVertices, vertexIndices, vertexNormalIndices, textureCoordinateIndices, null,
+                                appearanceReference, 0, true, false);
         }
 
-        public void AddMeshPartExtended(int numVertices, int[] vertexIndices, int[] vertexNormalIndices, int[] frontTextureCoordinateIndices, int[] backTextureCoordinateIndices, int frontAppearanceReference, int backAppearanceReference, bool hasAFront, bool hasABack) {
-            Check(fmeMesh_->addMeshPart(Indices(vertexIndices, numVertices), Indices(vertexNormalIndices, numVertices), Indices(frontTextureCoordinateIndices, numVertices),
-                Indices(backTextureCoordinateIndices, numVertices), frontAppearanceReference, backAppearanceReference, hasAFront, hasABack));
+        public void AddMeshPartExtended(int numVertices, int[] vertexIndices, int[] vertexNormalIndices,
+                                        int[] frontTextureCoordinateIndices, int[] backTextureCoordinateIndices,
+                                        int frontAppearanceReference, int backAppearanceReference, bool hasAFront,
+                                        bool hasABack) {
+            Check(fmeMesh_->addMeshPart(Indices(vertexIndices, numVertices), Indices(vertexNormalIndices, numVertices),
+                                        Indices(frontTextureCoordinateIndices, numVertices),
+                                        Indices(backTextureCoordinateIndices, numVertices), frontAppearanceReference,
+                                        backAppearanceReference, hasAFront, hasABack));
         }
 
         // Both appends copy the other mesh's pools and parts; the other mesh stays as it was.
-        public void AppendMesh(IFMEOMesh otherMesh) { fmeMesh_->appendMesh((fme.v1_1.IMesh*)NativeGeometry(otherMesh, "AppendMesh")); }
-        public void AppendMeshCopy(IFMEOMesh otherMesh) { fmeMesh_->appendMesh((fme.v1_1.IMesh*)NativeGeometry(otherMesh, "AppendMeshCopy")); }
+        public void AppendMesh(IFMEOMesh otherMesh) {
+            fmeMesh_->appendMesh((fme.v1_1.IMesh*)NativeGeometry(otherMesh, "AppendMesh"));
+        }
 
-        public void AppendTextureCoordinate(double u, double v, double w, double q) { fmeMesh_->appendTextureCoordinate(u, v, w, q); }
+        public void AppendMeshCopy(IFMEOMesh otherMesh) {
+            fmeMesh_->appendMesh((fme.v1_1.IMesh*)NativeGeometry(otherMesh, "AppendMeshCopy"));
+        }
+
+        public void AppendTextureCoordinate(double u, double v, double w, double q) {
+            fmeMesh_->appendTextureCoordinate(u, v, w, q);
+        }
 
         public void AppendTextureCoordinates(int numPoints, double[] u, double[] v, double[] w, double[] q) {
             for (int i = 0; i < numPoints; i++) {
@@ -150,8 +164,13 @@ namespace Safe.FMEObjects {
             }
         }
 
-        public void AppendVertex(double x, double y, double z) { fmeMesh_->appendVertex(x, y, z); }
-        public void AppendVertexNormal(double x, double y, double z) { fmeMesh_->appendVertexNormal(x, y, z); }
+        public void AppendVertex(double x, double y, double z) {
+            fmeMesh_->appendVertex(x, y, z);
+        }
+
+        public void AppendVertexNormal(double x, double y, double z) {
+            fmeMesh_->appendVertexNormal(x, y, z);
+        }
 
         public void AppendVertexNormals(int numPoints, double[] x, double[] y, double[] z) {
             for (int i = 0; i < numPoints; i++) {
@@ -165,8 +184,13 @@ namespace Safe.FMEObjects {
             }
         }
 
-        public IFMEOCompositeSurface GetAsCompositeSurface() { return new FMEOCompositeSurface(dotNetSession_, fmeMesh_->getAsCompositeSurface(), true); }
-        public IFMEOMultiSurface GetAsMultiSurface() { return new FMEOMultiSurface(dotNetSession_, fmeMesh_->getAsMultiSurface(), true); }
+        public IFMEOCompositeSurface GetAsCompositeSurface() {
+            return new FMEOCompositeSurface(dotNetSession_, fmeMesh_->getAsCompositeSurface(), true);
+        }
+
+        public IFMEOMultiSurface GetAsMultiSurface() {
+            return new FMEOMultiSurface(dotNetSession_, fmeMesh_->getAsMultiSurface(), true);
+        }
 
         public IFMEOMeshPartIterator GetPartIterator() {
             FMEOMeshPartIterator iterator = new FMEOMeshPartIterator(dotNetSession_, this, fmeMesh_->getPartIterator());
@@ -180,8 +204,13 @@ namespace Safe.FMEObjects {
             return value;
         }
 
-        public void GetTextureCoordinates(double[] u, double[] v, double[] w, double[] q) { fmeMesh_->getTextureCoordinates(u, v, w, q); }
-        public double[,] GetTransformationMatrix() { return fmeMesh_->getTransformationMatrix(); }
+        public void GetTextureCoordinates(double[] u, double[] v, double[] w, double[] q) {
+            fmeMesh_->getTextureCoordinates(u, v, w, q);
+        }
+
+        public double[,] GetTransformationMatrix() {
+            return fmeMesh_->getTransformationMatrix();
+        }
 
         public FMEOCoord3D GetVertexAt(int index) {
             double[] value;
@@ -195,24 +224,77 @@ namespace Safe.FMEObjects {
             return new FMEOCoord3D(value[0], value[1], value[2]);
         }
 
-        public void GetVertexNormals(double[] x, double[] y, double[] z) { fmeMesh_->getVertexNormals(x, y, z, false); }
-        public void GetVertices(double[] x, double[] y, double[] z) { fmeMesh_->getVertices(x, y, z, false); }
-        public bool HasTextureCoordinatesQ() { return fmeMesh_->hasTextureCoordinates(3); }
-        public bool HasTextureCoordinatesU() { return fmeMesh_->hasTextureCoordinates(0); }
-        public bool HasTextureCoordinatesV() { return fmeMesh_->hasTextureCoordinates(1); }
-        public bool HasTextureCoordinatesW() { return fmeMesh_->hasTextureCoordinates(2); }
-        public bool HasTransformationMatrix() { return fmeMesh_->hasTransformationMatrix(); }
-        public int MaxEdgeNumber() { return fmeMesh_->maxEdgeNumber(); }
-        public int NumTextureCoordinates() { return fmeMesh_->numTextureCoordinates(); }
-        public int NumVertexNormals() { return fmeMesh_->numVertexNormals(); }
-        public int NumVertices() { return fmeMesh_->numVertices(); }
-        public bool RemoveDegenerateTriangleMeshParts() { return fmeMesh_->removeDegenerateTriangleMeshParts(); }
-        public void RemoveTransformationMatrix() { fmeMesh_->removeTransformationMatrix(); }
-        public void ResolvePartDefaults() { fmeMesh_->resolvePartDefaults(); }
-        public void SetTransformationMatrix(double[, ] transformationMatrix) { fmeMesh_->setTransformationMatrix(transformationMatrix); }
-        public void optimizeVertexPool() { fmeMesh_->optimizeVertexPool(); }
-        public void GetVertexNormalsInLocalCoordinates(double[] x, double[] y, double[] z) { fmeMesh_->getVertexNormals(x, y, z, true); }
-        public void GetVerticesInLocalCoordinates(double[] x, double[] y, double[] z) { fmeMesh_->getVertices(x, y, z, true); }
+        public void GetVertexNormals(double[] x, double[] y, double[] z) {
+            fmeMesh_->getVertexNormals(x, y, z, false);
+        }
+
+        public void GetVertices(double[] x, double[] y, double[] z) {
+            fmeMesh_->getVertices(x, y, z, false);
+        }
+
+        public bool HasTextureCoordinatesQ() {
+            return fmeMesh_->hasTextureCoordinates(3);
+        }
+
+        public bool HasTextureCoordinatesU() {
+            return fmeMesh_->hasTextureCoordinates(0);
+        }
+
+        public bool HasTextureCoordinatesV() {
+            return fmeMesh_->hasTextureCoordinates(1);
+        }
+
+        public bool HasTextureCoordinatesW() {
+            return fmeMesh_->hasTextureCoordinates(2);
+        }
+
+        public bool HasTransformationMatrix() {
+            return fmeMesh_->hasTransformationMatrix();
+        }
+
+        public int MaxEdgeNumber() {
+            return fmeMesh_->maxEdgeNumber();
+        }
+
+        public int NumTextureCoordinates() {
+            return fmeMesh_->numTextureCoordinates();
+        }
+
+        public int NumVertexNormals() {
+            return fmeMesh_->numVertexNormals();
+        }
+
+        public int NumVertices() {
+            return fmeMesh_->numVertices();
+        }
+
+        public bool RemoveDegenerateTriangleMeshParts() {
+            return fmeMesh_->removeDegenerateTriangleMeshParts();
+        }
+
+        public void RemoveTransformationMatrix() {
+            fmeMesh_->removeTransformationMatrix();
+        }
+
+        public void ResolvePartDefaults() {
+            fmeMesh_->resolvePartDefaults();
+        }
+
+        public void SetTransformationMatrix(double[, ] transformationMatrix) {
+            fmeMesh_->setTransformationMatrix(transformationMatrix);
+        }
+
+        public void optimizeVertexPool() {
+            fmeMesh_->optimizeVertexPool();
+        }
+
+        public void GetVertexNormalsInLocalCoordinates(double[] x, double[] y, double[] z) {
+            fmeMesh_->getVertexNormals(x, y, z, true);
+        }
+
+        public void GetVerticesInLocalCoordinates(double[] x, double[] y, double[] z) {
+            fmeMesh_->getVertices(x, y, z, true);
+        }
 
         /// <summary>
         /// The first count indices of a part's list; a list not given stays null.

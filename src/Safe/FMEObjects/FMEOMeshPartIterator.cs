@@ -63,8 +63,13 @@ namespace Safe.FMEObjects {
     }
 
     internal sealed unsafe partial class FMEOMeshPartIterator {
-        public bool Next() { return fmeMeshPartIterator_->next(); }
-        public void Reset() { fmeMeshPartIterator_->reset(); }
+        public bool Next() {
+            return fmeMeshPartIterator_->next();
+        }
+
+        public void Reset() {
+            fmeMeshPartIterator_->reset();
+        }
 
         public int GetAppearanceReference() {
             int reference;
@@ -74,15 +79,41 @@ namespace Safe.FMEObjects {
             return reference;
         }
 
-        public void GetTextureCoordinateIndices(int[] texCoordIndices) { Check(fmeMeshPartIterator_->getTextureCoordinateIndices(texCoordIndices, false)); }
-        public void GetTextureCoordinateIndicesBack(int[] backTexCoordIndices) { Check(fmeMeshPartIterator_->getTextureCoordinateIndices(backTexCoordIndices, true)); }
-        public void GetVertexIndices(int[] vertexIndices) { Check(fmeMeshPartIterator_->getVertexIndices(vertexIndices)); }
-        public void GetVertexNormalIndices(int[] vertexNormalIndices) { Check(fmeMeshPartIterator_->getVertexNormalIndices(vertexNormalIndices)); }
-        public bool HasTextureCoords() { return fmeMeshPartIterator_->hasTextureCoords(false); }
-        public bool HasTextureCoordsBack() { return fmeMeshPartIterator_->hasTextureCoords(true); }
-        public bool HasVertexNormals() { return fmeMeshPartIterator_->hasVertexNormals(); }
-        public bool Seek(int index) { return fmeMeshPartIterator_->seek(index); }
-        public bool SideExists(bool front) { return fmeMeshPartIterator_->sideExists(front); }
+        public void GetTextureCoordinateIndices(int[] texCoordIndices) {
+            Check(fmeMeshPartIterator_->getTextureCoordinateIndices(texCoordIndices, false));
+        }
+
+        public void GetTextureCoordinateIndicesBack(int[] backTexCoordIndices) {
+            Check(fmeMeshPartIterator_->getTextureCoordinateIndices(backTexCoordIndices, true));
+        }
+
+        public void GetVertexIndices(int[] vertexIndices) {
+            Check(fmeMeshPartIterator_->getVertexIndices(vertexIndices));
+        }
+
+        public void GetVertexNormalIndices(int[] vertexNormalIndices) {
+            Check(fmeMeshPartIterator_->getVertexNormalIndices(vertexNormalIndices));
+        }
+
+        public bool HasTextureCoords() {
+            return fmeMeshPartIterator_->hasTextureCoords(false);
+        }
+
+        public bool HasTextureCoordsBack() {
+            return fmeMeshPartIterator_->hasTextureCoords(true);
+        }
+
+        public bool HasVertexNormals() {
+            return fmeMeshPartIterator_->hasVertexNormals();
+        }
+
+        public bool Seek(int index) {
+            return fmeMeshPartIterator_->seek(index);
+        }
+
+        public bool SideExists(bool front) {
+            return fmeMeshPartIterator_->sideExists(front);
+        }
 
         public int NumVertices() {
             int count;

@@ -130,7 +130,10 @@ namespace Safe.FMEObjects
       }
     }
 
-    public int NoOfParts { get { return fmeMultiArea_->noOfParts(); } }
+    public int NoOfParts
+    {
+      get { return fmeMultiArea_->noOfParts(); }
+    }
 
     public void AppendPart(IFMEOArea area)
     {
@@ -138,11 +141,32 @@ namespace Safe.FMEObjects
       FMEOGeometryTools.ChangeGeometryOwnership(area, false);
     }
 
-    public IFMEOArea GetPartAt(uint index) { return (IFMEOArea)FMEOGeometryTools.Wrap(dotNetSession_, (fme.v1_1.IGeometry*)fmeMultiArea_->getPartAt(index), false); }
-    public IFMEOArea RemoveLastPart() { return (IFMEOArea)FMEOGeometryTools.Wrap(dotNetSession_, (fme.v1_1.IGeometry*)fmeMultiArea_->removeLastPart(), true); }
-    public void Offset(IFMEOPoint offsetPoint) { NativeFMEGeometry->offset(NativePoint(offsetPoint, "Offset")); }
-    public void Rotate2D(IFMEOPoint center, double angle) { NativeFMEGeometry->rotate2D(NativePoint(center, "Rotate2D"), angle); }
-    public void Scale(double xScale, double yScale, double zScale) { NativeFMEGeometry->scale(xScale, yScale, zScale); }
+    public IFMEOArea GetPartAt(uint index)
+    {
+      return (IFMEOArea)FMEOGeometryTools.Wrap(dotNetSession_, (fme.v1_1.IGeometry*)fmeMultiArea_->getPartAt(index),
+                                               false);
+    }
+
+    public IFMEOArea RemoveLastPart()
+    {
+      return (IFMEOArea)FMEOGeometryTools.Wrap(dotNetSession_, (fme.v1_1.IGeometry*)fmeMultiArea_->removeLastPart(),
+                                               true);
+    }
+
+    public void Offset(IFMEOPoint offsetPoint)
+    {
+      NativeFMEGeometry->offset(NativePoint(offsetPoint, "Offset"));
+    }
+
+    public void Rotate2D(IFMEOPoint center, double angle)
+    {
+      NativeFMEGeometry->rotate2D(NativePoint(center, "Rotate2D"), angle);
+    }
+
+    public void Scale(double xScale, double yScale, double zScale)
+    {
+      NativeFMEGeometry->scale(xScale, yScale, zScale);
+    }
 
     public IFMEOAreaIterator GetIterator()
     {
@@ -150,8 +174,16 @@ namespace Safe.FMEObjects
       iterators_.Add(iterator, iterator);
       return iterator;
     }
-    public bool IsInPlane(double tolerance, FMEOCoord3D normalVector, double valD) { return fmeMultiArea_->isInPlane(tolerance, FMEOGeometryTools.Vector(normalVector), valD); }
-    public double CalculateD(double tolerance, FMEOCoord3D normalVector) { return fmeMultiArea_->calculateD(tolerance, FMEOGeometryTools.Vector(normalVector)); }
+
+    public bool IsInPlane(double tolerance, FMEOCoord3D normalVector, double valD)
+    {
+      return fmeMultiArea_->isInPlane(tolerance, FMEOGeometryTools.Vector(normalVector), valD);
+    }
+
+    public double CalculateD(double tolerance, FMEOCoord3D normalVector)
+    {
+      return fmeMultiArea_->calculateD(tolerance, FMEOGeometryTools.Vector(normalVector));
+    }
 
     public bool IsPlanar(double tolerance)
     {

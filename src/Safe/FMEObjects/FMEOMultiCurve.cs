@@ -130,7 +130,10 @@ namespace Safe.FMEObjects
       }
     }
 
-    public int NoOfParts { get { return fmeMultiCurve_->noOfParts(); } }
+    public int NoOfParts
+    {
+      get { return fmeMultiCurve_->noOfParts(); }
+    }
 
     public void AppendPart(IFMEOCurve curve)
     {
@@ -138,11 +141,32 @@ namespace Safe.FMEObjects
       FMEOGeometryTools.ChangeGeometryOwnership(curve, false);
     }
 
-    public IFMEOCurve GetPartAt(uint index) { return (IFMEOCurve)FMEOGeometryTools.Wrap(dotNetSession_, (fme.v1_1.IGeometry*)fmeMultiCurve_->getPartAt(index), false); }
-    public IFMEOCurve RemoveLastPart() { return (IFMEOCurve)FMEOGeometryTools.Wrap(dotNetSession_, (fme.v1_1.IGeometry*)fmeMultiCurve_->removeLastPart(), true); }
-    public void Offset(IFMEOPoint offsetPoint) { NativeFMEGeometry->offset(NativePoint(offsetPoint, "Offset")); }
-    public void Rotate2D(IFMEOPoint center, double angle) { NativeFMEGeometry->rotate2D(NativePoint(center, "Rotate2D"), angle); }
-    public void Scale(double xScale, double yScale, double zScale) { NativeFMEGeometry->scale(xScale, yScale, zScale); }
+    public IFMEOCurve GetPartAt(uint index)
+    {
+      return (IFMEOCurve)FMEOGeometryTools.Wrap(dotNetSession_, (fme.v1_1.IGeometry*)fmeMultiCurve_->getPartAt(index),
+                                                false);
+    }
+
+    public IFMEOCurve RemoveLastPart()
+    {
+      return (IFMEOCurve)FMEOGeometryTools.Wrap(dotNetSession_, (fme.v1_1.IGeometry*)fmeMultiCurve_->removeLastPart(),
+                                                true);
+    }
+
+    public void Offset(IFMEOPoint offsetPoint)
+    {
+      NativeFMEGeometry->offset(NativePoint(offsetPoint, "Offset"));
+    }
+
+    public void Rotate2D(IFMEOPoint center, double angle)
+    {
+      NativeFMEGeometry->rotate2D(NativePoint(center, "Rotate2D"), angle);
+    }
+
+    public void Scale(double xScale, double yScale, double zScale)
+    {
+      NativeFMEGeometry->scale(xScale, yScale, zScale);
+    }
 
     public IFMEOCurveIterator GetIterator()
     {

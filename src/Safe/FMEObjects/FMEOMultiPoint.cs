@@ -121,7 +121,13 @@ namespace Safe.FMEObjects
        }
     }
 
-    public int NoOfParts { get { return fmeMultiPoint_->noOfParts(); } }
+    public int NoOfParts
+    {
+       get
+       {
+          return fmeMultiPoint_->noOfParts();
+       }
+    }
 
     public void AppendPart(IFMEOPoint point)
     {
@@ -129,11 +135,32 @@ namespace Safe.FMEObjects
        FMEOGeometryTools.ChangeGeometryOwnership(point, false);
     }
 
-    public IFMEOPoint GetPartAt(uint index) { return (IFMEOPoint)FMEOGeometryTools.Wrap(dotNetSession_, (fme.v1_1.IGeometry*)fmeMultiPoint_->getPartAt(index), false); }
-    public IFMEOPoint RemoveLastPart() { return (IFMEOPoint)FMEOGeometryTools.Wrap(dotNetSession_, (fme.v1_1.IGeometry*)fmeMultiPoint_->removeLastPart(), true); }
-    public void Offset(IFMEOPoint offsetPoint) { NativeFMEGeometry->offset(NativePoint(offsetPoint, "Offset")); }
-    public void Rotate2D(IFMEOPoint center, double angle) { NativeFMEGeometry->rotate2D(NativePoint(center, "Rotate2D"), angle); }
-    public void Scale(double xScale, double yScale, double zScale) { NativeFMEGeometry->scale(xScale, yScale, zScale); }
+    public IFMEOPoint GetPartAt(uint index)
+    {
+       return (IFMEOPoint)FMEOGeometryTools.Wrap(dotNetSession_, (fme.v1_1.IGeometry*)fmeMultiPoint_->getPartAt(index),
+                                                 false);
+    }
+
+    public IFMEOPoint RemoveLastPart()
+    {
+       return (IFMEOPoint)FMEOGeometryTools.Wrap(dotNetSession_, (fme.v1_1.IGeometry*)fmeMultiPoint_->removeLastPart(),
+                                                 true);
+    }
+
+    public void Offset(IFMEOPoint offsetPoint)
+    {
+       NativeFMEGeometry->offset(NativePoint(offsetPoint, "Offset"));
+    }
+
+    public void Rotate2D(IFMEOPoint center, double angle)
+    {
+       NativeFMEGeometry->rotate2D(NativePoint(center, "Rotate2D"), angle);
+    }
+
+    public void Scale(double xScale, double yScale, double zScale)
+    {
+       NativeFMEGeometry->scale(xScale, yScale, zScale);
+    }
 
     public IFMEOPointIterator GetIterator()
     {

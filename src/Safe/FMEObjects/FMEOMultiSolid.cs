@@ -18,7 +18,10 @@ namespace Safe.FMEObjects
             }
         }
 
-        public IFMEOMultiCurve AsWireframe { get { return new FMEOMultiCurve(dotNetSession_, fmeMultiSolid_->asWireframe(), true); } }
+        public IFMEOMultiCurve AsWireframe
+        {
+            get { return new FMEOMultiCurve(dotNetSession_, fmeMultiSolid_->asWireframe(), true); }
+        }
 
         public void AppendPart(IFMEOSolid solid)
         {
@@ -26,9 +29,15 @@ namespace Safe.FMEObjects
             FMEOGeometryTools.ChangeGeometryOwnership(solid, false);
         }
 
-        public void AppendParts(IFMEOMultiSolid multiSolid) { fmeMultiSolid_->appendParts((fme.v1_1.IMultiSolid*)NativeGeometry(multiSolid, "AppendParts")); }
+        public void AppendParts(IFMEOMultiSolid multiSolid)
+        {
+            fmeMultiSolid_->appendParts((fme.v1_1.IMultiSolid*)NativeGeometry(multiSolid, "AppendParts"));
+        }
 
-        public uint GetAppearanceReference(bool front) { return fmeMultiSolid_->getAppearanceReference(front); }
+        public uint GetAppearanceReference(bool front)
+        {
+            return fmeMultiSolid_->getAppearanceReference(front);
+        }
 
         public IFMEOSolidIterator GetIterator()
         {
@@ -37,17 +46,50 @@ namespace Safe.FMEObjects
             return iterator;
         }
 
-        public IFMEOSolid GetPartAt(uint index) { return Part(fmeMultiSolid_->getPartAt(index), false); }
-        public uint NumParts() { return fmeMultiSolid_->numParts(); }
-        public IFMEOSolid RemoveLastPart() { return Part(fmeMultiSolid_->removeLastPart(), true); }
+        public IFMEOSolid GetPartAt(uint index)
+        {
+            return Part(fmeMultiSolid_->getPartAt(index), false);
+        }
 
-        public void Offset(IFMEOPoint offsetPoint) { NativeFMEGeometry->offset(NativePoint(offsetPoint, "Offset")); }
-        public void ResolvePartDefaults() { fmeMultiSolid_->resolvePartDefaults(); }
-        public void Rotate2D(IFMEOPoint center, double angle) { NativeFMEGeometry->rotate2D(NativePoint(center, "Rotate2D"), angle); }
-        public void Scale(double xScale, double yScale, double zScale) { NativeFMEGeometry->scale(xScale, yScale, zScale); }
-        public void SetAppearanceReference(uint appearanceRef, bool front) { fmeMultiSolid_->setAppearanceReference(appearanceRef, front); }
+        public uint NumParts()
+        {
+            return fmeMultiSolid_->numParts();
+        }
 
-        private IFMEOSolid Part(fme.v1_1.ISolid* part, bool ownsNative) { return (IFMEOSolid)FMEOGeometryTools.Wrap(dotNetSession_, (fme.v1_1.IGeometry*)part, ownsNative); }
+        public IFMEOSolid RemoveLastPart()
+        {
+            return Part(fmeMultiSolid_->removeLastPart(), true);
+        }
+
+        public void Offset(IFMEOPoint offsetPoint)
+        {
+            NativeFMEGeometry->offset(NativePoint(offsetPoint, "Offset"));
+        }
+
+        public void ResolvePartDefaults()
+        {
+            fmeMultiSolid_->resolvePartDefaults();
+        }
+
+        public void Rotate2D(IFMEOPoint center, double angle)
+        {
+            NativeFMEGeometry->rotate2D(NativePoint(center, "Rotate2D"), angle);
+        }
+
+        public void Scale(double xScale, double yScale, double zScale)
+        {
+            NativeFMEGeometry->scale(xScale, yScale, zScale);
+        }
+
+        public void SetAppearanceReference(uint appearanceRef, bool front)
+        {
+            fmeMultiSolid_->setAppearanceReference(appearanceRef, front);
+        }
+
+        private IFMEOSolid Part(fme.v1_1.ISolid* part, bool ownsNative)
+        {
+            return (IFMEOSolid)FMEOGeometryTools.Wrap(dotNetSession_, (fme.v1_1.IGeometry*)part, ownsNative);
+        }
 
         private void ReleaseNative()
         {

@@ -121,7 +121,13 @@ namespace Safe.FMEObjects
        }
     }
 
-    public IFMEOMultiCurve AsWireframe { get { return new FMEOMultiCurve(dotNetSession_, fmeMultiSurface_->asWireframe(), true); } }
+    public IFMEOMultiCurve AsWireframe
+    {
+       get
+       {
+          return new FMEOMultiCurve(dotNetSession_, fmeMultiSurface_->asWireframe(), true);
+       }
+    }
 
     public void AppendPart(IFMEOSurface surface)
     {
@@ -129,7 +135,10 @@ namespace Safe.FMEObjects
        FMEOGeometryTools.ChangeGeometryOwnership(surface, false);
     }
 
-    public void AppendParts(IFMEOMultiSurface multiSurface) { fmeMultiSurface_->appendParts((fme.v1_1.IMultiSurface*)NativeGeometry(multiSurface, "AppendParts")); }
+    public void AppendParts(IFMEOMultiSurface multiSurface)
+    {
+       fmeMultiSurface_->appendParts((fme.v1_1.IMultiSurface*)NativeGeometry(multiSurface, "AppendParts"));
+    }
 
     public IFMEOSurfaceIterator GetIterator()
     {
@@ -138,14 +147,40 @@ namespace Safe.FMEObjects
        return iterator;
     }
 
-    public IFMEOSurface GetPartAt(uint index) { return Part(fmeMultiSurface_->getPartAt(index), false); }
-    public uint NumParts() { return fmeMultiSurface_->numParts(); }
-    public IFMEOSurface RemoveLastPart() { return Part(fmeMultiSurface_->removeLastPart(), true); }
+    public IFMEOSurface GetPartAt(uint index)
+    {
+       return Part(fmeMultiSurface_->getPartAt(index), false);
+    }
 
-    public void Offset(IFMEOPoint offsetPoint) { NativeFMEGeometry->offset(NativePoint(offsetPoint, "Offset")); }
-    public void Rotate2D(IFMEOPoint center, double angle) { NativeFMEGeometry->rotate2D(NativePoint(center, "Rotate2D"), angle); }
-    public void Scale(double xScale, double yScale, double zScale) { NativeFMEGeometry->scale(xScale, yScale, zScale); }
-    public bool IsPlanar(double tolerance) { return fmeMultiSurface_->isPlanar(tolerance); }
+    public uint NumParts()
+    {
+       return fmeMultiSurface_->numParts();
+    }
+
+    public IFMEOSurface RemoveLastPart()
+    {
+       return Part(fmeMultiSurface_->removeLastPart(), true);
+    }
+
+    public void Offset(IFMEOPoint offsetPoint)
+    {
+       NativeFMEGeometry->offset(NativePoint(offsetPoint, "Offset"));
+    }
+
+    public void Rotate2D(IFMEOPoint center, double angle)
+    {
+       NativeFMEGeometry->rotate2D(NativePoint(center, "Rotate2D"), angle);
+    }
+
+    public void Scale(double xScale, double yScale, double zScale)
+    {
+       NativeFMEGeometry->scale(xScale, yScale, zScale);
+    }
+
+    public bool IsPlanar(double tolerance)
+    {
+       return fmeMultiSurface_->isPlanar(tolerance);
+    }
 
     public bool IsInPlane(double tolerance, FMEOCoord3D normalVector, double valD)
     {
@@ -163,12 +198,30 @@ namespace Safe.FMEObjects
        return d;
     }
 
-    public int GetAppearanceReference(bool front) { return fmeMultiSurface_->getAppearanceReference(front); }
-    public void SetAppearanceReference(int appearanceRef, bool front) { fmeMultiSurface_->setAppearanceReference(appearanceRef, front); }
-    public void ResolvePartDefaults() { fmeMultiSurface_->resolvePartDefaults(); }
-    public void RemoveAppearanceReference(bool front) { fmeMultiSurface_->removeAppearanceReference(front); }
+    public int GetAppearanceReference(bool front)
+    {
+       return fmeMultiSurface_->getAppearanceReference(front);
+    }
 
-    private IFMEOSurface Part(fme.v1_1.ISurface* part, bool ownsNative) { return (IFMEOSurface)FMEOGeometryTools.Wrap(dotNetSession_, (fme.v1_1.IGeometry*)part, ownsNative); }
+    public void SetAppearanceReference(int appearanceRef, bool front)
+    {
+       fmeMultiSurface_->setAppearanceReference(appearanceRef, front);
+    }
+
+    public void ResolvePartDefaults()
+    {
+       fmeMultiSurface_->resolvePartDefaults();
+    }
+
+    public void RemoveAppearanceReference(bool front)
+    {
+       fmeMultiSurface_->removeAppearanceReference(front);
+    }
+
+    private IFMEOSurface Part(fme.v1_1.ISurface* part, bool ownsNative)
+    {
+       return (IFMEOSurface)FMEOGeometryTools.Wrap(dotNetSession_, (fme.v1_1.IGeometry*)part, ownsNative);
+    }
 
     private void ThisDispose()
     {

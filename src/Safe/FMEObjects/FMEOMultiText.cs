@@ -121,7 +121,13 @@ namespace Safe.FMEObjects
        }
     }
 
-    public int NoOfParts { get { return fmeMultiText_->noOfParts(); } }
+    public int NoOfParts
+    {
+       get
+       {
+          return fmeMultiText_->noOfParts();
+       }
+    }
 
     public void AppendPart(IFMEOText text)
     {
@@ -129,12 +135,37 @@ namespace Safe.FMEObjects
        FMEOGeometryTools.ChangeGeometryOwnership(text, false);
     }
 
-    public IFMEOText GetPartAt(uint index) { return (IFMEOText)FMEOGeometryTools.Wrap(dotNetSession_, (fme.v1_1.IGeometry*)fmeMultiText_->getPartAt(index), false); }
-    public IFMEOText RemoveLastPart() { return (IFMEOText)FMEOGeometryTools.Wrap(dotNetSession_, (fme.v1_1.IGeometry*)fmeMultiText_->removeLastPart(), true); }
-    public void Offset(IFMEOPoint offsetPoint) { NativeFMEGeometry->offset(NativePoint(offsetPoint, "Offset")); }
-    public void Rotate2D(IFMEOPoint center, double angle) { NativeFMEGeometry->rotate2D(NativePoint(center, "Rotate2D"), angle); }
-    public void ScaleXYZ(double xScale, double yScale, double zScale) { fmeMultiText_->scale(xScale, yScale, zScale, true); }
-    public void ScaleXYZT(double xScale, double yScale, double zScale, bool scaleText) { fmeMultiText_->scale(xScale, yScale, zScale, scaleText); }
+    public IFMEOText GetPartAt(uint index)
+    {
+       return (IFMEOText)FMEOGeometryTools.Wrap(dotNetSession_, (fme.v1_1.IGeometry*)fmeMultiText_->getPartAt(index),
+                                                false);
+    }
+
+    public IFMEOText RemoveLastPart()
+    {
+       return (IFMEOText)FMEOGeometryTools.Wrap(dotNetSession_, (fme.v1_1.IGeometry*)fmeMultiText_->removeLastPart(),
+                                                true);
+    }
+
+    public void Offset(IFMEOPoint offsetPoint)
+    {
+       NativeFMEGeometry->offset(NativePoint(offsetPoint, "Offset"));
+    }
+
+    public void Rotate2D(IFMEOPoint center, double angle)
+    {
+       NativeFMEGeometry->rotate2D(NativePoint(center, "Rotate2D"), angle);
+    }
+
+    public void ScaleXYZ(double xScale, double yScale, double zScale)
+    {
+       fmeMultiText_->scale(xScale, yScale, zScale, true);
+    }
+
+    public void ScaleXYZT(double xScale, double yScale, double zScale, bool scaleText)
+    {
+       fmeMultiText_->scale(xScale, yScale, zScale, scaleText);
+    }
 
     public IFMEOTextIterator GetIterator()
     {

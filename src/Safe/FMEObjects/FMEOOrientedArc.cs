@@ -160,18 +160,54 @@ namespace Safe.FMEObjects
        }
     }
 
-    public IFMEOArc GetArcInLocalCoordinates() { return new FMEOArc(dotNetSession_, fmeOrientedArc_->getArcInLocalCoordinates(), true); }
-    public void SetArc(IFMEOArc arc, double[, ] transformationMatrix) { Check(fmeOrientedArc_->setArc((fme.v1_1.IArc*)NativeGeometry(arc, "SetArc"), transformationMatrix)); }
-    public void SetArcInLocalCoordinates(IFMEOArc arc) { fmeOrientedArc_->setArcInLocalCoordinates((fme.v1_1.IArc*)NativeGeometry(arc, "SetArcInLocalCoordinates")); }
-    public bool HasTransformationMatrix() { return fmeOrientedArc_->hasTransformationMatrix(); }
-    public void RemoveTransformationMatrix() { Check(fmeOrientedArc_->removeTransformationMatrix()); }
+    public IFMEOArc GetArcInLocalCoordinates()
+    {
+       return new FMEOArc(dotNetSession_, fmeOrientedArc_->getArcInLocalCoordinates(), true);
+    }
+
+    public void SetArc(IFMEOArc arc, double[, ] transformationMatrix)
+    {
+       Check(fmeOrientedArc_->setArc((fme.v1_1.IArc*)NativeGeometry(arc, "SetArc"), transformationMatrix));
+    }
+
+    public void SetArcInLocalCoordinates(IFMEOArc arc)
+    {
+       fmeOrientedArc_->setArcInLocalCoordinates((fme.v1_1.IArc*)NativeGeometry(arc, "SetArcInLocalCoordinates"));
+    }
+
+    public bool HasTransformationMatrix()
+    {
+       return fmeOrientedArc_->hasTransformationMatrix();
+    }
+
+    public void RemoveTransformationMatrix()
+    {
+       Check(fmeOrientedArc_->removeTransformationMatrix());
+    }
+
     public void GetNamedMeasureValues(string measureName, ref double startPointValue, ref double endPointValue)
     {
        double mid;
-       Check(((fme.v1_1.ISegment*)fmeOrientedArc_)->getNamedMeasureValues(measureName, out startPointValue, out mid, out endPointValue));
+       Check(((fme.v1_1.ISegment*)fmeOrientedArc_)->getNamedMeasureValues(measureName, out startPointValue, out mid,
+                                                                          out endPointValue));
     }
-    public void SetNamedMeasure(string measureName, double startPointValue, double endPointValue) { ((fme.v1_1.ISegment*)fmeOrientedArc_)->setNamedMeasure(measureName, startPointValue, endPointValue); }
-    public double[,] TransformationMatrix { get { return fmeOrientedArc_->getTransformationMatrix(); } set { Check(fmeOrientedArc_->setTransformationMatrix(value)); } }
+
+    public void SetNamedMeasure(string measureName, double startPointValue, double endPointValue)
+    {
+       ((fme.v1_1.ISegment*)fmeOrientedArc_)->setNamedMeasure(measureName, startPointValue, endPointValue);
+    }
+
+    public double[,] TransformationMatrix
+    {
+       get
+       {
+          return fmeOrientedArc_->getTransformationMatrix();
+       }
+       set
+       {
+          Check(fmeOrientedArc_->setTransformationMatrix(value));
+       }
+    }
 
     private void ThisDispose()
     {

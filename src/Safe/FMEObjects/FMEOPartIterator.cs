@@ -92,34 +92,111 @@ namespace Safe.FMEObjects
 
  internal sealed unsafe partial class FMEOPartIterator
  {
-        public int NoOfVertices { get { return Info(2); } }
-        public FMEODimension Dimension { get { return (FMEODimension)Info(1); } }
-        public FMEOGeometry GeometryType { get { return (FMEOGeometry)Info(0); } }
-        public bool Next() { return fmePartIterator_->next(); }
-        public void Reset() { fmePartIterator_->reset(); }
-        public FMEOCoord2D GetXYCoordinate(int index) { double[] c = Coordinate(index); return new FMEOCoord2D(c[0], c[1]); }
-        public FMEOCoord3D GetXYZCoordinate(int index) { double[] c = Coordinate(index); return new FMEOCoord3D(c[0], c[1], c[2]); }
+        public int NoOfVertices
+        {
+            get
+            {
+                return Info(2);
+            }
+        }
+
+        public FMEODimension Dimension
+        {
+            get
+            {
+                return (FMEODimension)Info(1);
+            }
+        }
+
+        public FMEOGeometry GeometryType
+        {
+            get
+            {
+                return (FMEOGeometry)Info(0);
+            }
+        }
+
+        public bool Next()
+        {
+            return fmePartIterator_->next();
+        }
+
+        public void Reset()
+        {
+            fmePartIterator_->reset();
+        }
+
+        public FMEOCoord2D GetXYCoordinate(int index)
+        {
+            double[] c = Coordinate(index);
+            return new FMEOCoord2D(c[0], c[1]);
+        }
+
+        public FMEOCoord3D GetXYZCoordinate(int index)
+        {
+            double[] c = Coordinate(index);
+            return new FMEOCoord3D(c[0], c[1], c[2]);
+        }
+
         public void SetXYCoordinate(int index, FMEOCoord2D coords)
         {
             if (coords == null)
                 throw new FMEOException(0, "SetXYCoordinate()");
             Check(fmePartIterator_->setCoordinate(index, coords.X, coords.Y, null));
         }
+
         public void SetXYZCoordinate(int index, FMEOCoord3D coords)
         {
             if (coords == null)
                 throw new FMEOException(0, "SetXYZCoordinate()");
             Check(fmePartIterator_->setCoordinate(index, coords.X, coords.Y, coords.Z));
         }
-        public double GetXCoordinate(int index) { return Coordinate(index)[0]; }
-        public double[] GetXCoordinates() { return Coordinates(0); }
-        public double GetYCoordinate(int index) { return Coordinate(index)[1]; }
-        public double[] GetYCoordinates() { return Coordinates(1); }
-        public double GetZCoordinate(int index) { return Coordinate(index)[2]; }
-        public double[] GetZCoordinates() { return Coordinates(2); }
-        public void SetXCoordinate(int index, double value) { Check(fmePartIterator_->setCoordinate(index, value, null, null)); }
-        public void SetYCoordinate(int index, double value) { Check(fmePartIterator_->setCoordinate(index, null, value, null)); }
-        public void SetZCoordinate(int index, double value) { Check(fmePartIterator_->setCoordinate(index, null, null, value)); }
+
+        public double GetXCoordinate(int index)
+        {
+            return Coordinate(index)[0];
+        }
+
+        public double[] GetXCoordinates()
+        {
+            return Coordinates(0);
+        }
+
+        public double GetYCoordinate(int index)
+        {
+            return Coordinate(index)[1];
+        }
+
+        public double[] GetYCoordinates()
+        {
+            return Coordinates(1);
+        }
+
+        public double GetZCoordinate(int index)
+        {
+            return Coordinate(index)[2];
+        }
+
+        public double[] GetZCoordinates()
+        {
+            return Coordinates(2);
+        }
+
+        public void SetXCoordinate(int index, double value)
+        {
+            Check(fmePartIterator_->setCoordinate(index, value, null, null));
+        }
+
+        public void SetYCoordinate(int index, double value)
+        {
+            Check(fmePartIterator_->setCoordinate(index, null, value, null));
+        }
+
+        public void SetZCoordinate(int index, double value)
+        {
+            Check(fmePartIterator_->setCoordinate(index, null, null, value));
+        }
+
         public IFMEOPartIterator GetPartIterator(bool flatten, bool splitDonuts)
         {
             fme.v1_1.IPartIterator* native = fmePartIterator_->getPartIterator(flatten, splitDonuts);

@@ -158,28 +158,60 @@ namespace Safe.FMEObjects
       }
     }
 
-    public int NoOfParts { get { return fmePath_->noOfParts(); } }
+    public int NoOfParts
+    {
+      get { return fmePath_->noOfParts(); }
+    }
+
     public void AppendPart(IFMEOCurve curve)
     {
       fmePath_->appendPart((fme.v1_1.ICurve*)NativeGeometry(curve, "AppendPart"));
       FMEOGeometryTools.ChangeCurveOwnership(curve, false);
     }
+
     public void AppendPartWithSnapping(IFMEOCurve curve)
     {
       fmePath_->appendPartWithSnapping((fme.v1_1.ICurve*)NativeGeometry(curve, "AppendPartWithSnapping"));
       FMEOGeometryTools.ChangeCurveOwnership(curve, false);
     }
-    public IFMEOSegment GetPartAt(uint index) { return (IFMEOSegment)FMEOGeometryTools.Wrap(dotNetSession_, (fme.v1_1.IGeometry*)fmePath_->getPartAt(index), false); }
+
+    public IFMEOSegment GetPartAt(uint index)
+    {
+      return (IFMEOSegment)FMEOGeometryTools.Wrap(dotNetSession_, (fme.v1_1.IGeometry*)fmePath_->getPartAt(index),
+                                                  false);
+    }
+
     public void ExtendToPoint(IFMEOPoint point)
     {
       fme.v1_1.IPoint* p = NativePoint(point, "ExtendToPoint");
       ExtendTo(point.Is3D(), p->getX(), p->getY(), p->getZ());
     }
-    public void ExtendToPointXY(double x, double y) { ExtendTo(false, x, y, 0); }
-    public void ExtendToPointXYZ(double x, double y, double z) { ExtendTo(true, x, y, z); }
-    public void ExtendToPointsXY(FMEOCoord2D[] coords) { Check(fmePath_->extendToPoints(coords.Select(c => new[] { c.X, c.Y, 0 }).ToArray(), false)); }
-    public void ExtendToPointsXYZ(FMEOCoord3D[] coords) { Check(fmePath_->extendToPoints(coords.Select(c => new[] { c.X, c.Y, c.Z }).ToArray(), true)); }
-    public IFMEOSegment RemoveEndPart() { return (IFMEOSegment)FMEOGeometryTools.Wrap(dotNetSession_, (fme.v1_1.IGeometry*)fmePath_->removeEndPart(), true); }
+
+    public void ExtendToPointXY(double x, double y)
+    {
+      ExtendTo(false, x, y, 0);
+    }
+
+    public void ExtendToPointXYZ(double x, double y, double z)
+    {
+      ExtendTo(true, x, y, z);
+    }
+
+    public void ExtendToPointsXY(FMEOCoord2D[] coords)
+    {
+      Check(fmePath_->extendToPoints(coords.Select(c => new[] { c.X, c.Y, 0 }).ToArray(), false));
+    }
+
+    public void ExtendToPointsXYZ(FMEOCoord3D[] coords)
+    {
+      Check(fmePath_->extendToPoints(coords.Select(c => new[] { c.X, c.Y, c.Z }).ToArray(), true));
+    }
+
+    public IFMEOSegment RemoveEndPart()
+    {
+      return (IFMEOSegment)FMEOGeometryTools.Wrap(dotNetSession_, (fme.v1_1.IGeometry*)fmePath_->removeEndPart(), true);
+    }
+
     public IFMEOSegmentIterator GetIterator()
     {
       FMEOSegmentIterator iterator = new FMEOSegmentIterator(dotNetSession_, this, fmePath_->getIterator());
@@ -187,7 +219,10 @@ namespace Safe.FMEObjects
       return iterator;
     }
 
-    private void ExtendTo(bool is3D, double x, double y, double z) { Check(fmePath_->extendToPoints(new[] { new[] { x, y, z } }, is3D)); }
+    private void ExtendTo(bool is3D, double x, double y, double z)
+    {
+      Check(fmePath_->extendToPoints(new[] { new[] { x, y, z } }, is3D));
+    }
 
     private void DisposeImpl()
     {

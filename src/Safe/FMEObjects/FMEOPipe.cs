@@ -139,14 +139,36 @@ namespace Safe.FMEObjects
        }
     }
 
-    public double LocalOuterRadius { get { return fmePipe_->getOuterRadius(); } set { fmePipe_->setOuterRadius(value); } }
-    public double LocalInnerRadius { get { return fmePipe_->getInnerRadius(); } set { fmePipe_->setInnerRadius(value); } }
+    public double LocalOuterRadius
+    {
+       get
+       {
+          return fmePipe_->getOuterRadius();
+       }
+       set
+       {
+          fmePipe_->setOuterRadius(value);
+       }
+    }
+
+    public double LocalInnerRadius
+    {
+       get
+       {
+          return fmePipe_->getInnerRadius();
+       }
+       set
+       {
+          fmePipe_->setInnerRadius(value);
+       }
+    }
 
     public IFMEOCurve LocalSweepPath
     {
        get
        {
-          return (IFMEOCurve)FMEOGeometryTools.Wrap(dotNetSession_, (fme.v1_1.IGeometry*)fmePipe_->getSweepPath(), false);
+          return (IFMEOCurve)FMEOGeometryTools.Wrap(dotNetSession_, (fme.v1_1.IGeometry*)fmePipe_->getSweepPath(),
+                                                    false);
        }
        set
        {
@@ -157,9 +179,27 @@ namespace Safe.FMEObjects
        }
     }
 
-    public double[,] TransformationMatrix { get { return fmePipe_->getTransformationMatrix(); } set { fmePipe_->setTransformationMatrix(value); } }
-    public bool HasTransformationMatrix() { return fmePipe_->hasTransformationMatrix(); }
-    public void RemoveTransformationMatrix() { fmePipe_->removeTransformationMatrix(); }
+    public double[,] TransformationMatrix
+    {
+       get
+       {
+          return fmePipe_->getTransformationMatrix();
+       }
+       set
+       {
+          fmePipe_->setTransformationMatrix(value);
+       }
+    }
+
+    public bool HasTransformationMatrix()
+    {
+       return fmePipe_->hasTransformationMatrix();
+    }
+
+    public void RemoveTransformationMatrix()
+    {
+       fmePipe_->removeTransformationMatrix();
+    }
 
     private void ThisDispose()
     {

@@ -90,13 +90,40 @@ namespace Safe.FMEObjects
 
   internal sealed unsafe partial class FMEOPipeline
   {
-    public void ConfigureFunction(StringCollection functionConfiguration) { fmePipeline_->configureFunction(functionConfiguration); }
-    public void AddFactory(string factoryDefinition, string delimeter) { Check(fmePipeline_->addFactory(factoryDefinition, delimeter)); }
-    public void AddFactory(StringCollection factoryDefinition) { Check(fmePipeline_->addFactory(factoryDefinition)); }
-    public void AddFactories(string factoryDefinitionFile) { Check(fmePipeline_->addFactories(factoryDefinitionFile)); }
-    public void ProcessFeature(IFMEOFeature feature) { Check(fmePipeline_->processFeature(FMEOGeometryBase.NativeFeature(feature, "ProcessFeature"))); }
-    public bool GetOutputFeature(IFMEOFeature feature) { return fmePipeline_->getOutputFeature(FMEOGeometryBase.NativeFeature(feature, "GetOutputFeature")); }
-    public void AllDone() { fmePipeline_->allDone(); }
+    public void ConfigureFunction(StringCollection functionConfiguration)
+    {
+      fmePipeline_->configureFunction(functionConfiguration);
+    }
+
+    public void AddFactory(string factoryDefinition, string delimeter)
+    {
+      Check(fmePipeline_->addFactory(factoryDefinition, delimeter));
+    }
+
+    public void AddFactory(StringCollection factoryDefinition)
+    {
+      Check(fmePipeline_->addFactory(factoryDefinition));
+    }
+
+    public void AddFactories(string factoryDefinitionFile)
+    {
+      Check(fmePipeline_->addFactories(factoryDefinitionFile));
+    }
+
+    public void ProcessFeature(IFMEOFeature feature)
+    {
+      Check(fmePipeline_->processFeature(FMEOGeometryBase.NativeFeature(feature, "ProcessFeature")));
+    }
+
+    public bool GetOutputFeature(IFMEOFeature feature)
+    {
+      return fmePipeline_->getOutputFeature(FMEOGeometryBase.NativeFeature(feature, "GetOutputFeature"));
+    }
+
+    public void AllDone()
+    {
+      fmePipeline_->allDone();
+    }
 
     private void Check(bool succeeded)
     {

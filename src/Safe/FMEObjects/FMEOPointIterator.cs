@@ -60,9 +60,18 @@ namespace Safe.FMEObjects {
     }
 
     internal sealed unsafe partial class FMEOPointIterator {
-        public bool Next() { return fmePointIterator_->next(); }
-        public void Reset() { fmePointIterator_->reset(); }
-        public IFMEOPoint GetPart() { return (IFMEOPoint)FMEOGeometryTools.Wrap(dotNetSession_, (fme.v1_1.IGeometry*)fmePointIterator_->getPart(), false); }
+        public bool Next() {
+            return fmePointIterator_->next();
+        }
+
+        public void Reset() {
+            fmePointIterator_->reset();
+        }
+
+        public IFMEOPoint GetPart() {
+            return (IFMEOPoint)FMEOGeometryTools.Wrap(dotNetSession_, (fme.v1_1.IGeometry*)fmePointIterator_->getPart(),
+                                                      false);
+        }
 
         private void dispose() {
             Native.Destroy(fmePointIterator_);

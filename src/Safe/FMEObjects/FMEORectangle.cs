@@ -77,20 +77,106 @@ namespace Safe.FMEObjects
       fmeRectangle_ = fmeRectangle;
     }
 
-    public double MinX { get { return fmeRectangle_->minX(); } set { fmeRectangle_->setMinX(value); } }
-    public double MinY { get { return fmeRectangle_->minY(); } set { fmeRectangle_->setMinY(value); } }
-    public double MaxX { get { return fmeRectangle_->maxX(); } set { fmeRectangle_->setMaxX(value); } }
-    public double MaxY { get { return fmeRectangle_->maxY(); } set { fmeRectangle_->setMaxY(value); } }
-    public double Area { get { return fmeRectangle_->area(); } }
-    public bool Intersects(IFMEORectangle rectangle) { return fmeRectangle_->intersects(Of(rectangle, "Intersects()")); }
-    public bool Contains(IFMEORectangle rectangle) { return fmeRectangle_->contains(Of(rectangle, "Contains()")); }
-    public bool ContainsStrictly(IFMEORectangle rectangle) { return fmeRectangle_->containsStrictly(Of(rectangle, "ContainsStrictly()")); }
-    public void Clone(IFMEORectangle destinationRectangle) { fmeRectangle_->clone(Of(destinationRectangle, "Clone()")); }
-    public bool Equals(IFMEORectangle rectangle) { return fmeRectangle_->equals(Of(rectangle, "Equals()")); }
-    public void Union(IFMEORectangle rectangle) { fmeRectangle_->union(Of(rectangle, "Union()")); }
-    public void Expand(double percentage) { fmeRectangle_->expand(percentage); }
-    public void Buffer(double xAmount, double yAmount) { fmeRectangle_->buffer(xAmount, yAmount); }
-    public void Buffer(double xyAmount) { fmeRectangle_->buffer(xyAmount, xyAmount); }
+    public double MinX
+    {
+      get
+      {
+        return fmeRectangle_->minX();
+      }
+      set
+      {
+        fmeRectangle_->setMinX(value);
+      }
+    }
+
+    public double MinY
+    {
+      get
+      {
+        return fmeRectangle_->minY();
+      }
+      set
+      {
+        fmeRectangle_->setMinY(value);
+      }
+    }
+
+    public double MaxX
+    {
+      get
+      {
+        return fmeRectangle_->maxX();
+      }
+      set
+      {
+        fmeRectangle_->setMaxX(value);
+      }
+    }
+
+    public double MaxY
+    {
+      get
+      {
+        return fmeRectangle_->maxY();
+      }
+      set
+      {
+        fmeRectangle_->setMaxY(value);
+      }
+    }
+
+    public double Area
+    {
+      get
+      {
+        return fmeRectangle_->area();
+      }
+    }
+
+    public bool Intersects(IFMEORectangle rectangle)
+    {
+      return fmeRectangle_->intersects(Of(rectangle, "Intersects()"));
+    }
+
+    public bool Contains(IFMEORectangle rectangle)
+    {
+      return fmeRectangle_->contains(Of(rectangle, "Contains()"));
+    }
+
+    public bool ContainsStrictly(IFMEORectangle rectangle)
+    {
+      return fmeRectangle_->containsStrictly(Of(rectangle, "ContainsStrictly()"));
+    }
+
+    public void Clone(IFMEORectangle destinationRectangle)
+    {
+      fmeRectangle_->clone(Of(destinationRectangle, "Clone()"));
+    }
+
+    public bool Equals(IFMEORectangle rectangle)
+    {
+      return fmeRectangle_->equals(Of(rectangle, "Equals()"));
+    }
+
+    public void Union(IFMEORectangle rectangle)
+    {
+      fmeRectangle_->union(Of(rectangle, "Union()"));
+    }
+
+    public void Expand(double percentage)
+    {
+      fmeRectangle_->expand(percentage);
+    }
+
+    public void Buffer(double xAmount, double yAmount)
+    {
+      fmeRectangle_->buffer(xAmount, yAmount);
+    }
+
+    public void Buffer(double xyAmount)
+    {
+      fmeRectangle_->buffer(xyAmount, xyAmount);
+    }
 
     /// <summary>
     /// The native rectangle of a rectangle handed in; null throws for the method named.

@@ -26,13 +26,43 @@ namespace Safe.FMEObjects
             }
         }
 
-        public FMEOCoord3D LocalFirstPointXYZ { get { return LocalPoint(true); } set { SetLocalPoint(true, value); } }
-        public FMEOCoord3D LocalSecondPointXYZ { get { return LocalPoint(false); } set { SetLocalPoint(false, value); } }
-        public double[,] TransformationMatrix { get { return fmeRectangleFace_->getTransformationMatrix(); } set { fmeRectangleFace_->setTransformationMatrix(value); } }
-        public IFMEOFace AsFaceCopy { get { return new FMEOFace(dotNetSession_, fmeRectangleFace_->asFaceCopy(), true); } }
-        public IFMEOLine BoundaryAsLine { get { return new FMEOLine(dotNetSession_, fmeRectangleFace_->boundaryAsLine(), true); } }
-        public bool HasTransformationMatrix() { return fmeRectangleFace_->hasTransformationMatrix(); }
-        public void RemoveTransformationMatrix() { fmeRectangleFace_->removeTransformationMatrix(); }
+        public FMEOCoord3D LocalFirstPointXYZ
+        {
+            get { return LocalPoint(true); }
+            set { SetLocalPoint(true, value); }
+        }
+
+        public FMEOCoord3D LocalSecondPointXYZ
+        {
+            get { return LocalPoint(false); }
+            set { SetLocalPoint(false, value); }
+        }
+
+        public double[,] TransformationMatrix
+        {
+            get { return fmeRectangleFace_->getTransformationMatrix(); }
+            set { fmeRectangleFace_->setTransformationMatrix(value); }
+        }
+
+        public IFMEOFace AsFaceCopy
+        {
+            get { return new FMEOFace(dotNetSession_, fmeRectangleFace_->asFaceCopy(), true); }
+        }
+
+        public IFMEOLine BoundaryAsLine
+        {
+            get { return new FMEOLine(dotNetSession_, fmeRectangleFace_->boundaryAsLine(), true); }
+        }
+
+        public bool HasTransformationMatrix()
+        {
+            return fmeRectangleFace_->hasTransformationMatrix();
+        }
+
+        public void RemoveTransformationMatrix()
+        {
+            fmeRectangleFace_->removeTransformationMatrix();
+        }
 
         private FMEOCoord3D LocalPoint(bool first)
         {

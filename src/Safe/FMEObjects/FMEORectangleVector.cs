@@ -77,7 +77,13 @@ namespace Safe.FMEObjects
       rectangleList_ = new ArrayList();
     }
 
-    public int Count { get { return fmeRectangleVector_->count(); } }
+    public int Count
+    {
+      get
+      {
+        return fmeRectangleVector_->count();
+      }
+    }
 
     public void Append(IFMEORectangle rectangle)
     {
@@ -108,7 +114,10 @@ namespace Safe.FMEObjects
       return last;
     }
 
-    public bool Contains(IFMEORectangle rectangle) { return fmeRectangleVector_->contains(FMEORectangle.Of(rectangle, "Contains()")); }
+    public bool Contains(IFMEORectangle rectangle)
+    {
+      return fmeRectangleVector_->contains(FMEORectangle.Of(rectangle, "Contains()"));
+    }
 
     public void Clear()
     {

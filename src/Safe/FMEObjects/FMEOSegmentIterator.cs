@@ -60,9 +60,18 @@ namespace Safe.FMEObjects {
     }
 
     internal sealed unsafe partial class FMEOSegmentIterator {
-        public bool Next() { return fmeSegmentIterator_->next(); }
-        public void Reset() { fmeSegmentIterator_->reset(); }
-        public IFMEOSegment GetPart() { return (IFMEOSegment)FMEOGeometryTools.Wrap(dotNetSession_, (fme.v1_1.IGeometry*)fmeSegmentIterator_->getPart(), false); }
+        public bool Next() {
+            return fmeSegmentIterator_->next();
+        }
+
+        public void Reset() {
+            fmeSegmentIterator_->reset();
+        }
+
+        public IFMEOSegment GetPart() {
+            return (IFMEOSegment)FMEOGeometryTools.Wrap(dotNetSession_,
+                                                        (fme.v1_1.IGeometry*)fmeSegmentIterator_->getPart(), false);
+        }
 
         private void dispose() {
             Native.Destroy(fmeSegmentIterator_);

@@ -142,7 +142,8 @@ internal sealed unsafe partial class FMEOSession
 
   public IFMEOFeatureVectorOnDisk CreateFeatureVectorOnDisk(int fileSuffix)
     {
-    FMEOFeatureVectorOnDisk featureVector = new FMEOFeatureVectorOnDisk(this, fmeSession_->createFeatureVectorOnDisk(fileSuffix));
+    FMEOFeatureVectorOnDisk featureVector = new FMEOFeatureVectorOnDisk(this,
+      fmeSession_->createFeatureVectorOnDisk(fileSuffix));
     featureVectorOnDiskHash_.Add(featureVector, featureVector);
     return featureVector;
     }
@@ -255,7 +256,8 @@ internal sealed unsafe partial class FMEOSession
     fmeSession_->logSettings(keyword);
     }
 
-  public void GetSchemaFeatures(StringCollection macros, string prefix, string schemaFile, IFMEOFeatureVector schemaFeatures)
+  public void GetSchemaFeatures(StringCollection macros, string prefix, string schemaFile,
+                                IFMEOFeatureVector schemaFeatures)
     {
     if (schemaFeatures == null)
       {
@@ -297,8 +299,9 @@ internal sealed unsafe partial class FMEOSession
       {
       return;
       }
-    Hashtable[] tables = { readerHash_, writerHash_, dialogHash_, pipelineHash_, spatialIndexHash_, workspaceRunnerHash_,
-                           featureVectorHash_, featureVectorOnDiskHash_, featureHash_, rectangleVectorHash_, rectangleHash_ };
+    Hashtable[] tables = { readerHash_, writerHash_, dialogHash_, pipelineHash_, spatialIndexHash_,
+                           workspaceRunnerHash_, featureVectorHash_, featureVectorOnDiskHash_, featureHash_,
+                           rectangleVectorHash_, rectangleHash_ };
     foreach (Hashtable table in tables)
       {
       foreach (IDisposable wrapper in new ArrayList(table.Values))
@@ -306,8 +309,9 @@ internal sealed unsafe partial class FMEOSession
         wrapper.Dispose();
         }
       }
-    IDisposable[] managers = { fmeGeometryTools_, fmeLogFile_, fmeCoordSysManager_, fmeLicenseManager_, fmeTransformerManager_,
-                               fmePersistentCache_, fmeLibrary_, fmeTransporterManager_, fmeTempFileMgr_ };
+    IDisposable[] managers = { fmeGeometryTools_, fmeLogFile_, fmeCoordSysManager_, fmeLicenseManager_,
+                               fmeTransformerManager_, fmePersistentCache_, fmeLibrary_, fmeTransporterManager_,
+                               fmeTempFileMgr_ };
     foreach (IDisposable manager in managers)
       {
       if (manager != null)

@@ -77,10 +77,21 @@ namespace Safe.FMEObjects
 
   internal sealed unsafe partial class FMEOSimpleSolidIterator
   {
-    public bool Next() { return fmeSimpleSolidIterator_->next(); }
-    public void Reset() { fmeSimpleSolidIterator_->reset(); }
+    public bool Next()
+    {
+      return fmeSimpleSolidIterator_->next();
+    }
 
-    public IFMEOSimpleSolid GetPart() { return (IFMEOSimpleSolid)FMEOGeometryTools.Wrap(dotNetSession_, (fme.v1_1.IGeometry*)fmeSimpleSolidIterator_->getPart(), false); }
+    public void Reset()
+    {
+      fmeSimpleSolidIterator_->reset();
+    }
+
+    public IFMEOSimpleSolid GetPart()
+    {
+      return (IFMEOSimpleSolid)FMEOGeometryTools.Wrap(dotNetSession_,
+                                                      (fme.v1_1.IGeometry*)fmeSimpleSolidIterator_->getPart(), false);
+    }
 
     private void DisposeImpl()
     {

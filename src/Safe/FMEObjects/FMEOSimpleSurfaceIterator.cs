@@ -2,10 +2,22 @@ namespace Safe.FMEObjects
 {
     internal sealed unsafe partial class FMEOSimpleSurfaceIterator
     {
-        public bool Next() { return fmeSimpleSurfaceIterator_->next(); }
-        public void Reset() { fmeSimpleSurfaceIterator_->reset(); }
+        public bool Next()
+        {
+            return fmeSimpleSurfaceIterator_->next();
+        }
 
-        public IFMEOSimpleSurface GetPart() { return (IFMEOSimpleSurface)FMEOGeometryTools.Wrap(dotNetSession_, (fme.v1_1.IGeometry*)fmeSimpleSurfaceIterator_->getPart(), false); }
+        public void Reset()
+        {
+            fmeSimpleSurfaceIterator_->reset();
+        }
+
+        public IFMEOSimpleSurface GetPart()
+        {
+            return (IFMEOSimpleSurface)FMEOGeometryTools.Wrap(dotNetSession_,
+                                                              (fme.v1_1.IGeometry*)fmeSimpleSurfaceIterator_->getPart(),
+                                                              false);
+        }
 
         private void ReleaseNative()
         {

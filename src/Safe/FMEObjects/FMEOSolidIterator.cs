@@ -63,10 +63,18 @@ namespace Safe.FMEObjects {
     }
 
     internal sealed unsafe partial class FMEOSolidIterator {
-        public bool Next() { return fmeSolidIterator_->next(); }
-        public void Reset() { fmeSolidIterator_->reset(); }
+        public bool Next() {
+            return fmeSolidIterator_->next();
+        }
 
-        public IFMEOSolid GetPart() { return (IFMEOSolid)FMEOGeometryTools.Wrap(dotNetSession_, (fme.v1_1.IGeometry*)fmeSolidIterator_->getPart(), false); }
+        public void Reset() {
+            fmeSolidIterator_->reset();
+        }
+
+        public IFMEOSolid GetPart() {
+            return (IFMEOSolid)FMEOGeometryTools.Wrap(dotNetSession_, (fme.v1_1.IGeometry*)fmeSolidIterator_->getPart(),
+                                                      false);
+        }
 
         private void dispose() {
             Native.Destroy(fmeSolidIterator_);

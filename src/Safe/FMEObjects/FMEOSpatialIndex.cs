@@ -72,11 +72,36 @@ namespace Safe.FMEObjects
       fmeSpatialIndex_ = fmeSpatialIndex;
     }
 
-    public int MaxFileSize { set { fmeSpatialIndex_->setMaxFileSize(value); } }
-    public int Count { get { return fmeSpatialIndex_->count(); } }
-    public void Open() { Check(fmeSpatialIndex_->open()); }
-    public void Store(IFMEOFeature feature) { Check(fmeSpatialIndex_->store(FMEOGeometryBase.NativeFeature(feature, "Store"))); }
-    public void Close(bool deleteSpatialIndexFiles) { Check(fmeSpatialIndex_->close(deleteSpatialIndexFiles)); }
+    public int MaxFileSize
+    {
+      set
+      {
+        fmeSpatialIndex_->setMaxFileSize(value);
+      }
+    }
+
+    public int Count
+    {
+      get
+      {
+        return fmeSpatialIndex_->count();
+      }
+    }
+
+    public void Open()
+    {
+      Check(fmeSpatialIndex_->open());
+    }
+
+    public void Store(IFMEOFeature feature)
+    {
+      Check(fmeSpatialIndex_->store(FMEOGeometryBase.NativeFeature(feature, "Store")));
+    }
+
+    public void Close(bool deleteSpatialIndexFiles)
+    {
+      Check(fmeSpatialIndex_->close(deleteSpatialIndexFiles));
+    }
 
     public bool Fetch(IFMEOFeature feature)
     {
@@ -85,19 +110,71 @@ namespace Safe.FMEObjects
       return fetched;
     }
 
-    public void QueryClosest(double xCoordinate, double yCoordinate, double maxDistance) { fmeSpatialIndex_->queryClosest(xCoordinate, yCoordinate, maxDistance); }
-    public void QueryFarthest(double xCoordinate, double yCoordinate, double maxDistance) { fmeSpatialIndex_->queryFarthest(xCoordinate, yCoordinate, maxDistance); }
-    public void QueryTotal(double xCoordinate, double yCoordinate, double maxDistance) { fmeSpatialIndex_->queryTotal(xCoordinate, yCoordinate, maxDistance); }
-    public void QueryEnvelope(IFMEOFeature queryFeature) { fmeSpatialIndex_->queryEnvelope(FMEOGeometryBase.NativeFeature(queryFeature, "QueryEnvelope")); }
-    public void QueryCommonVertex(IFMEOFeature queryFeature) { fmeSpatialIndex_->queryCommonVertex(FMEOGeometryBase.NativeFeature(queryFeature, "QueryCommonVertex")); }
-    public void QueryLinesCross(IFMEOFeature queryFeature) { fmeSpatialIndex_->queryLinesCross(FMEOGeometryBase.NativeFeature(queryFeature, "QueryLinesCross")); }
-    public void QueryCommonSegment(IFMEOFeature queryFeature) { fmeSpatialIndex_->queryCommonSegment(FMEOGeometryBase.NativeFeature(queryFeature, "QueryCommonSegment")); }
-    public void QueryCommonVertexOrSegment(IFMEOFeature queryFeature) { fmeSpatialIndex_->queryCommonVertexOrSegment(FMEOGeometryBase.NativeFeature(queryFeature, "QueryCommonVertexOrSegment")); }
-    public void QueryAreaIntersect(IFMEOFeature queryFeature) { fmeSpatialIndex_->queryAreaIntersect(FMEOGeometryBase.NativeFeature(queryFeature, "QueryAreaIntersect")); }
-    public void QueryContainedBy(IFMEOFeature queryFeature) { fmeSpatialIndex_->queryContainedBy(FMEOGeometryBase.NativeFeature(queryFeature, "QueryContainedBy")); }
-    public void QueryContains(IFMEOFeature queryFeature) { fmeSpatialIndex_->queryContains(FMEOGeometryBase.NativeFeature(queryFeature, "QueryContains")); }
-    public void QueryIdentical(IFMEOFeature queryFeature) { fmeSpatialIndex_->queryIdentical(FMEOGeometryBase.NativeFeature(queryFeature, "QueryIdentical")); }
-    public void QueryAll() { fmeSpatialIndex_->queryAll(); }
+    public void QueryClosest(double xCoordinate, double yCoordinate, double maxDistance)
+    {
+      fmeSpatialIndex_->queryClosest(xCoordinate, yCoordinate, maxDistance);
+    }
+
+    public void QueryFarthest(double xCoordinate, double yCoordinate, double maxDistance)
+    {
+      fmeSpatialIndex_->queryFarthest(xCoordinate, yCoordinate, maxDistance);
+    }
+
+    public void QueryTotal(double xCoordinate, double yCoordinate, double maxDistance)
+    {
+      fmeSpatialIndex_->queryTotal(xCoordinate, yCoordinate, maxDistance);
+    }
+
+    public void QueryEnvelope(IFMEOFeature queryFeature)
+    {
+      fmeSpatialIndex_->queryEnvelope(FMEOGeometryBase.NativeFeature(queryFeature, "QueryEnvelope"));
+    }
+
+    public void QueryCommonVertex(IFMEOFeature queryFeature)
+    {
+      fmeSpatialIndex_->queryCommonVertex(FMEOGeometryBase.NativeFeature(queryFeature, "QueryCommonVertex"));
+    }
+
+    public void QueryLinesCross(IFMEOFeature queryFeature)
+    {
+      fmeSpatialIndex_->queryLinesCross(FMEOGeometryBase.NativeFeature(queryFeature, "QueryLinesCross"));
+    }
+
+    public void QueryCommonSegment(IFMEOFeature queryFeature)
+    {
+      fmeSpatialIndex_->queryCommonSegment(FMEOGeometryBase.NativeFeature(queryFeature, "QueryCommonSegment"));
+    }
+
+    public void QueryCommonVertexOrSegment(IFMEOFeature queryFeature)
+    {
+      fmeSpatialIndex_->queryCommonVertexOrSegment(FMEOGeometryBase.NativeFeature(queryFeature,
+                                                                                  "QueryCommonVertexOrSegment"));
+    }
+
+    public void QueryAreaIntersect(IFMEOFeature queryFeature)
+    {
+      fmeSpatialIndex_->queryAreaIntersect(FMEOGeometryBase.NativeFeature(queryFeature, "QueryAreaIntersect"));
+    }
+
+    public void QueryContainedBy(IFMEOFeature queryFeature)
+    {
+      fmeSpatialIndex_->queryContainedBy(FMEOGeometryBase.NativeFeature(queryFeature, "QueryContainedBy"));
+    }
+
+    public void QueryContains(IFMEOFeature queryFeature)
+    {
+      fmeSpatialIndex_->queryContains(FMEOGeometryBase.NativeFeature(queryFeature, "QueryContains"));
+    }
+
+    public void QueryIdentical(IFMEOFeature queryFeature)
+    {
+      fmeSpatialIndex_->queryIdentical(FMEOGeometryBase.NativeFeature(queryFeature, "QueryIdentical"));
+    }
+
+    public void QueryAll()
+    {
+      fmeSpatialIndex_->queryAll();
+    }
 
     public double[] BoundingBox()
     {

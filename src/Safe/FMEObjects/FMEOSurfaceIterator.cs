@@ -79,10 +79,21 @@ namespace Safe.FMEObjects
 
   internal sealed unsafe partial class FMEOSurfaceIterator
   {
-    public bool Next() { return fmeSurfaceIterator_->next(); }
-    public void Reset() { fmeSurfaceIterator_->reset(); }
+    public bool Next()
+    {
+      return fmeSurfaceIterator_->next();
+    }
 
-    public IFMEOSurface GetPart() { return (IFMEOSurface)FMEOGeometryTools.Wrap(dotNetSession_, (fme.v1_1.IGeometry*)fmeSurfaceIterator_->getPart(), false); }
+    public void Reset()
+    {
+      fmeSurfaceIterator_->reset();
+    }
+
+    public IFMEOSurface GetPart()
+    {
+      return (IFMEOSurface)FMEOGeometryTools.Wrap(dotNetSession_, (fme.v1_1.IGeometry*)fmeSurfaceIterator_->getPart(),
+                                                  false);
+    }
 
     private void DisposeImpl()
     {

@@ -131,15 +131,75 @@ namespace Safe.FMEObjects
        }
     }
 
-    public IFMEOPoint LocationAsPoint { get { return (IFMEOPoint)FMEOGeometryTools.Wrap(dotNetSession_, (fme.v1_1.IGeometry*)fmeText_->getLocationAsPoint(), false); } }
-    public double TextRotation { get { return fmeText_->getTextRotation(); } set { fmeText_->setTextRotation(value); } }
-    public double TextSize { get { return fmeText_->getTextSize(); } set { fmeText_->setTextSize(value); } }
-    public string TextString { get { return fmeText_->getTextString(); } set { fmeText_->setTextString(value); } }
-    public void Offset(IFMEOPoint offsetPoint) { NativeFMEGeometry->offset(NativePoint(offsetPoint, "Offset")); }
-    public void Reset(IFMEOText text) { fmeText_->reset((fme.v1_1.IText*)NativeGeometry(text, "Reset")); }
-    public void Rotate2D(IFMEOPoint center, double angle) { NativeFMEGeometry->rotate2D(NativePoint(center, "Rotate2D"), angle); }
-    public void ScaleXYZ(double xScale, double yScale, double zScale) { fmeText_->scale(xScale, yScale, zScale, true); }
-    public void ScaleXYZT(double xScale, double yScale, double zScale, bool scaleText) { fmeText_->scale(xScale, yScale, zScale, scaleText); }
+    public IFMEOPoint LocationAsPoint
+    {
+       get
+       {
+          return (IFMEOPoint)FMEOGeometryTools.Wrap(dotNetSession_, (fme.v1_1.IGeometry*)fmeText_->getLocationAsPoint(),
+                                                    false);
+       }
+    }
+
+    public double TextRotation
+    {
+       get
+       {
+          return fmeText_->getTextRotation();
+       }
+       set
+       {
+          fmeText_->setTextRotation(value);
+       }
+    }
+
+    public double TextSize
+    {
+       get
+       {
+          return fmeText_->getTextSize();
+       }
+       set
+       {
+          fmeText_->setTextSize(value);
+       }
+    }
+
+    public string TextString
+    {
+       get
+       {
+          return fmeText_->getTextString();
+       }
+       set
+       {
+          fmeText_->setTextString(value);
+       }
+    }
+
+    public void Offset(IFMEOPoint offsetPoint)
+    {
+       NativeFMEGeometry->offset(NativePoint(offsetPoint, "Offset"));
+    }
+
+    public void Reset(IFMEOText text)
+    {
+       fmeText_->reset((fme.v1_1.IText*)NativeGeometry(text, "Reset"));
+    }
+
+    public void Rotate2D(IFMEOPoint center, double angle)
+    {
+       NativeFMEGeometry->rotate2D(NativePoint(center, "Rotate2D"), angle);
+    }
+
+    public void ScaleXYZ(double xScale, double yScale, double zScale)
+    {
+       fmeText_->scale(xScale, yScale, zScale, true);
+    }
+
+    public void ScaleXYZT(double xScale, double yScale, double zScale, bool scaleText)
+    {
+       fmeText_->scale(xScale, yScale, zScale, scaleText);
+    }
 
     private void ThisDispose()
     {

@@ -60,9 +60,18 @@ namespace Safe.FMEObjects {
     }
 
     internal sealed unsafe partial class FMEOTextIterator {
-        public bool Next() { return fmeTextIterator_->next(); }
-        public void Reset() { fmeTextIterator_->reset(); }
-        public IFMEOText GetPart() { return (IFMEOText)FMEOGeometryTools.Wrap(dotNetSession_, (fme.v1_1.IGeometry*)fmeTextIterator_->getPart(), false); }
+        public bool Next() {
+            return fmeTextIterator_->next();
+        }
+
+        public void Reset() {
+            fmeTextIterator_->reset();
+        }
+
+        public IFMEOText GetPart() {
+            return (IFMEOText)FMEOGeometryTools.Wrap(dotNetSession_, (fme.v1_1.IGeometry*)fmeTextIterator_->getPart(),
+                                                     false);
+        }
 
         private void dispose() {
             Native.Destroy(fmeTextIterator_);

@@ -79,7 +79,10 @@ namespace Safe.FMEObjects
 
  internal sealed unsafe partial class FMEOTexture
  {
-        public bool HasBorderColor() { return fmeTexture_->hasBorderColor(); }
+        public bool HasBorderColor()
+        {
+               return fmeTexture_->hasBorderColor();
+        }
 
         public double[] GetBorderColor()
         {
@@ -91,24 +94,95 @@ namespace Safe.FMEObjects
                return color;
         }
 
-        public double[] GetCenter() { return fmeTexture_->getCenter(); }
-        public bool HasNonIdentityTransform() { return fmeTexture_->hasNonIdentityTransform(); }
-        public double[] GetOffset() { return fmeTexture_->getOffset(); }
-        public double GetAngle() { return fmeTexture_->getAngle(); }
-        public double[] GetScaling() { return fmeTexture_->getScaling(); }
-        public double[] GetShear() { return fmeTexture_->getShear(); }
-        public FMEOTextureWrap GetWrapStyle() { return (FMEOTextureWrap)fmeTexture_->getWrapStyle(); }
-        public double[,] GetTransformationMatrix() { return fmeTexture_->getTransformationMatrix(false); }
-        public double[,] GetTransformationMatrixReverse() { return fmeTexture_->getTransformationMatrix(true); }
-        public IFMEOTexture Clone() { return new FMEOTexture(dotNetSession_, fmeTexture_->clone(), true); }
-        public void SetBorderColor(double red, double green, double blue) { fmeTexture_->setBorderColor(red, green, blue); }
-        public void SetCenter(double u, double v) { fmeTexture_->setCenter(u, v); }
-        public void SetOffset(double u, double v) { fmeTexture_->setOffset(u, v); }
-        public void SetRotation(double angle) { fmeTexture_->setRotation(angle); }
-        public void SetScaling(double u, double v) { fmeTexture_->setScaling(u, v); }
-        public void SetShear(double u, double v) { fmeTexture_->setShear(u, v); }
-        public void SetTextureWrap(FMEOTextureWrap wrapStyle) { fmeTexture_->setTextureWrap((int)wrapStyle); }
-        public void SetTransformationMatrix(double[, ] transformationMatrix) { fmeTexture_->setTransformationMatrix(transformationMatrix); }
+        public double[] GetCenter()
+        {
+               return fmeTexture_->getCenter();
+        }
+
+        public bool HasNonIdentityTransform()
+        {
+               return fmeTexture_->hasNonIdentityTransform();
+        }
+
+        public double[] GetOffset()
+        {
+               return fmeTexture_->getOffset();
+        }
+
+        public double GetAngle()
+        {
+               return fmeTexture_->getAngle();
+        }
+
+        public double[] GetScaling()
+        {
+               return fmeTexture_->getScaling();
+        }
+
+        public double[] GetShear()
+        {
+               return fmeTexture_->getShear();
+        }
+
+        public FMEOTextureWrap GetWrapStyle()
+        {
+               return (FMEOTextureWrap)fmeTexture_->getWrapStyle();
+        }
+
+        public double[,] GetTransformationMatrix()
+        {
+               return fmeTexture_->getTransformationMatrix(false);
+        }
+
+        public double[,] GetTransformationMatrixReverse()
+        {
+               return fmeTexture_->getTransformationMatrix(true);
+        }
+
+        public IFMEOTexture Clone()
+        {
+               return new FMEOTexture(dotNetSession_, fmeTexture_->clone(), true);
+        }
+
+        public void SetBorderColor(double red, double green, double blue)
+        {
+               fmeTexture_->setBorderColor(red, green, blue);
+        }
+
+        public void SetCenter(double u, double v)
+        {
+               fmeTexture_->setCenter(u, v);
+        }
+
+        public void SetOffset(double u, double v)
+        {
+               fmeTexture_->setOffset(u, v);
+        }
+
+        public void SetRotation(double angle)
+        {
+               fmeTexture_->setRotation(angle);
+        }
+
+        public void SetScaling(double u, double v)
+        {
+               fmeTexture_->setScaling(u, v);
+        }
+
+        public void SetShear(double u, double v)
+        {
+               fmeTexture_->setShear(u, v);
+        }
+
+        public void SetTextureWrap(FMEOTextureWrap wrapStyle)
+        {
+               fmeTexture_->setTextureWrap((int)wrapStyle);
+        }
+
+        public void SetTransformationMatrix(double[, ] transformationMatrix)
+        {
+               fmeTexture_->setTransformationMatrix(transformationMatrix);
+        }
 
         private void ThisDispose()
         {

@@ -147,12 +147,14 @@ namespace Safe.FMEObjects
             {
                 throw new FMEOException(0, "SetInputSchemas()");
             }
-            return Check(fmeTransformer_->setInputSchemas(inputGroup, ((FMEOFeatureVector)schemas).NativeFMEFeatureVector));
+            return Check(fmeTransformer_->setInputSchemas(inputGroup,
+                                                          ((FMEOFeatureVector)schemas).NativeFMEFeatureVector));
         }
 
         public bool SetInputSchema(string inputGroup, IFMEOFeature schema)
         {
-            return Check(fmeTransformer_->setInputSchema(inputGroup, FMEOGeometryBase.NativeFeature(schema, "SetInputSchema")));
+            return Check(fmeTransformer_->setInputSchema(inputGroup,
+                                                         FMEOGeometryBase.NativeFeature(schema, "SetInputSchema")));
         }
 
         public bool SetOutputFeatureTypeName(string outputGroup, string featureTypeName)
@@ -167,7 +169,8 @@ namespace Safe.FMEObjects
 
         public bool GetOutputSchema(string outputGroup, IFMEOFeature schema)
         {
-            return Check(fmeTransformer_->getOutputSchema(outputGroup, FMEOGeometryBase.NativeFeature(schema, "GetOutputSchema")));
+            return Check(fmeTransformer_->getOutputSchema(outputGroup,
+                                                          FMEOGeometryBase.NativeFeature(schema, "GetOutputSchema")));
         }
 
         public bool IsValid()

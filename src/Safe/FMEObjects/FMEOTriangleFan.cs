@@ -171,8 +171,21 @@ namespace Safe.FMEObjects
        }
     }
 
-    public FMEOCoord3D[] PointsXYZ { get { return Array.ConvertAll(fmeTriangleFan_->pointsXYZ(), p => new FMEOCoord3D(p[0], p[1], p[2])); } }
-    public IFMEOLine PointsAsLineCopy { get { return new FMEOLine(dotNetSession_, fmeTriangleFan_->pointsAsLineCopy(), true); } }
+    public FMEOCoord3D[] PointsXYZ
+    {
+       get
+       {
+          return Array.ConvertAll(fmeTriangleFan_->pointsXYZ(), p => new FMEOCoord3D(p[0], p[1], p[2]));
+       }
+    }
+
+    public IFMEOLine PointsAsLineCopy
+    {
+       get
+       {
+          return new FMEOLine(dotNetSession_, fmeTriangleFan_->pointsAsLineCopy(), true);
+       }
+    }
 
     public FMEOCoord3D GetPointAtXYZ(uint index)
     {
@@ -181,12 +194,31 @@ namespace Safe.FMEObjects
        return new FMEOCoord3D(point[0], point[1], point[2]);
     }
 
-    public IFMEOFace GetAsFaceCopyAt(uint index) { return (IFMEOFace)FMEOGeometryTools.Wrap(dotNetSession_, (fme.v1_1.IGeometry*)fmeTriangleFan_->getAsFaceCopyAt(index), true); }
+    public IFMEOFace GetAsFaceCopyAt(uint index)
+    {
+       return (IFMEOFace)FMEOGeometryTools.Wrap(dotNetSession_,
+                                                (fme.v1_1.IGeometry*)fmeTriangleFan_->getAsFaceCopyAt(index), true);
+    }
 
-    public double[] GetDefaultMeasureValues() { return GetNamedMeasureValues(""); }
-    public void SetDefaultMeasure(double[] measureValues) { SetNamedMeasure("", measureValues); }
-    public double GetDefaultMeasureValueAt(uint index) { return GetNamedMeasureValueAt("", index); }
-    public void SetDefaultMeasureAt(uint index, double value) { SetNamedMeasureAt("", index, value); }
+    public double[] GetDefaultMeasureValues()
+    {
+       return GetNamedMeasureValues("");
+    }
+
+    public void SetDefaultMeasure(double[] measureValues)
+    {
+       SetNamedMeasure("", measureValues);
+    }
+
+    public double GetDefaultMeasureValueAt(uint index)
+    {
+       return GetNamedMeasureValueAt("", index);
+    }
+
+    public void SetDefaultMeasureAt(uint index, double value)
+    {
+       SetNamedMeasureAt("", index, value);
+    }
 
     public double[] GetNamedMeasureValues(string measurename)
     {
@@ -195,7 +227,10 @@ namespace Safe.FMEObjects
        return values;
     }
 
-    public void SetNamedMeasure(string measureName, double[] measureValues) { fmeTriangleFan_->setMeasures(measureName, measureValues); }
+    public void SetNamedMeasure(string measureName, double[] measureValues)
+    {
+       fmeTriangleFan_->setMeasures(measureName, measureValues);
+    }
 
     public double GetNamedMeasureValueAt(string measureName, uint index)
     {
@@ -204,11 +239,25 @@ namespace Safe.FMEObjects
        return value;
     }
 
-    public void SetNamedMeasureAt(string measureName, uint index, double value) { Check(fmeTriangleFan_->setMeasureAt(measureName, index, value)); }
+    public void SetNamedMeasureAt(string measureName, uint index, double value)
+    {
+       Check(fmeTriangleFan_->setMeasureAt(measureName, index, value));
+    }
 
-    public uint NumPoints() { return fmeTriangleFan_->numPoints(); }
-    public void AppendPointXYZ(double x, double y, double z) { fmeTriangleFan_->appendPointsXYZ(1, new double[] { x }, new double[] { y }, new double[] { z }); }
-    public void AppendPointsXYZ(int numPoints, double[] x, double[] y, double[] z) { fmeTriangleFan_->appendPointsXYZ(numPoints, x, y, z); }
+    public uint NumPoints()
+    {
+       return fmeTriangleFan_->numPoints();
+    }
+
+    public void AppendPointXYZ(double x, double y, double z)
+    {
+       fmeTriangleFan_->appendPointsXYZ(1, new double[] { x }, new double[] { y }, new double[] { z });
+    }
+
+    public void AppendPointsXYZ(int numPoints, double[] x, double[] y, double[] z)
+    {
+       fmeTriangleFan_->appendPointsXYZ(numPoints, x, y, z);
+    }
 
     private void ThisDispose()
     {

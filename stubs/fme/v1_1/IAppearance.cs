@@ -21,7 +21,11 @@ namespace fme.v1_1
     public void setColor(string kind, double red, double green, double blue) { S.Colors[kind] = new[] { red, green, blue }; }
     public bool hasName() { return S.Name != null; }
     public string getName() { return S.Name ?? ""; }
-    public void setName(string name, string encoding) { S.Name = name; S.NameEncoding = encoding; }
+    public void setName(string name, string encoding)
+    {
+      S.Name = name;
+      S.NameEncoding = encoding;
+    }
     public string getNameEncoding() { return S.NameEncoding ?? ""; }
     public bool hasMapperReference(int mapper) { return S.Mappers.ContainsKey(mapper); }
     public void setMapperReference(int mapper, uint reference) { S.Mappers[mapper] = reference; }

@@ -19,10 +19,22 @@ namespace fme.v1_1
       sweepAngle = S.SweepAngle;
     }
     public void getCenterPoint(IPoint* point) { Native.State<PointState>(point).Set(S.Center, S.Dim3); }
-    public void setCenterPoint(IPoint* point) { S.Center = (double[])Native.State<PointState>(point).P.Clone(); S.Start = S.End = null; }
+    public void setCenterPoint(IPoint* point)
+    {
+      S.Center = (double[])Native.State<PointState>(point).P.Clone();
+      S.Start = S.End = null;
+    }
     public void getMidPoint(IPoint* point) { Native.State<PointState>(point).Set(S.At(S.StartAngle + S.SweepAngle / 2), S.Dim3); }
-    public bool setMidPoint(IPoint* point) { List<double[]> p = S.Stroke(); return S.Fit3(p[0], Native.State<PointState>(point).P, p[p.Count - 1]); }
-    public bool getBulge(out double bulge) { bulge = Math.Tan(S.SweepAngle * Math.PI / 720); return S.IsCircular() || Native.Fail("An elliptical arc has no bulge"); }
+    public bool setMidPoint(IPoint* point)
+    {
+      List<double[]> p = S.Stroke();
+      return S.Fit3(p[0], Native.State<PointState>(point).P, p[p.Count - 1]);
+    }
+    public bool getBulge(out double bulge)
+    {
+      bulge = Math.Tan(S.SweepAngle * Math.PI / 720);
+      return S.IsCircular() || Native.Fail("An elliptical arc has no bulge");
+    }
     public IPath* bisectArc()
     {
       ArcState first = Native.Copy(S), second = Native.Copy(S);
@@ -39,11 +51,31 @@ namespace fme.v1_1
     public double getSweepAngle() { return S.SweepAngle; }
     public double getPrimaryRadius() { return S.PrimaryRadius; }
     public double getSecondaryRadius() { return S.SecondaryRadius; }
-    public void setStartAngle(double angle) { S.StartAngle = angle; S.Start = S.End = null; }
-    public void setSweepAngle(double angle) { S.SweepAngle = angle; S.Start = S.End = null; }
-    public void setPrimaryRadius(double radius) { S.PrimaryRadius = radius; S.Start = S.End = null; }
-    public void setSecondaryRadius(double radius) { S.SecondaryRadius = radius; S.Start = S.End = null; }
-    public void setRotation(double rotation) { S.Rotation = rotation; S.Start = S.End = null; }
+    public void setStartAngle(double angle)
+    {
+      S.StartAngle = angle;
+      S.Start = S.End = null;
+    }
+    public void setSweepAngle(double angle)
+    {
+      S.SweepAngle = angle;
+      S.Start = S.End = null;
+    }
+    public void setPrimaryRadius(double radius)
+    {
+      S.PrimaryRadius = radius;
+      S.Start = S.End = null;
+    }
+    public void setSecondaryRadius(double radius)
+    {
+      S.SecondaryRadius = radius;
+      S.Start = S.End = null;
+    }
+    public void setRotation(double rotation)
+    {
+      S.Rotation = rotation;
+      S.Start = S.End = null;
+    }
     public bool convertToArcByCenterPoint() { return S.Convert(0); }
     public bool convertToArcBy3Points() { return S.Convert(3); }
     public bool convertToArcByBulge() { return S.Convert(2); }

@@ -9,7 +9,11 @@ namespace fme.v1_1
   {
     private CSGWalkState S { get { return (CSGWalkState)Native.Target(data); } }
 
-    public bool next() { S.Index = Math.Min(S.Index + 1, S.Nodes.Count); return S.Index < S.Nodes.Count; }
+    public bool next()
+    {
+      S.Index = Math.Min(S.Index + 1, S.Nodes.Count);
+      return S.Index < S.Nodes.Count;
+    }
     public void reset() { S.Index = -1; }
     public int getOperator() { return S.Kind(0) ? ((CSGSolidState)S.Node().Item1).Operator : 3; }
     public bool isBranch() { return S.Kind(0); }

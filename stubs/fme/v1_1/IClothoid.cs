@@ -14,17 +14,41 @@ namespace fme.v1_1
     private ClothoidState S { get { return (ClothoidState)Native.Target(data); } }
 
     public double getEndCurvature() { return S.EndCurvature; }
-    public void setEndCurvature(double curvature) { S.EndCurvature = curvature; S.Start = S.End = null; }
+    public void setEndCurvature(double curvature)
+    {
+      S.EndCurvature = curvature;
+      S.Start = S.End = null;
+    }
     public double getLocalLength() { return S.LocalLength; }
-    public void setLocalLength(double length) { S.LocalLength = length; S.Start = S.End = null; }
+    public void setLocalLength(double length)
+    {
+      S.LocalLength = length;
+      S.Start = S.End = null;
+    }
     public double getLocalEndZ() { return S.LocalEndZ; }
-    public void setLocalEndZ(double z) { S.LocalEndZ = z; S.Start = S.End = null; }
+    public void setLocalEndZ(double z)
+    {
+      S.LocalEndZ = z;
+      S.Start = S.End = null;
+    }
     public double[] getLocalStartCoord() { return (double[])S.LocalStart.Clone(); }
-    public void setLocalStartCoord(double x, double y, double z) { S.LocalStart = new[] { x, y, z }; S.Start = S.End = null; }
+    public void setLocalStartCoord(double x, double y, double z)
+    {
+      S.LocalStart = new[] { x, y, z };
+      S.Start = S.End = null;
+    }
     public double getStartDirection() { return S.StartDirection; }
-    public void setStartDirection(double degrees) { S.StartDirection = degrees; S.Start = S.End = null; }
+    public void setStartDirection(double degrees)
+    {
+      S.StartDirection = degrees;
+      S.Start = S.End = null;
+    }
     public double getStartCurvature() { return S.StartCurvature; }
-    public void setStartCurvature(double curvature) { S.StartCurvature = curvature; S.Start = S.End = null; }
+    public void setStartCurvature(double curvature)
+    {
+      S.StartCurvature = curvature;
+      S.Start = S.End = null;
+    }
     public bool hasTransformationMatrix() { return S.Matrix != null; }
     public bool removeTransformationMatrix() { return S.RemoveMatrix(); }
     public double[,] getTransformationMatrix() { return S.ToArray(); }

@@ -13,7 +13,11 @@ namespace fme.v1_1
     public bool getEndPoint(IPoint* point) { return S.EndPoint(true, Native.State<PointState>(point)); }
     public void reverse() { S.Reverse(); }
     public ILine* getAsLine() { return Native.Create<ILine>(S.ToLine()); }
-    public bool isClosed2D() { List<double[]> p = S.Stroke(); return p.Count > 1 && GeometryState.Same(p[0], p[p.Count - 1], false); }
+    public bool isClosed2D()
+    {
+      List<double[]> p = S.Stroke();
+      return p.Count > 1 && GeometryState.Same(p[0], p[p.Count - 1], false);
+    }
     public bool snip(int type, bool measure3D, double start, double end) { return S.Snip(type, measure3D, start, end); }
     public bool snipByPoints(IPoint* start, IPoint* end)
     {

@@ -473,9 +473,15 @@ namespace fme.v1_1
       result = null;
       switch ((function ?? "").Replace(" ", ""))
       {
-        case "@Area()": value = Geometry.Area(); break;
-        case "@Length()": value = Classic.Length(Geometry); break;
-        case "@NumCoords()": value = Geometry.Outline().Count(); break;
+        case "@Area()":
+          value = Geometry.Area();
+          break;
+        case "@Length()":
+          value = Classic.Length(Geometry);
+          break;
+        case "@NumCoords()":
+          value = Geometry.Outline().Count();
+          break;
         default: return Native.Fail("The stand-in engine does not evaluate the function '" + function + "'");
       }
       result = value.ToString("R", CultureInfo.InvariantCulture);

@@ -25,8 +25,17 @@ namespace fme.v1_1
       Native.State<PointState>(max).Set(new[] { b[1], b[3], b[5] }, S.Is3D());
       return true;
     }
-    public bool boundingBox(out double[] box) { bool ok = boundingCube(out box); box = ok ? box.Take(4).ToArray() : null; return ok; }
-    public bool boundingCube(out double[] cube) { cube = S.Bounds(); return cube != null || Native.Fail("The geometry has no coordinates"); }
+    public bool boundingBox(out double[] box)
+    {
+      bool ok = boundingCube(out box);
+      box = ok ? box.Take(4).ToArray() : null;
+      return ok;
+    }
+    public bool boundingCube(out double[] cube)
+    {
+      cube = S.Bounds();
+      return cube != null || Native.Fail("The geometry has no coordinates");
+    }
     public bool is3D() { return S.Is3D(); }
     public void force2D() { S.SetDimension(false, 0); }
     public void force3D(double z) { S.SetDimension(true, z); }
@@ -43,9 +52,17 @@ namespace fme.v1_1
       if (!dim3)
         S.SetDimension(false, 0);
     }
-    public void offset(IPoint* by) { double[] p = Native.State<PointState>(by).P; matrixTransform(GeometryState.OffsetMatrix(p[0], p[1], p[2])); }
+    public void offset(IPoint* by)
+    {
+      double[] p = Native.State<PointState>(by).P;
+      matrixTransform(GeometryState.OffsetMatrix(p[0], p[1], p[2]));
+    }
     public void scale(double x, double y, double z) { matrixTransform(GeometryState.ScaleMatrix(x, y, z)); }
-    public void rotate2D(IPoint* center, double radians) { double[] c = Native.State<PointState>(center).P; matrixTransform(GeometryState.RotateMatrix(c[0], c[1], radians * 180 / Math.PI)); }
+    public void rotate2D(IPoint* center, double radians)
+    {
+      double[] c = Native.State<PointState>(center).P;
+      matrixTransform(GeometryState.RotateMatrix(c[0], c[1], radians * 180 / Math.PI));
+    }
 
     public void getMeasureNames(StringCollection names) { names.AddRange(S.MeasureNames().Where(n => n != "").ToArray()); }
     public void clearMeasures() { foreach (GeometryState g in S.Tree()) g.Measures.Clear(); }
@@ -55,10 +72,18 @@ namespace fme.v1_1
 
     public bool hasName() { return S.Name != null; }
     public string getName(string encoding) { return S.Name ?? ""; }
-    public void setName(string name, string encoding) { S.Name = name; S.NameEncoding = encoding; }
+    public void setName(string name, string encoding)
+    {
+      S.Name = name;
+      S.NameEncoding = encoding;
+    }
     public void deleteName() { setName(null, null); }
     public string getNameEncoding() { return S.NameEncoding ?? ""; }
-    public void copyNameFromGeometry(IGeometry* source) { GeometryState g = Native.State<GeometryState>(source); setName(g.Name, g.NameEncoding); }
+    public void copyNameFromGeometry(IGeometry* source)
+    {
+      GeometryState g = Native.State<GeometryState>(source);
+      setName(g.Name, g.NameEncoding);
+    }
 
     public void getAttributeNames(StringCollection names) { names.AddRange(S.Attributes.Names().ToArray()); }
     public void removeAttributes(string regExp) { S.Attributes.Values.RemoveAll(v => Regex.IsMatch(v.Name, regExp ?? "")); }
@@ -76,7 +101,11 @@ namespace fme.v1_1
     public bool getAttribute(string name) { return S.Attributes.Find(name) != null; }
     public bool getAttributeAs(string name, int type, out object value) { return S.Attributes.Get(name, type, out value); }
     public void setAttribute(string name, int type, object value, string encoding) { S.Attributes.Set(name, type, value, encoding); }
-    public int getAttributeType(string name) { AttributeValue a = S.Attributes.Find(name); return a == null ? 0 : a.Type; }
+    public int getAttributeType(string name)
+    {
+      AttributeValue a = S.Attributes.Find(name);
+      return a == null ? 0 : a.Type;
+    }
     public void getAttributeNullMissingAndType(string name, out bool isNull, out bool isMissing, out int type)
     {
       AttributeValue a = S.Attributes.Find(name);

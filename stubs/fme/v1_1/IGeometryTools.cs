@@ -7,13 +7,30 @@ namespace fme.v1_1
 {
   internal unsafe partial struct IGeometryTools
   {
-    public IPoint* createPoint(double x, double y, double z, bool dim3) { PointState p = new PointState(); p.Set(new[] { x, y, z }, dim3); return Native.Create<IPoint>(p); }
+    public IPoint* createPoint(double x, double y, double z, bool dim3)
+    {
+      PointState p = new PointState();
+      p.Set(new[] { x, y, z }, dim3);
+      return Native.Create<IPoint>(p);
+    }
     public ILine* createLine(bool dim3) { return Native.Create<ILine>(new LineState { Dim3 = dim3 }); }
-    public ILine* createLineXYZ(uint count, double[] x, double[] y, double[] z) { LineState line = new LineState { Dim3 = z != null }; return line.AddAll(count, x, y, z) ? Native.Create<ILine>(line) : null; }
+    public ILine* createLineXYZ(uint count, double[] x, double[] y, double[] z)
+    {
+      LineState line = new LineState { Dim3 = z != null };
+      return line.AddAll(count, x, y, z) ? Native.Create<ILine>(line) : null;
+    }
     public IGeometry* createGeometryCopy(IGeometry* geometry) { return Native.Create<IGeometry>(Native.Copy(Native.State<GeometryState>(geometry))); }
 
-    public IArc* createArcBy3Points(IPoint* start, IPoint* mid, IPoint* end) { ArcState arc = NewArc(start); return Made(arc, arc.Fit3(P(start), P(mid), P(end))); }
-    public IArc* createArcByBulge(IPoint* start, IPoint* end, double bulge) { ArcState arc = NewArc(start); return Made(arc, arc.Chord(P(start), P(end), Math.Atan(bulge) * 720 / Math.PI, 2)); }
+    public IArc* createArcBy3Points(IPoint* start, IPoint* mid, IPoint* end)
+    {
+      ArcState arc = NewArc(start);
+      return Made(arc, arc.Fit3(P(start), P(mid), P(end)));
+    }
+    public IArc* createArcByBulge(IPoint* start, IPoint* end, double bulge)
+    {
+      ArcState arc = NewArc(start);
+      return Made(arc, arc.Chord(P(start), P(end), Math.Atan(bulge) * 720 / Math.PI, 2));
+    }
     public IArc* createArcByRadius(IPoint* start, IPoint* end, double radius, bool counterClockwise)
     {
       double[] a = P(start), b = P(end);
@@ -59,7 +76,12 @@ namespace fme.v1_1
     }
 
     public IPath* createPath() { return Native.Create<IPath>(new PathState()); }
-    public ICurve* appendCurve(ICurve* start, ICurve* end) { PathState path = AsPath(Copy(start)); path.Append(Copy(end), false); return Native.Create<ICurve>(path); }
+    public ICurve* appendCurve(ICurve* start, ICurve* end)
+    {
+      PathState path = AsPath(Copy(start));
+      path.Append(Copy(end), false);
+      return Native.Create<ICurve>(path);
+    }
     public ILine* convertToLine(ICurve* curve) { return Native.Create<ILine>(Native.State<CurveState>(curve).ToLine()); }
     public ICurve* extendToPoint(ICurve* curve, double x, double y, double z, bool dim3) { return Extended(Copy(curve), new[] { new[] { x, y, z } }, dim3); }
     public ICurve* extendToCurve(ICurve* start, ICurve* end)
@@ -111,11 +133,36 @@ namespace fme.v1_1
     /// </summary>
     public ICurve* refineCurve(ICurve* curve, uint options) { return Native.Create<ICurve>(Refine(Copy(curve), options)); }
 
-    public IGeometry* offset(IGeometry* geometry, IPoint* by) { IGeometry* copy = createGeometryCopy(geometry); copy->offset(by); return copy; }
-    public IGeometry* rotate2D(IGeometry* geometry, IPoint* center, double radians) { IGeometry* copy = createGeometryCopy(geometry); copy->rotate2D(center, radians); return copy; }
-    public IGeometry* scale(IGeometry* geometry, double x, double y, double z) { IGeometry* copy = createGeometryCopy(geometry); copy->scale(x, y, z); return copy; }
-    public IGeometry* force2D(IGeometry* geometry) { IGeometry* copy = createGeometryCopy(geometry); copy->force2D(); return copy; }
-    public IGeometry* matrixTransform(IGeometry* geometry, double[] m) { IGeometry* copy = createGeometryCopy(geometry); copy->matrixTransform(m); return copy; }
+    public IGeometry* offset(IGeometry* geometry, IPoint* by)
+    {
+      IGeometry* copy = createGeometryCopy(geometry);
+      copy->offset(by);
+      return copy;
+    }
+    public IGeometry* rotate2D(IGeometry* geometry, IPoint* center, double radians)
+    {
+      IGeometry* copy = createGeometryCopy(geometry);
+      copy->rotate2D(center, radians);
+      return copy;
+    }
+    public IGeometry* scale(IGeometry* geometry, double x, double y, double z)
+    {
+      IGeometry* copy = createGeometryCopy(geometry);
+      copy->scale(x, y, z);
+      return copy;
+    }
+    public IGeometry* force2D(IGeometry* geometry)
+    {
+      IGeometry* copy = createGeometryCopy(geometry);
+      copy->force2D();
+      return copy;
+    }
+    public IGeometry* matrixTransform(IGeometry* geometry, double[] m)
+    {
+      IGeometry* copy = createGeometryCopy(geometry);
+      copy->matrixTransform(m);
+      return copy;
+    }
 
     private static CurveState Refine(CurveState curve, uint options)
     {

@@ -8,9 +8,21 @@ namespace fme.v1_1
   {
     private LibraryIteratorState S { get { return (LibraryIteratorState)Native.Target(data); } }
 
-    public bool next() { S.Index = Math.Min(S.Index + 1, S.Entries.Count); return S.On(); }
-    public bool getReference(out uint reference) { reference = S.On() ? S.Entries[S.Index].Key : 0; return S.On() || S.Off(); }
-    public bool type(out int type) { type = S.On() ? LibraryState.Type(S.Entries[S.Index].Value) : -1; return S.On() || S.Off(); }
+    public bool next()
+    {
+      S.Index = Math.Min(S.Index + 1, S.Entries.Count);
+      return S.On();
+    }
+    public bool getReference(out uint reference)
+    {
+      reference = S.On() ? S.Entries[S.Index].Key : 0;
+      return S.On() || S.Off();
+    }
+    public bool type(out int type)
+    {
+      type = S.On() ? LibraryState.Type(S.Entries[S.Index].Value) : -1;
+      return S.On() || S.Off();
+    }
     public IAppearance* getAsAppearanceCopy() { return Native.Create<IAppearance>(S.Copy<AppearanceState>()); }
     public ITexture* getAsTextureCopy() { return Native.Create<ITexture>(S.Copy<TextureState>()); }
   }

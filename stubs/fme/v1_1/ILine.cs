@@ -11,7 +11,11 @@ namespace fme.v1_1
 
     public int noOfPoints() { return S.Points.Count; }
     public void appendLine(ILine* line) { S.Append(Native.State<LineState>(line)); }
-    public void appendPoint(IPoint* point) { PointState p = Native.Copy(Native.State<PointState>(point)); S.Add(p.P, p.Dim3, p.Measures); }
+    public void appendPoint(IPoint* point)
+    {
+      PointState p = Native.Copy(Native.State<PointState>(point));
+      S.Add(p.P, p.Dim3, p.Measures);
+    }
     public bool appendPoints(uint count, double[] x, double[] y, double[] z) { return S.AddAll(count, x, y, z); }
     public bool getNamedMeasureValues(string name, double[] values)
     {
@@ -39,7 +43,11 @@ namespace fme.v1_1
       p.Measures = v.Measures;
       return true;
     }
-    public bool setPointAt(uint index, IPoint* point) { PointState p = Native.State<PointState>(point); return setPointAtXYZ(index, p.P[0], p.P[1], p.Dim3 ? p.P[2] : double.NaN); }
+    public bool setPointAt(uint index, IPoint* point)
+    {
+      PointState p = Native.State<PointState>(point);
+      return setPointAtXYZ(index, p.P[0], p.P[1], p.Dim3 ? p.P[2] : double.NaN);
+    }
     public bool getPointAtXYZ(uint index, out double x, out double y, out double z)
     {
       bool has = S.Has(index);
@@ -88,8 +96,17 @@ namespace fme.v1_1
       }
       return true;
     }
-    public void reset() { S.Points.Clear(); S.Measures.Clear(); }
-    public bool resetXYZ(uint count, double[] x, double[] y, double[] z, bool dim3) { reset(); S.Dim3 = dim3; return S.AddAll(count, x, y, dim3 ? z : null); }
+    public void reset()
+    {
+      S.Points.Clear();
+      S.Measures.Clear();
+    }
+    public bool resetXYZ(uint count, double[] x, double[] y, double[] z, bool dim3)
+    {
+      reset();
+      S.Dim3 = dim3;
+      return S.AddAll(count, x, y, dim3 ? z : null);
+    }
   }
 
   internal sealed class LineState : SegmentState

@@ -10,14 +10,22 @@ namespace fme.v1_1
     public bool next() { return S.Seek(S.Index + 1); }
     public void reset() { S.Index = -1; }
     public bool seek(int index) { return S.Seek(index); }
-    public bool getAppearanceReference(out int reference) { reference = S.Part == null ? 0 : S.Part.Front.Appearance; return S.Ok(); }
+    public bool getAppearanceReference(out int reference)
+    {
+      reference = S.Part == null ? 0 : S.Part.Front.Appearance;
+      return S.Ok();
+    }
     public bool getVertexIndices(int[] indices) { return S.Ok() && S.Fill(S.Part.Vertices, indices); }
     public bool getVertexNormalIndices(int[] indices) { return S.Ok() && S.Fill(S.Part.Normals, indices); }
     public bool getTextureCoordinateIndices(int[] indices, bool back) { return S.Ok() && S.Fill(back ? S.Part.BackTexture : S.Part.FrontTexture, indices); }
     public bool hasVertexNormals() { return S.Part != null && S.Part.Normals != null; }
     public bool hasTextureCoords(bool back) { return S.Part != null && (back ? S.Part.BackTexture : S.Part.FrontTexture) != null; }
     public bool sideExists(bool front) { return S.Part != null && (front ? S.Part.Front : S.Part.Back).Exists; }
-    public bool numVertices(out int count) { count = S.Part == null ? 0 : S.Part.Vertices.Length; return S.Ok(); }
+    public bool numVertices(out int count)
+    {
+      count = S.Part == null ? 0 : S.Part.Vertices.Length;
+      return S.Ok();
+    }
   }
 
   internal sealed class MeshPartIteratorState : NativeState

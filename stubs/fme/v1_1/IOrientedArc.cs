@@ -24,7 +24,11 @@ namespace fme.v1_1
       S.Start = S.End = null;
       return true;
     }
-    public void setArcInLocalCoordinates(IArc* arc) { S.Arc = Native.Copy(Native.State<ArcState>(arc)); S.Start = S.End = null; }
+    public void setArcInLocalCoordinates(IArc* arc)
+    {
+      S.Arc = Native.Copy(Native.State<ArcState>(arc));
+      S.Start = S.End = null;
+    }
     public bool hasTransformationMatrix() { return S.Matrix != null; }
     public bool removeTransformationMatrix() { return S.RemoveMatrix(); }
     public double[,] getTransformationMatrix() { return S.ToArray(); }

@@ -12,8 +12,17 @@ namespace fme.v1_1
     public double getZ() { return S.P[2]; }
     public void setX(double x) { S.P[0] = x; }
     public void setY(double y) { S.P[1] = y; }
-    public void setZ(double z) { S.P[2] = z; S.Dim3 = true; }
-    public void reset(IPoint* point) { PointState p = Native.Copy(Native.State<PointState>(point)); S.Set(p.P, p.Dim3); S.Measures = p.Measures; }
+    public void setZ(double z)
+    {
+      S.P[2] = z;
+      S.Dim3 = true;
+    }
+    public void reset(IPoint* point)
+    {
+      PointState p = Native.Copy(Native.State<PointState>(point));
+      S.Set(p.P, p.Dim3);
+      S.Measures = p.Measures;
+    }
     public bool getNamedMeasureValue(string name, out double value)
     {
       List<double> values;

@@ -40,14 +40,19 @@ namespace fme.v1_1
     public void clone(IRectangle* destination)
     {
       RectangleState d = Native.State<RectangleState>(destination);
-      d.MinX = S.MinX; d.MaxX = S.MaxX; d.MinY = S.MinY; d.MaxY = S.MaxY;
+      d.MinX = S.MinX;
+      d.MaxX = S.MaxX;
+      d.MinY = S.MinY;
+      d.MaxY = S.MaxY;
     }
 
     public void union(IRectangle* other)
     {
       RectangleState o = Native.State<RectangleState>(other);
-      S.MinX = Math.Min(S.MinX, o.MinX); S.MaxX = Math.Max(S.MaxX, o.MaxX);
-      S.MinY = Math.Min(S.MinY, o.MinY); S.MaxY = Math.Max(S.MaxY, o.MaxY);
+      S.MinX = Math.Min(S.MinX, o.MinX);
+      S.MaxX = Math.Max(S.MaxX, o.MaxX);
+      S.MinY = Math.Min(S.MinY, o.MinY);
+      S.MaxY = Math.Max(S.MaxY, o.MaxY);
     }
 
     /// <summary>
@@ -60,8 +65,10 @@ namespace fme.v1_1
 
     public void buffer(double xAmount, double yAmount)
     {
-      S.MinX -= xAmount; S.MaxX += xAmount;
-      S.MinY -= yAmount; S.MaxY += yAmount;
+      S.MinX -= xAmount;
+      S.MaxX += xAmount;
+      S.MinY -= yAmount;
+      S.MaxY += yAmount;
     }
   }
 

@@ -14,7 +14,11 @@ namespace fme.v1_1
     public void setAppearanceReference(int reference, bool front) { S.Side(front).Appearance = reference; }
     public bool isOriented(int rule) { return S.IsOriented(rule == 0); }
     public void orient(int rule) { S.Orient(rule == 0); }
-    public void reorient() { S.Reverse(); S.SwapSides(); }
+    public void reorient()
+    {
+      S.Reverse();
+      S.SwapSides();
+    }
     public void reverse() { S.Reverse(); }
   }
 

@@ -19,7 +19,11 @@ namespace fme.v1_1
     public bool hasAppearanceReference(bool front) { return S.Side(front).Appearance != 0; }
     public void setAppearanceReference(int reference, bool front) { S.SetAppearance(reference, front); }
     public void reverse() { S.Reverse(); }
-    public void reorient() { S.Reverse(); S.SwapSides(); }
+    public void reorient()
+    {
+      S.Reverse();
+      S.SwapSides();
+    }
     public bool applyAndClearQ() { return S.ApplyAndClearQ(); }
     public void orient() { S.Orient(true); }
     public bool isOriented() { return S.Orient(false); }
