@@ -82,7 +82,8 @@ namespace fme.v1_1
     /// </summary>
     internal override void Transform(double[] m)
     {
-      double[] stretch = Enumerable.Range(0, 3).Select(j => Surfaces.Length(new[] { m[j], m[4 + j], m[8 + j] })).ToArray();
+      double[] stretch = Enumerable.Range(0, 3).Select(j => Surfaces.Length(new[] { m[j], m[4 + j], m[8 + j] }))
+        .ToArray();
       if (Math.Abs(stretch[1] - stretch[0]) <= Tolerance && Math.Abs(stretch[2] - stretch[0]) <= Tolerance)
       {
         Outer *= stretch[0];
