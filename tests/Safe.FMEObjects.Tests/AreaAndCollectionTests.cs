@@ -57,6 +57,8 @@ namespace Safe.FMEObjects.Tests
         IFMEOArc circle = tools.CreateArcByCenterPoint(Point(tools, 0, 0), 0, 1, 1, 0, 360);
         Assert.True(circle.IsClosed2D());
         Assert.InRange(tools.CreatePolygonByCurve(circle).GetArea(), 3.13, Math.PI);
+        IFMEOFace disc = tools.CreateFaceByArea(tools.CreatePolygonByCurve(circle), FMEOCloseCurve3D.Extend_Mode);
+        Assert.Equal(tools.ConvertToLine(circle).NoOfPoints, ((IFMEOLine)disc.AsWireframe.GetPartAt(0)).NoOfPoints);
         IFMEOPath halves = tools.CreatePath();
         halves.AppendPart(tools.CreateArcByCenterPoint(Point(tools, 0, 0), 0, 1, 1, 0, 180));
         halves.AppendPart(tools.CreateArcByCenterPoint(Point(tools, 0, 0), 0, 1, 1, 180, 180));

@@ -196,8 +196,8 @@ namespace fme.v1_1
       if (ring.Count == 0)
         return ring;
       double[] first = ring[0], last = ring[ring.Count - 1];
-      bool meetXY = first[0] == last[0] && first[1] == last[1];
-      if (meetXY && first[2] == last[2])
+      bool meetXY = GeometryState.Same(first, last, false);
+      if (GeometryState.Same(first, last, true))
         return ring;
       if (mode == 1 || (mode == 2 && !meetXY))
         ring.Add((double[])first.Clone());
