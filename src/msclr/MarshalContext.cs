@@ -37,8 +37,9 @@ namespace msclr
 
             private unsafe void freeBuffer()
             {
-                // Nothing here clears _ptr after the free, so each node must be freed only once.
-                Native.fme_free(_ptr);
+                // _ptr is cleared after the free, so a second call frees nothing.
+                if (_ptr != null) Native.fme_free(_ptr);
+                _ptr = null;
             }
 
             protected virtual void Dispose(bool disposing)
@@ -76,12 +77,13 @@ namespace msclr
             }
 
             /// <summary>
-            /// IntPtr.Zero is skipped. Nothing here resets _ip after the free, so the memory must
-            /// be freed only once.
+            /// IntPtr.Zero is skipped, and _ip is reset after the free, so a second call frees
+            /// nothing.
             /// </summary>
             private void freeString()
             {
                 if (_ip != IntPtr.Zero) Marshal.FreeHGlobal(_ip);
+                _ip = IntPtr.Zero;
             }
 
             /// <summary>

@@ -68,7 +68,9 @@ namespace Safe.FMEObjects.Tests
         Assert.Equal("iso-8859-1", f.GetAttributeEncoding("label"));
         Assert.Equal(FMEOAttributeType.EncodedString, f.GetAttributeType("label"));
 
-        Assert.Contains("missing", Assert.Throws<FMEOException>(() => f.GetIntAttribute("nothing")).FmeErrorMessage);
+        FMEOException missing = Assert.Throws<FMEOException>(() => f.GetIntAttribute("nothing"));
+        Assert.Contains("missing", missing.FmeErrorMessage);
+        Assert.Equal(missing.FmeErrorMessage, missing.Message);
         Assert.Contains("not a", Assert.Throws<FMEOException>(() => f.GetBooleanAttribute("label")).FmeErrorMessage);
         Assert.Contains("null", Assert.Throws<FMEOException>(() => f.GetDoubleAttribute("empty")).FmeErrorMessage);
         Assert.Throws<FMEOException>(() => f.GetAttributeEncoding("nothing"));

@@ -222,6 +222,15 @@ public sealed class FMEOException : System.Exception, IDisposable {
 		}
 	}
 
+	/// <summary>
+	/// Gets the message that describes the exception: the same text as FmeErrorMessage.
+	/// </summary>
+	public override string Message {
+		get {
+			return errorMessage_;
+		}
+	}
+
 	protected void Dispose(bool disposing) {
 		if(disposing) {
 			// Dispose any managed resources.
