@@ -638,10 +638,10 @@ internal sealed partial class FMEOAggregate : IFMEOAggregate
       }
     // Only visitor version 1 is accepted. The version check runs before any visit so a visitor
     // built against another interface layout never gets called.
-    if (visitor.Version != 1)
+    if (visitor.Version != IFMEOGeometryVisitor.IFMEOGEOMETRYVISITOR_VERSION_1)
       {
       StringBuilder message = new StringBuilder("Incorrect visitor version for IFMEOGeometryVisitor. Version ");
-      message.Append(1);
+      message.Append(IFMEOGeometryVisitor.IFMEOGEOMETRYVISITOR_VERSION_1);
       message.Append(" expected. Version ");
       message.Append(visitor.Version);
       message.Append(" received");
@@ -754,10 +754,10 @@ internal sealed partial class FMEOPoint : IFMEOPoint
       {
       throw new FMEOException("AcceptGeometryVisitor() was supplied with a NULL IFMEOGeometryVisitor.");
       }
-    if (visitor.Version != 1)
+    if (visitor.Version != IFMEOGeometryVisitor.IFMEOGEOMETRYVISITOR_VERSION_1)
       {
       StringBuilder message = new StringBuilder("Incorrect visitor version for IFMEOGeometryVisitor. Version ");
-      message.Append(1);
+      message.Append(IFMEOGeometryVisitor.IFMEOGEOMETRYVISITOR_VERSION_1);
       message.Append(" expected. Version ");
       message.Append(visitor.Version);
       message.Append(" received");
@@ -1283,10 +1283,10 @@ internal sealed partial class FMEOArc : IFMEOArc
       {
       throw new FMEOException("AcceptGeometryVisitor(): The supplied IFMEOGeometryVisitor was NULL.");
       }
-    if (visitor.Version != 1)
+    if (visitor.Version != IFMEOGeometryVisitor.IFMEOGEOMETRYVISITOR_VERSION_1)
       {
       StringBuilder message = new StringBuilder("Incorrect visitor version for IFMEOGeometryVisitor. Version ");
-      message.Append(1);
+      message.Append(IFMEOGeometryVisitor.IFMEOGEOMETRYVISITOR_VERSION_1);
       message.Append(" expected. Version ");
       message.Append(visitor.Version);
       message.Append(" received");
@@ -1310,10 +1310,10 @@ internal sealed partial class FMEOArc : IFMEOArc
       {
       throw new FMEOException("AcceptCurveVisitor(): The supplied IFMEOCurveVisitor was NULL.");
       }
-    if (visitor.Version != 1)
+    if (visitor.Version != IFMEOCurveVisitor.IFMEOCURVEVISITOR_VERSION_1)
       {
       StringBuilder message = new StringBuilder("Incorrect visitor version for IFMEOCurveVisitor. Version ");
-      message.Append(1);
+      message.Append(IFMEOCurveVisitor.IFMEOCURVEVISITOR_VERSION_1);
       message.Append(" expected. Version ");
       message.Append(visitor.Version);
       message.Append(" received");
@@ -1339,10 +1339,10 @@ internal sealed partial class FMEOArc : IFMEOArc
       {
       throw new FMEOException("AcceptSegmentVisitor(): The supplied IFMEOSegmentVisitor was NULL.");
       }
-    if (visitor.Version != 1)
+    if (visitor.Version != IFMEOSegmentVisitor.IFMEOSEGMENTVISITOR_VERSION_1)
       {
       StringBuilder message = new StringBuilder("Incorrect visitor version for IFMEOSegmentVisitor. Version ");
-      message.Append(1);
+      message.Append(IFMEOSegmentVisitor.IFMEOSEGMENTVISITOR_VERSION_1);
       message.Append(" expected. Version ");
       message.Append(visitor.Version);
       message.Append(" received");

@@ -25,9 +25,9 @@ namespace Safe.FMEObjects {
             }
             // Each visitor interface carries its own version. A visitor built against another
             // version is rejected before any Visit call.
-            int expectedVersion = 1;
-            if (visitor.Version != expectedVersion) {
-                throw new FMEOException("Incorrect visitor version for IFMEOGeometryVisitor. Version " + expectedVersion
+            if (visitor.Version != IFMEOGeometryVisitor.IFMEOGEOMETRYVISITOR_VERSION_1) {
+                throw new FMEOException("Incorrect visitor version for IFMEOGeometryVisitor. Version "
+                    + IFMEOGeometryVisitor.IFMEOGEOMETRYVISITOR_VERSION_1
                     + " expected. Version " + visitor.Version + " received");
             }
             visitor.VisitMesh(this);
@@ -39,9 +39,9 @@ namespace Safe.FMEObjects {
             }
             // The simple surface visitor expects version 2, unlike the geometry and surface
             // visitors, which expect version 1.
-            int expectedVersion = 2;
-            if (simpleSurfaceVisitor.Version != expectedVersion) {
-                throw new FMEOException("Incorrect visitor version for IFMEOSimpleSurfaceVisitor. Version " + expectedVersion
+            if (simpleSurfaceVisitor.Version != IFMEOSimpleSurfaceVisitor.IFMEOSIMPLESURFACEVISITOR_VERSION_2) {
+                throw new FMEOException("Incorrect visitor version for IFMEOSimpleSurfaceVisitor. Version "
+                    + IFMEOSimpleSurfaceVisitor.IFMEOSIMPLESURFACEVISITOR_VERSION_2
                     + " expected. Version " + simpleSurfaceVisitor.Version + " received");
             }
             simpleSurfaceVisitor.VisitMesh(this);
@@ -51,9 +51,9 @@ namespace Safe.FMEObjects {
             if (visitor == null) {
                 throw new FMEOException("AcceptSurfaceVisitor(): The supplied IFMEOSurfaceVisitor was NULL.");
             }
-            int expectedVersion = 1;
-            if (visitor.Version != expectedVersion) {
-                throw new FMEOException("Incorrect visitor version for IFMEOSurfaceVisitor. Version " + expectedVersion
+            if (visitor.Version != IFMEOSurfaceVisitor.IFMEOSURFACEVISITOR_VERSION_1) {
+                throw new FMEOException("Incorrect visitor version for IFMEOSurfaceVisitor. Version "
+                    + IFMEOSurfaceVisitor.IFMEOSURFACEVISITOR_VERSION_1
                     + " expected. Version " + visitor.Version + " received");
             }
             visitor.VisitMesh(this);

@@ -66,13 +66,13 @@ namespace Safe.FMEObjects
 
             // check that the supplied visitor is the correct version
 
-            if (visitor.Version != 1)
+            if (visitor.Version != IFMEOGeometryVisitor.IFMEOGEOMETRYVISITOR_VERSION_1)
             {
                 // The version must match exactly; both higher and lower versions throw. A version
                 // 2 visitor yields "Incorrect visitor version for IFMEOGeometryVisitor. Version 1
                 // expected. Version 2 received".
                 StringBuilder matchError = new StringBuilder("Incorrect visitor version for IFMEOGeometryVisitor. Version ");
-                matchError.Append(1);
+                matchError.Append(IFMEOGeometryVisitor.IFMEOGEOMETRYVISITOR_VERSION_1);
                 matchError.Append(" expected. Version ");
                 matchError.Append(visitor.Version);
                 matchError.Append(" received");
@@ -99,10 +99,10 @@ namespace Safe.FMEObjects
             }
 
             // check that the supplied visitor is the correct version
-            if (visitor.Version != 1)
+            if (visitor.Version != IFMEOSurfaceVisitor.IFMEOSURFACEVISITOR_VERSION_1)
             {
                 StringBuilder matchError = new StringBuilder("Incorrect visitor version for IFMEOSurfaceVisitor. Version ");
-                matchError.Append(1);
+                matchError.Append(IFMEOSurfaceVisitor.IFMEOSURFACEVISITOR_VERSION_1);
                 matchError.Append(" expected. Version ");
                 matchError.Append(visitor.Version);
                 matchError.Append(" received");
@@ -431,10 +431,10 @@ namespace Safe.FMEObjects
 
             // check that the supplied visitor is the correct version
 
-            if (visitor.Version != 1)
+            if (visitor.Version != IFMEOGeometryVisitor.IFMEOGEOMETRYVISITOR_VERSION_1)
             {
                 StringBuilder matchError = new StringBuilder("Incorrect visitor version for IFMEOGeometryVisitor. Version ");
-                matchError.Append(1);
+                matchError.Append(IFMEOGeometryVisitor.IFMEOGEOMETRYVISITOR_VERSION_1);
                 matchError.Append(" expected. Version ");
                 matchError.Append(visitor.Version);
                 matchError.Append(" received");
@@ -457,12 +457,12 @@ namespace Safe.FMEObjects
             }
 
             // Check that the supplied visitor is the correct version
-            if (simpleSolidVisitor.Version != 3)
+            if (simpleSolidVisitor.Version != IFMEOSimpleSolidVisitor.IFMEOSIMPLESOLIDVISITOR_VERSION_3)
             {
                 // A version 1 visitor yields "Incorrect visitor version for
                 // IFMEOSimpleSolidVisitor. Version 3 expected. Version 1 received".
                 StringBuilder matchError = new StringBuilder("Incorrect visitor version for IFMEOSimpleSolidVisitor. Version ");
-                matchError.Append(3);
+                matchError.Append(IFMEOSimpleSolidVisitor.IFMEOSIMPLESOLIDVISITOR_VERSION_3);
                 matchError.Append(" expected. Version ");
                 matchError.Append(simpleSolidVisitor.Version);
                 matchError.Append(" received");
@@ -690,10 +690,10 @@ namespace Safe.FMEObjects
 
             // check that the supplied visitor is the correct version
 
-            if (visitor.Version != 1)
+            if (visitor.Version != IFMEOGeometryVisitor.IFMEOGEOMETRYVISITOR_VERSION_1)
             {
                 StringBuilder matchError = new StringBuilder("Incorrect visitor version for IFMEOGeometryVisitor. Version ");
-                matchError.Append(1);
+                matchError.Append(IFMEOGeometryVisitor.IFMEOGEOMETRYVISITOR_VERSION_1);
                 matchError.Append(" expected. Version ");
                 matchError.Append(visitor.Version);
                 matchError.Append(" received");
@@ -921,10 +921,10 @@ namespace Safe.FMEObjects
 
             // check that the supplied visitor is the correct version
 
-            if (visitor.Version != 1)
+            if (visitor.Version != IFMEOGeometryVisitor.IFMEOGEOMETRYVISITOR_VERSION_1)
             {
                 StringBuilder matchError = new StringBuilder("Incorrect visitor version for IFMEOGeometryVisitor. Version ");
-                matchError.Append(1);
+                matchError.Append(IFMEOGeometryVisitor.IFMEOGEOMETRYVISITOR_VERSION_1);
                 matchError.Append(" expected. Version ");
                 matchError.Append(visitor.Version);
                 matchError.Append(" received");
@@ -949,10 +949,10 @@ namespace Safe.FMEObjects
             }
 
             // check that the supplied visitor is the correct version
-            if (visitor.Version != 1)
+            if (visitor.Version != IFMEOAreaVisitor.IFMEOAREAVISITOR_VERSION_1)
             {
                 StringBuilder matchError = new StringBuilder("Incorrect visitor version for IFMEOAreaVisitor. Version ");
-                matchError.Append(1);
+                matchError.Append(IFMEOAreaVisitor.IFMEOAREAVISITOR_VERSION_1);
                 matchError.Append(" expected. Version ");
                 matchError.Append(visitor.Version);
                 matchError.Append(" received");
@@ -1176,10 +1176,10 @@ namespace Safe.FMEObjects
 
             // check that the supplied visitor is the correct version
 
-            if (visitor.Version != 1)
+            if (visitor.Version != IFMEOGeometryVisitor.IFMEOGEOMETRYVISITOR_VERSION_1)
             {
                 StringBuilder matchError = new StringBuilder("Incorrect visitor version for IFMEOGeometryVisitor. Version ");
-                matchError.Append(1);
+                matchError.Append(IFMEOGeometryVisitor.IFMEOGEOMETRYVISITOR_VERSION_1);
                 matchError.Append(" expected. Version ");
                 matchError.Append(visitor.Version);
                 matchError.Append(" received");
@@ -1204,10 +1204,10 @@ namespace Safe.FMEObjects
             }
 
             // check that the supplied visitor is the correct version
-            if (visitor.Version != 1)
+            if (visitor.Version != IFMEOAreaVisitor.IFMEOAREAVISITOR_VERSION_1)
             {
                 StringBuilder matchError = new StringBuilder("Incorrect visitor version for IFMEOAreaVisitor. Version ");
-                matchError.Append(1);
+                matchError.Append(IFMEOAreaVisitor.IFMEOAREAVISITOR_VERSION_1);
                 matchError.Append(" expected. Version ");
                 matchError.Append(visitor.Version);
                 matchError.Append(" received");
@@ -1233,10 +1233,10 @@ namespace Safe.FMEObjects
             }
 
             // Check that the supplied visitor is the correct version
-            if (visitor.Version != 1)
+            if (visitor.Version != IFMEOSimpleAreaVisitor.IFMEOSIMPLEAREAVISITOR_VERSION_1)
             {
                 StringBuilder matchError = new StringBuilder("Incorrect visitor version for IFMEOSimpleAreaVisitor. Version ");
-                matchError.Append(1);
+                matchError.Append(IFMEOSimpleAreaVisitor.IFMEOSIMPLEAREAVISITOR_VERSION_1);
                 matchError.Append(" expected. Version ");
                 matchError.Append(visitor.Version);
                 matchError.Append(" received");
@@ -1371,10 +1371,10 @@ namespace Safe.FMEObjects
 
             // check that the supplied visitor is the correct version
 
-            if (visitor.Version != 1)
+            if (visitor.Version != IFMEOGeometryVisitor.IFMEOGEOMETRYVISITOR_VERSION_1)
             {
                 StringBuilder matchError = new StringBuilder("Incorrect visitor version for IFMEOGeometryVisitor. Version ");
-                matchError.Append(1);
+                matchError.Append(IFMEOGeometryVisitor.IFMEOGEOMETRYVISITOR_VERSION_1);
                 matchError.Append(" expected. Version ");
                 matchError.Append(visitor.Version);
                 matchError.Append(" received");
@@ -1399,11 +1399,11 @@ namespace Safe.FMEObjects
             }
 
             // check that the supplied visitor is the correct version.
-            if (visitor.Version != 2)
+            if (visitor.Version != IFMEOSimpleSurfaceVisitor.IFMEOSIMPLESURFACEVISITOR_VERSION_2)
             {
                 // A version 1 visitor yields "... Version 2 expected. Version 1 received".
                 StringBuilder matchError = new StringBuilder("Incorrect visitor version for IFMEOSimpleSurfaceVisitor. Version ");
-                matchError.Append(2);
+                matchError.Append(IFMEOSimpleSurfaceVisitor.IFMEOSIMPLESURFACEVISITOR_VERSION_2);
                 matchError.Append(" expected. Version ");
                 matchError.Append(visitor.Version);
                 matchError.Append(" received");
@@ -1425,10 +1425,10 @@ namespace Safe.FMEObjects
             }
 
             // Check that the supplied visitor is the correct version.
-            if (visitor.Version != 1)
+            if (visitor.Version != IFMEOSurfaceVisitor.IFMEOSURFACEVISITOR_VERSION_1)
             {
                 StringBuilder matchError = new StringBuilder("Incorrect visitor version for IFMEOSurfaceVisitor. Version ");
-                matchError.Append(1);
+                matchError.Append(IFMEOSurfaceVisitor.IFMEOSURFACEVISITOR_VERSION_1);
                 matchError.Append(" expected. Version ");
                 matchError.Append(visitor.Version);
                 matchError.Append(" received");
@@ -1563,10 +1563,10 @@ namespace Safe.FMEObjects
 
             // check that the supplied visitor is the correct version
 
-            if (visitor.Version != 1)
+            if (visitor.Version != IFMEOGeometryVisitor.IFMEOGEOMETRYVISITOR_VERSION_1)
             {
                 StringBuilder matchError = new StringBuilder("Incorrect visitor version for IFMEOGeometryVisitor. Version ");
-                matchError.Append(1);
+                matchError.Append(IFMEOGeometryVisitor.IFMEOGEOMETRYVISITOR_VERSION_1);
                 matchError.Append(" expected. Version ");
                 matchError.Append(visitor.Version);
                 matchError.Append(" received");
@@ -1591,10 +1591,10 @@ namespace Safe.FMEObjects
             }
 
             // check that the supplied visitor is the correct version.
-            if (visitor.Version != 2)
+            if (visitor.Version != IFMEOSimpleSurfaceVisitor.IFMEOSIMPLESURFACEVISITOR_VERSION_2)
             {
                 StringBuilder matchError = new StringBuilder("Incorrect visitor version for IFMEOSimpleSurfaceVisitor. Version ");
-                matchError.Append(2);
+                matchError.Append(IFMEOSimpleSurfaceVisitor.IFMEOSIMPLESURFACEVISITOR_VERSION_2);
                 matchError.Append(" expected. Version ");
                 matchError.Append(visitor.Version);
                 matchError.Append(" received");
@@ -1616,10 +1616,10 @@ namespace Safe.FMEObjects
             }
 
             // Check that the supplied visitor is the correct version.
-            if (visitor.Version != 1)
+            if (visitor.Version != IFMEOSurfaceVisitor.IFMEOSURFACEVISITOR_VERSION_1)
             {
                 StringBuilder matchError = new StringBuilder("Incorrect visitor version for IFMEOSurfaceVisitor. Version ");
-                matchError.Append(1);
+                matchError.Append(IFMEOSurfaceVisitor.IFMEOSURFACEVISITOR_VERSION_1);
                 matchError.Append(" expected. Version ");
                 matchError.Append(visitor.Version);
                 matchError.Append(" received");
