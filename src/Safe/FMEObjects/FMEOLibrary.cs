@@ -212,12 +212,11 @@ internal sealed partial class FMEOWorkspaceRunner : IFMEOWorkspaceRunner
     {
     // A zero handle means the prompt opens with no parent window; PromptRunWithParentHandle takes
     // the real handle when the caller has one.
-    IntPtr parentHandle = new IntPtr(0);
-    bool x_ = PromptRunWithParentHandle(workspace, parentHandle);
+    bool result = PromptRunWithParentHandle(workspace, IntPtr.Zero);
     // Keeps this object reachable until the native call has returned, so the finalizer cannot run
     // while the native runner is still in use.
     GC.KeepAlive(this);
-    return x_;
+    return result;
     }
 
   /// <summary>
@@ -232,10 +231,9 @@ internal sealed partial class FMEOWorkspaceRunner : IFMEOWorkspaceRunner
   public unsafe bool Run(String workspace)
     {
     // A zero handle means no parent window is passed to the run.
-    IntPtr parentHandle = new IntPtr(0);
-    bool x_ = RunWithParentHandle(workspace, parentHandle);
+    bool result = RunWithParentHandle(workspace, IntPtr.Zero);
     GC.KeepAlive(this);
-    return x_;
+    return result;
     }
 
   internal unsafe FMEOWorkspaceRunner(FMEOSession session, 
