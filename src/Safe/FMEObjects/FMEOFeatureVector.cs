@@ -62,7 +62,7 @@ internal sealed unsafe partial class FMEOFeatureVector {
 		}
 	}
 
-	private void DoNotUse() {
+	private void dispose() {
 		Native.Destroy(fmeFeatureVector_);
 		dotNetSession_.RemoveFeatureVectorRef(this);
 		fmeFeatureVector_ = null;

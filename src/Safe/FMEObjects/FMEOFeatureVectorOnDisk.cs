@@ -41,7 +41,7 @@ internal sealed unsafe partial class FMEOFeatureVectorOnDisk {
 		return feature;
 	}
 
-	private void DoNotUse() {
+	private void dispose() {
 		Native.Destroy(fmeFeatureVectorOnDisk_);
 		dotNetSession_.RemoveFeatureVectorOnDiskRef(this);
 		fmeFeatureVectorOnDisk_ = null;

@@ -312,7 +312,7 @@ internal sealed partial class FMEOFeatureVector : IFMEOFeatureVector {
 	protected void Dispose(bool disposing) {
 		if(disposing) {
 			// Dispose any managed resources.
-			DoNotUse();
+			dispose();
 		}
 	}
 
@@ -355,7 +355,7 @@ internal sealed partial class FMEOFeatureVectorOnDisk : IFMEOFeatureVectorOnDisk
 	protected void Dispose(bool disposing) {
 		if(disposing) {
 			// Dispose any managed resources.
-			DoNotUse();
+			dispose();
 		}
 	}
 
