@@ -42,7 +42,7 @@ namespace fme.v1_1
 
     public bool setParentWindow(IntPtr parentHandle)
     {
-      S.ParentWindow = (long)parentHandle;
+      S.ParentWindow = parentHandle;
       return true;
     }
   }

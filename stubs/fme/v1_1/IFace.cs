@@ -56,7 +56,7 @@ namespace fme.v1_1
     internal static AreaState Area(List<List<double[]>> rings)
     {
       List<PolygonState> polygons = rings.Select(r => new PolygonState { Dim3 = true, Boundary = new LineState { Dim3 = true, Points = Matrices.Applied(null, r) } }).ToList();
-      return polygons.Count == 1 ? (AreaState)polygons[0] : new DonutState { Dim3 = true, Outer = polygons.FirstOrDefault(), Inners = polygons.Skip(1).Cast<SimpleAreaState>().ToList() };
+      return polygons.Count == 1 ? polygons[0] : new DonutState { Dim3 = true, Outer = polygons.FirstOrDefault(), Inners = polygons.Skip(1).Cast<SimpleAreaState>().ToList() };
     }
 
     internal override IEnumerable<double[]> OwnCoords() { return Rings.SelectMany(r => r); }

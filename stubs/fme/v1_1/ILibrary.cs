@@ -75,7 +75,7 @@ namespace fme.v1_1
 
     internal TextureState TextureOf(int appearance)
     {
-      NativeState entry, texture = null;
+      NativeState entry, texture;
       AppearanceState found = Entries.TryGetValue((uint)appearance, out entry) ? entry as AppearanceState : null;
       return found != null && found.Texture.HasValue && Entries.TryGetValue(found.Texture.Value, out texture) ? texture as TextureState : null;
     }

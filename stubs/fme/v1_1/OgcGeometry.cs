@@ -63,7 +63,7 @@ namespace fme.v1_1
       List<GeometryState> parts = Parts.Select(p => p.ToGeometry()).ToList();
       switch (Code)
       {
-        case 1: return Points.Count == 0 ? new NullState() : (GeometryState)new PointState { P = Points[0] };
+        case 1: return Points.Count == 0 ? new NullState() : new PointState { P = Points[0] };
         case 2: return new LineState { Points = Points };
         case 3:
           List<PolygonState> rings = Parts.Select(r => new PolygonState { Boundary = new LineState { Points = r.Points } }).ToList();
