@@ -177,9 +177,9 @@ internal sealed class FMEOLibrary : IFMEOLibrary
     Check(fmeLibrary_->replaceTexture(textureReference, ((FMEOTexture)newTexture).NativeFMETexture));
     }
 
-  private void Check(bool done)
+  private void Check(bool succeeded)
     {
-    if (!done)
+    if (!succeeded)
       {
       throw dotNetSession_.NativeError();
       }
@@ -517,8 +517,7 @@ internal sealed partial class FMEOSession : IFMEOSession
   /// </summary>
   internal unsafe sbyte* CreateCharPtrFromString(String stringObj)
     {
-    IntPtr str = Marshal.StringToHGlobalAnsi(stringObj);
-    sbyte* cString = ((sbyte*)(str.ToPointer()));
+    sbyte* cString = (sbyte*)Marshal.StringToHGlobalAnsi(stringObj).ToPointer();
     // Keeps the session reachable until the pointer is handed back.
     GC.KeepAlive(this);
     return cString;
@@ -663,8 +662,7 @@ internal sealed partial class FMEOAggregate : IFMEOAggregate
     // GeometryTools() must already work before any geometry is wrapped. This constructor casts its
     // result to the concrete FMEOGeometryTools type, and any other implementation would fail the
     // cast.
-    FMEOGeometryTools fmeGeometryTools_ = (FMEOGeometryTools)session.GeometryTools();
-    fmeGeometryTools_.AddAggregateReference(this);
+    ((FMEOGeometryTools)session.GeometryTools()).AddAggregateReference(this);
     }
 
   /// <summary>
@@ -772,8 +770,7 @@ internal sealed partial class FMEOPoint : IFMEOPoint
 
     // The point is registered with the geometry tools when it is built, whether or not it owns its
     // native point.
-    FMEOGeometryTools fmeGeometryTools_ = (FMEOGeometryTools)session.GeometryTools();
-    fmeGeometryTools_.AddPointReference(this);
+    ((FMEOGeometryTools)session.GeometryTools()).AddPointReference(this);
     }
 
   /// <summary>
@@ -1190,8 +1187,7 @@ internal sealed partial class FMEOAppearance : IFMEOAppearance
     ownsNative_       = ownsNative;
 
     // The appearance is registered the same way, though it takes no visitor.
-    FMEOGeometryTools fmeGeometryTools_ = (FMEOGeometryTools)session.GeometryTools();
-    fmeGeometryTools_.AddAppearanceReference(this);
+    ((FMEOGeometryTools)session.GeometryTools()).AddAppearanceReference(this);
     }
 
   /// <summary>
@@ -1355,10 +1351,9 @@ internal sealed partial class FMEOArc : IFMEOArc
     fmeArc_              = fmeArc;
     ownsNative_          = ownsNative;
 
-    FMEOGeometryTools fmeGeometryTools_ = (FMEOGeometryTools)session.GeometryTools();
     // The arc registers itself like every other geometry wrapper, so the geometry tools keep a
     // reference to it.
-    fmeGeometryTools_.AddArcReference(this);
+    ((FMEOGeometryTools)session.GeometryTools()).AddArcReference(this);
     }
 
   /// <summary>

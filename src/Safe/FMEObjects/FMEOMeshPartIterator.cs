@@ -121,8 +121,8 @@ namespace Safe.FMEObjects {
             return count;
         }
 
-        private void Check(bool done) {
-            if (!done) {
+        private void Check(bool succeeded) {
+            if (!succeeded) {
                 throw dotNetSession_.NativeError();
             }
         }

@@ -144,8 +144,7 @@ namespace Safe.FMEObjects
             // wrapper. The cast throws InvalidCastException if the session hands back any other
             // IFMEOGeometryTools implementation, and a null session fails here after the fields
             // are already set.
-            FMEOGeometryTools geomTools = (FMEOGeometryTools)session.GeometryTools();
-            geomTools.AddCompositeSurfaceReference(this);
+            ((FMEOGeometryTools)session.GeometryTools()).AddCompositeSurfaceReference(this);
         }
 
         /// <summary>
@@ -497,8 +496,7 @@ namespace Safe.FMEObjects
             csgSolidIterators_ = new Hashtable(5, 1.0f);
             // Registration comes last so the geometry tools only ever see a fully initialised
             // wrapper. The cast requires the session's tools to be an FMEOGeometryTools.
-            FMEOGeometryTools geomTools = (FMEOGeometryTools)session.GeometryTools();
-            geomTools.AddCSGSolidReference(this);
+            ((FMEOGeometryTools)session.GeometryTools()).AddCSGSolidReference(this);
         }
 
         /// <summary>
@@ -728,8 +726,7 @@ namespace Safe.FMEObjects
             iterators_ = new Hashtable(5, 1.0f);
             // Registration comes last so the geometry tools only ever see a fully initialised
             // wrapper. The cast requires the session's tools to be an FMEOGeometryTools.
-            FMEOGeometryTools geomTools = (FMEOGeometryTools)session.GeometryTools();
-            geomTools.AddMultiSolidReference(this);
+            ((FMEOGeometryTools)session.GeometryTools()).AddMultiSolidReference(this);
         }
 
         /// <summary>
@@ -989,8 +986,7 @@ namespace Safe.FMEObjects
             iterators_ = new Hashtable(5, 1.0f);
             // Registration comes last so the geometry tools only ever see a fully initialised
             // wrapper. The cast requires the session's tools to be an FMEOGeometryTools.
-            FMEOGeometryTools geomTools = (FMEOGeometryTools)session.GeometryTools();
-            geomTools.AddDonutReference(this);
+            ((FMEOGeometryTools)session.GeometryTools()).AddDonutReference(this);
         }
 
         /// <summary>
@@ -1270,8 +1266,7 @@ namespace Safe.FMEObjects
             ownsNative_ = ownsNative;
             // Registration comes last so the geometry tools only ever see a fully initialised
             // wrapper. The cast requires the session's tools to be an FMEOGeometryTools.
-            FMEOGeometryTools geomTools = (FMEOGeometryTools)session.GeometryTools();
-            geomTools.AddEllipseReference(this);
+            ((FMEOGeometryTools)session.GeometryTools()).AddEllipseReference(this);
         }
 
         /// <summary>
@@ -1462,8 +1457,7 @@ namespace Safe.FMEObjects
             iterators_ = new Hashtable(5, 1.0f);
             // Registration comes last so the geometry tools only ever see a fully initialised
             // wrapper. The cast requires the session's tools to be an FMEOGeometryTools.
-            FMEOGeometryTools geomTools = (FMEOGeometryTools)session.GeometryTools();
-            geomTools.AddFaceReference(this);
+            ((FMEOGeometryTools)session.GeometryTools()).AddFaceReference(this);
         }
 
         /// <summary>
@@ -1653,8 +1647,7 @@ namespace Safe.FMEObjects
             iterators_ = new Hashtable(5, 1.0f);
             // Registration comes last so the geometry tools only ever see a fully initialised
             // wrapper. The cast requires the session's tools to be an FMEOGeometryTools.
-            FMEOGeometryTools geomTools = (FMEOGeometryTools)session.GeometryTools();
-            geomTools.AddRectangleFaceReference(this);
+            ((FMEOGeometryTools)session.GeometryTools()).AddRectangleFaceReference(this);
         }
 
         /// <summary>
