@@ -108,10 +108,10 @@ namespace Safe.FMEObjects
     /// You should never need to call this. The interface object
     /// will handle all of this for you.
     /// </remarks>
-    protected void Dispose(bool bThrowExceptions)
+    protected void Dispose(bool disposing)
     {
       // Cleanup runs only for a true flag.
-      if(bThrowExceptions == true)
+      if(disposing == true)
       {
         DisposeImpl();
       }

@@ -123,7 +123,7 @@ namespace Safe.FMEObjects
     private bool            ownsNative_;
     private Hashtable       iterators_;
     /// <summary>
-    /// Public field with no use in the code shown here; keep the name, since outside code may bind
+    /// Public field that this library does not use; keep the name, since outside code may bind
     /// to it.
     /// </summary>
     public unsafe int        pinIt;
@@ -351,8 +351,8 @@ namespace Safe.FMEObjects
 
     public double[] Get2DCoordinate(int index)
     {
-      double[] c = Coordinate(index);
-      return new double[] { c[0], c[1] };
+      double[] coordinate = Coordinate(index);
+      return new double[] { coordinate[0], coordinate[1] };
     }
 
     public double[] Get3DCoordinate(int index)
@@ -453,8 +453,8 @@ namespace Safe.FMEObjects
 
     public double[] BoundingBox()
     {
-      double[] b = BoundingCube();
-      return new double[] { b[0], b[1], b[2], b[3] };
+      double[] cube = BoundingCube();
+      return new double[] { cube[0], cube[1], cube[2], cube[3] };
     }
 
     public double[] BoundingCube()

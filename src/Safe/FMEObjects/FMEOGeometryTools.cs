@@ -427,11 +427,11 @@ namespace Safe.FMEObjects
     /// <summary>
     /// Add Pipe reference.
     /// </summary>
-    /// <param name="point">Sets reference to prevent Garbage collection.</param>
-    internal void AddPipeReference(IFMEOPipe point)
+    /// <param name="pipe">Sets reference to prevent Garbage collection.</param>
+    internal void AddPipeReference(IFMEOPipe pipe)
     {
       // Keep reference in hash table
-      pipeReferences_.Add(point, point);
+      pipeReferences_.Add(pipe, pipe);
 
       System.GC.KeepAlive(this);
 
@@ -1565,7 +1565,7 @@ namespace Safe.FMEObjects
 
     #region IFMEOGeometryTools Members
 
-    #region IDispose Members
+    #region IDisposable Members
 
     /// <summary>
     /// Dispose of this object.

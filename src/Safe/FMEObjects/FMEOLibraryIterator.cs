@@ -16,7 +16,7 @@ namespace Safe.FMEObjects {
         private FMEOLibrary parentLibrary_;
         private unsafe fme.v1_1.ILibraryIterator* fmeLibraryIterator_;
         /// <summary>
-        /// This field is never assigned in the code shown here, so it keeps the default value of
+        /// This field is never assigned, so it keeps the default value of
         /// false.
         /// </summary>
         private bool ownsNative_;

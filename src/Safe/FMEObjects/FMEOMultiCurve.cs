@@ -88,10 +88,10 @@ namespace Safe.FMEObjects
     /// You should never need to call this. The interface object
     /// will handle all of this for you.
     /// </remarks>
-    protected void Dispose(bool bThrowExceptions)
+    protected void Dispose(bool disposing)
     {
       // No cleanup is done for a false flag.
-      if(bThrowExceptions == true)
+      if(disposing == true)
       {
         DisposeImpl();
       }

@@ -73,10 +73,10 @@ namespace Safe.FMEObjects
 
         #region internal methods
 
-        internal FMEOOrientedArc(FMEOSession session, fme.v1_1.IOrientedArc* fmeArc, bool ownsNative)
+        internal FMEOOrientedArc(FMEOSession session, fme.v1_1.IOrientedArc* fmeOrientedArc, bool ownsNative)
         {
             dotNetSession_ = session;
-            fmeOrientedArc_ = fmeArc;
+            fmeOrientedArc_ = fmeOrientedArc;
             ownsNative_ = ownsNative;
             ((FMEOGeometryTools)session.GeometryTools()).AddOrientedArcReference(this);
         }

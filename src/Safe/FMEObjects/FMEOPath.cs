@@ -116,10 +116,10 @@ namespace Safe.FMEObjects
     /// You should never need to call this. The interface object
     /// will handle all of this for you.
     /// </remarks>
-    protected void Dispose(bool bThrowExceptions)
+    protected void Dispose(bool disposing)
     {
       // Nothing is released unless the flag is true.
-      if(bThrowExceptions == true)
+      if(disposing == true)
       {
         DisposeImpl();
       }

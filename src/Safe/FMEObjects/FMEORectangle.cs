@@ -61,7 +61,7 @@ namespace Safe.FMEObjects
     private FMEOSession dotNetSession_;
     unsafe private fme.v1_1.IRectangle* fmeRectangle_;
     /// <summary>
-    /// Public field with no use in the code shown here; keep the name, since outside code may bind
+    /// Public field that this library does not use; keep the name, since outside code may bind
     /// to it.
     /// </summary>
     public unsafe int  pinIt;
@@ -135,32 +135,32 @@ namespace Safe.FMEObjects
 
     public bool Intersects(IFMEORectangle rectangle)
     {
-      return fmeRectangle_->intersects(Of(rectangle, "Intersects()"));
+      return fmeRectangle_->intersects(NativeRectangle(rectangle, "Intersects()"));
     }
 
     public bool Contains(IFMEORectangle rectangle)
     {
-      return fmeRectangle_->contains(Of(rectangle, "Contains()"));
+      return fmeRectangle_->contains(NativeRectangle(rectangle, "Contains()"));
     }
 
     public bool ContainsStrictly(IFMEORectangle rectangle)
     {
-      return fmeRectangle_->containsStrictly(Of(rectangle, "ContainsStrictly()"));
+      return fmeRectangle_->containsStrictly(NativeRectangle(rectangle, "ContainsStrictly()"));
     }
 
     public void Clone(IFMEORectangle destinationRectangle)
     {
-      fmeRectangle_->clone(Of(destinationRectangle, "Clone()"));
+      fmeRectangle_->clone(NativeRectangle(destinationRectangle, "Clone()"));
     }
 
     public bool Equals(IFMEORectangle rectangle)
     {
-      return fmeRectangle_->equals(Of(rectangle, "Equals()"));
+      return fmeRectangle_->equals(NativeRectangle(rectangle, "Equals()"));
     }
 
     public void Union(IFMEORectangle rectangle)
     {
-      fmeRectangle_->union(Of(rectangle, "Union()"));
+      fmeRectangle_->union(NativeRectangle(rectangle, "Union()"));
     }
 
     public void Expand(double percentage)
@@ -181,7 +181,7 @@ namespace Safe.FMEObjects
     /// <summary>
     /// The native rectangle of a rectangle handed in; null throws for the method named.
     /// </summary>
-    internal static fme.v1_1.IRectangle* Of(IFMEORectangle rectangle, string method)
+    internal static fme.v1_1.IRectangle* NativeRectangle(IFMEORectangle rectangle, string method)
     {
       if (rectangle == null)
         throw new FMEOException(0, method);

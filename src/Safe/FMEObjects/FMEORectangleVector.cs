@@ -87,13 +87,13 @@ namespace Safe.FMEObjects
 
     public void Append(IFMEORectangle rectangle)
     {
-      fmeRectangleVector_->append(FMEORectangle.Of(rectangle, "Append()"));
+      fmeRectangleVector_->append(FMEORectangle.NativeRectangle(rectangle, "Append()"));
       rectangleList_.Add(rectangle);
     }
 
     public void InsertAt(int index, IFMEORectangle rectangle)
     {
-      if (!fmeRectangleVector_->insertAt(index, FMEORectangle.Of(rectangle, "InsertAt()")))
+      if (!fmeRectangleVector_->insertAt(index, FMEORectangle.NativeRectangle(rectangle, "InsertAt()")))
         throw dotNetSession_.NativeError();
       rectangleList_.Insert(index, rectangle);
     }
@@ -116,7 +116,7 @@ namespace Safe.FMEObjects
 
     public bool Contains(IFMEORectangle rectangle)
     {
-      return fmeRectangleVector_->contains(FMEORectangle.Of(rectangle, "Contains()"));
+      return fmeRectangleVector_->contains(FMEORectangle.NativeRectangle(rectangle, "Contains()"));
     }
 
     public void Clear()
