@@ -205,7 +205,7 @@ namespace fme.v1_1
         return Native.Fail("The three points of the arc lie on one line");
       double a2 = a[0] * a[0] + a[1] * a[1], m2 = m[0] * m[0] + m[1] * m[1], b2 = b[0] * b[0] + b[1] * b[1];
       Center = new[] { (a2 * (m[1] - b[1]) + m2 * (b[1] - a[1]) + b2 * (a[1] - m[1])) / d, (a2 * (b[0] - m[0]) + m2 * (a[0] - b[0]) + b2 * (m[0] - a[0])) / d, a[2] };
-      double sweep = Normal(Angle(b) - Angle(a)), mid = Normal(Angle(m) - Angle(a));
+      double sweep = NormalizedDegrees(Angle(b) - Angle(a)), mid = NormalizedDegrees(Angle(m) - Angle(a));
       Circle(a, b, mid < sweep ? sweep : sweep - 360, 3);
       return true;
     }
@@ -242,7 +242,7 @@ namespace fme.v1_1
       return Math.Atan2(p[1] - Center[1], p[0] - Center[0]) * 180 / Math.PI;
     }
 
-    private static double Normal(double degrees)
+    private static double NormalizedDegrees(double degrees)
     {
       return (degrees % 360 + 360) % 360;
     }

@@ -14,7 +14,7 @@ namespace fme.v1_1
   {
     private CoordSysManagerState S { get { return (CoordSysManagerState)Native.Target(data); } }
 
-    public string reprojectDirectory() { return CoordSysManagerState.Directory(); }
+    public string reprojectDirectory() { return CoordSysManagerState.ReprojectDirectory(); }
     public bool setCoordinateSystem(string name, StringCollection parameters) { return S.Set("COORDSYS", name, parameters); }
     public bool getCoordinateSystem(string name, StringCollection parameters) { return S.Get("COORDSYS", name, parameters); }
     public void getCoordinateSystemList(StringCollection list) { list.AddRange(S.Defs["COORDSYS"].Keys.ToArray()); }
@@ -87,7 +87,7 @@ namespace fme.v1_1
     /// <summary>
     /// The folder of user definitions: a relative definitions file name is read from it.
     /// </summary>
-    internal static string Directory()
+    internal static string ReprojectDirectory()
     {
       return Path.Combine(Path.GetDirectoryName(typeof(CoordSysManagerState).Assembly.Location), "reproject");
     }
@@ -137,7 +137,7 @@ namespace fme.v1_1
 
     internal bool Read(string fileName)
     {
-      string path = Path.Combine(Directory(), fileName ?? "");
+      string path = Path.Combine(ReprojectDirectory(), fileName ?? "");
       if (!File.Exists(path))
         return Native.Fail("Cannot read definitions file '" + path + "'");
       if (!File.ReadAllLines(path).All(Define))
@@ -289,9 +289,9 @@ namespace fme.v1_1
       List<string> parameters = Find("COORDSYS", name);
       if (parameters == null)
         return false;
-      feature.Attributes.Set("CS_NAME", 11, name);
+      feature.Attributes.Set("CS_NAME", CsvFormat.StringType, name);
       foreach (string p in parameters)
-        feature.Attributes.Set("CS_PARM_" + p.Substring(0, p.IndexOf('=')), 11, p.Substring(p.IndexOf('=') + 1));
+        feature.Attributes.Set("CS_PARM_" + p.Substring(0, p.IndexOf('=')), CsvFormat.StringType, p.Substring(p.IndexOf('=') + 1));
       return true;
     }
 

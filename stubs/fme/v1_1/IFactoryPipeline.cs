@@ -92,7 +92,7 @@ namespace fme.v1_1
         if (factory[8] != "*")
           f.FeatureType = factory[8];
         for (int i = Form.Length; i < factory.Count; i += 2)
-          f.Attributes.Set(factory[i], 11, factory[i + 1]);
+          f.Attributes.Set(factory[i], CsvFormat.StringType, factory[i + 1]);
       }
       Output.Add(f);
       return true;

@@ -54,7 +54,7 @@ namespace fme.v1_1
 
     public void setSequencedAttribute(string name, string value)
     {
-      S.Attributes.Set(name, 11, value);
+      S.Attributes.Set(name, CsvFormat.StringType, value);
       if (!S.Sequence.Contains(name))
         S.Sequence.Add(name);
     }
@@ -68,7 +68,7 @@ namespace fme.v1_1
     {
       removeListAttribute(name);
       for (int i = 0; i < values.Count; i++)
-        S.Attributes.Set(ListName(name) + "{" + i + "}", 11, values[i]);
+        S.Attributes.Set(ListName(name) + "{" + i + "}", CsvFormat.StringType, values[i]);
     }
 
     public bool getListAttribute(string name, StringCollection values)
@@ -77,7 +77,7 @@ namespace fme.v1_1
       int i = 0;
       for (; S.Attributes.Find(ListName(name) + "{" + i + "}") != null; i++)
       {
-        S.Attributes.Get(ListName(name) + "{" + i + "}", 11, out value);
+        S.Attributes.Get(ListName(name) + "{" + i + "}", CsvFormat.StringType, out value);
         values.Add((string)value);
       }
       return i > 0;
@@ -423,7 +423,7 @@ namespace fme.v1_1
       {
         if (!feature.Function(parameters[0], out result))
           return false;
-        feature.Attributes.Set(parameters[1], 11, result);
+        feature.Attributes.Set(parameters[1], CsvFormat.StringType, result);
       }
       return true;
     }

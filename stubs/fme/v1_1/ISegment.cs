@@ -128,7 +128,7 @@ namespace fme.v1_1
 
     internal double[,] ToArray()
     {
-      double[] m = Matrix ?? OffsetMatrix(0, 0, 0);
+      double[] m = Matrix ?? Matrices.Identity;
       double[,] a = new double[4, 4];
       for (int i = 0; i < 12; i++)
         a[i / 4, i % 4] = m[i];

@@ -44,8 +44,7 @@ namespace fme.v1_1
   {
     public IText* createTextByLocationEncoded(IGeometry* location, string text, string encoding, double size, double rotation)
     {
-      GeometryState at = Native.State<GeometryState>(location);
-      return Native.Create<IText>(new TextState { Location = at, String = text, Encoding = encoding, Size = size, Rotation = rotation });
+      return Native.Create<IText>(new TextState { Location = Native.State<GeometryState>(location), String = text, Encoding = encoding, Size = size, Rotation = rotation });
     }
 
     public IGeometry* extractTextLocation(IText* text)

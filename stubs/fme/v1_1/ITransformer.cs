@@ -48,7 +48,7 @@ namespace fme.v1_1
       if (!TransformerState.Group(inputGroup, TransformerState.Input))
         return false;
       foreach (string name in attribNames)
-        S.Schema.Set(name, 11, null);
+        S.Schema.Set(name, CsvFormat.StringType, null);
       return true;
     }
 

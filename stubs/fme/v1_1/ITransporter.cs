@@ -52,7 +52,7 @@ namespace fme.v1_1
     /// The session setting that maps service names to ports, each value NAME=PORT.
     /// </summary>
     internal const string ServicesKeyword = "TRANSPORTER_SERVICES";
-    private const int FileMode = 2;
+    private const int FileTransferMode = 2;
 
     public int Port;
     public int Mode;
@@ -155,7 +155,7 @@ namespace fme.v1_1
 
     internal bool Send(string feature)
     {
-      if (Mode != FileMode)
+      if (Mode != FileTransferMode)
         return Write(feature);
       FilePath = FilePath ?? Path.Combine(Path.GetTempPath(), "transporter_" + Guid.NewGuid().ToString("N") + ".json");
       File.AppendAllText(FilePath, feature + "\n");
