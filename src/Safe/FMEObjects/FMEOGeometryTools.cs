@@ -1081,10 +1081,10 @@ namespace Safe.FMEObjects
          return (fme.v1_1.ICurve*)FMEOGeometryTools.ExtractNativeSegment(dotNetSegment);
       }
 
-      FMEOPath fmePath = dotNetCurve as FMEOPath;
-      if (fmePath != null)
+      FMEOPath fmeoPath = dotNetCurve as FMEOPath;
+      if (fmeoPath != null)
       {
-        return (fme.v1_1.ICurve*)fmePath.NativeFMEPath;
+        return (fme.v1_1.ICurve*)fmeoPath.NativeFMEPath;
       }
       return null;
     }
@@ -1108,10 +1108,10 @@ namespace Safe.FMEObjects
         return;
       }
 
-      FMEOPath fmePath = dotNetCurve as FMEOPath;
-      if (fmePath != null)
+      FMEOPath fmeoPath = dotNetCurve as FMEOPath;
+      if (fmeoPath != null)
       {
-        fmePath.OwnsNative = ownsNative;
+        fmeoPath.OwnsNative = ownsNative;
         return;
       }
     }
@@ -1124,28 +1124,28 @@ namespace Safe.FMEObjects
       if (dotNetSegment == null)
         return null;
 
-      FMEOArc fmeArc = dotNetSegment as FMEOArc;
-      if (fmeArc != null)
+      FMEOArc fmeoArc = dotNetSegment as FMEOArc;
+      if (fmeoArc != null)
       {
-        return (fme.v1_1.ISegment*)fmeArc.NativeFMEArc;
+        return (fme.v1_1.ISegment*)fmeoArc.NativeFMEArc;
       }
 
-      FMEOLine fmeLine = dotNetSegment as FMEOLine;
-      if (fmeLine != null)
+      FMEOLine fmeoLine = dotNetSegment as FMEOLine;
+      if (fmeoLine != null)
       {
-        return (fme.v1_1.ISegment*)fmeLine.NativeFMELine;
+        return (fme.v1_1.ISegment*)fmeoLine.NativeFMELine;
       }
 
-      FMEOOrientedArc fmeOrientedArc = dotNetSegment as FMEOOrientedArc;
-      if (fmeOrientedArc != null)
+      FMEOOrientedArc fmeoOrientedArc = dotNetSegment as FMEOOrientedArc;
+      if (fmeoOrientedArc != null)
       {
-        return (fme.v1_1.ISegment*)fmeOrientedArc.NativeFMEOrientedArc;
+        return (fme.v1_1.ISegment*)fmeoOrientedArc.NativeFMEOrientedArc;
       }
 
-      FMEOClothoid fmeClothoid = dotNetSegment as FMEOClothoid;
-      if (fmeClothoid != null)
+      FMEOClothoid fmeoClothoid = dotNetSegment as FMEOClothoid;
+      if (fmeoClothoid != null)
       {
-        return (fme.v1_1.ISegment*)fmeClothoid.NativeFMEClothoid;
+        return (fme.v1_1.ISegment*)fmeoClothoid.NativeFMEClothoid;
       }
       return null;
     }
@@ -1157,31 +1157,31 @@ namespace Safe.FMEObjects
       if (dotNetSegment == null)
         return;
 
-      FMEOArc fmeArc = dotNetSegment as FMEOArc;
-      if (fmeArc != null)
+      FMEOArc fmeoArc = dotNetSegment as FMEOArc;
+      if (fmeoArc != null)
       {
-        fmeArc.OwnsNative = ownsNative;
+        fmeoArc.OwnsNative = ownsNative;
         return;
       }
 
-      FMEOLine fmeLine = dotNetSegment as FMEOLine;
-      if (fmeLine != null)
+      FMEOLine fmeoLine = dotNetSegment as FMEOLine;
+      if (fmeoLine != null)
       {
-        fmeLine.OwnsNative = ownsNative;
+        fmeoLine.OwnsNative = ownsNative;
         return;
       }
 
-      FMEOOrientedArc fmeOrientedArc = dotNetSegment as FMEOOrientedArc;
-      if (fmeOrientedArc != null)
+      FMEOOrientedArc fmeoOrientedArc = dotNetSegment as FMEOOrientedArc;
+      if (fmeoOrientedArc != null)
       {
-        fmeOrientedArc.OwnsNative = ownsNative;
+        fmeoOrientedArc.OwnsNative = ownsNative;
         return;
       }
 
-      FMEOClothoid fmeClothoid = dotNetSegment as FMEOClothoid;
-      if (fmeClothoid != null)
+      FMEOClothoid fmeoClothoid = dotNetSegment as FMEOClothoid;
+      if (fmeoClothoid != null)
       {
-        fmeClothoid.OwnsNative = ownsNative;
+        fmeoClothoid.OwnsNative = ownsNative;
         return;
       }
     }
