@@ -196,8 +196,8 @@ namespace Safe.FMEObjects
     {
       get
       {
-        double[] c = fmeClothoid_->getLocalStartCoord();
-        return new FMEOCoord2D(c[0], c[1]);
+        double[] start = fmeClothoid_->getLocalStartCoord();
+        return new FMEOCoord2D(start[0], start[1]);
       }
       set { fmeClothoid_->setLocalStartCoord(value.X, value.Y, fmeClothoid_->getLocalStartCoord()[2]); }
     }
@@ -206,8 +206,8 @@ namespace Safe.FMEObjects
     {
       get
       {
-        double[] c = fmeClothoid_->getLocalStartCoord();
-        return new FMEOCoord3D(c[0], c[1], c[2]);
+        double[] start = fmeClothoid_->getLocalStartCoord();
+        return new FMEOCoord3D(start[0], start[1], start[2]);
       }
       set { fmeClothoid_->setLocalStartCoord(value.X, value.Y, value.Z); }
     }

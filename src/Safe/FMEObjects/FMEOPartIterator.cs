@@ -128,14 +128,14 @@ namespace Safe.FMEObjects
 
         public FMEOCoord2D GetXYCoordinate(int index)
         {
-            double[] c = Coordinate(index);
-            return new FMEOCoord2D(c[0], c[1]);
+            double[] coordinate = Coordinate(index);
+            return new FMEOCoord2D(coordinate[0], coordinate[1]);
         }
 
         public FMEOCoord3D GetXYZCoordinate(int index)
         {
-            double[] c = Coordinate(index);
-            return new FMEOCoord3D(c[0], c[1], c[2]);
+            double[] coordinate = Coordinate(index);
+            return new FMEOCoord3D(coordinate[0], coordinate[1], coordinate[2]);
         }
 
         public void SetXYCoordinate(int index, FMEOCoord2D coords)
